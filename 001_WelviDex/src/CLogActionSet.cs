@@ -1,0 +1,23 @@
+using InControl;
+
+/// <summary>
+/// Actions are created without default bindings; CLog's SetupBindings adds none either, so these do
+/// nothing until bound elsewhere.
+/// </summary>
+public class CLogActionSet : PlayerActionSet
+{
+	public PlayerAction PreviousCommand { get; private set; }
+	public PlayerAction NextCommand { get; private set; }
+	public PlayerAction Toggle { get; private set; }
+	public PlayerAction Focus { get; private set; }
+	public PlayerAction Cheat { get; private set; }
+
+	public CLogActionSet()
+	{
+		PreviousCommand = CreatePlayerAction("PrevCommand");
+		NextCommand = CreatePlayerAction("NextCommand");
+		Toggle = CreatePlayerAction("Toggle");
+		Focus = CreatePlayerAction("Focus");
+		Cheat = CreatePlayerAction("Cheat");
+	}
+}

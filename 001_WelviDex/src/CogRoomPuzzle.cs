@@ -1,0 +1,6 @@
+/// <summary>
+/// Puzzle for the cog room; it adds nothing to the base class.
+/// </summary>
+public class CogRoomPuzzle : Puzzle {
+
+}

@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+[AttributeUsage(AttributeTargets.Method)]
+public class EditorButtonAttribute : PropertyAttribute
+{
+	public EditorButtonAttribute()
+	{
+	}
+}

@@ -1,0 +1,69 @@
+using UnityEngine;
+using UnityEngine.AI;
+
+/// <summary>
+/// Move towards a random nearby location.
+/// </summary>
+public class GoatLlambaRoamState<T> : FSMGoatLlambaAIBaseState<T> where T : GoatLlambaAI
+{
+    GoatLlambaAI animal;
+
+    private Vector3 moveTarget;
+
+    private NavMeshPath path = default;
+
+    public GoatLlambaRoamState(string name, T holder, FSMManager<T> stateManager) : base(name, holder, stateManager)
+    {
+        animal = (GoatLlambaAI)GetHolder();
+
+        path = new NavMeshPath();
+    }
+
+    public override void Enter()
+    {
+        moveTarget = GetRandomPosition(animal.CachedTransform.position, 2, 10);
+        animal.Agent.CalculatePath(moveTarget, path);
+
+        animal.Agent.speed = 1;
+        animal.Agent.SetDestination(moveTarget);
+    }
+
+    public override void Exit()
+    {
+    }
+
+    // This is what's tested to determine if "this" state is the appropriate one to use.
+    // To move to another state, return the key that represents it.
+    public override string Reason()
+    {
+        if (Vector3.Distance(animal.CachedTransform.position, Player.Instance.CachedTransform.position) < animal.attractionDistance)
+        {
+            return "Follow";
+        }
+
+        if (path.status == NavMeshPathStatus.PathComplete && animal.Agent.remainingDistance <= 0.1f)
+        {
+            return "Resting";
+        }
+
+        return Name;
+    }
+
+    public override void Act()
+    {
+        if (animal.Agent.remainingDistance <= 0.1f)
+        {
+            animal.Agent.Stop();
+        }
+    }
+
+    public override void FixedAct()
+    {
+
+    }
+
+    private Vector3 GetRandomPosition(Vector3 center, float minRange, float range)
+    {
+        return center + UnityEngine.Random.insideUnitSphere * (minRange + range);
+    }
+}

@@ -1,0 +1,51 @@
+using UnityEngine;
+
+[RequireComponent(typeof(Rigidbody))]
+public class HoldableObject : MonoBehaviour
+{
+	private void Start()
+	{
+		this.pickupCooldown = new Timer(1f);
+	}
+
+	private void Update()
+	{
+		if (base.GetComponent<Rigidbody>().IsSleeping())
+		{
+			// A sleeping body becomes kinematic and is never switched back here, so it stays
+			// frozen after coming to rest.
+			base.GetComponent<Rigidbody>().isKinematic = true;
+		}
+	}
+
+	public void ResetPickupCooldown()
+	{
+		this.pickupCooldown.Reset();
+	}
+
+	/// <summary>
+	/// Pickup needs Action3 pressed this frame, both grounded checks true, and a one-second
+	/// cooldown that has elapsed.
+	/// </summary>
+	private void OnTriggerStay(Collider other)
+	{
+		Player component = other.GetComponent<Player>();
+		if (component != null)
+		{
+			InControl.InputDevice activeDevice = InControl.InputManager.ActiveDevice;
+			if (activeDevice.Action3.WasPressed && component.Grounded)
+			{
+				if (component.IsGrounded() && this.pickupCooldown.ResetIfDone())
+				{
+					// The flattened vectors are computed but never used.
+					Vector3 vector = base.transform.position - component.transform.position;
+					Vector3 forward = component.transform.forward;
+					vector.y = 0f;
+					forward.y = 0f;
+				}
+			}
+		}
+	}
+	
+	private Timer pickupCooldown;
+}

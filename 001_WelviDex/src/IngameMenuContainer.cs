@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[RequireComponent(typeof(CanvasGroup))]
+public class IngameMenuContainer : Singleton<IngameMenuContainer>
+{
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+[System.Serializable]
+public class IntUnityEvent : UnityEvent<int> {
+
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Puzzle type for the maze lights.
+/// </summary>
+public class LightPuzzle : Puzzle {
+}

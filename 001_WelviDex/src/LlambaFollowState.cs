@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.AI;
+
+public class LlambaFollowState<T> : FSMLlambaAIBaseState<T> where T : LlambaAI
+{
+    LlambaAI animal;
+
+    Timer fleeTimer;
+
+    public LlambaFollowState(string name, T holder, FSMManager<T> stateManager) : base(name, holder, stateManager)
+    {
+        animal = (LlambaAI)GetHolder();
+        fleeTimer = new Timer(2.0f);
+    }
+
+    public override void Enter()
+    {
+        fleeTimer.Start();
+        animal.Agent.speed = 8.0f;
+    }
+
+    public override void Exit()
+    {
+    }
+
+    // This is what's tested to determine if "this" state is the appropriate one to use.
+    // To move to another state, return the key that represents it.
+    public override string Reason()
+    {
+        return Name;
+    }
+
+    public override void Act()
+    {
+        Vector3 deltaAway = (Player.Instance.CachedTransform.position - animal.CachedTransform.position).normalized;
+
+        animal.Agent.SetDestination(animal.CachedTransform.position + deltaAway);
+    }
+
+    public override void FixedAct()
+    {
+    }
+
+    private Vector3 GetRandomPosition(Vector3 center, float minRange, float range)
+    {
+        return center + UnityEngine.Random.insideUnitSphere * (minRange + range);
+    }
+}

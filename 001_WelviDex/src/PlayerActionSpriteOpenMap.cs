@@ -1,0 +1,14 @@
+using System;
+using UnityEngine;
+using WelviDex.InputUtility;
+
+public class PlayerActionSpriteOpenMap : PlayerActionSprite
+{
+    protected override void Awake()
+    {
+        // This prompt shows the GamePause binding of the interface set, the same one
+        // PlayerActionSpriteMap uses.
+        base.Awake();
+        this.Action = ActionSets.GetSet<InterfaceActionSet>().GamePause;
+    }
+}

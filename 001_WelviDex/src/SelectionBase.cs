@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Clicking a child in the Scene view selects the object that carries this component.
+/// </summary>
+[SelectionBase]
+public class SelectionBase : MonoBehaviour {
+}

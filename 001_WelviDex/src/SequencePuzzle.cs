@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Puzzle type for the memory sequence.
+/// </summary>
+public class SequencePuzzle : Puzzle {
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SetCameraFarClip : MonoBehaviour
+{
+	[SerializeField]
+	private float farClip = 1500f;
+
+	void Start()
+	{
+		Singleton<CameraController>.Instance.SetFarClipDistance(farClip);
+	}
+}

@@ -1,0 +1,2 @@
+public class SpinnerPuzzleC : Puzzle {
+}

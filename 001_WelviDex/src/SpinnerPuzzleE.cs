@@ -1,0 +1,2 @@
+public class SpinnerPuzzleE : Puzzle {
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Puzzle type for the tree room.
+/// </summary>
+public class TreeRoomPuzzle : Puzzle {
+
+}

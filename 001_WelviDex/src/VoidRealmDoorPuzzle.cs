@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Puzzle type for the void realm door.
+/// </summary>
+public class VoidRealmDoorPuzzle : Puzzle {
+	
+}

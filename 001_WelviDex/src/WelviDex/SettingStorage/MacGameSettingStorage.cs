@@ -1,0 +1,89 @@
+using System.IO;
+using WelviDex.Logger;
+using WelviDex.Promises;
+using IniParser;
+using IniParser.Model;
+
+namespace WelviDex.SettingStorage
+{
+    public class MacGameSettingStorage : IniGameSettingStorage
+    {
+        public override IPromise Initialize()
+        {
+            Parser = new FileIniDataParser();
+
+            if (!Directory.Exists(FolderPath))
+            {
+                var dir = Directory.CreateDirectory(FolderPath);
+
+                Logger.Logger.Log("Created directory "+dir.FullName);
+            }
+
+            // When there is no file yet, the defaults are written and returned without any merge
+            // step.
+            if (!File.Exists(FilePath))
+            {
+                Data = Default;
+                Write(FilePath);
+
+                return Promise.Resolved();
+            }
+
+            Data = Read(FilePath);
+
+            var data = Data;
+            var model = Default;
+
+            // Only counts are compared, section by section in enumeration order. Sections are not
+            // matched by name.
+            var sectionCountIsEqual = data.Sections.Count == model.Sections.Count;
+
+            var keyCountDiffers = false;
+
+            if (sectionCountIsEqual)
+            {
+                var dataEnumerator = data.Sections.GetEnumerator();
+                var modelEnumerator = model.Sections.GetEnumerator();
+
+                while (dataEnumerator.MoveNext() && modelEnumerator.MoveNext())
+                {
+                    if (modelEnumerator.Current == null || dataEnumerator.Current == null) continue;
+                    if (dataEnumerator.Current.Keys.Count != modelEnumerator.Current.Keys.Count)
+                    {
+                        keyCountDiffers = true;
+                        break;
+                    }
+                }
+
+                dataEnumerator.Dispose();
+                modelEnumerator.Dispose();
+            }
+
+            // Merge lays the file's values over the defaults, keeping user values and adding
+            // missing keys, and then writes the result back.
+            if (!sectionCountIsEqual || keyCountDiffers)
+            {
+                model.Merge(Data);
+                Data = model;
+
+                Save();
+            }
+
+            return Promise.Resolved();
+        }
+
+        public override IPromise Save()
+        {
+            Write(FilePath);
+            RaiseOnSaved(new SavedEventArgs());
+            return Promise.Resolved();
+        }
+
+        public override IPromise Load()
+        {
+            Data = Read(FilePath);
+            RaiseOnLoaded(new LoadedEventArgs());
+            return Promise.Resolved();
+        }
+    }
+}
