@@ -362,13 +362,13 @@ namespace UnityEngine
 		/// <summary>Smoothly moves current towards target over about smoothTime seconds, using the frame's delta time.</summary>
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
 		{
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, Infinity, MathTime.GetDeltaTime());
+			return SmoothDamp(current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime);
 		}
 
 		/// <summary>Smoothly moves current towards target, at most maxSpeed, using the frame's delta time.</summary>
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed)
 		{
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, MathTime.GetDeltaTime());
+			return SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, Time.deltaTime);
 		}
 
 		/// <summary>Smoothly moves current towards target with the engine's critically damped spring.</summary>
@@ -397,13 +397,13 @@ namespace UnityEngine
 		/// <summary>SmoothDamp for an angle in degrees, the short way round, using the frame's delta time.</summary>
 		public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime)
 		{
-			return SmoothDampAngle(current, target, ref currentVelocity, smoothTime, Infinity, MathTime.GetDeltaTime());
+			return SmoothDampAngle(current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime);
 		}
 
 		/// <summary>SmoothDamp for an angle in degrees, at most maxSpeed, using the frame's delta time.</summary>
 		public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed)
 		{
-			return SmoothDampAngle(current, target, ref currentVelocity, smoothTime, maxSpeed, MathTime.GetDeltaTime());
+			return SmoothDampAngle(current, target, ref currentVelocity, smoothTime, maxSpeed, Time.deltaTime);
 		}
 
 		/// <summary>SmoothDamp for an angle in degrees, the short way round.</summary>

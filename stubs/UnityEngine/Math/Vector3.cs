@@ -245,13 +245,13 @@ namespace UnityEngine
 		/// <summary>Smoothly moves current towards target over about smoothTime seconds, using the frame's delta time.</summary>
 		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
 		{
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, Mathf.Infinity, MathTime.GetDeltaTime());
+			return SmoothDamp(current, target, ref currentVelocity, smoothTime, Mathf.Infinity, Time.deltaTime);
 		}
 
 		/// <summary>Smoothly moves current towards target, at most maxSpeed, using the frame's delta time.</summary>
 		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed)
 		{
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, MathTime.GetDeltaTime());
+			return SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, Time.deltaTime);
 		}
 
 		/// <summary>Smoothly moves current towards target with the engine's critically damped spring.</summary>

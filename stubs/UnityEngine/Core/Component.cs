@@ -1,0 +1,378 @@
+// Part of the engine stand-in (UnityEngine): components, behaviours that can be enabled, and the
+// scripts (MonoBehaviour) with their coroutines and delayed calls.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	/// <summary>
+	/// Base of everything attached to a game object.
+	/// </summary>
+	public class Component : Object
+	{
+		[NonSerialized] internal GameObject owner;
+
+		public GameObject gameObject
+		{
+			get { return owner; }
+		}
+
+		public Transform transform
+		{
+			get { return owner == null ? null : owner.transform; }
+		}
+
+		public override string name
+		{
+			get { return owner == null ? base.name : owner.name; }
+			set
+			{
+				if (owner == null)
+				{
+					base.name = value;
+				}
+				else
+				{
+					owner.name = value;
+				}
+			}
+		}
+
+		public string tag
+		{
+			get { return owner.tag; }
+			set { owner.tag = value; }
+		}
+
+		public bool CompareTag(string tag)
+		{
+			return owner.CompareTag(tag);
+		}
+
+		public T GetComponent<T>()
+		{
+			return owner.GetComponent<T>();
+		}
+
+		public Component GetComponent(Type type)
+		{
+			return owner.GetComponent(type);
+		}
+
+		public T[] GetComponents<T>()
+		{
+			return owner.GetComponents<T>();
+		}
+
+		public void GetComponents<T>(List<T> results)
+		{
+			owner.GetComponents(results);
+		}
+
+		public Component[] GetComponents(Type type)
+		{
+			return owner.GetComponents(type);
+		}
+
+		public T GetComponentInChildren<T>()
+		{
+			return owner.GetComponentInChildren<T>();
+		}
+
+		public T GetComponentInChildren<T>(bool includeInactive)
+		{
+			return owner.GetComponentInChildren<T>(includeInactive);
+		}
+
+		public T[] GetComponentsInChildren<T>()
+		{
+			return owner.GetComponentsInChildren<T>();
+		}
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
+			return owner.GetComponentsInChildren<T>(includeInactive);
+		}
+
+		public void GetComponentsInChildren<T>(List<T> results)
+		{
+			owner.GetComponentsInChildren(results);
+		}
+
+		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
+		{
+			owner.GetComponentsInChildren(includeInactive, results);
+		}
+
+		public T GetComponentInParent<T>()
+		{
+			return owner.GetComponentInParent<T>();
+		}
+
+		public T[] GetComponentsInParent<T>()
+		{
+			return owner.GetComponentsInParent<T>();
+		}
+
+		public T[] GetComponentsInParent<T>(bool includeInactive)
+		{
+			return owner.GetComponentsInParent<T>(includeInactive);
+		}
+
+		public void SendMessage(string methodName)
+		{
+			owner.SendMessage(methodName);
+		}
+
+		public void SendMessage(string methodName, object value)
+		{
+			owner.SendMessage(methodName, value);
+		}
+
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		{
+			owner.SendMessage(methodName, value, options);
+		}
+
+		/// <summary>Called once the component sits on its game object, before it wakes.</summary>
+		internal virtual void OnAttached()
+		{
+		}
+
+		/// <summary>Called when the component is taken off its game object for good.</summary>
+		internal virtual void OnDetached()
+		{
+		}
+
+		internal override void DestroyNow()
+		{
+			if (this is Transform)
+			{
+				owner.DestroyNow();
+				return;
+			}
+
+			DestroyComponent();
+		}
+
+		internal void DestroyComponent()
+		{
+			if (destroyed)
+			{
+				return;
+			}
+
+			Behaviour behaviour = this as Behaviour;
+			if (behaviour != null && behaviour.liveEnabled)
+			{
+				Activation.Disable(behaviour);
+			}
+
+			MonoBehaviour script = this as MonoBehaviour;
+			if (script != null)
+			{
+				script.StopAllCoroutines();
+				script.CancelInvoke();
+				if (script.awoken)
+				{
+					Messages.Call(script, "OnDestroy");
+				}
+			}
+
+			OnDetached();
+			destroyed = true;
+			if (owner != null && !(this is Transform))
+			{
+				owner.components.Remove(this);
+			}
+
+			PlayerLoop.Forget(this);
+		}
+	}
+
+	/// <summary>
+	/// A component that can be enabled and disabled.
+	/// </summary>
+	public class Behaviour : Component
+	{
+		[NonSerialized] internal bool liveEnabled;
+		[SerializeField] private bool m_Enabled = true;
+
+		public bool enabled
+		{
+			get { return m_Enabled; }
+			set
+			{
+				if (m_Enabled == value)
+				{
+					return;
+				}
+
+				m_Enabled = value;
+				if (destroyed || owner == null)
+				{
+					return;
+				}
+
+				if (value)
+				{
+					Activation.EnableIfLive(this);
+				}
+				else if (liveEnabled)
+				{
+					Activation.Disable(this);
+				}
+			}
+		}
+
+		public bool isActiveAndEnabled
+		{
+			get { return !destroyed && m_Enabled && owner != null && owner.activeInHierarchy; }
+		}
+
+		/// <summary>Engine side of enabling: the engine's own components start working here.</summary>
+		internal virtual void OnEngineEnable()
+		{
+		}
+
+		/// <summary>Engine side of disabling.</summary>
+		internal virtual void OnEngineDisable()
+		{
+		}
+	}
+
+	/// <summary>
+	/// The base of every script: the player loop sends it its messages.
+	/// </summary>
+	public class MonoBehaviour : Behaviour
+	{
+		[NonSerialized] internal bool awoken;
+		[NonSerialized] internal bool started;
+		[NonSerialized] internal readonly List<Coroutine> coroutines = new List<Coroutine>();
+		[NonSerialized] internal readonly List<InvokeCall> invokes = new List<InvokeCall>();
+
+		public bool useGUILayout { get; set; }
+
+		public static void print(object message)
+		{
+			Debug.Log(message);
+		}
+
+		// ----- Coroutines -----
+
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			if (routine == null)
+			{
+				throw new NullReferenceException("routine is null");
+			}
+
+			if (destroyed || owner == null || !owner.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				return null;
+			}
+
+			return Coroutine.Start(this, routine);
+		}
+
+		public Coroutine StartCoroutine(string methodName)
+		{
+			return StartCoroutine(methodName, null);
+		}
+
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			IEnumerator routine = Messages.CallForRoutine(this, methodName, value);
+			return routine == null ? null : StartCoroutine(routine);
+		}
+
+		public void StopCoroutine(IEnumerator routine)
+		{
+			foreach (Coroutine c in coroutines.ToArray())
+			{
+				if (c.Runs(routine))
+				{
+					c.Stop();
+				}
+			}
+		}
+
+		public void StopCoroutine(Coroutine routine)
+		{
+			if (routine != null)
+			{
+				routine.Stop();
+			}
+		}
+
+		public void StopCoroutine(string methodName)
+		{
+			foreach (Coroutine c in coroutines.ToArray())
+			{
+				if (c.methodName == methodName)
+				{
+					c.Stop();
+				}
+			}
+		}
+
+		public void StopAllCoroutines()
+		{
+			foreach (Coroutine c in coroutines.ToArray())
+			{
+				c.Stop();
+			}
+		}
+
+		// ----- Delayed calls -----
+
+		public void Invoke(string methodName, float time)
+		{
+			invokes.Add(new InvokeCall(methodName, Time.time + time, -1f));
+			PlayerLoop.Track(this);
+		}
+
+		public void InvokeRepeating(string methodName, float time, float repeatRate)
+		{
+			invokes.Add(new InvokeCall(methodName, Time.time + time, repeatRate));
+			PlayerLoop.Track(this);
+		}
+
+		public void CancelInvoke()
+		{
+			invokes.Clear();
+		}
+
+		public void CancelInvoke(string methodName)
+		{
+			invokes.RemoveAll(i => i.methodName == methodName);
+		}
+
+		public bool IsInvoking()
+		{
+			return invokes.Count > 0;
+		}
+
+		public bool IsInvoking(string methodName)
+		{
+			return invokes.Exists(i => i.methodName == methodName);
+		}
+	}
+
+	/// <summary>A pending <see cref="MonoBehaviour.Invoke"/>.</summary>
+	internal sealed class InvokeCall
+	{
+		internal readonly string methodName;
+		internal float due;
+		internal readonly float repeat;
+
+		internal InvokeCall(string methodName, float due, float repeat)
+		{
+			this.methodName = methodName;
+			this.due = due;
+			this.repeat = repeat;
+		}
+	}
+}

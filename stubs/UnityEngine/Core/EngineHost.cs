@@ -1,0 +1,221 @@
+// Part of the engine stand-in (UnityEngine): THE HOST'S CONTROLS. The members that only the host
+// (host/) and tests call: reset the engine, register what the built game would hold (scenes,
+// Resources, asset bundles, prefabs), run frames, press keys. The game's own code never calls these.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+	/// <summary>
+	/// The host's side of the engine stand-in.
+	/// </summary>
+	public static class EngineHost
+	{
+		/// <summary>Seconds of one frame of <see cref="Step"/>.</summary>
+		public static float FrameTime = 0.02f;
+
+		public static string CompanyName = "DefaultCompany";
+
+		public static string ProductName = "Game";
+
+		/// <summary>The built game's data folder (Application.dataPath).</summary>
+		public static string DataPath = Path.Combine(AppContext.BaseDirectory, "Game_Data");
+
+		/// <summary>Where the engine's log is written, besides Application.logMessageReceived.</summary>
+		public static TextWriter LogWriter;
+
+		/// <summary>Set once the game calls Application.Quit.</summary>
+		public static bool QuitRequested { get; internal set; }
+
+		/// <summary>The files the game asked the engine to capture the screen into.</summary>
+		public static readonly List<string> Screenshots = new List<string>();
+
+		/// <summary>Exceptions the engine caught and logged (from messages, coroutines, events).</summary>
+		public static readonly List<Exception> Exceptions = new List<Exception>();
+
+		internal static int MainThreadId = Thread.CurrentThread.ManagedThreadId;
+
+		/// <summary>Tears down every scene and object and forgets what was registered: a fresh engine.</summary>
+		public static void Reset()
+		{
+			MainThreadId = Thread.CurrentThread.ManagedThreadId;
+			SceneRegistry.Reset();
+			foreach (ScriptableObject so in Registry.scriptables.ToArray())
+			{
+				so.destroyed = true;
+			}
+
+			Registry.scriptables.Clear();
+			Activation.Reset();
+			PlayerLoop.Reset();
+			Input.Reset();
+			PlayerPrefs.DeleteAll();
+			Resources.assets.Clear();
+			AssetBundle.registered.Clear();
+			Screenshots.Clear();
+			Exceptions.Clear();
+			QuitRequested = false;
+			Application.ClearCallbacks();
+			Application.isFocused = true;
+			SceneManager.ClearCallbacks();
+			Time.Reset();
+		}
+
+		// ----- What the built game would hold -----
+
+		/// <summary>Registers a scene: <paramref name="build"/> makes its objects when it loads.</summary>
+		public static void RegisterScene(string name, Action<Scene> build)
+		{
+			SceneRegistry.Register(name, build);
+		}
+
+		public static void RegisterResource(string path, Object asset)
+		{
+			Resources.assets[path] = asset;
+		}
+
+		/// <summary>Registers an asset bundle under its file name, with its assets and scene paths.</summary>
+		public static AssetBundle RegisterAssetBundle(string fileName, Dictionary<string, Object> assets, params string[] scenePaths)
+		{
+			AssetBundle bundle = new AssetBundle(fileName, assets ?? new Dictionary<string, Object>(), scenePaths);
+			AssetBundle.registered[fileName] = bundle;
+			return bundle;
+		}
+
+		/// <summary>A manifest of bundles (bundle name → the bundles it depends on).</summary>
+		public static AssetBundleManifest CreateManifest(Dictionary<string, string[]> dependencies)
+		{
+			return new AssetBundleManifest(dependencies);
+		}
+
+		/// <summary>A game object that is an asset (a prefab): in no scene, never awake.</summary>
+		public static GameObject CreatePrefab(string name)
+		{
+			return GameObject.CreateAsset(name);
+		}
+
+		/// <summary>
+		/// Runs <paramref name="build"/> the way a scene's objects are made: Awake and OnEnable come
+		/// after it, once every object and serialized value is in place.
+		/// </summary>
+		public static void Build(Action build)
+		{
+			SceneRegistry.Build(build);
+		}
+
+		/// <summary>Loads the first scene, as the player does when it starts.</summary>
+		public static void StartGame(string firstScene)
+		{
+			MainThreadId = Thread.CurrentThread.ManagedThreadId;
+			SceneManager.LoadScene(firstScene);
+			SceneRegistry.ProcessLoads();
+		}
+
+		// ----- Running -----
+
+		/// <summary>Runs frames of <see cref="FrameTime"/> seconds each.</summary>
+		public static void Step(int frames = 1)
+		{
+			MainThreadId = Thread.CurrentThread.ManagedThreadId;
+			for (int i = 0; i < frames; i++)
+			{
+				PlayerLoop.Frame(FrameTime);
+			}
+		}
+
+		/// <summary>Runs frames until <paramref name="seconds"/> of unscaled time have passed.</summary>
+		public static void Run(float seconds)
+		{
+			float end = Time.unscaledTime + seconds;
+			while (Time.unscaledTime < end - 1e-5f && !QuitRequested)
+			{
+				Step();
+			}
+		}
+
+		/// <summary>Runs frames until <paramref name="condition"/> holds; false if it didn't within the time.</summary>
+		public static bool RunUntil(Func<bool> condition, float maxSeconds)
+		{
+			float end = Time.unscaledTime + maxSeconds;
+			while (!condition())
+			{
+				if (Time.unscaledTime >= end || QuitRequested)
+				{
+					return condition();
+				}
+
+				Step();
+			}
+
+			return true;
+		}
+
+		// ----- Input -----
+
+		/// <summary>Presses a key for the next frame, released the frame after.</summary>
+		public static void PressKey(KeyCode key)
+		{
+			Input.Press(key);
+		}
+
+		public static void HoldKey(KeyCode key)
+		{
+			Input.Hold(key);
+		}
+
+		public static void ReleaseKey(KeyCode key)
+		{
+			Input.Release(key);
+		}
+
+		public static void SetAxis(string axisName, float value)
+		{
+			Input.SetAxis(axisName, value);
+		}
+
+		public static void SetMousePosition(Vector3 position)
+		{
+			Input.mousePosition = position;
+		}
+
+		/// <summary>The game window gains or loses focus.</summary>
+		public static void SetFocus(bool focus)
+		{
+			Application.isFocused = focus;
+			foreach (MonoBehaviour script in PlayerLoop.Scripts)
+			{
+				if (!script.destroyed && script.awoken)
+				{
+					Messages.Call(script, "OnApplicationFocus", focus);
+				}
+			}
+		}
+
+		// ----- The engine's side -----
+
+		internal static void RecordException(Exception e)
+		{
+			lock (Exceptions)
+			{
+				Exceptions.Add(e);
+			}
+		}
+
+		internal static void WriteLog(string message, LogType type)
+		{
+			TextWriter writer = LogWriter;
+			if (writer == null)
+			{
+				return;
+			}
+
+			lock (writer)
+			{
+				writer.WriteLine(type == LogType.Log ? message : type + ": " + message);
+			}
+		}
+	}
+}
