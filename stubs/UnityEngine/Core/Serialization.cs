@@ -166,14 +166,25 @@ namespace UnityEngine
 				return null;
 			}
 
-			if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null || depth >= MaxDepth)
+			if (depth >= MaxDepth)
 			{
 				return null;
 			}
 
-			object created = Activator.CreateInstance(type, true);
+			object created = New(type);
 			ApplyDefaults(created, depth + 1);
 			return created;
+		}
+
+		/// <summary>A new instance as the engine makes one: by its parameterless constructor, else uninitialized.</summary>
+		private static object New(Type type)
+		{
+			if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
+			{
+				return System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+			}
+
+			return Activator.CreateInstance(type, true);
 		}
 
 		/// <summary>Copies the serialized fields of <paramref name="source"/> into <paramref name="target"/>,
@@ -234,7 +245,7 @@ namespace UnityEngine
 				return value;
 			}
 
-			object result = type.IsValueType ? value : Activator.CreateInstance(type, true);
+			object result = type.IsValueType ? value : New(type);
 			foreach (FieldInfo f in Fields(type))
 			{
 				f.SetValue(result, CopyValue(f.GetValue(value), map, depth + 1));
