@@ -187,10 +187,18 @@ namespace UnityEngine
 				go = ((Component)target).gameObject;
 			}
 
-			if (go != null)
+			if (go == null)
 			{
-				go.transform.root.gameObject.MoveToScene(SceneRegistry.DontDestroyOnLoadScene);
+				return;
 			}
+
+			if (go.transform.parent != null)
+			{
+				Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+				return;
+			}
+
+			go.MoveToScene(SceneRegistry.DontDestroyOnLoadScene);
 		}
 
 		/// <summary>

@@ -1,0 +1,12 @@
+namespace WelviDex.Achievements
+{
+    /// <summary>
+    /// Whether an achievement is unlocked.
+    /// </summary>
+    public enum Status
+    {
+        Unknown,
+        Locked,
+        Unlocked
+    }
+}

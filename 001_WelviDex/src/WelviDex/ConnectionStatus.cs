@@ -1,0 +1,12 @@
+namespace WelviDex
+{
+    /// <summary>
+    /// Whether the platform's services can be reached.
+    /// </summary>
+    public enum ConnectionStatus
+    {
+        Unknown,
+        Offline,
+        Online
+    }
+}

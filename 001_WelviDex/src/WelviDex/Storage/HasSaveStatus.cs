@@ -1,0 +1,12 @@
+namespace WelviDex.Storage
+{
+    /// <summary>
+    /// Whether a storage holds a save.
+    /// </summary>
+    public enum HasSaveStatus
+    {
+        Unknown,
+        False,
+        True
+    }
+}
