@@ -226,7 +226,7 @@ public static class ActionSets
 	/// </summary>
 	public static void Assign(PlayerActionSet set)
 	{
-		Logger.Log("Assigning: " + set.GetType());
+		WelviDex.Logger.Logger.Log("Assigning: " + set.GetType());
 		ActionSets.sets[set.GetType()] = set;
 	}
 

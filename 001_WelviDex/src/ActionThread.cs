@@ -78,12 +78,9 @@ public class ActionThread : IDisposable
         this.Exit();
         if (this.thread != null)
         {
-            // Waits up to the given seconds, then forcibly aborts a thread that is still running.
+            // Waits up to the given seconds; a thread still running then stops after its current
+            // action call, as the exit event is set.
             this.thread.Join((int)(seconds * 1000));
-            if (this.thread.IsAlive)
-            {
-                this.thread.Abort();
-            }
         }
     }
 

@@ -1246,8 +1246,8 @@ public class CLogInitializer : MonoBehaviour
             // Undiscovered.
             QuestManager.SetQuest("noTemplesFinished", Quest.QuestStatus.Completed);
             QuestManager.SetQuest("oneTempleFinished", Quest.QuestStatus.Ongoing);
-            QuestManager.SetQuest("twoTempleFinished", Quest.QuestStatus.Undiscovered);
-            QuestManager.SetQuest("threeTempleFinished", Quest.QuestStatus.Undiscovered);
+            QuestManager.SetQuest("twoTemplesFinished", Quest.QuestStatus.Undiscovered);
+            QuestManager.SetQuest("threeTemplesFinished", Quest.QuestStatus.Undiscovered);
 
             return "Set completion to no temples";
 
@@ -1256,8 +1256,8 @@ public class CLogInitializer : MonoBehaviour
         {
             QuestManager.SetQuest("noTemplesFinished", Quest.QuestStatus.Completed);
             QuestManager.SetQuest("oneTempleFinished", Quest.QuestStatus.Completed);
-            QuestManager.SetQuest("twoTempleFinished", Quest.QuestStatus.Ongoing);
-            QuestManager.SetQuest("threeTempleFinished", Quest.QuestStatus.Undiscovered);
+            QuestManager.SetQuest("twoTemplesFinished", Quest.QuestStatus.Ongoing);
+            QuestManager.SetQuest("threeTemplesFinished", Quest.QuestStatus.Undiscovered);
 
             return "Set completion to 1 temple";
 
@@ -1266,8 +1266,8 @@ public class CLogInitializer : MonoBehaviour
         {
             QuestManager.SetQuest("noTemplesFinished", Quest.QuestStatus.Completed);
             QuestManager.SetQuest("oneTempleFinished", Quest.QuestStatus.Completed);
-            QuestManager.SetQuest("twoTempleFinished", Quest.QuestStatus.Completed);
-            QuestManager.SetQuest("threeTempleFinished", Quest.QuestStatus.Ongoing);
+            QuestManager.SetQuest("twoTemplesFinished", Quest.QuestStatus.Completed);
+            QuestManager.SetQuest("threeTemplesFinished", Quest.QuestStatus.Ongoing);
 
             return "Set completion to 2 temples";
 
@@ -1276,8 +1276,8 @@ public class CLogInitializer : MonoBehaviour
         {
             QuestManager.SetQuest("noTemplesFinished", Quest.QuestStatus.Completed);
             QuestManager.SetQuest("oneTempleFinished", Quest.QuestStatus.Completed);
-            QuestManager.SetQuest("twoTempleFinished", Quest.QuestStatus.Completed);
-            QuestManager.SetQuest("threeTempleFinished", Quest.QuestStatus.Completed);
+            QuestManager.SetQuest("twoTemplesFinished", Quest.QuestStatus.Completed);
+            QuestManager.SetQuest("threeTemplesFinished", Quest.QuestStatus.Completed);
 
             return "Set completion to 3 temples";
         }

@@ -206,7 +206,7 @@ public class CinemaPlayer : AbstractCinemaPlayer {
 
         // Quests advance only when a quest name is set, and graph mode also needs a graph name.
         if (QuestReference.QuestName != string.Empty) {
-            if (QuestReference.Mode == Quests.QuestReference.QuestMode.GraphUpdate && QuestReference.GraphName != string.Empty) {
+            if (QuestReference.Mode == Quests.QuestReference.QuestMode.GraphAction && QuestReference.GraphName != string.Empty) {
                 Quests.QuestManager.Continue(QuestReference);
             }
             else if (QuestReference.Mode == Quests.QuestReference.QuestMode.QuestAction) {

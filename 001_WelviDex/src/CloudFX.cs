@@ -3,6 +3,7 @@ using WelviDex;
 using UnityEngine.SceneManagement;
 using UnityEngine.Audio;
 using DarkTonic.MasterAudio;
+using WelviDex.Extensions;
 
 /// <summary>
 /// Screen effect plus wind audio while the object is inside cloud geometry, as detected by
@@ -90,7 +91,7 @@ public class CloudFX : LayerMaskCollider {
             StartCoroutine(this.Chain(
                 new[] {
                     cloudLoopAS.FadeAudioSourceVolume(1f, 0f, 0.25f),
-                    this.Action(() => {
+                    Extensions.Action(() => {
                         if(cloudAudioResult != null && cloudAudioResult.ActingVariation != null) {
                             cloudAudioResult.ActingVariation.Stop();
                         }

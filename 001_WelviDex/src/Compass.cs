@@ -1,5 +1,4 @@
 using UnityEngine;
-using WelviDex.GameSettings;
 
 public class Compass : MonoBehaviour {
     [SerializeField]

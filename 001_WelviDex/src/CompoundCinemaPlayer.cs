@@ -75,7 +75,7 @@ public class CompoundCinemaPlayer : AbstractCinemaPlayer {
         if (playCount == 0) {
             RaiseOnFinishedPlaying(false);
             if (QuestReference.QuestName != string.Empty) {
-                if (QuestReference.Mode == Quests.QuestReference.QuestMode.GraphUpdate && QuestReference.GraphName != string.Empty) {
+                if (QuestReference.Mode == Quests.QuestReference.QuestMode.GraphAction && QuestReference.GraphName != string.Empty) {
                     Quests.QuestManager.Continue(QuestReference);
                 }
                 else if (QuestReference.Mode == Quests.QuestReference.QuestMode.QuestAction) {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.SceneManagement;
-using PlaylistControllers;
+using static PlaylistControllers;
 
 public class Credits : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using DialoguerEditor;
 using UnityEngine;
-using Quest = Quests.MyQuest;
 
 /// <summary>
 /// Text-phase data whose reply choices are filtered by quest progress. OutMap links each shown

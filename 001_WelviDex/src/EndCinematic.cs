@@ -1,6 +1,7 @@
 using WelviDex.Achievements;
 using UnityEngine;
 using UnityEngine.Audio;
+using WelviDex.Extensions;
 
 public class EndCinematic : AbstractCinematic {
     public string achievementName;

@@ -117,7 +117,7 @@ public static class Extensions
     /// Does nothing if the material is null or lacks the property, so it can be run on materials
     /// without checking them first.
     /// </summary>
-    public static IEnumerator FadeMaterialFloat(Material m, string property, float delay, float start, float end, float transitionTime)
+    public static IEnumerator FadeMaterialFloat(this Material m, string property, float delay, float start, float end, float transitionTime)
     {
         if (m == null || !m.HasProperty(property))
             yield break;
@@ -146,7 +146,7 @@ public static class Extensions
         m.SetFloat(property, end);
     }
 
-    public static IEnumerator FadeMaterialAlpha(Material m, string property, float delay, float start, float end, float transitionTime)
+    public static IEnumerator FadeMaterialAlpha(this Material m, string property, float delay, float start, float end, float transitionTime)
     {
         if (m == null || !m.HasProperty(property))
             yield break;
@@ -178,7 +178,7 @@ public static class Extensions
         m.SetColor(property, color);
     }
 
-    public static IEnumerator FadeMaterialColor(Material m, string property, float delay, Color start, Color end, float transitionTime)
+    public static IEnumerator FadeMaterialColor(this Material m, string property, float delay, Color start, Color end, float transitionTime)
     {
         if (m == null || !m.HasProperty(property))
             yield break;
@@ -209,7 +209,7 @@ public static class Extensions
     /// Uses white, so the intensity values scale a grey emission; for example, 2 gives (2, 2, 2,
     /// 2).
     /// </summary>
-    public static IEnumerator FadeMaterialEmission(Material m, float start, float end, float transitionTime)
+    public static IEnumerator FadeMaterialEmission(this Material m, float start, float end, float transitionTime)
     {
         return FadeMaterialEmission(m, Color.white, start, end, transitionTime);
     }
@@ -217,7 +217,7 @@ public static class Extensions
     /// <summary>
     /// The emission colour is c multiplied by a lerped intensity, which allows HDR values above 1.
     /// </summary>
-    public static IEnumerator FadeMaterialEmission(Material m, Color c, float start, float end, float transitionTime)
+    public static IEnumerator FadeMaterialEmission(this Material m, Color c, float start, float end, float transitionTime)
     {
         string valueName = "_EmissionColor";
 
@@ -243,7 +243,7 @@ public static class Extensions
         m.SetColor(valueName, c * end);
     }
 
-    public static IEnumerator FadeMaterialEmission(Material m, Color start, Color end, float transitionTime)
+    public static IEnumerator FadeMaterialEmission(this Material m, Color start, Color end, float transitionTime)
     {
         string valueName = "_EmissionColor";
 
@@ -271,7 +271,7 @@ public static class Extensions
     /// Starts from the material's current emission colour, so the fade continues from whatever
     /// value is set now.
     /// </summary>
-    public static IEnumerator FadeMaterialEmission(Material m, Color end, float transitionTime)
+    public static IEnumerator FadeMaterialEmission(this Material m, Color end, float transitionTime)
     {
         Color start = GetEmissionColor(m);
 
@@ -345,7 +345,7 @@ public static class Extensions
         RenderSettings.ambientGroundColor = end.Tertiary;
     }
 
-    public static IEnumerator FadeLightIntensity(Light l, float start, float end, float transitionTime)
+    public static IEnumerator FadeLightIntensity(this Light l, float start, float end, float transitionTime)
     {
         float enterTime = Time.time;
         float percentage = 0;
@@ -373,7 +373,7 @@ public static class Extensions
     /// <param name="start">The start alpha.</param>
     /// <param name="end">The end alpha.</param>
     /// <param name="transitionTime">The transition time.</param>
-    public static IEnumerator LerpFadeCanvasGroup(CanvasGroup group, float start, float end, float transitionTime)
+    public static IEnumerator LerpFadeCanvasGroup(this CanvasGroup group, float start, float end, float transitionTime)
     {
         // Canvas group fades always use unscaled time, so they keep running at a time scale of 0.
         float enterTime = Time.unscaledTime;
@@ -401,7 +401,7 @@ public static class Extensions
     /// <param name="start">The start alpha.</param>
     /// <param name="end">The end alpha.</param>
     /// <param name="transitionTime">The transition time.</param>
-    public static IEnumerator SmoothstepFadeCanvasGroup(CanvasGroup group, float start, float end, float transitionTime)
+    public static IEnumerator SmoothstepFadeCanvasGroup(this CanvasGroup group, float start, float end, float transitionTime)
     {
         float enterTime = Time.unscaledTime;
         float timeSinceStart = Time.unscaledTime - enterTime;
@@ -468,7 +468,7 @@ public static class Extensions
     #endregion
 
     #region Audio
-    public static IEnumerator FadeAudioSourceVolume(AudioSource source, float start, float end, float transitionTime)
+    public static IEnumerator FadeAudioSourceVolume(this AudioSource source, float start, float end, float transitionTime)
     {
         float enterTime = Time.time;
         float timeSinceStart = Time.time - enterTime;
@@ -565,7 +565,7 @@ public static class Extensions
     /// <param name="startRotation">The start rotation.</param>
     /// <param name="endRotation">The end rotation.</param>
     /// <param name="transitionTime">The transition time.</param>
-    public static IEnumerator Rotate(Transform t, Quaternion startRotation, Quaternion endRotation, float transitionTime)
+    public static IEnumerator Rotate(this Transform t, Quaternion startRotation, Quaternion endRotation, float transitionTime)
     {
         float enterTime = Time.time;
         float timeSinceStart = Time.time - enterTime;
@@ -592,7 +592,7 @@ public static class Extensions
     /// <param name="startRotation">The start rotation.</param>
     /// <param name="endRotation">The end rotation.</param>
     /// <param name="transitionTime">The transition time.</param>
-    public static IEnumerator RotateLocal(Transform t, Quaternion startRotation, Quaternion endRotation, float transitionTime)
+    public static IEnumerator RotateLocal(this Transform t, Quaternion startRotation, Quaternion endRotation, float transitionTime)
     {
         float enterTime = Time.time;
         float timeSinceStart = Time.time - enterTime;
@@ -619,7 +619,7 @@ public static class Extensions
     /// <param name="startPosition">The start position.</param>
     /// <param name="endPosition">The end position.</param>
     /// <param name="transitionTime">The transition time.</param>
-    public static IEnumerator Move(Transform t, Vector3 startPosition, Vector3 endPosition, float transitionTime)
+    public static IEnumerator Move(this Transform t, Vector3 startPosition, Vector3 endPosition, float transitionTime)
     {
         float enterTime = Time.time;
         float timeSinceStart = Time.time - enterTime;
@@ -646,7 +646,7 @@ public static class Extensions
     /// <param name="startPosition">The start position.</param>
     /// <param name="endPosition">The end position.</param>
     /// <param name="transitionTime">The transition time.</param>
-    public static IEnumerator MoveLocal(Transform t, Vector3 startPosition, Vector3 endPosition, float transitionTime)
+    public static IEnumerator MoveLocal(this Transform t, Vector3 startPosition, Vector3 endPosition, float transitionTime)
     {
         float enterTime = Time.time;
         float timeSinceStart = Time.time - enterTime;
@@ -670,7 +670,7 @@ public static class Extensions
     /// Unlike Move and Rotate, the scale is not snapped to start first, and no final assignment
     /// follows the loop.
     /// </summary>
-    public static IEnumerator Scale(Transform t, Vector3 startScale, Vector3 endScale, float transitionTime)
+    public static IEnumerator Scale(this Transform t, Vector3 startScale, Vector3 endScale, float transitionTime)
     {
         float enterTime = Time.time;
         float timeSinceStart = Time.time - enterTime;
@@ -721,7 +721,7 @@ public static class Extensions
         }
     }
 
-    public static IEnumerator Wait(float seconds)
+    public static IEnumerator Wait(this float seconds)
     {
         if (seconds == 0)
         {
@@ -780,7 +780,7 @@ public static class Extensions
     /// <summary>
     /// A delay of exactly 0 runs the action on the same frame.
     /// </summary>
-    public static IEnumerator DelayedAction(float delay, Action action)
+    public static IEnumerator DelayedAction(this float delay, Action action)
     {
         if (delay != 0f)
         {

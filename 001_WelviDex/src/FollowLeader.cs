@@ -254,7 +254,7 @@ public class FollowLeader : MonoBehaviour
 
     private Vector3 GetTargetPosition(Transform target, Vector3 offset)
     {
-        return target.position + target.WorldToLocal(offset, TransformType.Rotation);
+        return target.position + target.WorldToLocal(offset, TransformType.Direction);
     }
 
     private Vector3 GetTargetPosition(Transform target)

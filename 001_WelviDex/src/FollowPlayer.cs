@@ -50,7 +50,7 @@ public class FollowPlayer : MonoBehaviour
         {
             // With localOffset set, the offset is turned by the player's rotation, so it stays,
             // for example, behind the player.
-            position += Player.Instance.CachedTransform.LocalToWorld(offset, TransformType.Rotation);
+            position += Player.Instance.CachedTransform.LocalToWorld(offset, TransformType.Direction);
         }
         else
         {

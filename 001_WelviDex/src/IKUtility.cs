@@ -173,7 +173,7 @@ static public class IKUtility {
     /// Unlike the other blends, it sets start before the loop and end after it, so the exact
     /// endpoints are always written.
     /// </summary>
-    public static IEnumerator FadeIKWeight(IKSolver solver, float start, float end, float transitionTime) {
+    public static IEnumerator FadeIKWeight(this IKSolver solver, float start, float end, float transitionTime) {
         float enterTime = Time.time;
         float timeSinceStart = Time.time - enterTime;
         float percentage = timeSinceStart / transitionTime;

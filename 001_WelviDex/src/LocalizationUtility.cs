@@ -12,7 +12,7 @@ public static class LocalizationUtility{
   static bool hasSubscribed = false;
   static event Action<LanguageManager> OnLanguageChanged;
 
-  public static string Translate(string key){
+  public static string Translate(this string key){
     string localizedText = LanguageManager.Instance.GetTextValue(key);
 
     // An empty translation is treated as missing, and the key text is returned so the gap shows in

@@ -27,7 +27,7 @@ public class MainMenuMainPanel : Interface.MenuScreen
             // The callback may come later, so the choice can switch to Continue after start.
             storage.HasSave().Done(hasSave =>
             {
-                if (hasSave == HasSaveStatus.HasSaveData)
+                if (hasSave == HasSaveStatus.True)
                 {
                     SelectOnNavigatedTo = continueButton;
                 }

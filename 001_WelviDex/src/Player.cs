@@ -1974,7 +1974,7 @@ public class Player : MonoBehaviour
 				// horizontal.
 				hitPoint.y = raycastOrigin.y;
 
-				wallIkMovement = Player.Instance.CachedTransform.WorldToLocal (raycastOrigin - hitPoint, TransformType.Rotation).normalized;
+				wallIkMovement = Player.Instance.CachedTransform.WorldToLocal (raycastOrigin - hitPoint, TransformType.Direction).normalized;
 				// Max, not Min, means the offset is at least maxIkOffsetLength on every hit.
 				// ClampMagnitude below then caps it at that same length.
 				wallOffsetMagnitude = Mathf.Max (avoidenceRadius - hit.distance + 0.05f, maxIkOffsetLength);

@@ -151,7 +151,7 @@ public abstract class Puzzle : MonoBehaviour, IPuzzleObjective
 
         OnCompletion.Invoke();
 
-        if(QuestReference.Mode == Quests.QuestReference.QuestMode.QuestUpdate)
+        if(QuestReference.Mode == Quests.QuestReference.QuestMode.GraphAction)
         {
             Quests.QuestManager.Continue(QuestReference);
         }else if(QuestReference.Mode == Quests.QuestReference.QuestMode.QuestAction)

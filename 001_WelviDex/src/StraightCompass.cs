@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using WelviDex.Extensions;
-using WelviDex.GameSettings;
 using WelviDex.SettingStorage;
 using UnityEngine;
 using UnityEngine.SceneManagement;

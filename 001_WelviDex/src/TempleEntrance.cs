@@ -23,7 +23,7 @@ using UnityEngine;
 					ApplyEmission();
 				}			
 			}
-			else if (mode == Quests.QuestReference.QuestMode.QuestCompletedOn)
+			else if (mode == Quests.QuestReference.QuestMode.GraphAction)
 			{
 				if (Quests.QuestManager.IsOn(questReference))
 				{

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.Audio;
+using WelviDex.Extensions;
 
 /// <summary>
 /// When the player enters, the mixer from MixerManager moves to the snapshot of the same name over

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.Events;
+using JetBrains.Annotations;
 
 /// <summary>
 /// Switch the player works with the lantern out; OneWay fires once until Reset, Toggle fires

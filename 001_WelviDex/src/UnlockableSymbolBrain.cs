@@ -65,7 +65,7 @@ public class UnlockableSymbolBrain : MonoBehaviour {
             UnlockedPredicate = () => { return QuestManager.IsQuest(quest); };
 
         }
-        else if (quest.Mode == QuestReference.QuestMode.QuestStatus)
+        else if (quest.Mode == QuestReference.QuestMode.GraphAction)
         {
             UnlockedPredicate = () => {
                 return QuestManager.IsOn(quest); };

@@ -292,7 +292,7 @@ public class ValueSlider : BaseSlider
 		Player.Instance.SneakingAllowed = true;
 		Player.Instance.LanternAbility.Unlock();
 		
-		if (InteractionElement != null && Availability == InteractionTrigger.InteractionAvailability.Available)
+		if (InteractionElement != null && Availability == InteractableTrigger.TriggerAvailability.Available)
 		{
 			InteractionElement.ShowPlate(Interaction.Act);
 		}

@@ -14,7 +14,7 @@ public class VoidDreamCinemaPlayer : SceneCinemaPlayer {
             var seq = sequences[i];
             // Only the two checked modes can reject a pair. A pair in any other mode is always
             // accepted.
-            if (seq.QuestRequirement.Mode == Quests.QuestReference.QuestMode.GraphUpdate &&
+            if (seq.QuestRequirement.Mode == Quests.QuestReference.QuestMode.GraphAction &&
                 !Quests.QuestManager.IsOn(seq.QuestRequirement)) {
                 continue;
             }

@@ -154,7 +154,7 @@ public class WorldPiece : MonoBehaviour
         var loads = new List<IPromise<LoadedAssetBundle>>();
         foreach (var bundle in bundleNames)
         {
-            var promise = AssetBundleManager.LoadAssetBundle(bundle, manifestLoad: false)
+            var promise = AssetBundleManager.LoadAssetBundle(bundle, isLoadingManifest: false)
                 .Then(assetBundle =>
                 {
                     Merge(ref assetBundleNames, assetBundle.Bundle.GetAllScenePaths());

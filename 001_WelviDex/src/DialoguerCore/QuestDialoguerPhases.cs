@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using DialoguerEditor;
 using UnityEngine;
-using Quest = Quests.MyQuest;
 
 namespace DialoguerCore {
 

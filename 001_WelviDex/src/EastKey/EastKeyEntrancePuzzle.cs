@@ -161,9 +161,9 @@ namespace EastKey
 			{
 				door.Open();
 			
-				// Only the Show and QuestAction modes advance the quest; any other mode opens the
+				// Only the GraphAction and QuestAction modes advance the quest; any other mode opens the
 				// door alone.
-				if(QuestReference.Mode == QuestReference.QuestMode.Show)
+				if(QuestReference.Mode == QuestReference.QuestMode.GraphAction)
 					QuestManager.Continue(QuestReference);
 				else if(QuestReference.Mode == QuestReference.QuestMode.QuestAction)
 					QuestManager.SetQuest(QuestReference);
@@ -174,7 +174,7 @@ namespace EastKey
 		
 		private bool HasCompletedQuest()
 		{
-			if(QuestReference.Mode == QuestReference.QuestMode.Show)
+			if(QuestReference.Mode == QuestReference.QuestMode.GraphAction)
 				return QuestManager.IsOn(QuestReference);
 			else if(QuestReference.Mode == QuestReference.QuestMode.QuestAction)
 				return QuestManager.IsQuest(QuestReference);

@@ -64,7 +64,7 @@ namespace Quests
                 return false;
             }
 
-            if (questReference.Mode == QuestReference.QuestMode.Graph)
+            if (questReference.Mode == QuestReference.QuestMode.GraphAction)
             {
                 var result = QuestManager.IsOn(questReference.GraphName, questReference.QuestName);
                 // Invert flips only the evaluated result, never the disabled case or an unknown

@@ -21,8 +21,13 @@ namespace WelviDex {
         public static bool IsAzertyKeyboard() {
             var layoutCode = new StringBuilder(KL_NAMELENGTH);
 
-            // When the API call fails, the layout is treated as not AZERTY.
-            if (!GetKeyboardLayoutName(layoutCode)) {
+            // When the API call fails, or can't be made where user32 is absent, the layout is
+            // treated as not AZERTY.
+            try {
+                if (!GetKeyboardLayoutName(layoutCode)) {
+                    return false;
+                }
+            } catch (System.DllNotFoundException) {
                 return false;
             }
 

@@ -9,7 +9,7 @@ namespace WelviDex.Extensions
 {
 	public static class AudioMixerExtensions
 	{
-		public static void TransitionToSnapshot(this AudioMixer mixer, string snapshotName, float transitionTime)
+		public static void TransitionToSnapshot(this AudioMixer mixer, string snapshotName, float transitionTime = 0f)
 		{
 			// A name that matches no snapshot leaves the mixer unchanged.
 			var snapshot = mixer.FindSnapshot(snapshotName);

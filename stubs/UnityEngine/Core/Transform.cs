@@ -178,6 +178,16 @@ namespace UnityEngine
 			return Quaternion.Inverse(rotation) * direction;
 		}
 
+		public Vector3 TransformVector(Vector3 vector)
+		{
+			return localToWorldMatrix.MultiplyVector(vector);
+		}
+
+		public Vector3 InverseTransformVector(Vector3 vector)
+		{
+			return worldToLocalMatrix.MultiplyVector(vector);
+		}
+
 		public Vector3 TransformPoint(Vector3 position)
 		{
 			return localToWorldMatrix.MultiplyPoint3x4(position);
