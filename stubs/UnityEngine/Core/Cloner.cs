@@ -41,8 +41,8 @@ namespace UnityEngine
 				{
 					if (pair.Key is Component && !(pair.Key is Transform))
 					{
-						Serialization.CopyFields(pair.Key, pair.Value, map);
-						Serialization.ApplyDefaults(pair.Value);
+						SerializedFields.CopyFields(pair.Key, pair.Value, map);
+						SerializedFields.ApplyDefaults(pair.Value);
 					}
 				}
 
@@ -114,7 +114,7 @@ namespace UnityEngine
 			}
 
 			map[from] = to;
-			Serialization.CopyFields(from, to, map);
+			SerializedFields.CopyFields(from, to, map);
 			to.localPosition = from.localPosition;
 			to.localRotation = from.localRotation;
 			to.localScale = from.localScale;
@@ -142,7 +142,7 @@ namespace UnityEngine
 		private static Object CloneObject(Object original)
 		{
 			Object clone = (Object)Activator.CreateInstance(original.GetType(), true);
-			Serialization.CopyFields(original, clone, new Dictionary<Object, Object>());
+			SerializedFields.CopyFields(original, clone, new Dictionary<Object, Object>());
 			clone.name = original.name + "(Clone)";
 			ScriptableObject so = clone as ScriptableObject;
 			if (so != null)

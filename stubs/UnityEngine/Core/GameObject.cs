@@ -158,7 +158,7 @@ namespace UnityEngine
 
 			Component component = (Component)Activator.CreateInstance(componentType, true);
 			component.name = name;
-			Serialization.ApplyDefaults(component);
+			SerializedFields.ApplyDefaults(component);
 			Attach(component);
 			component.OnAttached();
 			Activation.Added(component);

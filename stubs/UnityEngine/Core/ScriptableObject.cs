@@ -16,7 +16,7 @@ namespace UnityEngine
 		public static ScriptableObject CreateInstance(Type type)
 		{
 			ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
-			Serialization.ApplyDefaults(so);
+			SerializedFields.ApplyDefaults(so);
 			so.Created();
 			return so;
 		}

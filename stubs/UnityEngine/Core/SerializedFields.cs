@@ -8,7 +8,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	internal static class Serialization
+	internal static class SerializedFields
 	{
 		private const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		private const int MaxDepth = 7;
