@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using WelviDex.Storage;
-using FlatBuffers;
+using Google.FlatBuffers;
 using UnityEngine;
 using AER;
 using Object = UnityEngine.Object;

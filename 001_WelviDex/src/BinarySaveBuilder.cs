@@ -1,6 +1,6 @@
 using System;
 using AER;
-using FlatBuffers;
+using Google.FlatBuffers;
 using WelviDex.Results;
 using Quests;
 using UnityEngine;
@@ -51,7 +51,7 @@ public class BinarySaveBuilder
         FlatGameSave.FinishFlatGameSaveBuffer(builder, gameSave);
         // The valid bytes run from DataBuffer.Position to the end of the array; the part before
         // Position is unused space. builder.Offset is the size of those valid bytes.
-        ByteBufferInfo bufferInfo = new ByteBufferInfo(builder.DataBuffer.Data, builder.DataBuffer.Position, builder.Offset, builder.DataBuffer.Length);
+        ByteBufferInfo bufferInfo = new ByteBufferInfo(builder.DataBuffer.ToFullArray(), builder.DataBuffer.Position, builder.Offset, builder.DataBuffer.Length);
         return Result<ByteBufferInfo>.Okay(bufferInfo);
     }
 
@@ -161,7 +161,7 @@ public class BinarySaveBuilder
         FlatGameSettings.AddCompass(builder, settings.compass);
         var offset = FlatGameSettings.EndFlatGameSettings(builder);
         FlatGameSettings.FinishFlatGameSettingsBuffer(builder, offset);
-        ByteBufferInfo bufferInfo = new ByteBufferInfo(builder.DataBuffer.Data, builder.DataBuffer.Position, builder.Offset, builder.DataBuffer.Length);
+        ByteBufferInfo bufferInfo = new ByteBufferInfo(builder.DataBuffer.ToFullArray(), builder.DataBuffer.Position, builder.Offset, builder.DataBuffer.Length);
         return Result<ByteBufferInfo>.Okay(bufferInfo);
     }
 

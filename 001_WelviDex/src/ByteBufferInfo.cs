@@ -1,6 +1,6 @@
 using System;
 using AER;
-using FlatBuffers;
+using Google.FlatBuffers;
 using WelviDex.Results;
 using UnityEngine;
 

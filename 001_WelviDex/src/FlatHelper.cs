@@ -1,5 +1,5 @@
 using AER;
-using FlatBuffers;
+using Google.FlatBuffers;
 using UnityEngine;
 
 public static class FlatHelper

@@ -1,5 +1,5 @@
 using AER;
-using FlatBuffers;
+using Google.FlatBuffers;
 using Pathfinding;
 using System;
 using UnityEngine;
@@ -10,7 +10,7 @@ namespace AER {
     public ByteBuffer ByteBuffer { get { return __p.bb; } }
     public static FlatQuest GetRootAsFlatQuest(ByteBuffer _bb) { return GetRootAsFlatQuest(_bb, new FlatQuest()); }
     public static FlatQuest GetRootAsFlatQuest(ByteBuffer _bb, FlatQuest obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
-    public void __init(int _i, ByteBuffer _bb) { __p.bb_pos = _i; __p.bb = _bb; }
+    public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }
     public FlatQuest __assign(int _i, ByteBuffer _bb) { __init(_i, _bb); return this; }
 
     public string Guid { get { int o = __p.__offset(4); return o != 0 ? __p.__string(o + __p.bb_pos) : null; } }
@@ -38,7 +38,7 @@ namespace AER {
       StringOffset nameOffset = default(StringOffset),
       StringOffset descriptionOffset = default(StringOffset),
       FlatQuestStatus status = FlatQuestStatus.Undiscovered) {
-      builder.StartObject(4);
+      builder.StartTable(4);
       FlatQuest.AddDescription(builder, descriptionOffset);
       FlatQuest.AddName(builder, nameOffset);
       FlatQuest.AddGuid(builder, guidOffset);
@@ -46,13 +46,13 @@ namespace AER {
       return FlatQuest.EndFlatQuest(builder);
     }
 
-    public static void StartFlatQuest(FlatBufferBuilder builder) { builder.StartObject(4); }
+    public static void StartFlatQuest(FlatBufferBuilder builder) { builder.StartTable(4); }
     public static void AddGuid(FlatBufferBuilder builder, StringOffset guidOffset) { builder.AddOffset(0, guidOffset.Value, 0); }
     public static void AddName(FlatBufferBuilder builder, StringOffset nameOffset) { builder.AddOffset(1, nameOffset.Value, 0); }
     public static void AddDescription(FlatBufferBuilder builder, StringOffset descriptionOffset) { builder.AddOffset(2, descriptionOffset.Value, 0); }
     public static void AddStatus(FlatBufferBuilder builder, FlatQuestStatus status) { builder.AddSbyte(3, (sbyte)status, 0); }
     public static Offset<FlatQuest> EndFlatQuest(FlatBufferBuilder builder) {
-      int o = builder.EndObject();
+      int o = builder.EndTable();
       return new Offset<FlatQuest>(o);
     }
   };
@@ -62,7 +62,7 @@ namespace AER {
     public ByteBuffer ByteBuffer { get { return __p.bb; } }
     public static FlatQuestGraphContainer GetRootAsFlatQuestGraphContainer(ByteBuffer _bb) { return GetRootAsFlatQuestGraphContainer(_bb, new FlatQuestGraphContainer()); }
     public static FlatQuestGraphContainer GetRootAsFlatQuestGraphContainer(ByteBuffer _bb, FlatQuestGraphContainer obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
-    public void __init(int _i, ByteBuffer _bb) { __p.bb_pos = _i; __p.bb = _bb; }
+    public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }
     public FlatQuestGraphContainer __assign(int _i, ByteBuffer _bb) { __init(_i, _bb); return this; }
 
     public string Quest { get { int o = __p.__offset(4); return o != 0 ? __p.__string(o + __p.bb_pos) : null; } }
@@ -82,19 +82,19 @@ namespace AER {
     public static Offset<FlatQuestGraphContainer> CreateFlatQuestGraphContainer(FlatBufferBuilder builder,
       StringOffset questOffset = default(StringOffset),
       VectorOffset connectionsOffset = default(VectorOffset)) {
-      builder.StartObject(2);
+      builder.StartTable(2);
       FlatQuestGraphContainer.AddConnections(builder, connectionsOffset);
       FlatQuestGraphContainer.AddQuest(builder, questOffset);
       return FlatQuestGraphContainer.EndFlatQuestGraphContainer(builder);
     }
 
-    public static void StartFlatQuestGraphContainer(FlatBufferBuilder builder) { builder.StartObject(2); }
+    public static void StartFlatQuestGraphContainer(FlatBufferBuilder builder) { builder.StartTable(2); }
     public static void AddQuest(FlatBufferBuilder builder, StringOffset questOffset) { builder.AddOffset(0, questOffset.Value, 0); }
     public static void AddConnections(FlatBufferBuilder builder, VectorOffset connectionsOffset) { builder.AddOffset(1, connectionsOffset.Value, 0); }
     public static VectorOffset CreateConnectionsVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
     public static void StartConnectionsVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
     public static Offset<FlatQuestGraphContainer> EndFlatQuestGraphContainer(FlatBufferBuilder builder) {
-      int o = builder.EndObject();
+      int o = builder.EndTable();
       return new Offset<FlatQuestGraphContainer>(o);
     }
   };
@@ -104,7 +104,7 @@ namespace AER {
     public ByteBuffer ByteBuffer { get { return __p.bb; } }
     public static FlatQuestGraph GetRootAsFlatQuestGraph(ByteBuffer _bb) { return GetRootAsFlatQuestGraph(_bb, new FlatQuestGraph()); }
     public static FlatQuestGraph GetRootAsFlatQuestGraph(ByteBuffer _bb, FlatQuestGraph obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
-    public void __init(int _i, ByteBuffer _bb) { __p.bb_pos = _i; __p.bb = _bb; }
+    public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }
     public FlatQuestGraph __assign(int _i, ByteBuffer _bb) { __init(_i, _bb); return this; }
 
     public string Name { get { int o = __p.__offset(4); return o != 0 ? __p.__string(o + __p.bb_pos) : null; } }
@@ -123,7 +123,7 @@ namespace AER {
       int startIndex = 0,
       int currentIndex = 0,
       VectorOffset referencesOffset = default(VectorOffset)) {
-      builder.StartObject(4);
+      builder.StartTable(4);
       FlatQuestGraph.AddReferences(builder, referencesOffset);
       FlatQuestGraph.AddCurrentIndex(builder, currentIndex);
       FlatQuestGraph.AddStartIndex(builder, startIndex);
@@ -131,7 +131,7 @@ namespace AER {
       return FlatQuestGraph.EndFlatQuestGraph(builder);
     }
 
-    public static void StartFlatQuestGraph(FlatBufferBuilder builder) { builder.StartObject(4); }
+    public static void StartFlatQuestGraph(FlatBufferBuilder builder) { builder.StartTable(4); }
     public static void AddName(FlatBufferBuilder builder, StringOffset nameOffset) { builder.AddOffset(0, nameOffset.Value, 0); }
     public static void AddStartIndex(FlatBufferBuilder builder, int startIndex) { builder.AddInt(1, startIndex, 0); }
     public static void AddCurrentIndex(FlatBufferBuilder builder, int currentIndex) { builder.AddInt(2, currentIndex, 0); }
@@ -139,7 +139,7 @@ namespace AER {
     public static VectorOffset CreateReferencesVector(FlatBufferBuilder builder, Offset<FlatQuestGraphContainer>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
     public static void StartReferencesVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
     public static Offset<FlatQuestGraph> EndFlatQuestGraph(FlatBufferBuilder builder) {
-      int o = builder.EndObject();
+      int o = builder.EndTable();
       return new Offset<FlatQuestGraph>(o);
     }
   };
@@ -150,7 +150,7 @@ namespace AER {
     public static FlatGameSave GetRootAsFlatGameSave(ByteBuffer _bb) { return GetRootAsFlatGameSave(_bb, new FlatGameSave()); }
     public static FlatGameSave GetRootAsFlatGameSave(ByteBuffer _bb, FlatGameSave obj) { return (obj.__assign(_bb.GetInt(_bb.Position) + _bb.Position, _bb)); }
     public static bool FlatGameSaveBufferHasIdentifier(ByteBuffer _bb) { return Table.__has_identifier(_bb, "FKAS"); }
-    public void __init(int _i, ByteBuffer _bb) { __p.bb_pos = _i; __p.bb = _bb; }
+    public void __init(int _i, ByteBuffer _bb) { __p = new Table(_i, _bb); }
     public FlatGameSave __assign(int _i, ByteBuffer _bb) { __init(_i, _bb); return this; }
 
     public FlatDate? Date { get { int o = __p.__offset(4); return o != 0 ? (FlatDate?)(new AER.FlatDate()).__assign(o + __p.bb_pos, __p.bb) : null; } }
@@ -163,7 +163,7 @@ namespace AER {
     public FlatArea? Areas(int j) { int o = __p.__offset(14); return o != 0 ? (FlatArea?)(new AER.FlatArea()).__assign(__p.__indirect(__p.__vector(o) + j * 4), __p.bb) : null; }
     public int AreasLength { get { int o = __p.__offset(14); return o != 0 ? __p.__vector_len(o) : 0; } }
 
-    public static void StartFlatGameSave(FlatBufferBuilder builder) { builder.StartObject(6); }
+    public static void StartFlatGameSave(FlatBufferBuilder builder) { builder.StartTable(6); }
     public static void AddDate(FlatBufferBuilder builder, Offset<AER.FlatDate> dateOffset) { builder.AddStruct(0, dateOffset.Value, 0); }
     public static void AddGameState(FlatBufferBuilder builder, Offset<AER.FlatGameState> gameStateOffset) { builder.AddOffset(1, gameStateOffset.Value, 0); }
     public static void AddPlayerState(FlatBufferBuilder builder, Offset<AER.FlatPlayerState> playerStateOffset) { builder.AddOffset(2, playerStateOffset.Value, 0); }
@@ -177,7 +177,7 @@ namespace AER {
     public static VectorOffset CreateAreasVector(FlatBufferBuilder builder, Offset<AER.FlatArea>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
     public static void StartAreasVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
     public static Offset<FlatGameSave> EndFlatGameSave(FlatBufferBuilder builder) {
-      int o = builder.EndObject();
+      int o = builder.EndTable();
       return new Offset<FlatGameSave>(o);
     }
     public static void FinishFlatGameSaveBuffer(FlatBufferBuilder builder, Offset<FlatGameSave> offset) { builder.Finish(offset.Value, "FKAS"); }

@@ -2,7 +2,7 @@ namespace Quests
 {
     using System;
     using System.Collections.Generic;
-    using FlatBuffers;
+    using Google.FlatBuffers;
     using UnityEngine;
 
     [Serializable]
@@ -55,7 +55,7 @@ namespace Quests
         /// <summary>
         /// The method reads from save.QuestData rather than from this instance.
         /// </summary>
-        public FlatBuffers.VectorOffset Save(FlatBufferBuilder builder, Save save)
+        public Google.FlatBuffers.VectorOffset Save(FlatBufferBuilder builder, Save save)
         {
             var offsetArr = new Offset<AER.FlatQuestGraph>[save.QuestData.GraphCollection.Count];
             int i = 0;
@@ -66,7 +66,7 @@ namespace Quests
                 // FlatBuffers cannot nest tables being built, so each string and child vector must
                 // be created before StartFlatQuestGraphContainer or StartFlatQuestGraph is called.
                 var nameOffset = builder.CreateString(graph.Name);
-                var containerOffsetArr = new FlatBuffers.Offset<AER.FlatQuestGraphContainer>[graph.References.Count];
+                var containerOffsetArr = new Google.FlatBuffers.Offset<AER.FlatQuestGraphContainer>[graph.References.Count];
                 for (int j = 0; j < graph.References.Count; j++)
                 {
                     var container = graph.References[j];

@@ -1,7 +1,7 @@
 namespace Quests
 {
     using System;
-    using FlatBuffers;
+    using Google.FlatBuffers;
 
     [Serializable]
     public class QuestCollection : SerializableSortedList<string, Quest>, IFlatSavable<QuestCollection>
@@ -30,7 +30,7 @@ namespace Quests
             }
         }
 
-        public FlatBuffers.VectorOffset Save(FlatBufferBuilder builder, Save save)
+        public Google.FlatBuffers.VectorOffset Save(FlatBufferBuilder builder, Save save)
         {
             var offsetArr = new Offset<AER.FlatQuest>[save.QuestData.QuestCollection.Count];
             int i = 0;

@@ -1,5 +1,5 @@
 using System;
-using FlatBuffers;
+using Google.FlatBuffers;
 using WelviDex.Promises;
 using UnityEngine;
 using Galaxy.Api;

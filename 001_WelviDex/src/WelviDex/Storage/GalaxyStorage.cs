@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using FlatBuffers;
+using Google.FlatBuffers;
 using WelviDex.Logger;
 using WelviDex.Promises;
 using WelviDex.Results;
