@@ -1,11 +1,389 @@
-// PLACEHOLDER (owner: audioanim)
+// Part of the engine stand-in (UnityEngine): AudioSource, a component that plays a clip. Nothing is
+// heard: it keeps its settings and tracks its playback position on the loop's unscaled clock (the
+// engine's audio runs on its own clock, not on scaled game time), so isPlaying and time answer as
+// the engine does.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Audio;
+
 namespace UnityEngine
 {
+	/// <summary>How a source's volume falls off with distance.</summary>
+	public enum AudioRolloffMode
+	{
+		Logarithmic = 0,
+		Linear = 1,
+		Custom = 2
+	}
+
+	/// <summary>The curves a source can be given over distance.</summary>
+	public enum AudioSourceCurveType
+	{
+		CustomRolloff = 0,
+		SpatialBlend = 1,
+		ReverbZoneMix = 2,
+		Spread = 3
+	}
+
 	/// <summary>
-	/// Placeholder for the engine's audio source: only what the Master Audio stand-in needs.
+	/// Plays a clip (audibly nothing): playing, pausing, stopping, looping and the position in the clip
+	/// are kept, and a clip that is not looping stops once its length has played.
 	/// </summary>
 	public sealed class AudioSource : Behaviour
 	{
-		public float volume { get; set; } = 1f;
+		private static readonly List<AudioSource> live = new List<AudioSource>();
+
+		private AudioClip m_Clip;
+		private float m_Volume = 1f;
+		private float m_Pitch = 1f;
+		private bool m_Loop;
+		private bool m_Mute;
+		private bool m_PlayOnAwake = true;
+		private float m_SpatialBlend;
+		private float m_MinDistance = 1f;
+		private float m_MaxDistance = 500f;
+		private AudioRolloffMode m_RolloffMode = AudioRolloffMode.Logarithmic;
+		private AudioMixerGroup m_OutputAudioMixerGroup;
+		private int m_Priority = 128;
+		private AnimationCurve m_CustomRolloffCurve = AnimationCurve.Linear(0f, 1f, 1f, 0f);
+		private AnimationCurve m_SpatialBlendCurve;
+		private AnimationCurve m_ReverbZoneMixCurve = AnimationCurve.Constant(0f, 1f, 1f);
+		private AnimationCurve m_SpreadCurve = AnimationCurve.Constant(0f, 1f, 0f);
+
+		[NonSerialized] private bool playing;
+		[NonSerialized] private bool paused;
+		[NonSerialized] private float position;
+		[NonSerialized] private float delay;
+		[NonSerialized] private float lastSync;
+		[NonSerialized] private float oneShotsEnd;
+
+		public AudioClip clip
+		{
+			get { return m_Clip; }
+			set { m_Clip = value; }
+		}
+
+		public float volume
+		{
+			get { return m_Volume; }
+			set { m_Volume = Mathf.Clamp01(value); }
+		}
+
+		public float pitch
+		{
+			get { return m_Pitch; }
+			set
+			{
+				Sync();
+				m_Pitch = Mathf.Clamp(value, -3f, 3f);
+			}
+		}
+
+		public bool loop
+		{
+			get { return m_Loop; }
+			set
+			{
+				Sync();
+				m_Loop = value;
+			}
+		}
+
+		public bool mute
+		{
+			get { return m_Mute; }
+			set { m_Mute = value; }
+		}
+
+		/// <summary>Whether the source plays its clip as soon as it becomes live.</summary>
+		public bool playOnAwake
+		{
+			get { return m_PlayOnAwake; }
+			set { m_PlayOnAwake = value; }
+		}
+
+		public float spatialBlend
+		{
+			get { return m_SpatialBlend; }
+			set { m_SpatialBlend = Mathf.Clamp01(value); }
+		}
+
+		public float minDistance
+		{
+			get { return m_MinDistance; }
+			set { m_MinDistance = Mathf.Max(0f, value); }
+		}
+
+		public float maxDistance
+		{
+			get { return m_MaxDistance; }
+			set { m_MaxDistance = Mathf.Max(0.01f, value); }
+		}
+
+		public AudioRolloffMode rolloffMode
+		{
+			get { return m_RolloffMode; }
+			set { m_RolloffMode = value; }
+		}
+
+		public AudioMixerGroup outputAudioMixerGroup
+		{
+			get { return m_OutputAudioMixerGroup; }
+			set { m_OutputAudioMixerGroup = value; }
+		}
+
+		public int priority
+		{
+			get { return m_Priority; }
+			set { m_Priority = Mathf.Clamp(value, 0, 256); }
+		}
+
+		/// <summary>True from Play until Stop or Pause, or until a clip that does not loop has played to its end.</summary>
+		public bool isPlaying
+		{
+			get
+			{
+				Sync();
+				return playing && !paused || (!paused && Clock < oneShotsEnd);
+			}
+		}
+
+		/// <summary>The playback position in seconds.</summary>
+		public float time
+		{
+			get
+			{
+				Sync();
+				return position;
+			}
+
+			set
+			{
+				Sync();
+				float length = m_Clip == null ? 0f : m_Clip.length;
+				position = Mathf.Clamp(value, 0f, length);
+			}
+		}
+
+		/// <summary>The audio clock: the loop's unscaled time.</summary>
+		private static float Clock
+		{
+			get { return Time.unscaledTime; }
+		}
+
+		public void Play()
+		{
+			if (!CanPlay())
+			{
+				return;
+			}
+
+			Sync();
+			if (playing || paused)
+			{
+				position = 0f;
+			}
+
+			delay = 0f;
+			paused = false;
+			playing = m_Clip != null;
+		}
+
+		/// <summary>Plays the clip after <paramref name="delay"/> seconds; the source counts as playing meanwhile.</summary>
+		public void PlayDelayed(float delay)
+		{
+			if (!CanPlay())
+			{
+				return;
+			}
+
+			Play();
+			this.delay = Mathf.Max(0f, delay);
+		}
+
+		/// <summary>Plays a clip over whatever the source plays, without changing its clip.</summary>
+		public void PlayOneShot(AudioClip clip)
+		{
+			PlayOneShot(clip, 1f);
+		}
+
+		public void PlayOneShot(AudioClip clip, float volumeScale)
+		{
+			if (clip == null || !CanPlay())
+			{
+				return;
+			}
+
+			float speed = Mathf.Abs(m_Pitch);
+			if (speed > 0f)
+			{
+				oneShotsEnd = Mathf.Max(oneShotsEnd, Clock + clip.length / speed);
+			}
+		}
+
+		public void Pause()
+		{
+			Sync();
+			if (playing)
+			{
+				paused = true;
+			}
+		}
+
+		public void UnPause()
+		{
+			Sync();
+			paused = false;
+		}
+
+		public void Stop()
+		{
+			playing = false;
+			paused = false;
+			position = 0f;
+			delay = 0f;
+			oneShotsEnd = 0f;
+		}
+
+		/// <summary>Only a live source plays, as in the engine.</summary>
+		private bool CanPlay()
+		{
+			if (liveEnabled)
+			{
+				return true;
+			}
+
+			Debug.LogWarning("Can not play a disabled audio source");
+			return false;
+		}
+
+		/// <summary>A copy of the source's curve of the given kind.</summary>
+		public AnimationCurve GetCustomCurve(AudioSourceCurveType type)
+		{
+			AnimationCurve curve;
+			switch (type)
+			{
+				case AudioSourceCurveType.CustomRolloff:
+					curve = m_CustomRolloffCurve;
+					break;
+				case AudioSourceCurveType.SpatialBlend:
+					curve = m_SpatialBlendCurve ?? AnimationCurve.Constant(0f, 1f, m_SpatialBlend);
+					break;
+				case AudioSourceCurveType.ReverbZoneMix:
+					curve = m_ReverbZoneMixCurve;
+					break;
+				default:
+					curve = m_SpreadCurve;
+					break;
+			}
+
+			return Copy(curve);
+		}
+
+		public void SetCustomCurve(AudioSourceCurveType type, AnimationCurve curve)
+		{
+			AnimationCurve copy = Copy(curve);
+			switch (type)
+			{
+				case AudioSourceCurveType.CustomRolloff:
+					m_CustomRolloffCurve = copy;
+					break;
+				case AudioSourceCurveType.SpatialBlend:
+					m_SpatialBlendCurve = copy;
+					break;
+				case AudioSourceCurveType.ReverbZoneMix:
+					m_ReverbZoneMixCurve = copy;
+					break;
+				default:
+					m_SpreadCurve = copy;
+					break;
+			}
+		}
+
+		private static AnimationCurve Copy(AnimationCurve curve)
+		{
+			if (curve == null)
+			{
+				return new AnimationCurve();
+			}
+
+			AnimationCurve copy = new AnimationCurve(curve.keys);
+			copy.preWrapMode = curve.preWrapMode;
+			copy.postWrapMode = curve.postWrapMode;
+			return copy;
+		}
+
+		/// <summary>Brings the playback position up to the clock.</summary>
+		private void Sync()
+		{
+			float now = Clock;
+			float elapsed = now - lastSync;
+			lastSync = now;
+			if (!playing || paused || AudioListener.pause || elapsed <= 0f)
+			{
+				return;
+			}
+
+			if (delay > 0f)
+			{
+				float waited = Mathf.Min(delay, elapsed);
+				delay -= waited;
+				elapsed -= waited;
+			}
+
+			if (m_Clip == null)
+			{
+				playing = false;
+				position = 0f;
+				return;
+			}
+
+			float length = m_Clip.length;
+			position += elapsed * Mathf.Abs(m_Pitch);
+			if (position < length)
+			{
+				return;
+			}
+
+			if (m_Loop && length > 0f)
+			{
+				position %= length;
+			}
+			else
+			{
+				playing = false;
+				position = 0f;
+			}
+		}
+
+		/// <summary>Brings every live source up to the clock (before the listener pauses or resumes).</summary>
+		internal static void SyncAll()
+		{
+			foreach (AudioSource source in live.ToArray())
+			{
+				source.Sync();
+			}
+		}
+
+		internal override void OnEngineEnable()
+		{
+			live.Add(this);
+			lastSync = Clock;
+			if (m_PlayOnAwake)
+			{
+				Play();
+			}
+		}
+
+		internal override void OnEngineDisable()
+		{
+			live.Remove(this);
+			Stop();
+		}
+
+		internal static void Reset()
+		{
+			live.Clear();
+		}
 	}
 }

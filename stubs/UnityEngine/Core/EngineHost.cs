@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
+using UnityEngine.Audio;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -62,6 +63,9 @@ namespace UnityEngine
 			Application.isFocused = true;
 			SceneManager.ClearCallbacks();
 			Time.Reset();
+			AudioSource.Reset();
+			AudioListener.Reset();
+			AnimatorLoop.Reset();
 		}
 
 		// ----- What the built game would hold -----
@@ -112,6 +116,88 @@ namespace UnityEngine
 			MainThreadId = Thread.CurrentThread.ManagedThreadId;
 			SceneManager.LoadScene(firstScene);
 			SceneRegistry.ProcessLoads();
+		}
+
+		// ----- Audio and animation assets -----
+
+		/// <summary>A sound asset of <paramref name="length"/> seconds.</summary>
+		public static AudioClip CreateAudioClip(string name, float length)
+		{
+			return new AudioClip(name, length);
+		}
+
+		/// <summary>
+		/// A mixer asset with its snapshots (the first is current), its groups given by path from the
+		/// master group ("Master", "Master/Music") and its exposed parameters with their values.
+		/// </summary>
+		public static AudioMixer CreateAudioMixer(string name, IEnumerable<string> snapshots, IEnumerable<string> groups, IDictionary<string, float> parameters)
+		{
+			AudioMixer mixer = new AudioMixer();
+			mixer.name = name;
+			mixer.Setup(snapshots, groups, parameters);
+			return mixer;
+		}
+
+		/// <summary>The snapshot the mixer was last transitioned to (its first one until then).</summary>
+		public static AudioMixerSnapshot GetCurrentSnapshot(AudioMixer mixer)
+		{
+			return mixer.CurrentSnapshot;
+		}
+
+		/// <summary>An animator controller asset with no layers yet (an animator given it has one empty base layer).</summary>
+		public static RuntimeAnimatorController CreateAnimatorController(string name)
+		{
+			RuntimeAnimatorController controller = new RuntimeAnimatorController();
+			controller.name = name;
+			return controller;
+		}
+
+		/// <summary>
+		/// Adds a state to a controller's layer (layers up to it are made, named "Base Layer",
+		/// "Layer 1" …); a layer's first state is its default.
+		/// </summary>
+		public static void AddAnimatorState(RuntimeAnimatorController controller, int layer, string stateName, float length)
+		{
+			AnimatorControllerLayer data = controller.Layer(layer);
+			data.states.Add(new AnimatorControllerState(data.name, stateName, length));
+		}
+
+		/// <summary>Adds a layer with its name and default weight; returns its index.</summary>
+		public static int AddAnimatorLayer(RuntimeAnimatorController controller, string layerName, float defaultWeight)
+		{
+			controller.layers.Add(new AnimatorControllerLayer(layerName, defaultWeight));
+			return controller.layers.Count - 1;
+		}
+
+		/// <summary>Attaches a behaviour to a controller's state, or to the layer's state machine when <paramref name="stateName"/> is null.</summary>
+		public static void AddStateMachineBehaviour(RuntimeAnimatorController controller, int layer, string stateName, StateMachineBehaviour behaviour)
+		{
+			AnimatorControllerLayer data = controller.Layer(layer);
+			if (stateName == null)
+			{
+				data.behaviours.Add(behaviour);
+				return;
+			}
+
+			AnimatorControllerState state = data.Find(stateName);
+			if (state == null)
+			{
+				throw new ArgumentException("No state '" + stateName + "' on layer " + layer + " of " + controller.name);
+			}
+
+			state.behaviours.Add(behaviour);
+		}
+
+		/// <summary>An animation clip asset of <paramref name="length"/> seconds (Loop or ClampForever keep a legacy animation playing).</summary>
+		public static AnimationClip CreateAnimationClip(string name, float length, WrapMode wrapMode = WrapMode.Default)
+		{
+			return new AnimationClip(name, length, wrapMode);
+		}
+
+		/// <summary>Gives a legacy Animation a clip under a name (its clip's name by default); the first becomes its default clip.</summary>
+		public static void AddAnimationClip(Animation animation, AnimationClip clip, string name = null)
+		{
+			animation.AddClipData(clip, name ?? clip.name);
 		}
 
 		// ----- Running -----

@@ -1,0 +1,54 @@
+// Part of the engine stand-in (UnityEngine): AnimatorStateInfo, what an animator reports about the
+// state a layer is in (a copy, taken when asked for).
+namespace UnityEngine
+{
+	/// <summary>
+	/// A snapshot of an animator layer's state: its name hashes, its length and how far it has played.
+	/// </summary>
+	public struct AnimatorStateInfo
+	{
+		private int m_FullPath;
+		private int m_Name;
+		private float m_Length;
+		private float m_NormalizedTime;
+
+		internal AnimatorStateInfo(int fullPathHash, int shortNameHash, float length, float normalizedTime)
+		{
+			m_FullPath = fullPathHash;
+			m_Name = shortNameHash;
+			m_Length = length;
+			m_NormalizedTime = normalizedTime;
+		}
+
+		/// <summary>The hash of "Layer.State".</summary>
+		public int fullPathHash
+		{
+			get { return m_FullPath; }
+		}
+
+		/// <summary>The hash of the state's own name.</summary>
+		public int shortNameHash
+		{
+			get { return m_Name; }
+		}
+
+		/// <summary>Plays done: the integer part counts the loops, the fraction the progress in the current one.</summary>
+		public float normalizedTime
+		{
+			get { return m_NormalizedTime; }
+		}
+
+		/// <summary>The state's duration in seconds.</summary>
+		public float length
+		{
+			get { return m_Length; }
+		}
+
+		/// <summary>Whether <paramref name="name"/> ("State" or "Layer.State") names this state.</summary>
+		public bool IsName(string name)
+		{
+			int hash = Animator.StringToHash(name);
+			return hash == m_FullPath || hash == m_Name;
+		}
+	}
+}
