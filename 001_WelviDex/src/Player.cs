@@ -10,7 +10,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-[RequireComponentAttribute(typeof(CharacterController))]
+[RequireComponent(typeof(CharacterController))]
 public class Player : MonoBehaviour
 {
 	public new bool debug;

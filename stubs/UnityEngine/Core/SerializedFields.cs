@@ -191,9 +191,21 @@ namespace UnityEngine
 		/// pointing references to cloned objects at their clones.</summary>
 		internal static void CopyFields(object source, object target, Dictionary<Object, Object> map)
 		{
+			ISerializationCallbackReceiver receiver = source as ISerializationCallbackReceiver;
+			if (receiver != null)
+			{
+				receiver.OnBeforeSerialize();
+			}
+
 			foreach (FieldInfo f in Fields(source.GetType()))
 			{
 				f.SetValue(target, CopyValue(f.GetValue(source), map, 0));
+			}
+
+			receiver = target as ISerializationCallbackReceiver;
+			if (receiver != null)
+			{
+				receiver.OnAfterDeserialize();
 			}
 		}
 
@@ -245,10 +257,22 @@ namespace UnityEngine
 				return value;
 			}
 
+			ISerializationCallbackReceiver receiver = value as ISerializationCallbackReceiver;
+			if (receiver != null)
+			{
+				receiver.OnBeforeSerialize();
+			}
+
 			object result = type.IsValueType ? value : New(type);
 			foreach (FieldInfo f in Fields(type))
 			{
 				f.SetValue(result, CopyValue(f.GetValue(value), map, depth + 1));
+			}
+
+			receiver = result as ISerializationCallbackReceiver;
+			if (receiver != null)
+			{
+				receiver.OnAfterDeserialize();
 			}
 
 			return result;
