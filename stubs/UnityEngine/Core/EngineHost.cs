@@ -52,6 +52,7 @@ namespace UnityEngine
 			Activation.Reset();
 			PlayerLoop.Reset();
 			Input.Reset();
+			UIState.Reset();
 			PlayerPrefs.DeleteAll();
 			Resources.assets.Clear();
 			AssetBundle.registered.Clear();

@@ -1,0 +1,37 @@
+// Part of the engine stand-in (UnityEngine): what an immediate-mode GUI control shows.
+namespace UnityEngine
+{
+	/// <summary>
+	/// The text and tooltip an immediate-mode GUI control shows.
+	/// </summary>
+	public class GUIContent
+	{
+		public static readonly GUIContent none = new GUIContent("");
+
+		public GUIContent()
+		{
+			text = "";
+			tooltip = "";
+		}
+
+		public GUIContent(string text) : this(text, "")
+		{
+		}
+
+		public GUIContent(string text, string tooltip)
+		{
+			this.text = text;
+			this.tooltip = tooltip;
+		}
+
+		public GUIContent(GUIContent src)
+		{
+			text = src.text;
+			tooltip = src.tooltip;
+		}
+
+		public string text { get; set; }
+
+		public string tooltip { get; set; }
+	}
+}

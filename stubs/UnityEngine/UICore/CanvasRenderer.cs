@@ -1,0 +1,50 @@
+// Part of the engine stand-in (UnityEngine): what draws a UI graphic. It keeps the colour and alpha
+// the graphic's cross-fades set, and draws nothing.
+namespace UnityEngine
+{
+	/// <summary>
+	/// Draws a UI graphic; keeps the tint that cross-fades apply on top of the graphic's colour.
+	/// </summary>
+	public sealed class CanvasRenderer : Component
+	{
+		[SerializeField] private Color m_Color = Color.white;
+		[SerializeField] private bool m_CullTransparentMesh;
+
+		public bool cull { get; set; }
+
+		public bool hasMoved
+		{
+			get { return false; }
+		}
+
+		public bool cullTransparentMesh
+		{
+			get { return m_CullTransparentMesh; }
+			set { m_CullTransparentMesh = value; }
+		}
+
+		public void SetColor(Color color)
+		{
+			m_Color = color;
+		}
+
+		public Color GetColor()
+		{
+			return m_Color;
+		}
+
+		public void SetAlpha(float alpha)
+		{
+			m_Color.a = alpha;
+		}
+
+		public float GetAlpha()
+		{
+			return m_Color.a;
+		}
+
+		public void Clear()
+		{
+		}
+	}
+}

@@ -1,0 +1,79 @@
+// Part of the engine stand-in (UnityEngine): the four offsets of a rectangle's edges (layout
+// padding, IMGUI margins).
+using System;
+
+namespace UnityEngine
+{
+	/// <summary>
+	/// Offsets of a rectangle's left, right, top and bottom edges.
+	/// </summary>
+	[Serializable]
+	public class RectOffset
+	{
+		[SerializeField] private int m_Left;
+		[SerializeField] private int m_Right;
+		[SerializeField] private int m_Top;
+		[SerializeField] private int m_Bottom;
+
+		public RectOffset()
+		{
+		}
+
+		public RectOffset(int left, int right, int top, int bottom)
+		{
+			m_Left = left;
+			m_Right = right;
+			m_Top = top;
+			m_Bottom = bottom;
+		}
+
+		public int left
+		{
+			get { return m_Left; }
+			set { m_Left = value; }
+		}
+
+		public int right
+		{
+			get { return m_Right; }
+			set { m_Right = value; }
+		}
+
+		public int top
+		{
+			get { return m_Top; }
+			set { m_Top = value; }
+		}
+
+		public int bottom
+		{
+			get { return m_Bottom; }
+			set { m_Bottom = value; }
+		}
+
+		public int horizontal
+		{
+			get { return m_Left + m_Right; }
+		}
+
+		public int vertical
+		{
+			get { return m_Top + m_Bottom; }
+		}
+
+		public Rect Add(Rect rect)
+		{
+			return Rect.MinMaxRect(rect.xMin - m_Left, rect.yMin - m_Bottom, rect.xMax + m_Right, rect.yMax + m_Top);
+		}
+
+		public Rect Remove(Rect rect)
+		{
+			return Rect.MinMaxRect(rect.xMin + m_Left, rect.yMin + m_Bottom, rect.xMax - m_Right, rect.yMax - m_Top);
+		}
+
+		public override string ToString()
+		{
+			return string.Format("RectOffset (l:{0} r:{1} t:{2} b:{3})", m_Left, m_Right, m_Top, m_Bottom);
+		}
+	}
+}
