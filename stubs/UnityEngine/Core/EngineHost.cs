@@ -62,6 +62,14 @@ namespace UnityEngine
 			Application.isFocused = true;
 			SceneManager.ClearCallbacks();
 			Time.Reset();
+			Camera.Reset();
+			Screen.Reset();
+			Cursor.Reset();
+			Shader.Reset();
+			RenderTexture.Reset();
+			RenderSettings.Reset();
+			QualitySettings.Reset();
+			Gizmos.Reset();
 		}
 
 		// ----- What the built game would hold -----
@@ -112,6 +120,33 @@ namespace UnityEngine
 			MainThreadId = Thread.CurrentThread.ManagedThreadId;
 			SceneManager.LoadScene(firstScene);
 			SceneRegistry.ProcessLoads();
+		}
+
+		/// <summary>
+		/// Registers a shader under its name (Shader.Find finds it) declaring the given properties, which
+		/// materials made with it then have (Material.HasProperty).
+		/// </summary>
+		public static Shader RegisterShader(string name, params string[] properties)
+		{
+			return Shader.Register(name, 2000, properties);
+		}
+
+		/// <summary>A shader as <see cref="RegisterShader(string, string[])"/>, drawn in the given render queue.</summary>
+		public static Shader RegisterShader(string name, int renderQueue, params string[] properties)
+		{
+			return Shader.Register(name, renderQueue, properties);
+		}
+
+		// ----- The display -----
+
+		/// <summary>
+		/// Sets the display: its own size and refresh rate and the full-screen modes it offers (none given:
+		/// its own size only). The game window then fills it, full screen. Default: 1920x1080 at 60 Hz with
+		/// 1280x720, 1366x768, 1600x900 and 1920x1080.
+		/// </summary>
+		public static void SetDisplay(int width, int height, int refreshRate, params Resolution[] resolutions)
+		{
+			Screen.SetDisplay(width, height, refreshRate, resolutions);
 		}
 
 		// ----- Running -----

@@ -1,0 +1,92 @@
+// Part of the engine stand-in (UnityEngine): Light — a light's settings (kept and returned; nothing is lit).
+namespace UnityEngine
+{
+	/// <summary>The kind of a light.</summary>
+	public enum LightType
+	{
+		Spot = 0,
+		Directional = 1,
+		Point = 2,
+		Area = 3
+	}
+
+	/// <summary>The shadows a light casts.</summary>
+	public enum LightShadows
+	{
+		None = 0,
+		Hard = 1,
+		Soft = 2
+	}
+
+	/// <summary>
+	/// A light: its kind, colour, intensity, reach, shadows and cookie.
+	/// </summary>
+	public class Light : Behaviour
+	{
+		[SerializeField] private LightType m_Type = LightType.Point;
+		[SerializeField] private Color m_Color = new Color(1f, 1f, 1f, 1f);
+		[SerializeField] private float m_Intensity = 1f;
+		[SerializeField] private float m_Range = 10f;
+		[SerializeField] private float m_SpotAngle = 30f;
+		[SerializeField] private LightShadows m_Shadows = LightShadows.None;
+		[SerializeField] private float m_ShadowStrength = 1f;
+		[SerializeField] private int m_CullingMask = -1;
+		[SerializeField] private Texture m_Cookie;
+
+		public LightType type
+		{
+			get { return m_Type; }
+			set { m_Type = value; }
+		}
+
+		public Color color
+		{
+			get { return m_Color; }
+			set { m_Color = value; }
+		}
+
+		public float intensity
+		{
+			get { return m_Intensity; }
+			set { m_Intensity = value; }
+		}
+
+		public float range
+		{
+			get { return m_Range; }
+			set { m_Range = value; }
+		}
+
+		/// <summary>The spot's full cone angle in degrees.</summary>
+		public float spotAngle
+		{
+			get { return m_SpotAngle; }
+			set { m_SpotAngle = value; }
+		}
+
+		public LightShadows shadows
+		{
+			get { return m_Shadows; }
+			set { m_Shadows = value; }
+		}
+
+		public float shadowStrength
+		{
+			get { return m_ShadowStrength; }
+			set { m_ShadowStrength = value; }
+		}
+
+		public int cullingMask
+		{
+			get { return m_CullingMask; }
+			set { m_CullingMask = value; }
+		}
+
+		/// <summary>The texture the light projects.</summary>
+		public Texture cookie
+		{
+			get { return m_Cookie; }
+			set { m_Cookie = value; }
+		}
+	}
+}

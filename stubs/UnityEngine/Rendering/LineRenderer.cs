@@ -1,0 +1,93 @@
+// Part of the engine stand-in (UnityEngine): LineRenderer — a line through points (points, widths and
+// colours kept; nothing is drawn).
+using System;
+
+namespace UnityEngine
+{
+	/// <summary>
+	/// Draws a line through a list of points, in world space or the object's space.
+	/// </summary>
+	public sealed class LineRenderer : Renderer
+	{
+		[SerializeField] private Vector3[] m_Positions = new Vector3[] { new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 1f) };
+		[SerializeField] private float m_StartWidth = 1f;
+		[SerializeField] private float m_EndWidth = 1f;
+		[SerializeField] private Color m_StartColor = new Color(1f, 1f, 1f, 1f);
+		[SerializeField] private Color m_EndColor = new Color(1f, 1f, 1f, 1f);
+
+		/// <summary>How many points the line has; growing keeps the points there are and adds zero points.</summary>
+		public int positionCount
+		{
+			get { return m_Positions.Length; }
+			set
+			{
+				Vector3[] resized = new Vector3[Math.Max(0, value)];
+				Array.Copy(m_Positions, resized, Math.Min(m_Positions.Length, resized.Length));
+				m_Positions = resized;
+			}
+		}
+
+		/// <summary>The old way to set <see cref="positionCount"/>.</summary>
+		public void SetVertexCount(int count)
+		{
+			positionCount = count;
+		}
+
+		public void SetPosition(int index, Vector3 position)
+		{
+			if (index < 0 || index >= m_Positions.Length)
+			{
+				Debug.LogError("LineRenderer.SetPosition index out of bounds!");
+				return;
+			}
+
+			m_Positions[index] = position;
+		}
+
+		public Vector3 GetPosition(int index)
+		{
+			if (index < 0 || index >= m_Positions.Length)
+			{
+				Debug.LogError("LineRenderer.GetPosition index out of bounds!");
+				return new Vector3(0f, 0f, 0f);
+			}
+
+			return m_Positions[index];
+		}
+
+		/// <summary>Sets the first points from the array (the line keeps its point count).</summary>
+		public void SetPositions(Vector3[] positions)
+		{
+			if (positions == null)
+			{
+				throw new ArgumentNullException("positions");
+			}
+
+			Array.Copy(positions, m_Positions, Math.Min(positions.Length, m_Positions.Length));
+		}
+
+		public float startWidth
+		{
+			get { return m_StartWidth; }
+			set { m_StartWidth = value; }
+		}
+
+		public float endWidth
+		{
+			get { return m_EndWidth; }
+			set { m_EndWidth = value; }
+		}
+
+		public Color startColor
+		{
+			get { return m_StartColor; }
+			set { m_StartColor = value; }
+		}
+
+		public Color endColor
+		{
+			get { return m_EndColor; }
+			set { m_EndColor = value; }
+		}
+	}
+}

@@ -1,0 +1,215 @@
+// Part of the engine stand-in (UnityEngine): the table of shader property values that materials,
+// property blocks and the global shader state keep.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	/// <summary>
+	/// Shader property values by property id (see <see cref="Shader.PropertyToID"/>). Kept in a list of
+	/// serializable entries so that Instantiate copies it whole.
+	/// </summary>
+	[Serializable]
+	internal sealed class PropertySheet
+	{
+		private List<Entry> entries = new List<Entry>();
+
+		/// <summary>One property's values; a property may hold several kinds at once, as in the engine.</summary>
+		[Serializable]
+		internal sealed class Entry
+		{
+			internal int id;
+			internal bool hasColor;
+			internal Color color;
+			internal bool hasFloat;
+			internal float number;
+			internal bool hasVector;
+			internal Vector4 vector;
+			internal bool hasMatrix;
+			internal Matrix4x4 matrix;
+			internal bool hasTexture;
+			internal Texture texture;
+			internal bool hasTransform;
+			internal Vector2 scale = new Vector2(1f, 1f);
+			internal Vector2 offset;
+		}
+
+		internal int Count
+		{
+			get { return entries.Count; }
+		}
+
+		internal Entry Find(int id)
+		{
+			for (int i = 0; i < entries.Count; i++)
+			{
+				if (entries[i].id == id)
+				{
+					return entries[i];
+				}
+			}
+
+			return null;
+		}
+
+		internal Entry Get(int id)
+		{
+			Entry e = Find(id);
+			if (e == null)
+			{
+				e = new Entry();
+				e.id = id;
+				entries.Add(e);
+			}
+
+			return e;
+		}
+
+		internal bool Has(int id)
+		{
+			return Find(id) != null;
+		}
+
+		internal void Clear()
+		{
+			entries.Clear();
+		}
+
+		/// <summary>Copies every value of <paramref name="other"/> over this sheet's.</summary>
+		internal void CopyFrom(PropertySheet other)
+		{
+			foreach (Entry source in other.entries)
+			{
+				Entry e = Get(source.id);
+				e.hasColor = source.hasColor;
+				e.color = source.color;
+				e.hasFloat = source.hasFloat;
+				e.number = source.number;
+				e.hasVector = source.hasVector;
+				e.vector = source.vector;
+				e.hasMatrix = source.hasMatrix;
+				e.matrix = source.matrix;
+				e.hasTexture = source.hasTexture;
+				e.texture = source.texture;
+				e.hasTransform = source.hasTransform;
+				e.scale = source.scale;
+				e.offset = source.offset;
+			}
+		}
+
+		internal void SetColor(int id, Color value)
+		{
+			Entry e = Get(id);
+			e.hasColor = true;
+			e.color = value;
+			e.hasVector = true;
+			e.vector = new Vector4(value.r, value.g, value.b, value.a);
+		}
+
+		internal Color GetColor(int id)
+		{
+			Entry e = Find(id);
+			if (e == null)
+			{
+				return new Color(0f, 0f, 0f, 0f);
+			}
+
+			if (e.hasColor)
+			{
+				return e.color;
+			}
+
+			return e.hasVector ? new Color(e.vector.x, e.vector.y, e.vector.z, e.vector.w) : new Color(0f, 0f, 0f, 0f);
+		}
+
+		internal void SetVector(int id, Vector4 value)
+		{
+			Entry e = Get(id);
+			e.hasVector = true;
+			e.vector = value;
+			e.hasColor = true;
+			e.color = new Color(value.x, value.y, value.z, value.w);
+		}
+
+		internal Vector4 GetVector(int id)
+		{
+			Entry e = Find(id);
+			if (e == null)
+			{
+				return new Vector4(0f, 0f, 0f, 0f);
+			}
+
+			if (e.hasVector)
+			{
+				return e.vector;
+			}
+
+			return e.hasColor ? new Vector4(e.color.r, e.color.g, e.color.b, e.color.a) : new Vector4(0f, 0f, 0f, 0f);
+		}
+
+		internal void SetFloat(int id, float value)
+		{
+			Entry e = Get(id);
+			e.hasFloat = true;
+			e.number = value;
+		}
+
+		internal float GetFloat(int id)
+		{
+			Entry e = Find(id);
+			return e != null && e.hasFloat ? e.number : 0f;
+		}
+
+		internal void SetMatrix(int id, Matrix4x4 value)
+		{
+			Entry e = Get(id);
+			e.hasMatrix = true;
+			e.matrix = value;
+		}
+
+		internal Matrix4x4 GetMatrix(int id)
+		{
+			Entry e = Find(id);
+			return e != null && e.hasMatrix ? e.matrix : Matrix4x4.identity;
+		}
+
+		internal void SetTexture(int id, Texture value)
+		{
+			Entry e = Get(id);
+			e.hasTexture = true;
+			e.texture = value;
+		}
+
+		internal Texture GetTexture(int id)
+		{
+			Entry e = Find(id);
+			return e != null && e.hasTexture ? e.texture : null;
+		}
+
+		internal void SetTextureScale(int id, Vector2 value)
+		{
+			Entry e = Get(id);
+			e.hasTransform = true;
+			e.scale = value;
+		}
+
+		internal Vector2 GetTextureScale(int id)
+		{
+			Entry e = Find(id);
+			return e != null ? e.scale : new Vector2(1f, 1f);
+		}
+
+		internal void SetTextureOffset(int id, Vector2 value)
+		{
+			Entry e = Get(id);
+			e.hasTransform = true;
+			e.offset = value;
+		}
+
+		internal Vector2 GetTextureOffset(int id)
+		{
+			Entry e = Find(id);
+			return e != null ? e.offset : new Vector2(0f, 0f);
+		}
+	}
+}

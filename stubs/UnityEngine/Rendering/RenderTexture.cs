@@ -1,0 +1,153 @@
+// Part of the engine stand-in (UnityEngine): RenderTexture — a render target (size, format and state kept;
+// nothing is rendered into it), the active target, and the pool of temporary ones.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	/// <summary>The pixel format of a render texture (the engine's values).</summary>
+	public enum RenderTextureFormat
+	{
+		ARGB32 = 0,
+		Depth = 1,
+		ARGBHalf = 2,
+		Shadowmap = 3,
+		RGB565 = 4,
+		ARGB4444 = 5,
+		ARGB1555 = 6,
+		Default = 7,
+		ARGB2101010 = 8,
+		DefaultHDR = 9,
+		ARGBFloat = 11,
+		RGFloat = 12,
+		RGHalf = 13,
+		RFloat = 14,
+		RHalf = 15,
+		R8 = 16
+	}
+
+	/// <summary>
+	/// A texture cameras and blits render into.
+	/// </summary>
+	public class RenderTexture : Texture
+	{
+		private static RenderTexture activeTarget;
+		private static readonly List<RenderTexture> pool = new List<RenderTexture>();
+
+		private int m_Depth;
+		private RenderTextureFormat m_Format;
+		[NonSerialized] private bool created;
+		[NonSerialized] private bool temporary;
+		[NonSerialized] private bool inUse;
+
+		private RenderTexture()
+		{
+		}
+
+		public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default)
+		{
+		}
+
+		public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
+		{
+			SetSize(width, height);
+			m_Depth = depth;
+			m_Format = format;
+		}
+
+		internal static void Reset()
+		{
+			activeTarget = null;
+			pool.Clear();
+		}
+
+		/// <summary>The target drawing by hand goes to (null: the screen).</summary>
+		public static RenderTexture active
+		{
+			get { return activeTarget; }
+			set { activeTarget = value; }
+		}
+
+		public override int width
+		{
+			get { return base.width; }
+			set { SetSize(value, base.height); }
+		}
+
+		public override int height
+		{
+			get { return base.height; }
+			set { SetSize(base.width, value); }
+		}
+
+		/// <summary>Bits of the depth buffer (0, 16 or 24).</summary>
+		public int depth
+		{
+			get { return m_Depth; }
+			set { m_Depth = value; }
+		}
+
+		public RenderTextureFormat format
+		{
+			get { return m_Format; }
+			set { m_Format = value; }
+		}
+
+		/// <summary>Makes the texture on the graphics card: here, marks it made.</summary>
+		public bool Create()
+		{
+			created = true;
+			return true;
+		}
+
+		public void Release()
+		{
+			created = false;
+		}
+
+		public bool IsCreated()
+		{
+			return created;
+		}
+
+		public static RenderTexture GetTemporary(int width, int height)
+		{
+			return GetTemporary(width, height, 0, RenderTextureFormat.Default);
+		}
+
+		public static RenderTexture GetTemporary(int width, int height, int depthBuffer)
+		{
+			return GetTemporary(width, height, depthBuffer, RenderTextureFormat.Default);
+		}
+
+		/// <summary>A render texture from the pool (a free one of the same kind, else a new one).</summary>
+		public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format)
+		{
+			foreach (RenderTexture rt in pool)
+			{
+				if (!rt.inUse && !rt.destroyed && rt.width == width && rt.height == height && rt.m_Depth == depthBuffer && rt.m_Format == format)
+				{
+					rt.inUse = true;
+					return rt;
+				}
+			}
+
+			RenderTexture made = new RenderTexture(width, height, depthBuffer, format);
+			made.name = "TempBuffer " + pool.Count;
+			made.temporary = true;
+			made.inUse = true;
+			made.created = true;
+			pool.Add(made);
+			return made;
+		}
+
+		/// <summary>Gives a temporary render texture back to the pool.</summary>
+		public static void ReleaseTemporary(RenderTexture temp)
+		{
+			if (temp != null && temp.temporary)
+			{
+				temp.inUse = false;
+			}
+		}
+	}
+}

@@ -1,0 +1,83 @@
+// Part of the engine stand-in (UnityEngine): Sprite — a rectangle of a texture with a pivot.
+using System;
+
+namespace UnityEngine
+{
+	/// <summary>
+	/// A 2D graphic: a rectangle of a texture, its pivot and its size in world units.
+	/// </summary>
+	public sealed class Sprite : Object
+	{
+		private Texture2D m_Texture;
+		private Rect m_Rect;
+		private Vector2 m_Pivot;
+		private float m_PixelsPerUnit = 100f;
+
+		private Sprite()
+		{
+		}
+
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+		{
+			return Create(texture, rect, pivot, 100f);
+		}
+
+		/// <summary>
+		/// A sprite of the rectangle of the texture, pivot normalised (0..1 over the rect). The rect must lie
+		/// inside the texture.
+		/// </summary>
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
+		{
+			if (texture == null)
+			{
+				throw new ArgumentNullException("texture");
+			}
+
+			if (rect.xMin < 0f || rect.yMin < 0f || rect.xMax > texture.width || rect.yMax > texture.height)
+			{
+				throw new ArgumentException(string.Format("Could not create sprite ({0}, {1}, {2}, {3}) from a {4}x{5} texture.", rect.x, rect.y, rect.width, rect.height, texture.width, texture.height));
+			}
+
+			Sprite sprite = new Sprite();
+			sprite.m_Texture = texture;
+			sprite.m_Rect = rect;
+			sprite.m_Pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height);
+			sprite.m_PixelsPerUnit = pixelsPerUnit;
+			return sprite;
+		}
+
+		public Texture2D texture
+		{
+			get { return m_Texture; }
+		}
+
+		/// <summary>The rectangle of the texture, in pixels.</summary>
+		public Rect rect
+		{
+			get { return m_Rect; }
+		}
+
+		/// <summary>The pivot in pixels from the rect's bottom-left corner.</summary>
+		public Vector2 pivot
+		{
+			get { return m_Pivot; }
+		}
+
+		public float pixelsPerUnit
+		{
+			get { return m_PixelsPerUnit; }
+		}
+
+		/// <summary>The sprite's extent in its own space (world units), around its pivot.</summary>
+		public Bounds bounds
+		{
+			get
+			{
+				float ppu = m_PixelsPerUnit;
+				Vector3 size = new Vector3(m_Rect.width / ppu, m_Rect.height / ppu, 0f);
+				Vector3 center = new Vector3((m_Rect.width * 0.5f - m_Pivot.x) / ppu, (m_Rect.height * 0.5f - m_Pivot.y) / ppu, 0f);
+				return new Bounds(center, size);
+			}
+		}
+	}
+}

@@ -1,0 +1,47 @@
+// Part of the engine stand-in (UnityEngine): TrailRenderer — a trail behind a moving object (settings kept;
+// no trail is built or drawn).
+namespace UnityEngine
+{
+	/// <summary>
+	/// Leaves a trail behind its object: how long a point lives, the trail's widths, and
+	/// whether it is adding points.
+	/// </summary>
+	public sealed class TrailRenderer : Renderer
+	{
+		[SerializeField] private float m_Time = 5f;
+		[SerializeField] private float m_StartWidth = 1f;
+		[SerializeField] private float m_EndWidth = 1f;
+		[SerializeField] private bool m_Emitting = true;
+
+		/// <summary>Seconds a point of the trail lives.</summary>
+		public float time
+		{
+			get { return m_Time; }
+			set { m_Time = value; }
+		}
+
+		public float startWidth
+		{
+			get { return m_StartWidth; }
+			set { m_StartWidth = value; }
+		}
+
+		public float endWidth
+		{
+			get { return m_EndWidth; }
+			set { m_EndWidth = value; }
+		}
+
+		/// <summary>Whether the trail adds new points as the object moves.</summary>
+		public bool emitting
+		{
+			get { return m_Emitting; }
+			set { m_Emitting = value; }
+		}
+
+		/// <summary>Removes every point of the trail (there are none to remove here).</summary>
+		public void Clear()
+		{
+		}
+	}
+}
