@@ -207,6 +207,10 @@ namespace UnityEngine
 		public static void AddAnimationClip(Animation animation, AnimationClip clip, string name = null)
 		{
 			animation.AddClipData(clip, name ?? clip.name);
+		}
+
+		// ----- Shaders -----
+
 		/// <summary>
 		/// Registers a shader under its name (Shader.Find finds it) declaring the given properties, which
 		/// materials made with it then have (Material.HasProperty).
