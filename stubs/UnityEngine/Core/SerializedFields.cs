@@ -128,9 +128,13 @@ namespace UnityEngine
 				object value = f.GetValue(target);
 				if (value != null)
 				{
-					if (!f.FieldType.IsValueType && !(value is Object) && !(value is string) && !(value is IList) && value.GetType().IsSerializable && depth < MaxDepth)
+					if (!(value is Object) && !(value is string) && !(value is IList) && !f.FieldType.IsPrimitive && !f.FieldType.IsEnum && value.GetType().IsSerializable && depth < MaxDepth)
 					{
 						ApplyDefaults(value, depth + 1);
+						if (f.FieldType.IsValueType)
+						{
+							f.SetValue(target, value);
+						}
 					}
 
 					continue;

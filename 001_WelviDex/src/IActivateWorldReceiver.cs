@@ -1,0 +1,7 @@
+/// <summary>
+/// Told when the world piece it belongs to becomes active.
+/// </summary>
+public interface IActivateWorldReceiver
+{
+    void Activate(WorldPiece piece);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Told when the world piece it belongs to becomes inactive.
+/// </summary>
+public interface IInactivateWorldReceiver
+{
+    void Inactivate(WorldPiece piece);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A quadtree object that is also updated while active.
+/// </summary>
+public interface IUpdateableQuadtreeObject : IQuadTreeObject
+{
+    void DoUpdate();
+}
