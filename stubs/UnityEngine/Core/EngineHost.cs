@@ -62,6 +62,8 @@ namespace UnityEngine
 			Application.isFocused = true;
 			SceneManager.ClearCallbacks();
 			Time.Reset();
+			PhysicsWorld.Reset();
+			UnityEngine.AI.NavMeshAgent.ResetAgents();
 		}
 
 		// ----- What the built game would hold -----

@@ -1,0 +1,37 @@
+// Part of the engine stand-in (UnityEngine): Collision, what OnCollisionEnter/Stay/Exit receive.
+namespace UnityEngine
+{
+	/// <summary>
+	/// A contact between a rigidbody and another collider, as one side sees it: the other collider and the
+	/// bodies' relative velocity.
+	/// </summary>
+	public class Collision
+	{
+		private readonly Collider m_Collider;
+		private readonly Vector3 m_RelativeVelocity;
+
+		internal Collision(Collider other, Vector3 relativeVelocity)
+		{
+			m_Collider = other;
+			m_RelativeVelocity = relativeVelocity;
+		}
+
+		/// <summary>The relative linear velocity of the two bodies when they met.</summary>
+		public Vector3 relativeVelocity
+		{
+			get { return m_RelativeVelocity; }
+		}
+
+		/// <summary>The other collider.</summary>
+		public Collider collider
+		{
+			get { return m_Collider; }
+		}
+
+		/// <summary>The other collider's object.</summary>
+		public GameObject gameObject
+		{
+			get { return m_Collider == null ? null : m_Collider.gameObject; }
+		}
+	}
+}
