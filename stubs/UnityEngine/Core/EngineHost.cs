@@ -75,6 +75,8 @@ namespace UnityEngine
 			RenderSettings.Reset();
 			QualitySettings.Reset();
 			Gizmos.Reset();
+			PhysicsWorld.Reset();
+			UnityEngine.AI.NavMeshAgent.ResetAgents();
 		}
 
 		// ----- What the built game would hold -----
