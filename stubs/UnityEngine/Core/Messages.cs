@@ -13,9 +13,13 @@ namespace UnityEngine
 		private static readonly Dictionary<Type, Dictionary<string, MethodInfo>> cache = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 		private static readonly object cacheLock = new object();
 
-		/// <summary>The method named <paramref name="name"/> that the type (or a base script) declares.</summary>
-		internal static MethodInfo Find(Type type, string name)
+		/// <summary>
+		/// The method named <paramref name="name"/> that the type (or a base script) declares; where it
+		/// declares the message with and without a parameter, the one that fits the call.
+		/// </summary>
+		internal static MethodInfo Find(Type type, string name, bool withArgument = false)
 		{
+			string key = withArgument ? name + "(arg)" : name;
 			lock (cacheLock)
 			{
 				Dictionary<string, MethodInfo> methods;
@@ -26,7 +30,7 @@ namespace UnityEngine
 				}
 
 				MethodInfo found;
-				if (!methods.TryGetValue(name, out found))
+				if (!methods.TryGetValue(key, out found))
 				{
 					for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
 					{
@@ -34,7 +38,7 @@ namespace UnityEngine
 						{
 							if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length <= 1)
 							{
-								if (found == null || m.GetParameters().Length < found.GetParameters().Length)
+								if (found == null || (m.GetParameters().Length == 1) == withArgument)
 								{
 									found = m;
 								}
@@ -47,7 +51,7 @@ namespace UnityEngine
 						}
 					}
 
-					methods[name] = found;
+					methods[key] = found;
 				}
 
 				return found;
@@ -62,7 +66,7 @@ namespace UnityEngine
 		/// <summary>Calls the message if the script has it; an exception is logged, as the engine does.</summary>
 		internal static bool Call(Object target, string name, object argument = null)
 		{
-			MethodInfo method = Find(target.GetType(), name);
+			MethodInfo method = Find(target.GetType(), name, argument != null);
 			if (method == null)
 			{
 				return false;
@@ -102,7 +106,7 @@ namespace UnityEngine
 		/// <summary>Calls a method for <see cref="MonoBehaviour.StartCoroutine(string)"/>.</summary>
 		internal static IEnumerator CallForRoutine(MonoBehaviour target, string name, object argument)
 		{
-			MethodInfo method = Find(target.GetType(), name);
+			MethodInfo method = Find(target.GetType(), name, argument != null);
 			if (method == null)
 			{
 				Debug.LogError("Coroutine '" + name + "' couldn't be started!");
