@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityUtilities;
 
 /// <summary>
 /// Pressure-plate bell: the player stepping on the trigger presses the button down and makes the

@@ -2,7 +2,6 @@ using System;
 using WelviDex.Extensions;
 using Interactions;
 using JetBrains.Annotations;
-using Promises;
 using UnityEngine;
 using UnityEngine.Events;
 

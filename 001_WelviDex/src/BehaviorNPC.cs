@@ -5,7 +5,6 @@ using Quests;
 using RootMotion.FinalIK;
 using UnityEngine;
 using UnityEngine.Events;
-using USPlugins;
 using WellFired;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using SmartLocalization;
 using WelviDex.Extensions;
-using UnityUtilities;
 
 /// <summary>
 /// Slider that also gives control back when a cinematic starts, so a running interaction never

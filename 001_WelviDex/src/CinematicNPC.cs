@@ -4,7 +4,6 @@ using DarkTonic.MasterAudio;
 using WelviDex.Extensions;
 using Interactions;
 using UnityEngine;
-using USPlugins;
 using WellFired;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using DG.Tweening;
 
 /// <summary>
 /// This screen is a transition between one scene and the next. It has text, of course, and it just sits there

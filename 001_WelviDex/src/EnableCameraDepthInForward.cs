@@ -1,5 +1,4 @@
 using UnityEngine;
-using QFSW.QC;
 
 [RequireComponent(typeof(Camera))]
 public class EnableCameraDepthInForward : MonoBehaviour

@@ -3,9 +3,7 @@ using UnityEngine.Events;
 using WelviDex.Extensions;
 using System.Collections;
 using DarkTonic.MasterAudio;
-using UnityUtilities;
 using SmartLocalization;
-using NorlaLin;
 
 /// <summary>
 /// Lever whose state machine runs idle, powerup, running, powerdown, idle, sending either a wrapped

@@ -1,4 +1,3 @@
-using WelviDex.NarrativeSystem.Dialoguer;
 using System;
 using TMPro;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
 public class MenuLogoBrain : MonoBehaviour {
     private MainMenuBrain menu;
 

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Rewired;
-using Rewired.Utils;
 using TMPro;
 using UnityEngine.Events;
 

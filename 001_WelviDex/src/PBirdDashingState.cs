@@ -1,4 +1,3 @@
-using Fenvirel.StatePattern;
 
 /// <summary>
 /// A wind-tunnel dash that flies straight ahead at the entry speed plus BoostForce, with gravity

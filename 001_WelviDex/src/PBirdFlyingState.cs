@@ -1,5 +1,4 @@
 using UnityEngine;
-using Fenvirel.StatePattern;
 using DarkTonic.MasterAudio;
 
 /// <summary>

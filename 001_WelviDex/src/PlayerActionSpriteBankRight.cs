@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using WelviDex.InputUtility;
 
 public class PlayerActionSpriteBankRight : PlayerActionSprite
 {

@@ -1,7 +1,6 @@
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
 public class ResolutionSliderBrain : MonoBehaviour {
 
     private MenuItemBrain brain;

@@ -1,7 +1,6 @@
 using System;
 using DarkTonic.MasterAudio;
 using UnityEngine;
-using UnityUtilities;
 
 /// <summary>
 /// Completes when the object's yaw rests at 270 degrees after a change.

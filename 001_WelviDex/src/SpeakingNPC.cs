@@ -2,11 +2,9 @@ using System.Collections;
 using DarkTonic.MasterAudio;
 using WelviDex.Extensions;
 using JetBrains.Annotations;
-using Promises;
 using RootMotion.FinalIK;
 using UnityEngine;
 using UnityEngine.Events;
-using USPlugins;
 using WellFired;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using DarkTonic.MasterAudio;
 using UnityEngine;
-using UnityUtilities;
 
 /// <summary>
 /// Turntable that steps through four symbol states; only the symbol for the current state glows.

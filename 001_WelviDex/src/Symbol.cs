@@ -1,7 +1,6 @@
 using System;
 using DarkTonic.MasterAudio;
 using UnityEngine;
-using UnityUtilities;
 
 /// <summary>
 /// Symbol completed once by Activate, which also plays its animation and glow.

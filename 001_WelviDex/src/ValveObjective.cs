@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityUtilities;
 
 /// <summary>
 /// Objective that counts as done once its valve is opened through Complete.

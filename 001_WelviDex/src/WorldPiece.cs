@@ -10,7 +10,6 @@ using WelviDex.Logger;
 using WelviDex.Promises;
 using WelviDex.Extensions;
 
-using QFSW.QC;
 
 using Builder.AssetBundles;
 using Debug = UnityEngine.Debug;

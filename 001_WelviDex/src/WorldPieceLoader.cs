@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using WelviDex.Logger;
-using WelviDex.Maths;
 
 using Debug = UnityEngine.Debug;
 

@@ -1,7 +1,6 @@
 using System;
 using DarkTonic.MasterAudio;
 using UnityEngine;
-using UnityUtilities;
 
 namespace NorthernKey {
 	/// <summary>
