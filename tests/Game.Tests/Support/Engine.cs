@@ -1,0 +1,54 @@
+using System;
+using Host;
+using UnityEngine;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Test side of the engine: a fresh engine for each test, objects built as a scene holds them,
+	/// and frames run on the stand-in loop.
+	/// </summary>
+	public static class Engine
+	{
+		/// <summary>A fresh engine and plug-ins; the host's scenes and assets registered when asked.</summary>
+		public static void Fresh(bool registerGame = false)
+		{
+			HostGame.ResetAll();
+			if (registerGame)
+			{
+				HostGame.Register();
+			}
+		}
+
+		/// <summary>Makes objects the way a scene does: they wake once all of them are built.</summary>
+		public static void Build(Action build)
+		{
+			EngineHost.Build(build);
+		}
+
+		public static T Set<T>(T target, string field, object value)
+		{
+			return Fields.Set(target, field, value);
+		}
+
+		public static T Get<T>(object target, string field)
+		{
+			return Fields.Get<T>(target, field);
+		}
+
+		/// <summary>Runs frames for the given game seconds.</summary>
+		public static void Run(float seconds)
+		{
+			EngineHost.Run(seconds);
+		}
+
+		/// <summary>Runs until the condition holds; fails the test if it doesn't within the time.</summary>
+		public static void RunUntil(Func<bool> condition, float maxSeconds, string what)
+		{
+			if (!EngineHost.RunUntil(condition, maxSeconds))
+			{
+				throw new Xunit.Sdk.XunitException("Not reached within " + maxSeconds + " s: " + what);
+			}
+		}
+	}
+}
