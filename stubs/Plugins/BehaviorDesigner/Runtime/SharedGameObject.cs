@@ -1,0 +1,20 @@
+// Stand-in for Behavior Designer: the shared variable holding a game object.
+using System;
+using UnityEngine;
+
+namespace BehaviorDesigner.Runtime
+{
+	/// <summary>
+	/// A shared variable holding a game object.
+	/// </summary>
+	[Serializable]
+	public class SharedGameObject : SharedVariable<GameObject>
+	{
+		public static implicit operator SharedGameObject(GameObject value)
+		{
+			SharedGameObject variable = new SharedGameObject();
+			variable.mValue = value;
+			return variable;
+		}
+	}
+}

@@ -1,0 +1,24 @@
+// Stand-in for Behavior Designer: the TaskDescription attribute on task classes.
+using System;
+
+namespace BehaviorDesigner.Runtime.Tasks
+{
+	/// <summary>
+	/// The editor's description of a task.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = true)]
+	public class TaskDescriptionAttribute : Attribute
+	{
+		private readonly string description;
+
+		public TaskDescriptionAttribute(string description)
+		{
+			this.description = description;
+		}
+
+		public string Description
+		{
+			get { return description; }
+		}
+	}
+}

@@ -1,0 +1,24 @@
+// Stand-in for uSequencer: the USequencerEvent attribute on event classes.
+using System;
+
+namespace WellFired
+{
+	/// <summary>
+	/// The menu path under which the sequencer's editor offers an event.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
+	public class USequencerEventAttribute : Attribute
+	{
+		private readonly string eventPath;
+
+		public USequencerEventAttribute(string eventPath)
+		{
+			this.eventPath = eventPath;
+		}
+
+		public string EventPath
+		{
+			get { return eventPath; }
+		}
+	}
+}
