@@ -1,4 +1,5 @@
 using DarkTonic.MasterAudio;
+using Galaxy.Api;
 using InControl;
 using SmartLocalization;
 using UnityEngine;
@@ -21,6 +22,7 @@ namespace Host
 			MasterAudioHost.Reset();
 			InControlHost.Reset();
 			SmartLocalizationHost.Reset();
+			GalaxyHost.Reset();
 		}
 
 		/// <summary>Registers every scene and asset the game loads.</summary>
