@@ -62,7 +62,7 @@ public sealed class PBirdState<T> : StateTemplate<T>
 		// State changes are blocked now and re-allowed after 0.8s, so the transformation cannot be
 		// interrupted mid-animation.
 		player.AllowChangeOfState(false);
-		player.StartCoroutine(player.AllowChangeOfState(0.8f));
+		player.StartCoroutine(player.AllowChangeOfState(0.8f, true));
 		if (player.SpawnEffects)
 		{
 			Singleton<ObjectPool>.Instance.GetObjectForType("playerTransformTrails", true, player.CachedTransform.position);

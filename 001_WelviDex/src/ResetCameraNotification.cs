@@ -43,7 +43,7 @@ public class ResetCameraNotification : MonoBehaviour
         {
             Show();
         }
-        else if (birdCameraState == CameraController.BirdCameraState.Follow || birdCameraState == CameraController.BirdCameraState.NoCamera)
+        else if (birdCameraState == CameraController.BirdCameraState.Follow || birdCameraState == CameraController.BirdCameraState.None)
         {
             // Other camera states leave the hint as it is.
             Hide();

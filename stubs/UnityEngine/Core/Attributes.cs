@@ -80,6 +80,12 @@ namespace UnityEngine
 			this.showAlpha = showAlpha;
 		}
 
+		public ColorUsageAttribute(bool showAlpha, bool hdr)
+		{
+			this.showAlpha = showAlpha;
+			this.hdr = hdr;
+		}
+
 		public ColorUsageAttribute(bool showAlpha, bool hdr, float minBrightness, float maxBrightness, float minExposureValue, float maxExposureValue)
 		{
 			this.showAlpha = showAlpha;
