@@ -1,0 +1,146 @@
+using System.Collections.Generic;
+using DarkTonic.MasterAudio;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using WelviDex.SettingStorage;
+
+namespace Host
+{
+	/// <summary>
+	/// "preload": SysInit with its settings defaults, the Master Audio object (inactive until the
+	/// boot enables it) and its playlist controllers, the object pool, and the preload screen
+	/// (Preloader, PreloadScreen and the loading bar).
+	/// </summary>
+	public static class PreloadScene
+	{
+		public const string Name = "preload";
+
+		public static void Build(Scene scene)
+		{
+			SetGameSettingsDefaults defaults = BuildSettingsDefaults();
+			MasterAudio masterAudio;
+			List<GameObject> masterAudioObjects = BuildMasterAudio(out masterAudio);
+
+			ObjectPool objectPool = new GameObject("ObjectPool").AddComponent<ObjectPool>();
+
+			// Holds the animated objects to wake once during the boot; the scene holds none.
+			GameObject animatorPreload = new GameObject("AnimatorPreload");
+
+			SysInit sysInit = new GameObject("SysInit").AddComponent<SysInit>();
+			Fields.Set(sysInit, "gameDefaults", defaults);
+			Fields.Set(sysInit, "masterAudio", masterAudio);
+			Fields.Set(sysInit, "objectPool", objectPool);
+			Fields.Set(sysInit, "masterAudioObjects", masterAudioObjects);
+			Fields.Set(sysInit, "animatorPreloadContainer", animatorPreload);
+
+			BuildScreen(sysInit);
+		}
+
+		private static SetGameSettingsDefaults BuildSettingsDefaults()
+		{
+			SetGameSettingsDefaults defaults = new GameObject("GameSettingsDefaults").AddComponent<SetGameSettingsDefaults>();
+			Fields.Set(defaults, "resolutionSetting", Setting(new GameSettingStringValue(), GameSettingSection.Graphics, GameSettingKey.Resolution));
+			Fields.Set(defaults, "fullscreenSetting", Setting(new GameSettingBoolValue(), GameSettingSection.Graphics, GameSettingKey.Fullscreen));
+			Fields.Set(defaults, "vSyncSetting", Setting(new GameSettingBoolValue(), GameSettingSection.Graphics, GameSettingKey.VSync));
+			Fields.Set(defaults, "languageSetting", Setting(new GameSettingStringValue(), GameSettingSection.Gameplay, GameSettingKey.Language));
+			Fields.Set(defaults, "mainMixer", AudioContent.MainMixer);
+			Fields.Set(defaults, "masterVolumeParamater", AudioContent.MasterVolume);
+			Fields.Set(defaults, "musicVolumeParamater", AudioContent.MusicVolume);
+			Fields.Set(defaults, "sfxVolumeParamater", AudioContent.SfxVolume);
+			return defaults;
+		}
+
+		private static T Setting<T>(T setting, GameSettingSection section, GameSettingKey key)
+		{
+			Fields.Set(setting, "section", section);
+			Fields.Set(setting, "key", key);
+			return setting;
+		}
+
+		/// <summary>
+		/// The Master Audio object and the playlist controllers SetupPlaylists hands out, all kept
+		/// across scenes and inactive until the boot enables them; returns the controllers' objects.
+		/// </summary>
+		private static List<GameObject> BuildMasterAudio(out MasterAudio masterAudio)
+		{
+			GameObject masterAudioObject = new GameObject("MasterAudio");
+			masterAudioObject.SetActive(false);
+			masterAudio = masterAudioObject.AddComponent<MasterAudio>();
+			Object.DontDestroyOnLoad(masterAudioObject);
+
+			List<GameObject> controllers = new List<GameObject>();
+			SetupPlaylists setup = masterAudioObject.AddComponent<SetupPlaylists>();
+			foreach (string field in new[] { "musicController", "ambienceController", "flyFastWindController" })
+			{
+				GameObject controllerObject = new GameObject(field.Substring(0, 1).ToUpperInvariant() + field.Substring(1));
+				controllerObject.SetActive(false);
+				Fields.Set(setup, field, controllerObject.AddComponent<PlaylistController>());
+				Object.DontDestroyOnLoad(controllerObject);
+				controllers.Add(controllerObject);
+			}
+
+			return controllers;
+		}
+
+		private static void BuildScreen(SysInit sysInit)
+		{
+			GameObject canvas = new GameObject("PreloadCanvas");
+			canvas.AddComponent<Canvas>();
+			CanvasGroup canvasGroup = canvas.AddComponent<CanvasGroup>();
+
+			GameObject autoSaveMessage = new GameObject("AutoSaveMessage");
+			autoSaveMessage.transform.SetParent(canvas.transform, false);
+			CanvasGroup autoSaveGroup = autoSaveMessage.AddComponent<CanvasGroup>();
+
+			LoadingBar loadingBar = BuildLoadingBar(canvas.transform);
+
+			PreloadScreen preloadScreen = canvas.AddComponent<PreloadScreen>();
+			Fields.Set(preloadScreen, "autoSaveMessage", autoSaveGroup);
+			Fields.Set(preloadScreen, "loadingBar", loadingBar.GetComponent<CanvasGroup>());
+
+			Preloader preloader = canvas.AddComponent<Preloader>();
+			Fields.Set(preloader, "canvasGroup", canvasGroup);
+			Fields.Set(preloader, "loadingBar", loadingBar);
+			Fields.Set(preloader, "systemInitializer", sysInit);
+			Fields.Set(preloader, "preloadScreen", preloadScreen);
+		}
+
+		/// <summary>
+		/// A loading bar under <paramref name="parent"/>: two sliders filling from the middle, its
+		/// animator and a canvas group to fade it. It follows the current loadable.
+		/// </summary>
+		public static LoadingBar BuildLoadingBar(Transform parent)
+		{
+			GameObject barObject = new GameObject("LoadingBar");
+			barObject.transform.SetParent(parent, false);
+			barObject.AddComponent<CanvasGroup>();
+			Animator animator = barObject.AddComponent<Animator>();
+			animator.runtimeAnimatorController = UiContent.LoadingBarController;
+
+			LoadingBar bar = barObject.AddComponent<LoadingBar>();
+			Fields.Set(bar, "leftSlider", Slider(barObject.transform, "LeftSlider"));
+			Fields.Set(bar, "rightSlider", Slider(barObject.transform, "RightSlider"));
+			Fields.Set(bar, "startAnimationTrigger", Trigger(animator, UiContent.StartTrigger));
+			Fields.Set(bar, "stopAnimationTrigger", Trigger(animator, UiContent.StopTrigger));
+			Fields.Set(bar, "doneAnimationName", UiContent.DoneState);
+			Fields.Set(bar, "useLoadable", true);
+			return bar;
+		}
+
+		private static Slider Slider(Transform parent, string name)
+		{
+			GameObject sliderObject = new GameObject(name);
+			sliderObject.transform.SetParent(parent, false);
+			return sliderObject.AddComponent<Slider>();
+		}
+
+		private static AnimatorTrigger Trigger(Animator animator, string triggerName)
+		{
+			AnimatorTrigger trigger = new AnimatorTrigger();
+			Fields.Set(trigger, "animator", animator);
+			Fields.Set(trigger, "triggerName", triggerName);
+			return trigger;
+		}
+	}
+}
