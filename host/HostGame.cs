@@ -39,6 +39,7 @@ namespace Host
 			Scene(LoadingScreenScene.Name, LoadingScreenScene.Build),
 			Scene(GameBootstrapScene.Name, GameBootstrapScene.Build),
 			Scene(IntroCaveScene.Name, IntroCaveScene.Build),
+			Scene(OverworldScene.Name, OverworldScene.Build),
 		};
 
 		/// <summary>Registers every scene and asset the game loads.</summary>
@@ -51,6 +52,7 @@ namespace Host
 			PoolContent.Register();
 			DialogueContent.Register();
 			LanguageContent.Register();
+			TeleporterContent.Register();
 
 			// The build's own scenes (loaded by name), then those of the "scenes" bundle.
 			EngineHost.RegisterScene(BootScene.Name, BootScene.Build);

@@ -22,7 +22,9 @@ namespace Host
 			HostGame.ResetAll();
 			HostGame.Register();
 			EngineHost.StartGame(HostGame.FirstScene);
-			EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "mainmenu", BootSeconds);
+			// The menu takes input once the level load is over and its event system has selected.
+			EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "mainmenu" && !Teleporter.Instance.IsLoading, BootSeconds);
+			EngineHost.Step(2);
 
 			string line;
 			while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)

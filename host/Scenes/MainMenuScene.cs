@@ -21,6 +21,7 @@ namespace Host
 
 			GameObject canvas = new GameObject("MainMenuCanvas");
 			canvas.AddComponent<Canvas>();
+			MainMenuGameButtons.Build(eventSystem, canvas);
 		}
 	}
 }

@@ -89,6 +89,19 @@ namespace InControl
 			UpdateInputState();
 		}
 
+		/// <summary>Keeps the selection, or selects the event system's first selected object.</summary>
+		public override void ActivateModule()
+		{
+			base.ActivateModule();
+			GameObject toSelect = eventSystem.currentSelectedGameObject;
+			if (toSelect == null)
+			{
+				toSelect = eventSystem.firstSelectedGameObject;
+			}
+
+			eventSystem.SetSelectedGameObject(toSelect, GetBaseEventData());
+		}
+
 		public override void Process()
 		{
 			UpdateInputState();

@@ -75,14 +75,27 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			foreach (SceneData data in new List<SceneData>(Loaded))
+			// What the objects' OnDestroy makes while they are torn down (a singleton asked for
+			// again) is torn down with them, a few rounds at most.
+			for (int round = 0; round < 4; round++)
 			{
-				DestroyRoots(data);
-			}
+				bool any = false;
+				foreach (SceneData data in new List<SceneData>(Loaded))
+				{
+					any |= data.roots.Count > 0;
+					DestroyRoots(data);
+				}
 
-			if (DontDestroyOnLoadScene != null)
-			{
-				DestroyRoots(DontDestroyOnLoadScene);
+				if (DontDestroyOnLoadScene != null)
+				{
+					any |= DontDestroyOnLoadScene.roots.Count > 0;
+					DestroyRoots(DontDestroyOnLoadScene);
+				}
+
+				if (!any)
+				{
+					break;
+				}
 			}
 
 			byHandle.Clear();

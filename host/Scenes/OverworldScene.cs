@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Host
+{
+	/// <summary>
+	/// "overworld": the open world the intro cave leads out to, where the game may be saved: its
+	/// ground and the volumes of its areas, which a player entering unlocks (the world's pieces are
+	/// level content).
+	/// </summary>
+	public static class OverworldScene
+	{
+		public const string Name = "overworld";
+
+		public static void Build(Scene scene)
+		{
+			GameObject root = new GameObject("overworld");
+			IntroCaveScene.Floor(root.transform, 0f, 600f);
+			AreaVolume(root.transform, AreaContent.Areas[0], new Vector3(0f, 5f, 0f));
+			AreaVolume(root.transform, AreaContent.Areas[2], new Vector3(120f, 5f, 0f));
+		}
+
+		/// <summary>The volume of <paramref name="area"/>, 80 units wide around <paramref name="center"/>.</summary>
+		private static void AreaVolume(Transform parent, Area area, Vector3 center)
+		{
+			GameObject volume = new GameObject(area.Name);
+			volume.transform.SetParent(parent, false);
+			volume.transform.position = center;
+			BoxCollider box = volume.AddComponent<BoxCollider>();
+			box.size = new Vector3(80f, 10f, 80f);
+			box.isTrigger = true;
+			Fields.Set(volume.AddComponent<AreaRepresentation>(), "area", area);
+		}
+	}
+}

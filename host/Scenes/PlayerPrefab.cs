@@ -1,0 +1,156 @@
+using RootMotion.FinalIK;
+using UnityEngine;
+using WelviDex.SettingStorage;
+
+namespace Host
+{
+	/// <summary>
+	/// The player ("_Player": the character controller, the human and bird forms, the lantern, the
+	/// IK rig, the stats and the settings the player reads) and the camera ("_Main Camera": the
+	/// camera controller with its offset, input, ground and air settings, looking at the player), as
+	/// the game's scenes hold them: the values the code reads, nothing drawn.
+	/// </summary>
+	public static class PlayerPrefab
+	{
+		/// <summary>
+		/// How high above the ground the player's centre is placed: half its height and a little
+		/// more, so that it settles onto the ground.
+		/// </summary>
+		public const float StandingHeight = Player.HUMAN_CONTROLLER_HEIGHT * 0.5f + 0.05f;
+
+		/// <summary>The player, its centre at <paramref name="position"/>.</summary>
+		public static Player BuildPlayer(Vector3 position)
+		{
+			GameObject root = new GameObject("_Player");
+			root.tag = "Player";
+			// Ignore Raycast: the player's own casts (surface, landing, lantern, camera) leave it out.
+			root.layer = 2;
+			root.transform.position = position;
+			CharacterController controller = root.AddComponent<CharacterController>();
+			controller.height = Player.HUMAN_CONTROLLER_HEIGHT;
+			controller.radius = 0.3f;
+
+			PlayerStateSettings human = Form(root, "Human");
+			PlayerStateSettings bird = Form(root, "Bird");
+
+			GameObject lanternObject = new GameObject("Lantern");
+			lanternObject.transform.SetParent(root.transform, false);
+			Lantern lantern = lanternObject.AddComponent<Lantern>();
+			Fields.Set(lantern, "animatorReference", lanternObject.AddComponent<Animator>());
+			Player.LanternContainer lanternWrapper = new Player.LanternContainer();
+			Fields.Set(lanternWrapper, "lantern", lantern);
+			Fields.Set(lanternWrapper, "equip", Trigger(human.AnimatorReference, "equipLantern"));
+			Fields.Set(lanternWrapper, "unequip", Trigger(human.AnimatorReference, "unequipLantern"));
+
+			GameObject hand = new GameObject("Lantern IK target");
+			hand.transform.SetParent(root.transform, false);
+			FullBodyBipedIK ik = root.AddComponent<FullBodyBipedIK>();
+			ik.solver.rightHandEffector.target = hand.transform;
+			IKContainer ikContainer = new IKContainer { Ik = ik, Grounder = root.AddComponent<GrounderFBBIK>() };
+
+			Player player = root.AddComponent<Player>();
+			Fields.Set(player, "humanFormSet", human);
+			Fields.Set(player, "birdFormSet", bird);
+			Fields.Set(player, "lanternWrapper", lanternWrapper);
+			Fields.Set(player, "ikContainer", ikContainer);
+			Fields.Set(player, "aimIK", root.AddComponent<AimIK>());
+			Fields.Set(player, "slidingAudioSource", root.AddComponent<AudioSource>());
+			Fields.Set(player, "invertY", Setting(new GameSettingBoolValue(), GameSettingKey.InvertY));
+			Fields.Set(player, "distanceTraveledStat", root.AddComponent<NumberStat>());
+			Fields.Set(player, "longestFlightStat", root.AddComponent<NumberStat>());
+			Fields.Set(player, "windTunnelsUsedStat", root.AddComponent<IntegerStat>());
+			Fields.Set(player, "movementAllowed", true);
+			Fields.Set(player, "changeStateAllowed", true);
+			Fields.Set(player, "jumpingAllowed", true);
+			CharacterKnockbackMotor knockback = new CharacterKnockbackMotor();
+			Fields.Set(knockback, "forceFalloff", AnimationCurve.Linear(0f, 1f, 1f, 0f));
+			Fields.Set(knockback, "maxKnockbackLength", 1f);
+			Fields.Set(player, "knockback", knockback);
+			human.ModelReference.AddComponent<FootSteps>();
+			return player;
+		}
+
+		/// <summary>The camera, looking at <paramref name="target"/>.</summary>
+		public static CameraController BuildCamera(Transform target)
+		{
+			GameObject cameraObject = new GameObject("_Main Camera");
+			cameraObject.tag = "MainCamera";
+			Camera camera = cameraObject.AddComponent<Camera>();
+			camera.fieldOfView = 60f;
+			CameraController controller = cameraObject.AddComponent<CameraController>();
+			Fields.Set(controller, "lookAtTarget", new DynamicPoint(target));
+
+			CameraOffset offset = new CameraOffset();
+			Fields.Set(offset, "direction", new Vector3(0f, 0.3f, -1f));
+			Fields.Set(offset, "length", 5f);
+			Fields.Set(controller, "offset", offset);
+
+			InputSettings input = new InputSettings();
+			Fields.Set(input, "controllerHorizontal", Mapping());
+			Fields.Set(input, "controllerVertical", Mapping());
+			Fields.Set(input, "mouseHorizontal", 1f);
+			Fields.Set(input, "mouseVertical", 1f);
+			Fields.Set(input, "rotationSpeed", 30f);
+			Fields.Set(input, "invertX", Setting(new GameSettingBoolValue(), GameSettingKey.InvertX));
+			Fields.Set(input, "invertY", Setting(new GameSettingBoolValue(), GameSettingKey.InvertY));
+			Fields.Set(controller, "inputSettings", input);
+
+			GroundSettings ground = new GroundSettings();
+			Fields.Set(ground, "fov", 60f);
+			Fields.Set(ground, "offsetLength", 5f);
+			Fields.Set(ground, "anchorDampening", 10f);
+			Fields.Set(ground, "horizontalMultiplier", Setting(new GameSettingFloatValue(3f), GameSettingKey.GroundHoriSense));
+			Fields.Set(ground, "verticalMultiplier", Setting(new GameSettingFloatValue(3f), GameSettingKey.GroundVertSense));
+			Fields.Set(controller, "groundSettings", ground);
+
+			AirSettings air = new AirSettings();
+			Fields.Set(air, "minFov", 60f);
+			Fields.Set(air, "maxFov", 80f);
+			Fields.Set(air, "horizontalDampening", 5f);
+			Fields.Set(air, "verticalDampening", 5f);
+			Fields.Set(air, "horizontalMultiplier", Setting(new GameSettingFloatValue(3f), GameSettingKey.AirHoriSense));
+			Fields.Set(air, "verticalMultiplier", Setting(new GameSettingFloatValue(3f), GameSettingKey.AirVertSense));
+			Fields.Set(air, "zTilt", Setting(new GameSettingBoolValue(), GameSettingKey.ZTilt));
+			Fields.Set(controller, "airSettings", air);
+			return controller;
+		}
+
+		/// <summary>A form of the player: its model with an animator and a body renderer.</summary>
+		private static PlayerStateSettings Form(GameObject root, string name)
+		{
+			GameObject model = new GameObject(name);
+			model.transform.SetParent(root.transform, false);
+			Animator animator = model.AddComponent<Animator>();
+			SkinnedMeshRenderer body = model.AddComponent<SkinnedMeshRenderer>();
+			body.sharedMaterial = new Material(Shader.Find("Standard"));
+			RendererMaterial bodyMaterial = new RendererMaterial();
+			Fields.Set(bodyMaterial, "renderer", body);
+			PlayerStateSettings form = new PlayerStateSettings { ModelReference = model, AnimatorReference = animator };
+			Fields.Set(form, "bodyMaterial", bodyMaterial);
+			Fields.Set(form, "characteristics", new PlayerCharacteristics());
+			return form;
+		}
+
+		private static AnimatorTrigger Trigger(Animator animator, string name)
+		{
+			AnimatorTrigger trigger = new AnimatorTrigger();
+			Fields.Set(trigger, "animator", animator);
+			Fields.Set(trigger, "triggerName", name);
+			return trigger;
+		}
+
+		private static CameraInputMapping Mapping()
+		{
+			CameraInputMapping mapping = new CameraInputMapping();
+			Fields.Set(mapping, "curve", AnimationCurve.Linear(-1f, -1f, 1f, 1f));
+			return mapping;
+		}
+
+		private static T Setting<T>(T value, GameSettingKey key)
+		{
+			Fields.Set(value, "section", GameSettingSection.Gameplay);
+			Fields.Set(value, "key", key);
+			return value;
+		}
+	}
+}

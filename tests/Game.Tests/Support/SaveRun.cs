@@ -1,0 +1,135 @@
+using System.Collections.Generic;
+using System.IO;
+using Galaxy.Api;
+using Host;
+using InControl;
+using Interface;
+using Quests;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Steps of a run of the host's game that the save tests share: the main menu reached, a new
+	/// game played out of the intro cave into the overworld, a level being played (loaded, the
+	/// player placed and free to move), the save file and the save read back from it.
+	/// </summary>
+	public static class SaveRun
+	{
+		/// <summary>The save file the game's storage writes.</summary>
+		public static string SaveFile
+		{
+			get { return Path.Combine(GalaxyHost.StorageFolder, "aersave.fks"); }
+		}
+
+		/// <summary>A level is active, its loading over and the player free to move.</summary>
+		public static bool Playing
+		{
+			get
+			{
+				Teleporter teleporter = Teleporter.Instance;
+				return StartRun.ActiveScene == Teleporter.CurrentLevel && !teleporter.IsLoading && !teleporter.IsTransitioning
+					&& !LoadingScreen.IsOnLoadingScreen && global::Player.Instance != null && global::Player.Instance.AllowInput;
+			}
+		}
+
+		/// <summary>
+		/// A run of the host's game (<see cref="StartRun"/>) whose boot builds the input sets again
+		/// (the game builds them once a process).
+		/// </summary>
+		public static StartRun Start(System.Action change = null)
+		{
+			return new StartRun(() =>
+			{
+				ActionSets.init = false;
+				if (change != null)
+				{
+					change();
+				}
+			});
+		}
+
+		/// <summary>Runs the boot until the main menu is up and idle.</summary>
+		public static void ToMainMenu()
+		{
+			Engine.RunUntil(() => StartRun.ActiveScene == MainMenuScene.Name && !Teleporter.Instance.IsLoading, 60, "the main menu");
+			EngineHost.Step(2);
+		}
+
+		/// <summary>
+		/// From the main menu: New Game (selected first), then out of the intro cave (walking ahead)
+		/// into the overworld, the tutorial done (the game saves only after it).
+		/// </summary>
+		public static void ToOverworld()
+		{
+			QuestManager.SetQuest("tutorialFinish", Quest.QuestStatus.Completed);
+			EngineHost.PressKey(KeyCode.Return);
+			Engine.RunUntil(() => Playing, 30, "the first level");
+			EngineHost.HoldKey(KeyCode.W);
+			Engine.RunUntil(() => StartRun.ActiveScene == OverworldScene.Name, 10, "the overworld");
+			EngineHost.ReleaseKey(KeyCode.W);
+			Engine.RunUntil(() => Playing, 30, "placed in the overworld");
+		}
+
+		/// <summary>
+		/// Registers the host's quest data with the acts too: the quest graph "Acts" (actOne, then
+		/// actTwo) and its quests. For <see cref="StartRun"/>'s change.
+		/// </summary>
+		public static void WithActs()
+		{
+			QuestCollection quests = new QuestCollection();
+			foreach (string name in QuestContent.Quests)
+			{
+				quests.Add(name, new Quest(name));
+			}
+
+			quests.Add("actOne", new Quest("actOne"));
+			quests.Add("actTwo", new Quest("actTwo"));
+			GraphCollection graphs = new GraphCollection();
+			graphs.Add("Acts", new QuestGraph("Acts", new List<QuestGraphContainer>
+			{
+				new QuestGraphContainer("actOne", new List<int> { 1 }),
+				new QuestGraphContainer("actTwo", new List<int>()),
+			}, 0, -1));
+			EngineHost.RegisterResource(QuestContent.Path, QuestData.Create(quests, graphs));
+		}
+
+		/// <summary>The save the game's storage reads back from its file.</summary>
+		public static global::Save Load()
+		{
+			global::Save save = null;
+			ServiceLocator.Resolve<WelviDex.Storage.IStorage>().Load().Done(loaded => save = (global::Save)loaded);
+			return save;
+		}
+
+		/// <summary>
+		/// The in-game menu's save screen, as its prefab holds it: an event system driven by the
+		/// keyboard, a screen stack and the screen with its Save button (the button's click saves
+		/// through PersistenceActions). Answers the stack; showing the screen on it selects the button.
+		/// </summary>
+		public static ScreenStack SaveScreen(out MenuScreen screen)
+		{
+			GameObject menu = new GameObject("IngameMenu");
+			menu.AddComponent<EventSystem>();
+			menu.AddComponent<InControlInputModule>();
+			Engine.Set(menu.AddComponent<EventSystemActionSetter>(), "submitKey", Key.Return);
+			ScreenStack stack = menu.AddComponent<ScreenStack>();
+
+			GameObject screenObject = new GameObject("SaveScreen");
+			screenObject.transform.SetParent(menu.transform, false);
+			screenObject.AddComponent<RectTransform>();
+			screen = screenObject.AddComponent<MenuScreen>();
+			Engine.Set(screen, "hideOnAwake", true);
+
+			GameObject buttonObject = new GameObject("Save");
+			buttonObject.transform.SetParent(screenObject.transform, false);
+			buttonObject.AddComponent<RectTransform>();
+			StandardButton button = buttonObject.AddComponent<StandardButton>();
+			Engine.Set(buttonObject.AddComponent<SaveButton>(), "containerScreen", screen);
+			button.onClick.AddListener(buttonObject.AddComponent<PersistenceActions>().Save);
+			Engine.Set(screen, "selectOnNavigatedTo", buttonObject);
+			return stack;
+		}
+	}
+}
