@@ -12,7 +12,7 @@ namespace Host
 		public const string Path = "Teleporter/TeleporterData";
 
 		/// <summary>Start point 0: where the intro cave's exit leads.</summary>
-		public static readonly SpawnPoint CaveExit = new SpawnPoint("introCaveExit", new Vector3(0f, PlayerPrefab.StandingHeight, -20f), Quaternion.Euler(0f, 30f, 0f), OverworldScene.Name);
+		public static readonly SpawnPoint CaveExit = new SpawnPoint("introCaveExit", new Vector3(0f, PlayerPrefab.StandingHeight, -20f), Quaternion.Euler(0f, 90f, 0f), OverworldScene.Name);
 
 		public static void Register()
 		{

@@ -1,4 +1,5 @@
 using Host;
+using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -26,6 +27,37 @@ namespace Game.Tests.Save
 				Assert.True(Vector3.Distance(IntroCaveScene.SpawnPosition, player.transform.position) < 0.1f, "at " + player.transform.position);
 				Assert.True(player.AllowInput);
 				Assert.Empty(EngineHost.Exceptions);
+			}
+		}
+
+		[Fact]
+		public void WithASaveNewGameFirstAsksWhetherToOverwriteIt()
+		{
+			byte[] save = { 1, 2, 3 };
+			using (SaveRun.Start(() => SaveRun.PutSave(save)))
+			{
+				SaveRun.ToMainMenu();
+				ModalBox modal = Object.FindObjectOfType<ModalBox>();
+				EngineHost.PressKey(KeyCode.Return);
+				Engine.RunUntil(() => modal.IsShowing && SaveRun.Selected == "Yes", 1, "the question");
+				Assert.Equal("Starting a new game overwrites your saved game. Continue?", modal.GetComponentInChildren<TextMeshProUGUI>().text);
+
+				Engine.Run(0.5f);
+				EngineHost.PressKey(KeyCode.RightArrow);
+				EngineHost.Step(2);
+				Assert.Equal("No", SaveRun.Selected);
+				EngineHost.PressKey(KeyCode.Return);
+				Engine.RunUntil(() => SaveRun.Selected == "NewGame", 1, "back on the menu");
+				Engine.Run(3f);
+				Assert.False(modal.IsShowing);
+				Assert.Equal(MainMenuScene.Name, StartRun.ActiveScene);
+
+				EngineHost.PressKey(KeyCode.Return);
+				Engine.RunUntil(() => modal.IsShowing && SaveRun.Selected == "Yes", 1, "the question again");
+				Engine.Run(0.5f);
+				EngineHost.PressKey(KeyCode.Return);
+				Engine.RunUntil(() => SaveRun.Playing, 30, "the first level");
+				Assert.Equal(IntroCaveScene.Name, StartRun.ActiveScene);
 			}
 		}
 	}

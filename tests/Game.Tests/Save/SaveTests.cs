@@ -36,16 +36,9 @@ namespace Game.Tests.Save
 				Engine.Run(1f);
 				EngineHost.ReleaseKey(KeyCode.D);
 				Engine.RunUntil(() => new Vector2(global::Player.Instance.Velocity.x, global::Player.Instance.Velocity.z).magnitude < 0.001f, 8f, "the player at rest");
-				Engine.Build(() => menu = SaveRun.SaveScreen(out screen));
-				EngineHost.Step(3);
-				menu.Show(screen);
-				EngineHost.Step(3);
-				Assert.True(screen.GetComponentInChildren<Button>().interactable);
 				Vector3 position = global::Player.Instance.transform.position;
 
-				EngineHost.PressKey(KeyCode.Return);
-				EngineHost.Step(2);
-				Assert.True(File.Exists(SaveRun.SaveFile));
+				SaveRun.SaveHere();
 				global::Save save = SaveRun.Load();
 				Assert.Equal(OverworldScene.Name, save.Scene);
 				Assert.True(Vector3.Distance(position, save.PlayerPos) < 0.01f, "saved " + save.PlayerPos + ", at " + position);

@@ -34,6 +34,16 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>The name of the UI's selected object ("" when none).</summary>
+		public static string Selected
+		{
+			get
+			{
+				GameObject selected = EventSystem.current != null ? EventSystem.current.currentSelectedGameObject : null;
+				return selected != null ? selected.name : string.Empty;
+			}
+		}
+
 		/// <summary>
 		/// A run of the host's game (<see cref="StartRun"/>) whose boot builds the input sets again
 		/// (the game builds them once a process).
@@ -93,6 +103,30 @@ namespace Game.Tests
 				new QuestGraphContainer("actTwo", new List<int>()),
 			}, 0, -1));
 			EngineHost.RegisterResource(QuestContent.Path, QuestData.Create(quests, graphs));
+		}
+
+		/// <summary>
+		/// In a level: opens the in-game menu's save screen and presses its Save button; answers
+		/// the save file written.
+		/// </summary>
+		public static byte[] SaveHere()
+		{
+			MenuScreen screen = null;
+			ScreenStack menu = null;
+			Engine.Build(() => menu = SaveScreen(out screen));
+			EngineHost.Step(3);
+			menu.Show(screen);
+			EngineHost.Step(3);
+			EngineHost.PressKey(KeyCode.Return);
+			EngineHost.Step(2);
+			return File.ReadAllBytes(SaveFile);
+		}
+
+		/// <summary>Puts <paramref name="save"/> in the storage as the save file (before a boot: a save kept from an earlier run).</summary>
+		public static void PutSave(byte[] save)
+		{
+			Directory.CreateDirectory(GalaxyHost.StorageFolder);
+			File.WriteAllBytes(SaveFile, save);
 		}
 
 		/// <summary>The save the game's storage reads back from its file.</summary>

@@ -1,0 +1,71 @@
+using Host;
+using Quests;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.Save
+{
+	public class ContinueTests
+	{
+		/// <summary>A game played into the east of the overworld and saved there (the save file).</summary>
+		private static byte[] SavedInTheEast()
+		{
+			using (SaveRun.Start())
+			{
+				SaveRun.ToMainMenu();
+				SaveRun.ToOverworld();
+				QuestManager.SetQuest("oneTempleFinished", Quest.QuestStatus.Completed);
+				EngineHost.HoldKey(KeyCode.W);
+				Engine.RunUntil(() => global::Player.Instance.transform.position.x > 85f, 20, "walked east");
+				EngineHost.ReleaseKey(KeyCode.W);
+				return SaveRun.SaveHere();
+			}
+		}
+
+		[Fact]
+		public void ContinueLoadsTheSaveAndPlacesThePlayerAtTheShrineNearestToWhereItWasSaved()
+		{
+			byte[] save = SavedInTheEast();
+			using (SaveRun.Start(() => SaveRun.PutSave(save)))
+			{
+				SaveRun.ToMainMenu();
+				Assert.False(QuestManager.IsQuest("oneTempleFinished", Quest.QuestStatus.Completed));
+				EngineHost.PressKey(KeyCode.DownArrow);
+				EngineHost.Step(2);
+				Assert.Equal("Continue", SaveRun.Selected);
+				EngineHost.PressKey(KeyCode.Return);
+				Engine.RunUntil(() => SaveRun.Playing, 30, "the saved level");
+
+				Assert.Equal(OverworldScene.Name, StartRun.ActiveScene);
+				Assert.True(Vector3.Distance(new Vector3(120f, 0.8f, 0f), global::Player.Instance.transform.position) < 0.1f, "at " + global::Player.Instance.transform.position);
+				Assert.True(QuestManager.IsQuest("oneTempleFinished", Quest.QuestStatus.Completed));
+				Assert.True(World.IsUnlocked(AreaContent.Areas[2]));
+				Assert.Empty(EngineHost.Exceptions);
+			}
+		}
+		[Fact]
+		public void AFileThatIsNotASaveIsRefusedWithItsErrorAndTheMenuStaysUsable()
+		{
+			byte[] notASave = System.Text.Encoding.ASCII.GetBytes("These are notes, not a saved game.");
+			using (SaveRun.Start(() => SaveRun.PutSave(notASave)))
+			{
+				SaveRun.ToMainMenu();
+				ModalBox modal = Object.FindObjectOfType<ModalBox>();
+				EngineHost.PressKey(KeyCode.DownArrow);
+				EngineHost.Step(2);
+				EngineHost.PressKey(KeyCode.Return);
+				Engine.RunUntil(() => modal.IsShowing && SaveRun.Selected == "Yes", 2, "the error");
+				Assert.StartsWith("Identifier test failed", modal.GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+				Assert.True(GameObject.Find("MainPanel").GetComponent<CanvasGroup>().interactable);
+
+				Engine.Run(0.5f);
+				EngineHost.PressKey(KeyCode.Return);
+				Engine.RunUntil(() => SaveRun.Selected == "Continue", 1, "back on the menu");
+				Engine.Run(3f);
+				Assert.False(modal.IsShowing);
+				Assert.Equal(MainMenuScene.Name, StartRun.ActiveScene);
+				Assert.Empty(EngineHost.Exceptions);
+			}
+		}
+	}
+}
