@@ -116,6 +116,8 @@ public class CLog : Singleton<CLog>
 
 	private void SetupBindings()
 	{
+		actionSet.Toggle.AddDefaultBinding(toggleKey);
+		actionSet.Toggle.AddDefaultBinding(toggleControl);
 	}
 
 	/// <summary>

@@ -1,8 +1,8 @@
 using InControl;
 
 /// <summary>
-/// Actions are created without default bindings; CLog's SetupBindings adds none either, so these do
-/// nothing until bound elsewhere.
+/// Actions are created without default bindings; CLog's SetupBindings binds Toggle to the console's
+/// key and control, the others do nothing until bound elsewhere.
 /// </summary>
 public class CLogActionSet : PlayerActionSet
 {

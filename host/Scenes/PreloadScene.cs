@@ -10,8 +10,8 @@ namespace Host
 	/// <summary>
 	/// "preload": SysInit with its settings defaults, the Master Audio object (inactive until the
 	/// boot enables it) and its playlist controllers, the object pool, the mixer manager (the main
-	/// mixer, for the volume sliders), and the preload screen (Preloader, PreloadScreen and the
-	/// loading bar).
+	/// mixer, for the volume sliders), the debug console, and the preload screen (Preloader,
+	/// PreloadScreen and the loading bar).
 	/// </summary>
 	public static class PreloadScene
 	{
@@ -25,6 +25,7 @@ namespace Host
 
 			ObjectPool objectPool = new GameObject("ObjectPool").AddComponent<ObjectPool>();
 			Fields.Set(new GameObject("MixerManager").AddComponent<MixerManager>(), "mixer", AudioContent.MainMixer);
+			ConsolePrefab.Build();
 
 			// Holds the animated objects to wake once during the boot; the scene holds none.
 			GameObject animatorPreload = new GameObject("AnimatorPreload");

@@ -6,7 +6,8 @@ using UnityEngine.EventSystems;
 namespace InControl
 {
 	/// <summary>
-	/// Sends the selected object a move when <see cref="MoveAction"/> passes
+	/// Sends the selected object its update each frame (a text field that uses it takes the input),
+	/// then a move when <see cref="MoveAction"/> passes
 	/// <see cref="analogMoveThreshold"/> (again after <see cref="moveRepeatFirstDuration"/>, then every
 	/// <see cref="moveRepeatDelayDuration"/> while held), a submit when <see cref="SubmitAction"/> is
 	/// pressed and a cancel when <see cref="CancelAction"/> is. This game's copy makes the move and
@@ -117,8 +118,11 @@ namespace InControl
 				return;
 			}
 
-			bool used = false;
-			if (system.sendNavigationEvents)
+			// The selected object first gets its update (a focused text field takes the keys).
+			BaseEventData update = new BaseEventData(system);
+			ExecuteEvents.Execute(selected, update, ExecuteEvents.updateSelectedHandler);
+			bool used = update.used;
+			if (!used && system.sendNavigationEvents)
 			{
 				used = SendMoveEvent(system, selected);
 			}

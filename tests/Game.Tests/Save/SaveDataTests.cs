@@ -12,7 +12,7 @@ namespace Game.Tests.Save
 		[Fact]
 		public void AtTheEndOfAnActTheGameSavesThePlayerQuestsAndAreasAndTheFileReadsBackWhole()
 		{
-			using (SaveRun.Start(SaveRun.WithActs))
+			using (SaveRun.Start(SaveRun.WithQuests()))
 			{
 				SaveRun.ToMainMenu();
 				SaveRun.ToOverworld();

@@ -83,26 +83,32 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Registers the host's quest data with the acts too: the quest graph "Acts" (actOne, then
-		/// actTwo) and its quests. For <see cref="StartRun"/>'s change.
+		/// For <see cref="StartRun"/>'s change: registers the host's quest data with the acts too
+		/// (the quest graph "Acts": actOne, then actTwo) and the <paramref name="more"/> quests.
 		/// </summary>
-		public static void WithActs()
+		public static System.Action WithQuests(params string[] more)
 		{
-			QuestCollection quests = new QuestCollection();
-			foreach (string name in QuestContent.Quests)
+			return () =>
 			{
-				quests.Add(name, new Quest(name));
-			}
+				QuestCollection quests = new QuestCollection();
+				foreach (string name in QuestContent.Quests)
+				{
+					quests.Add(name, new Quest(name));
+				}
 
-			quests.Add("actOne", new Quest("actOne"));
-			quests.Add("actTwo", new Quest("actTwo"));
-			GraphCollection graphs = new GraphCollection();
-			graphs.Add("Acts", new QuestGraph("Acts", new List<QuestGraphContainer>
-			{
-				new QuestGraphContainer("actOne", new List<int> { 1 }),
-				new QuestGraphContainer("actTwo", new List<int>()),
-			}, 0, -1));
-			EngineHost.RegisterResource(QuestContent.Path, QuestData.Create(quests, graphs));
+				foreach (string name in new List<string>(more) { "actOne", "actTwo" })
+				{
+					quests.Add(name, new Quest(name));
+				}
+
+				GraphCollection graphs = new GraphCollection();
+				graphs.Add("Acts", new QuestGraph("Acts", new List<QuestGraphContainer>
+				{
+					new QuestGraphContainer("actOne", new List<int> { 1 }),
+					new QuestGraphContainer("actTwo", new List<int>()),
+				}, 0, -1));
+				EngineHost.RegisterResource(QuestContent.Path, QuestData.Create(quests, graphs));
+			};
 		}
 
 		/// <summary>

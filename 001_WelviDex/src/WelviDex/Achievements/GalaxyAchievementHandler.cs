@@ -7,7 +7,8 @@ namespace WelviDex.Achievements
 {
 	/// <summary>
 	/// Unlocks achievements through the Galaxy stats interface. Only one set and one clear request
-	/// can be pending at a time, and each is tracked by its own promise.
+	/// can be pending at a time, and each is tracked by its own promise, which the store's answer
+	/// settles.
 	/// </summary>
 	public class GalaxyAchievementHandler : BaseAchievementHandler
 	{
@@ -45,12 +46,18 @@ namespace WelviDex.Achievements
 			Log("Galaxy Achievements: Store Success");
 
 			// A store can complete when no set is pending, for example after a clear, so the null
-			// check keeps that from throwing.
+			// checks keep that from throwing.
 			if (setPromise != null)
 			{
 				setPromise.Resolve();
 				// Cleared after settling so the next SetAchievement call is accepted.
 				setPromise = null;
+			}
+
+			if (clearPromise != null)
+			{
+				clearPromise.Resolve();
+				clearPromise = null;
 			}
 		}
 
@@ -62,6 +69,12 @@ namespace WelviDex.Achievements
 			{
 				setPromise.Reject(new FailedToUpdateAchievementException());
 				setPromise = null;
+			}
+
+			if (clearPromise != null)
+			{
+				clearPromise.Reject(new FailedToUpdateAchievementException());
+				clearPromise = null;
 			}
 		}
 

@@ -1,0 +1,69 @@
+using System.IO;
+using Host;
+using Interface;
+using UnityEngine;
+using UnityEngine.UI;
+using WelviDex.SettingStorage;
+using Xunit;
+
+namespace Game.Tests.Save
+{
+	public class ConsoleTests
+	{
+		private static string Output
+		{
+			get { return GameObject.Find("Output").GetComponent<Text>().text; }
+		}
+
+		/// <summary>Types the command into the console's field and presses Return.</summary>
+		private static void Type(string command)
+		{
+			InputField field = Object.FindObjectOfType<CLogInput>().GetComponent<InputField>();
+			Assert.True(field.isFocused);
+			field.text = command;
+			EngineHost.PressKey(KeyCode.Return);
+			EngineHost.Step(2);
+		}
+
+		[Fact]
+		public void TypedCommandsRunAndAnswerInTheOpenConsoleAndEveryLogMessageGoesToTheSessionLog()
+		{
+			using (SaveRun.Start())
+			{
+				SaveRun.ToMainMenu();
+				SaveRun.ToOverworld();
+				MenuScreen screen;
+				Engine.Build(() => SaveRun.SaveScreen(out screen));
+				EngineHost.Step(2);
+
+				EngineHost.PressKey(KeyCode.BackQuote);
+				Engine.RunUntil(() => SaveRun.Selected == "Input", 1, "the console open on its command field");
+				Assert.Equal(1f, Object.FindObjectOfType<CLog>().logPanel.alpha);
+
+				Assert.False(File.Exists(SaveRun.SaveFile));
+				Type("save");
+				Assert.Equal(OverworldScene.Name, SaveRun.Load().Scene);
+
+				Type("config value audio master 0.5");
+				Engine.Run(0.2f);
+				Assert.Contains("Updated value in Audio-master to 0.5", Output);
+				Assert.Contains("master = 0.5", File.ReadAllText(Path.Combine(Paths.ConfigFolder, "config.ini")));
+
+				Type("progress lanternLit true");
+				Engine.Run(0.2f);
+				Assert.True(GameProgress.Instance.GetProgress("lanternLit"));
+				Assert.Contains("[PROGRESS] lanternLit: True", Output);
+
+				string log = File.ReadAllText(Path.Combine(Paths.LogFolder, "CLog.log"));
+				Assert.Contains("Starting new session!", log);
+				Assert.Contains("[Log] Level [overworld] loaded", log);
+				Assert.Contains("[Log] [PROGRESS] lanternLit: True", log);
+
+				EngineHost.PressKey(KeyCode.BackQuote);
+				EngineHost.Step(2);
+				Assert.Equal(0f, Object.FindObjectOfType<CLog>().logPanel.alpha);
+				Assert.Empty(EngineHost.Exceptions);
+			}
+		}
+	}
+}
