@@ -1,0 +1,93 @@
+using Quests;
+using UnityEngine;
+using UnityEngine.Audio;
+using WellFired;
+using Xunit;
+
+namespace Game.Tests.Cinema
+{
+	public class CinematicTriggerTests
+	{
+		[Fact]
+		public void EnteringTheTriggerPlaysTheSequenceFiresItsEventsAndSetsTheQuestAtItsEnd()
+		{
+			Engine.Fresh();
+			AudioMixer mixer = NpcRig.Mixer(new[] { "Standard" }, "DroneVolume");
+			mixer.SetFloat("DroneVolume", -80f);
+			QuestCollection quests = new QuestCollection();
+			quests.Add("ShrineSeen", new global::Quest("ShrineSeen"));
+			EngineHost.RegisterResource("Quests/QuestData", QuestData.Create(quests, new GraphCollection()));
+			QuestManager.LoadDefaultAsync();
+
+			CameraController camera = null;
+			Player player = null;
+			USSequencer sequence = null;
+			Animator doorAnimator = null;
+			CinematicTrigger trigger = null;
+			Engine.Build(() =>
+			{
+				camera = NpcRig.CinemaScene(mixer);
+				player = NpcRig.Player(Vector3.zero);
+
+				Door door = new GameObject("Door").AddComponent<Door>();
+				doorAnimator = door.gameObject.AddComponent<Animator>();
+				AnimatorTrigger open = new AnimatorTrigger();
+				Engine.Set(open, "animator", doorAnimator);
+				Engine.Set(open, "triggerName", "Open");
+				Engine.Set(door, "openTrigger", open);
+
+				USDoorOpenClose openDoor = NpcRig.Event<USDoorOpenClose>(1f);
+				Engine.Set(openDoor, "door", door);
+				Engine.Set(openDoor, "open", true);
+				USFadeMixerParam fade = NpcRig.Event<USFadeMixerParam>(1f, 1f);
+				Engine.Set(fade, "parameterName", "DroneVolume");
+				Engine.Set(fade, "start", -80f);
+				Engine.Set(fade, "end", 0f);
+				sequence = NpcRig.Sequence("ShrineSequence", 3f, openDoor, fade);
+
+				CinemaPlayer cinemaPlayer = new GameObject("ShrineCinema").AddComponent<CinemaPlayer>();
+				Engine.Set(cinemaPlayer, "sequence", sequence);
+				Engine.Set(cinemaPlayer, "fadeIn", false);
+				cinemaPlayer.QuestReference.Mode = QuestReference.QuestMode.QuestAction;
+				cinemaPlayer.QuestReference.QuestName = "ShrineSeen";
+
+				trigger = NpcRig.TriggerBox<CinematicTrigger>("ShrineTrigger", new Vector3(5, 0, 0), new Vector3(4, 4, 4));
+				Engine.Set(trigger, "cinemaPlayer", cinemaPlayer);
+				Engine.Set(trigger, "disableOnPlay", true);
+			});
+			Engine.Run(0.1f);
+			Assert.True(QuestManager.IsQuest("ShrineSeen", Quest.QuestStatus.Undiscovered));
+
+			NpcRig.Walk(player, new Vector3(5, 0, 0));
+			Assert.True(global::Cinema.IsPlaying);
+			Assert.True(sequence.IsPlaying);
+			Assert.False(camera.Camera.enabled);
+			Assert.False(player.enabled);
+			Assert.False(player.MovementAllowed);
+			Assert.False(player.HumanFormSet.ModelReference.GetComponent<Renderer>().enabled);
+			Assert.False(trigger.enabled);
+			Engine.Run(0.1f);
+			Assert.False(MainAudioListener.Instance.Listener.enabled);
+
+			Engine.RunUntil(() => doorAnimator.GetBool("Open"), 1.5f, "the door event fired");
+			Engine.RunUntil(() => Volume(mixer) > -80f, 0.5f, "the mixer fade began");
+			Assert.True(global::Cinema.IsPlaying);
+
+			Engine.RunUntil(() => !global::Cinema.IsPlaying, 2f, "the sequence ended");
+			Assert.Equal(0f, Volume(mixer), 1);
+			Assert.True(camera.Camera.enabled);
+			Assert.True(MainAudioListener.Instance.Listener.enabled);
+			Assert.True(player.enabled);
+			Assert.True(player.MovementAllowed);
+			Assert.True(player.HumanFormSet.ModelReference.GetComponent<Renderer>().enabled);
+			Assert.True(QuestManager.IsQuest("ShrineSeen", Quest.QuestStatus.Completed));
+		}
+
+		private static float Volume(AudioMixer mixer)
+		{
+			float value;
+			mixer.GetFloat("DroneVolume", out value);
+			return value;
+		}
+	}
+}

@@ -1,0 +1,127 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Audio;
+using WellFired;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// What the NPC, cinema, audio and effects tests need of the player until the shared player rig
+	/// lands: the player's object as the scene holds it (tagged, with its character controller and its
+	/// Player component), with the Player script itself kept off so that only the parts these jobs read
+	/// run (Player.Instance, its transform and collider).
+	/// </summary>
+	public static class NpcRig
+	{
+		/// <summary>The player standing at <paramref name="position"/>; call it inside Engine.Build.</summary>
+		public static Player Player(Vector3 position)
+		{
+			GameObject go = new GameObject("Player");
+			go.tag = "Player";
+			go.transform.position = position;
+			CharacterController controller = go.AddComponent<CharacterController>();
+			controller.height = 1.6f;
+			controller.radius = 0.3f;
+			Player player = go.AddComponent<Player>();
+			player.enabled = false;
+
+			// The human and bird models and the lantern, as the player's prefab holds them.
+			player.HumanFormSet.ModelReference = Model("Human", go.transform);
+			player.HumanFormSet.AnimatorReference = player.HumanFormSet.ModelReference.AddComponent<Animator>();
+			player.BirdFormSet.ModelReference = Model("Bird", go.transform);
+			GameObject lanternModel = Model("Lantern", go.transform);
+			Lantern lantern = lanternModel.AddComponent<Lantern>();
+			Engine.Set(lantern, "modelReference", lanternModel.GetComponent<Renderer>());
+			Engine.Set(lantern, "mainLight", lanternModel.AddComponent<Light>());
+			Engine.Set(lantern, "playerLight", new GameObject("PlayerLight").AddComponent<Light>());
+			Engine.Set(player.LanternWrapper, "lantern", lantern);
+			return player;
+		}
+
+		private static GameObject Model(string name, Transform parent)
+		{
+			GameObject model = new GameObject(name);
+			model.transform.SetParent(parent, false);
+			model.AddComponent<MeshRenderer>();
+			return model;
+		}
+
+		/// <summary>Walks the player by <paramref name="offset"/> through its controller, as its movement does.</summary>
+		public static void Walk(Player player, Vector3 offset)
+		{
+			player.GetComponent<CharacterController>().Move(offset);
+		}
+
+		/// <summary>
+		/// The persistent objects a cutscene works with, as the boot makes them: the main camera with its
+		/// controller, the main audio listener, the pause handler and the mixer manager with its mixer.
+		/// Call it inside Engine.Build.
+		/// </summary>
+		public static CameraController CinemaScene(AudioMixer mixer)
+		{
+			GameObject camera = new GameObject("_Main Camera");
+			camera.AddComponent<Camera>();
+			CameraController controller = camera.AddComponent<CameraController>();
+			GameObject listener = new GameObject("_MainAudioListener");
+			listener.AddComponent<AudioListener>();
+			listener.AddComponent<MainAudioListener>();
+			new GameObject("_PauseHandler").AddComponent<PauseHandler>();
+			Engine.Set(new GameObject("MixerManager").AddComponent<MixerManager>(), "mixer", mixer);
+			return controller;
+		}
+
+		/// <summary>A mixer with the snapshots and exposed parameters named.</summary>
+		public static AudioMixer Mixer(string[] snapshots, params string[] parameters)
+		{
+			Dictionary<string, float> values = new Dictionary<string, float>();
+			foreach (string parameter in parameters)
+			{
+				values[parameter] = 0f;
+			}
+
+			return EngineHost.CreateAudioMixer("Master", snapshots, new[] { "Master" }, values);
+		}
+
+		/// <summary>
+		/// A sequence as a cutscene prefab holds it: the sequencer, one timeline container with one event
+		/// timeline, and the given events under it. Call it inside Engine.Build.
+		/// </summary>
+		public static USSequencer Sequence(string name, float duration, params USEventBase[] events)
+		{
+			USSequencer sequence = new GameObject(name).AddComponent<USSequencer>();
+			sequence.Duration = duration;
+			GameObject container = new GameObject("Container");
+			container.transform.SetParent(sequence.transform, false);
+			container.AddComponent<USTimelineContainer>();
+			GameObject timeline = new GameObject("Events");
+			timeline.transform.SetParent(container.transform, false);
+			timeline.AddComponent<USTimelineEvent>();
+			foreach (USEventBase e in events)
+			{
+				e.transform.SetParent(timeline.transform, false);
+			}
+
+			return sequence;
+		}
+
+		/// <summary>An event of a sequence, firing at <paramref name="fireTime"/>.</summary>
+		public static T Event<T>(float fireTime, float duration = -1f) where T : USEventBase
+		{
+			T e = new GameObject(typeof(T).Name).AddComponent<T>();
+			e.FireTime = fireTime;
+			e.Duration = duration;
+			return e;
+		}
+
+		/// <summary>A trigger box at <paramref name="position"/> with the script <typeparamref name="T"/>.</summary>
+		public static T TriggerBox<T>(string name, Vector3 position, Vector3 size) where T : Component
+		{
+			GameObject go = new GameObject(name);
+			go.transform.position = position;
+			BoxCollider box = go.AddComponent<BoxCollider>();
+			box.size = size;
+			box.isTrigger = true;
+			return go.AddComponent<T>();
+		}
+	}
+}
