@@ -14,10 +14,7 @@ namespace Game.Tests.Cinema
 			Engine.Fresh();
 			AudioMixer mixer = NpcRig.Mixer(new[] { "Standard" }, "DroneVolume");
 			mixer.SetFloat("DroneVolume", -80f);
-			QuestCollection quests = new QuestCollection();
-			quests.Add("ShrineSeen", new global::Quest("ShrineSeen"));
-			EngineHost.RegisterResource("Quests/QuestData", QuestData.Create(quests, new GraphCollection()));
-			QuestManager.LoadDefaultAsync();
+			NpcRig.Quests("ShrineSeen");
 
 			CameraController camera = null;
 			Player player = null;
@@ -31,10 +28,7 @@ namespace Game.Tests.Cinema
 
 				Door door = new GameObject("Door").AddComponent<Door>();
 				doorAnimator = door.gameObject.AddComponent<Animator>();
-				AnimatorTrigger open = new AnimatorTrigger();
-				Engine.Set(open, "animator", doorAnimator);
-				Engine.Set(open, "triggerName", "Open");
-				Engine.Set(door, "openTrigger", open);
+				Engine.Set(door, "openTrigger", NpcRig.AnimatorTrigger(doorAnimator, "Open"));
 
 				USDoorOpenClose openDoor = NpcRig.Event<USDoorOpenClose>(1f);
 				Engine.Set(openDoor, "door", door);

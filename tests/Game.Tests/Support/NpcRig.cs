@@ -1,6 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Audio;
+using DarkTonic.MasterAudio;
+using DialoguerEditor;
+using Quests;
+using RootMotion.FinalIK;
 using WellFired;
 
 namespace Game.Tests
@@ -35,6 +39,7 @@ namespace Game.Tests
 			Engine.Set(lantern, "mainLight", lanternModel.AddComponent<Light>());
 			Engine.Set(lantern, "playerLight", new GameObject("PlayerLight").AddComponent<Light>());
 			Engine.Set(player.LanternWrapper, "lantern", lantern);
+			Engine.Set(player, "aimIK", go.AddComponent<AimIK>());
 			return player;
 		}
 
@@ -68,6 +73,13 @@ namespace Game.Tests
 			new GameObject("_PauseHandler").AddComponent<PauseHandler>();
 			Engine.Set(new GameObject("MixerManager").AddComponent<MixerManager>(), "mixer", mixer);
 			return controller;
+		}
+
+		/// <summary>The scene's Master Audio object with its sound groups; call it inside Engine.Build.</summary>
+		public static void Sounds(params string[] groups)
+		{
+			new GameObject("MasterAudio").AddComponent<MasterAudio>();
+			MasterAudioHost.RegisterSoundGroups(groups);
 		}
 
 		/// <summary>A mixer with the snapshots and exposed parameters named.</summary>
@@ -111,6 +123,83 @@ namespace Game.Tests
 			e.FireTime = fireTime;
 			e.Duration = duration;
 			return e;
+		}
+
+		/// <summary>
+		/// Quest data as the game ships it at Resources/Quests/QuestData, holding the named quests (not yet
+		/// discovered), loaded by the quest manager.
+		/// </summary>
+		public static void Quests(params string[] names)
+		{
+			QuestCollection quests = new QuestCollection();
+			foreach (string name in names)
+			{
+				quests.Add(name, new global::Quest(name));
+			}
+
+			EngineHost.RegisterResource("Quests/QuestData", QuestData.Create(quests, new GraphCollection()));
+			QuestManager.LoadDefaultAsync();
+		}
+
+		/// <summary>
+		/// Dialogue data as the game ships it: dialogue 0 says one text line for each metadata string
+		/// given (in order), then ends. Dialoguer is set up with it.
+		/// </summary>
+		public static DialoguerDialogues Dialogue(params string[] lineMetadata)
+		{
+			DialogueEditorDialogueObject dialogue = new DialogueEditorDialogueObject();
+			for (int i = 0; i < lineMetadata.Length; i++)
+			{
+				DialogueEditorPhaseObject line = new DialogueEditorPhaseObject();
+				line.type = DialogueEditorPhaseTypes.TextPhase;
+				line.text = "Line " + i;
+				line.metadata = lineMetadata[i];
+				line.outs.Add(i + 1);
+				dialogue.phases.Add(line);
+			}
+
+			DialogueEditorPhaseObject end = new DialogueEditorPhaseObject();
+			end.type = DialogueEditorPhaseTypes.EndPhase;
+			dialogue.phases.Add(end);
+
+			DialogueEditorMasterObjectWrapper data = ScriptableObject.CreateInstance<DialogueEditorMasterObjectWrapper>();
+			data.data = new DialogueEditorMasterObject();
+			data.data.dialogues.Add(dialogue);
+			EngineHost.RegisterResource("dialoguer_data_object", data);
+			Dialoguer.Initialize();
+			return (DialoguerDialogues)0;
+		}
+
+		/// <summary>A dialogue option available while the quest is still undiscovered.</summary>
+		public static DialogueOption Option(DialoguerDialogues dialogue, string questName)
+		{
+			DialogueOption option = new DialogueOption();
+			option.Dialogue = dialogue;
+			option.Prerequisite = DialogueOption.PrerequisiteType.IsQuest;
+			option.QuestName = questName;
+			option.QuestStatus = global::Quest.QuestStatus.Undiscovered;
+			return option;
+		}
+
+		/// <summary>An animator trigger on <paramref name="animator"/>, as the inspector sets one.</summary>
+		public static AnimatorTrigger AnimatorTrigger(Animator animator, string name)
+		{
+			AnimatorTrigger trigger = new AnimatorTrigger();
+			Engine.Set(trigger, "animator", animator);
+			Engine.Set(trigger, "triggerName", name);
+			return trigger;
+		}
+
+		/// <summary>
+		/// The player takes its first available interaction for a frame, as its interaction state does
+		/// when interact is pressed.
+		/// </summary>
+		public static void Interact(Player player)
+		{
+			Interactions.Interaction interaction = player.GetInteraction();
+			interaction.Enter();
+			interaction.Update();
+			interaction.Exit();
 		}
 
 		/// <summary>A trigger box at <paramref name="position"/> with the script <typeparamref name="T"/>.</summary>
