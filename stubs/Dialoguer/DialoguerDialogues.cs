@@ -2,9 +2,10 @@
 
 /// <summary>
 /// One value per dialogue of the dialogue data, the value being the dialogue's id (its index in the
-/// data). The data shipped with the game holds no dialogue, so the enum has no named value; a
-/// dialogue is reached by its id, e.g. <c>(DialoguerDialogues)0</c>.
+/// data). The game's plain dialogue data holds the two dialogues of the debug dialogue tester.
 /// </summary>
 public enum DialoguerDialogues
 {
+	Test = 0,
+	QuestTest = 1
 }

@@ -1,0 +1,132 @@
+using System.Collections.Generic;
+using DialoguerEditor;
+using Quests;
+using SmartLocalization;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using WelviDex.SettingStorage;
+using Xunit;
+
+namespace Game.Tests.Quests
+{
+	public class DialogueTests
+	{
+		[Fact]
+		public void TheDebugListShowsEveryDialogueAndTheTestDialoguePlaysTheChosenOneInTheStoredLanguage()
+		{
+			QuestsRig.Fresh();
+			SmartLocalizationHost.RegisterLanguage(new SmartCultureInfo("en", "English", "English", false),
+				new Dictionary<string, string> { { "TEST_LINE", "This is a test." }, { "QUEST_TEST_LINE", "A quest test." } });
+			SmartLocalizationHost.RegisterLanguage(new SmartCultureInfo("de", "German", "Deutsch", false),
+				new Dictionary<string, string> { { "TEST_LINE", "Das ist ein Test." }, { "QUEST_TEST_LINE", "Ein Questtest." } });
+			ServiceLocator.Resolve<IGameSettingStorage>().SetSetting("de", GameSettingsMap.Get(GameSettingSection.Gameplay), GameSettingsMap.Get(GameSettingKey.Language));
+			QuestsRig.Load(QuestsRig.Quests(new[] { "tutorialFinish" }),
+				QuestsRig.Dialogue("Test", QuestsRig.Line("TEST_LINE", 1), QuestsRig.End()),
+				QuestsRig.Dialogue("QuestTest", QuestsRig.Line("QUEST_TEST_LINE", 1),
+					new DialogueEditorPhaseObject { type = DialogueEditorPhaseTypes.StartDialoguePhase, dialogue = (int)DialoguerDialogues.Test }));
+
+			Dropdown list = null;
+			TestDialogue tester = null;
+			DialogueBox box = null;
+			TextMeshProUGUI line = null;
+			Engine.Build(() =>
+			{
+				QuestsRig.ZoneSounds("DialogueProgress", "DialogueEnd");
+				box = QuestsRig.DialogueBox(out line);
+				GameObject debug = new GameObject("Dialogue Tester");
+				list = debug.AddComponent<Dropdown>();
+				debug.AddComponent<ListAllDialogues>();
+				tester = debug.AddComponent<TestDialogue>();
+				GameSettingStringValue language = new GameSettingStringValue();
+				Engine.Set(language, "section", GameSettingSection.Gameplay);
+				Engine.Set(language, "key", GameSettingKey.Language);
+				Engine.Set(tester, "dialogueSelector", list);
+				Engine.Set(tester, "languageSetting", language);
+			});
+			Engine.Run(0.1f);
+
+			Assert.Equal(new[] { "Test", "QuestTest" }, list.options.ConvertAll(option => option.text));
+			list.value = 1;
+			tester.RunDialogue();
+			var shown = new List<string>();
+			Engine.RunUntil(() =>
+			{
+				shown.Add(line.text);
+				return !box.IsShowing;
+			}, 10f, "the test dialogue ended");
+
+			Assert.Equal("de", LanguageManager.Instance.LoadedLanguage);
+			Assert.True(shown.IndexOf("Ein Questtest.") >= 0);
+			Assert.True(shown.IndexOf("Das ist ein Test.") > shown.IndexOf("Ein Questtest."));
+			Assert.Empty(EngineHost.Exceptions);
+		}
+	
+		[Fact]
+		public void PressingProgressShowsTheWholeLineAtOnceAndTheNextPressMovesOn()
+		{
+			QuestsRig.Fresh();
+			QuestsRig.Load(QuestsRig.Quests(new[] { "tutorialFinish" }),
+				QuestsRig.Dialogue("Test", QuestsRig.Text("A rather long first line, shown a letter at a time.", 1), QuestsRig.Text("Second.", 2), QuestsRig.End()));
+			DialogueBox box = null;
+			TextMeshProUGUI line = null;
+			Engine.Build(() =>
+			{
+				QuestsRig.ZoneSounds("DialogueProgress", "DialogueEnd");
+				box = QuestsRig.DialogueBox(out line);
+			});
+			Engine.Run(0.1f);
+
+			Dialoguer.StartDialogue(DialoguerDialogues.Test);
+			Engine.Run(0.2f);
+			Assert.StartsWith("A rat", line.text);
+			Assert.NotEqual("A rather long first line, shown a letter at a time.", line.text);
+
+			EngineHost.PressKey(KeyCode.E);
+			Engine.Run(0.1f);
+			Assert.Equal("A rather long first line, shown a letter at a time.", line.text);
+
+			EngineHost.PressKey(KeyCode.E);
+			Engine.Run(0.1f);
+			Assert.StartsWith("S", line.text);
+			Engine.RunUntil(() => !box.IsShowing, 5f, "the dialogue ended by itself");
+			Assert.Empty(EngineHost.Exceptions);
+		}
+
+		[Fact]
+		public void AQuestTextGoesOnWithTheFirstChoiceWhoseQuestHoldsElseWithItsFirstChoice()
+		{
+			QuestsRig.Fresh();
+			QuestsRig.Load(QuestsRig.Quests(new[] { "vMeetKarah", "wMeetFox", "wKeyClaim" },
+					QuestsRig.Chain("Western Zone", "vMeetKarah", "wMeetFox", "wKeyClaim")),
+				QuestsRig.Dialogue("Test",
+					new DialogueEditorPhaseObject
+					{
+						type = DialogueEditorPhaseTypes.BranchedQuestTextPhase,
+						text = "Where to?",
+						choices = new List<string> { "Anywhere", "To the fox", "To the key" },
+						questTypes = new List<DialogueEditorQuestTypes> { DialogueEditorQuestTypes.Condition, DialogueEditorQuestTypes.Condition, DialogueEditorQuestTypes.Condition },
+						questStatuses = new List<Quest.QuestStatus> { Quest.QuestStatus.Completed, Quest.QuestStatus.Completed, Quest.QuestStatus.Completed },
+						questNames = new List<string> { "", "wMeetFox", "wKeyClaim" },
+						graphNames = new List<string> { "", "Western Zone", "Western Zone" },
+						outs = new List<int> { 1, 2, 3 }
+					},
+					QuestsRig.Text("Anywhere it is.", 4),
+					QuestsRig.Text("The fox waits west.", 4),
+					QuestsRig.Text("The key lies in the cave.", 4),
+					QuestsRig.End()));
+			var lines = new List<string>();
+			Dialoguer.events.onTextPhase += data =>
+			{
+				lines.Add(data.RawText);
+				Dialoguer.ContinueDialogue();
+			};
+
+			Dialoguer.StartDialogue(DialoguerDialogues.Test);
+			QuestManager.Continue("Western Zone", "wMeetFox");
+			Dialoguer.StartDialogue(DialoguerDialogues.Test);
+
+			Assert.Equal(new[] { "Where to?", "Anywhere it is.", "Where to?", "The fox waits west." }, lines);
+		}
+	}
+}

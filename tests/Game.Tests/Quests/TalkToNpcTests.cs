@@ -1,0 +1,116 @@
+using System.Collections.Generic;
+using DarkTonic.MasterAudio;
+using DialoguerEditor;
+using Quests;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.Quests
+{
+	public class TalkToNpcTests
+	{
+		[Fact]
+		public void WalkingUpToTheFoxAndPressingInteractPlaysItsTalkByQuestStateAndSetsItsQuests()
+		{
+			QuestsRig.Fresh();
+			QuestsRig.Load(
+				QuestsRig.Quests(new[] { "metFox", "foxFriend", "claimLantern", "talkToFox", "leaveCave" },
+					QuestsRig.Chain("Intro", "claimLantern", "talkToFox", "leaveCave")),
+				QuestsRig.Dialogue("Fox",
+					QuestsRig.Text("Hello, traveller.", 1),
+					new DialogueEditorPhaseObject
+					{
+						type = DialogueEditorPhaseTypes.BranchedQuestTextPhase,
+						text = "Have we met?",
+						choices = new List<string> { "No", "Yes" },
+						questTypes = new List<DialogueEditorQuestTypes> { DialogueEditorQuestTypes.QuestStatus, DialogueEditorQuestTypes.QuestStatus },
+						questStatuses = new List<Quest.QuestStatus> { Quest.QuestStatus.Undiscovered, Quest.QuestStatus.Completed },
+						questNames = new List<string> { "metFox", "metFox" },
+						graphNames = new List<string> { "", "" },
+						outs = new List<int> { 2, 3 }
+					},
+					QuestsRig.Text("Nice to meet you.", 4),
+					QuestsRig.Text("Good to see you again.", 4),
+					new DialogueEditorPhaseObject
+					{
+						type = DialogueEditorPhaseTypes.SetQuestPhase,
+						questType = DialogueEditorQuestTypes.QuestStatus,
+						questName = "foxFriend",
+						questStatus = Quest.QuestStatus.Completed,
+						outs = new List<int> { 5 }
+					},
+					new DialogueEditorPhaseObject
+					{
+						type = DialogueEditorPhaseTypes.SetQuestPhase,
+						questType = DialogueEditorQuestTypes.OnQuest,
+						graphName = "Intro",
+						questName = "leaveCave",
+						outs = new List<int> { 6 }
+					},
+					QuestsRig.End()));
+			QuestManager.SetQuest("metFox", Quest.QuestStatus.Completed);
+			QuestManager.Continue("Intro", "talkToFox");
+
+			TextMeshProUGUI line = null;
+			DialogueBox box = null;
+			Animator foxAnimator = null;
+			Player player = null;
+			Engine.Build(() =>
+			{
+				QuestsRig.Ground();
+				QuestsRig.ZoneSounds("DialogueProgress", "DialogueEnd");
+				box = QuestsRig.DialogueBox(out line);
+				GameObject npc = new GameObject("Fox");
+				QuestsRig.TriggerBox(npc, new Vector3(0f, 1f, 4f), new Vector3(3f, 2f, 3f));
+				foxAnimator = npc.AddComponent<Animator>();
+				SpeakingNPC fox = npc.AddComponent<SpeakingNPC>();
+				Engine.Set(fox, "speakingAnimation", QuestsRig.Trigger(foxAnimator, "Speak"));
+				Engine.Set(fox, "stopSpeakingAnimation", QuestsRig.Trigger(foxAnimator, "StopSpeaking"));
+				fox.Options.Add(new DialogueOption { Dialogue = (DialoguerDialogues)0, Prerequisite = DialogueOption.PrerequisiteType.OnQuest, GraphName = "Intro", QuestName = "talkToFox" });
+				player = QuestsRig.Player(new Vector3(0f, 0.8f, 0f));
+				QuestsRig.Camera(player.transform);
+			});
+			Engine.Run(0.5f);
+
+			EngineHost.HoldKey(KeyCode.W);
+			Engine.RunUntil(() => player.HasInteraction(), 3f, "the player walked up to the fox");
+			EngineHost.ReleaseKey(KeyCode.W);
+			Engine.Run(0.2f);
+			EngineHost.PressKey(KeyCode.E);
+			Engine.RunUntil(() => box.IsShowing, 1f, "the dialogue box shown");
+			Assert.False(player.AllowInput);
+			Assert.True(foxAnimator.GetBool("Speak"));
+
+			var shown = new List<string>();
+			Engine.RunUntil(() =>
+			{
+				if (shown.Count == 0 || shown[shown.Count - 1] != line.text)
+				{
+					shown.Add(line.text);
+				}
+
+				return !box.IsShowing;
+			}, 20f, "the talk ended");
+
+			Assert.Contains("Hello", shown);
+			Assert.Contains("Hello, traveller.", shown);
+			Assert.Contains("Have we met?", shown);
+			Assert.Contains("Good to see you again.", shown);
+			Assert.DoesNotContain("Nice to meet you.", shown);
+			Assert.True(shown.IndexOf("Hello, traveller.") < shown.IndexOf("Have we met?"));
+			Assert.True(shown.IndexOf("Have we met?") < shown.IndexOf("Good to see you again."));
+			Assert.True(QuestManager.IsQuest("foxFriend", Quest.QuestStatus.Completed));
+			Assert.True(QuestManager.IsOn("Intro", "leaveCave"));
+
+			Engine.Run(0.2f);
+			Assert.True(player.AllowInput);
+			Assert.False(foxAnimator.GetBool("Speak"));
+			Assert.True(foxAnimator.GetBool("StopSpeaking"));
+			Assert.False(player.HasInteraction());
+			Assert.Contains("DialogueProgress", MasterAudioHost.PlayedSounds);
+			Assert.Contains("DialogueEnd", MasterAudioHost.PlayedSounds);
+			Assert.Empty(EngineHost.Exceptions);
+		}
+	}
+}

@@ -1,0 +1,310 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using DialoguerEditor;
+using Quests;
+using RootMotion.FinalIK;
+using TMPro;
+using UnityEngine;
+using WelviDex.SettingStorage;
+using WelviDex.Storage;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// What the quest and dialogue tests stand on: the services, quest data and dialogue data as the
+	/// boot leaves them, the dialogue box and the player as their prefabs hold them.
+	/// </summary>
+	public static class QuestsRig
+	{
+		public static readonly string Home = Path.Combine(Path.GetTempPath(), "welvidex-quests-" + Environment.ProcessId);
+
+		static QuestsRig()
+		{
+			Directory.CreateDirectory(Home);
+			Environment.SetEnvironmentVariable("HOME", Home);
+			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Home, "data"));
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, "config"));
+		}
+
+		/// <summary>
+		/// A fresh engine with the input sets, the storage and setting services and the areas as the
+		/// boot leaves them.
+		/// </summary>
+		public static void Fresh()
+		{
+			Engine.Fresh();
+			ActionSets.init = false;
+			ServiceLocator.Reset();
+			IStorage storage = StorageFactory.CreateStorage();
+			ServiceLocator.Register<IStorage>(() => storage);
+			IGameSettingStorage settings = GameSettingStorageFactory.CreateStorage();
+			settings.Initialize();
+			ServiceLocator.Register(() => settings);
+			World.Reset(new Area[0]);
+			World.Initialize();
+
+			ObjectPoolData pool = ScriptableObject.CreateInstance<ObjectPoolData>();
+			foreach (string effect in new[] { "playerTransformTrails", "playerLandingTrails", "playerTransformParticles", "playerLandingParticles" })
+			{
+				GameObject prefab = EngineHost.CreatePrefab(effect);
+				prefab.AddComponent<FollowObject>();
+				pool.Add(prefab);
+			}
+
+			EngineHost.RegisterResource("ObjectPool/ObjectPool", pool);
+			ObjectPool objectPool = ObjectPool.Instance;
+			Engine.RunUntil(() => objectPool.Populated, 1f, "object pool populated");
+		}
+
+		/// <summary>Loads the quest data and the dialogue data as the boot does.</summary>
+		public static void Load(QuestData quests, params DialogueEditorDialogueObject[] dialogues)
+		{
+			EngineHost.RegisterResource("Quests/QuestData", quests);
+			QuestManager.Init();
+			bool loaded = false;
+			QuestManager.LoadDefaultAsync().Done(data => loaded = true);
+			Engine.RunUntil(() => loaded, 1f, "quest data loaded");
+
+			DialogueEditorMasterObjectWrapper wrapper = ScriptableObject.CreateInstance<DialogueEditorMasterObjectWrapper>();
+			wrapper.data = new DialogueEditorMasterObject { dialogues = new List<DialogueEditorDialogueObject>(dialogues) };
+			EngineHost.RegisterResource("dialoguer_data_object", wrapper);
+			Dialoguer.Initialize();
+		}
+
+		/// <summary>Quest data: the quests (none begun) and graphs of quests by name, each leading to the next.</summary>
+		public static QuestData Quests(string[] quests, params QuestGraph[] graphs)
+		{
+			QuestCollection questCollection = new QuestCollection();
+			foreach (string name in quests)
+			{
+				questCollection.Add(name, new Quest(name));
+			}
+
+			GraphCollection graphCollection = new GraphCollection();
+			foreach (QuestGraph graph in graphs)
+			{
+				graphCollection.Add(graph.Name, graph);
+			}
+
+			return QuestData.Create(questCollection, graphCollection);
+		}
+
+		/// <summary>A quest graph that goes through its quests in order, starting at the first.</summary>
+		public static QuestGraph Chain(string name, params string[] quests)
+		{
+			List<QuestGraphContainer> nodes = new List<QuestGraphContainer>();
+			for (int i = 0; i < quests.Length; i++)
+			{
+				nodes.Add(new QuestGraphContainer(quests[i], i + 1 < quests.Length ? new List<int> { i + 1 } : new List<int>()));
+			}
+
+			return new QuestGraph(name, nodes, 0, -1);
+		}
+
+		/// <summary>A reference to a step of a quest graph.</summary>
+		public static QuestReference OnGraph(string graph, string quest)
+		{
+			return new QuestReference { Mode = QuestReference.QuestMode.GraphAction, GraphName = graph, QuestName = quest };
+		}
+
+		/// <summary>A reference to a quest's status.</summary>
+		public static QuestReference Status(string quest, Quest.QuestStatus status)
+		{
+			return new QuestReference { Mode = QuestReference.QuestMode.QuestAction, QuestName = quest, Status = status };
+		}
+
+		/// <summary>A state of a quest-dependent object: <paramref name="shown"/> shows while the reference holds.</summary>
+		public static QuestDependentObjectState State(GameObject shown, QuestReference shownWhile)
+		{
+			QuestDependentObjectState state = new QuestDependentObjectState(shown.transform);
+			QuestPrerequisite prerequisite = new QuestPrerequisite();
+			Engine.Set(prerequisite.Conditions[0], "questReference", shownWhile);
+			state.Prerequisites.Add(prerequisite);
+			return state;
+		}
+
+		public static DialogueEditorDialogueObject Dialogue(string name, params DialogueEditorPhaseObject[] phases)
+		{
+			return new DialogueEditorDialogueObject { name = name, phases = new List<DialogueEditorPhaseObject>(phases) };
+		}
+
+		public static DialogueEditorPhaseObject Text(string text, int next)
+		{
+			return new DialogueEditorPhaseObject { type = DialogueEditorPhaseTypes.TextPhase, text = text, outs = new List<int> { next } };
+		}
+
+		/// <summary>A text phase whose text is a localization key.</summary>
+		public static DialogueEditorPhaseObject Line(string key, int next)
+		{
+			DialogueEditorPhaseObject phase = Text(key, next);
+			phase.isLocalized = true;
+			return phase;
+		}
+
+		public static DialogueEditorPhaseObject End()
+		{
+			return new DialogueEditorPhaseObject { type = DialogueEditorPhaseTypes.EndPhase };
+		}
+
+		/// <summary>
+		/// The scene's zone sounds: each family plays the sound group of the same name while no music
+		/// zone is entered.
+		/// </summary>
+		public static MasterAudioExtensions ZoneSounds(params string[] families)
+		{
+			var mapped = new MasterAudioExtensions.ZoneMappedSound[families.Length];
+			for (int i = 0; i < families.Length; i++)
+			{
+				object sound = new MasterAudioExtensions.ZoneSound();
+				Engine.Set(sound, "zone", MusicHandler.MusicZone.Silence);
+				Engine.Set(sound, "soundName", families[i]);
+				object family = new MasterAudioExtensions.ZoneMappedSound();
+				Engine.Set(family, "familyName", families[i]);
+				Engine.Set(family, "variations", new[] { (MasterAudioExtensions.ZoneSound)sound });
+				mapped[i] = (MasterAudioExtensions.ZoneMappedSound)family;
+			}
+
+			DarkTonic.MasterAudio.MasterAudioHost.RegisterSoundGroups(families);
+			new GameObject("MasterAudio").AddComponent<DarkTonic.MasterAudio.MasterAudio>();
+			MasterAudioExtensions sounds = new GameObject("Zone Sounds").AddComponent<MasterAudioExtensions>();
+			Engine.Set(sounds, "mappedSounds", mapped);
+			return sounds;
+		}
+
+		/// <summary>The dialogue box as its prefab holds it: the box and, on its text, the text animator.</summary>
+		public static DialogueBox DialogueBox(out TextMeshProUGUI line)
+		{
+			GameObject box = new GameObject("Dialogue Box");
+			DialogueBox dialogueBox = box.AddComponent<DialogueBox>();
+			Engine.Set(dialogueBox, "progressAudioGroupName", "DialogueProgress");
+			Engine.Set(dialogueBox, "endAudioGroupName", "DialogueEnd");
+			GameObject text = new GameObject("Text");
+			text.transform.SetParent(box.transform, false);
+			line = text.AddComponent<TextMeshProUGUI>();
+			TypewriterTextAnimator animator = text.AddComponent<TypewriterTextAnimator>();
+			Engine.Set(animator, "label", line);
+			return dialogueBox;
+		}
+
+		/// <summary>The player prefab ("_Player") standing at <paramref name="position"/>, as much as talking and stepping need.</summary>
+		public static Player Player(Vector3 position)
+		{
+			GameObject root = new GameObject("_Player");
+			root.tag = "Player";
+			root.transform.position = position;
+			CharacterController controller = root.AddComponent<CharacterController>();
+			controller.height = global::Player.HUMAN_CONTROLLER_HEIGHT;
+			controller.radius = 0.3f;
+
+			PlayerStateSettings human = Form(root, "Human");
+			PlayerStateSettings bird = Form(root, "Bird");
+
+			GameObject lanternObject = new GameObject("Lantern");
+			lanternObject.transform.SetParent(root.transform, false);
+			Lantern lantern = lanternObject.AddComponent<Lantern>();
+			Engine.Set(lantern, "animatorReference", lanternObject.AddComponent<Animator>());
+			Engine.Set(lantern, "mainLight", lanternObject.AddComponent<Light>());
+			GameObject playerLight = new GameObject("Player Light");
+			playerLight.transform.SetParent(lanternObject.transform, false);
+			Engine.Set(lantern, "playerLight", playerLight.AddComponent<Light>());
+			global::Player.LanternContainer lanternWrapper = new global::Player.LanternContainer();
+			Engine.Set(lanternWrapper, "lantern", lantern);
+
+			GameObject hand = new GameObject("Lantern IK target");
+			hand.transform.SetParent(root.transform, false);
+			FullBodyBipedIK ik = root.AddComponent<FullBodyBipedIK>();
+			ik.solver.rightHandEffector.target = hand.transform;
+
+			Player player = root.AddComponent<Player>();
+			Engine.Set(player, "humanFormSet", human);
+			Engine.Set(player, "birdFormSet", bird);
+			Engine.Set(player, "lanternWrapper", lanternWrapper);
+			Engine.Set(player, "ikContainer", new IKContainer { Ik = ik, Grounder = root.AddComponent<GrounderFBBIK>() });
+			Engine.Set(player, "aimIK", root.AddComponent<AimIK>());
+			Engine.Set(player, "distanceTraveledStat", root.AddComponent<NumberStat>());
+			Engine.Set(player, "longestFlightStat", root.AddComponent<NumberStat>());
+			Engine.Set(player, "windTunnelsUsedStat", root.AddComponent<IntegerStat>());
+			Engine.Set(player, "movementAllowed", true);
+			Engine.Set(player, "changeStateAllowed", true);
+			Engine.Set(player, "jumpingAllowed", true);
+			return player;
+		}
+
+		/// <summary>The camera prefab ("_Main Camera") following <paramref name="target"/> from behind.</summary>
+		public static CameraController Camera(Transform target)
+		{
+			GameObject cameraObject = new GameObject("_Main Camera");
+			cameraObject.tag = "MainCamera";
+			cameraObject.AddComponent<UnityEngine.Camera>().fieldOfView = 60f;
+			cameraObject.AddComponent<AudioListener>();
+			cameraObject.AddComponent<MainAudioListener>();
+			CameraController controller = cameraObject.AddComponent<CameraController>();
+			Engine.Set(controller, "lookAtTarget", new DynamicPoint(target));
+			CameraOffset offset = new CameraOffset();
+			Engine.Set(offset, "direction", new Vector3(0f, 0.3f, -1f));
+			Engine.Set(offset, "length", 5f);
+			Engine.Set(controller, "offset", offset);
+
+			InputSettings input = new InputSettings();
+			CameraInputMapping mapping = new CameraInputMapping();
+			Engine.Set(mapping, "curve", AnimationCurve.Linear(-1f, -1f, 1f, 1f));
+			Engine.Set(input, "controllerHorizontal", mapping);
+			Engine.Set(input, "controllerVertical", mapping);
+			Engine.Set(input, "invertX", new GameSettingBoolValue());
+			Engine.Set(input, "invertY", new GameSettingBoolValue());
+			Engine.Set(controller, "inputSettings", input);
+			GroundSettings ground = new GroundSettings();
+			Engine.Set(ground, "fov", 60f);
+			Engine.Set(ground, "offsetLength", 5f);
+			Engine.Set(ground, "horizontalMultiplier", new GameSettingFloatValue(1f));
+			Engine.Set(ground, "verticalMultiplier", new GameSettingFloatValue(1f));
+			Engine.Set(controller, "groundSettings", ground);
+			AirSettings air = new AirSettings();
+			Engine.Set(air, "horizontalMultiplier", new GameSettingFloatValue(1f));
+			Engine.Set(air, "verticalMultiplier", new GameSettingFloatValue(1f));
+			Engine.Set(air, "zTilt", new GameSettingBoolValue());
+			Engine.Set(controller, "airSettings", air);
+			return controller;
+		}
+
+		/// <summary>Ground: a solid box whose top face is at height 0.</summary>
+		public static GameObject Ground()
+		{
+			GameObject ground = new GameObject("Ground");
+			ground.transform.position = new Vector3(0f, -0.5f, 0f);
+			ground.AddComponent<BoxCollider>().size = new Vector3(100f, 1f, 100f);
+			return ground;
+		}
+
+		/// <summary>A trigger box around <paramref name="center"/>.</summary>
+		public static BoxCollider TriggerBox(GameObject owner, Vector3 center, Vector3 size)
+		{
+			owner.transform.position = center;
+			BoxCollider box = owner.AddComponent<BoxCollider>();
+			box.size = size;
+			box.isTrigger = true;
+			return box;
+		}
+
+		public static AnimatorTrigger Trigger(Animator animator, string name)
+		{
+			AnimatorTrigger trigger = new AnimatorTrigger();
+			Engine.Set(trigger, "animator", animator);
+			Engine.Set(trigger, "triggerName", name);
+			return trigger;
+		}
+
+		private static PlayerStateSettings Form(GameObject root, string name)
+		{
+			GameObject model = new GameObject(name);
+			model.transform.SetParent(root.transform, false);
+			PlayerStateSettings form = new PlayerStateSettings { ModelReference = model, AnimatorReference = model.AddComponent<Animator>() };
+			RendererMaterial bodyMaterial = new RendererMaterial();
+			Engine.Set(bodyMaterial, "renderer", model.AddComponent<SkinnedMeshRenderer>());
+			Engine.Set(form, "bodyMaterial", bodyMaterial);
+			Engine.Set(form, "characteristics", new PlayerCharacteristics());
+			return form;
+		}
+	}
+}
