@@ -91,6 +91,10 @@ public class TypewriterTextAnimator : MonoBehaviour, ITextAnimator
         Reveal(0);
     }
 
+    /// <summary>
+    /// Shows the rest of the line at once (its reading time starts over); when the whole line is
+    /// already shown, the line is done now.
+    /// </summary>
     public void SkipToEnd()
     {
         if (!animating)
