@@ -17,15 +17,11 @@ namespace Game.Tests
 	/// </summary>
 	public static class QuestsRig
 	{
-		public static readonly string Home = Path.Combine(Path.GetTempPath(), "welvidex-quests-" + Environment.ProcessId);
-
-		static QuestsRig()
-		{
-			Directory.CreateDirectory(Home);
-			Environment.SetEnvironmentVariable("HOME", Home);
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Home, "data"));
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, "config"));
-		}
+		/// <summary>
+		/// The folder the game writes its settings and saves to: the start run's, because the game
+		/// keeps the settings file's path for the whole process once it has made it.
+		/// </summary>
+		public static readonly string Home = Path.GetDirectoryName(StartRun.DataHome);
 
 		/// <summary>
 		/// A fresh engine with the input sets, the storage and setting services and the areas as the
@@ -33,6 +29,11 @@ namespace Game.Tests
 		/// </summary>
 		public static void Fresh()
 		{
+			Directory.CreateDirectory(StartRun.DataHome);
+			Directory.CreateDirectory(Path.Combine(Home, "config"));
+			Environment.SetEnvironmentVariable("HOME", Home);
+			Environment.SetEnvironmentVariable("XDG_DATA_HOME", StartRun.DataHome);
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, "config"));
 			Engine.Fresh();
 			ActionSets.init = false;
 			ServiceLocator.Reset();
