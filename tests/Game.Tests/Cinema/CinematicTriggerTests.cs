@@ -4,7 +4,7 @@ using UnityEngine.Audio;
 using WellFired;
 using Xunit;
 
-namespace Game.Tests.Cinema
+namespace Game.Tests.Cinematics
 {
 	public class CinematicTriggerTests
 	{
