@@ -40,6 +40,7 @@ namespace Game.Tests
 			Engine.Set(lantern, "playerLight", new GameObject("PlayerLight").AddComponent<Light>());
 			Engine.Set(player.LanternWrapper, "lantern", lantern);
 			Engine.Set(player, "aimIK", go.AddComponent<AimIK>());
+			player.IkContainer.Ik = go.AddComponent<FullBodyBipedIK>();
 			return player;
 		}
 
