@@ -66,7 +66,7 @@ public class DrawBridge : MonoBehaviour
 			return;
 		}
 
-		if (openTrigger.SetTrigger())
+		if (closeTrigger.SetTrigger())
                 {
 			open = false;
 		}

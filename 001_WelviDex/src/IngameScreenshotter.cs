@@ -40,8 +40,8 @@ public class IngameScreenshotter : Singleton<IngameScreenshotter>
     private void TakeScreenshot()
     {
         // Saves under the user's Documents folder in Aer/Screenshots. The folder is created on
-        // first use.
-        string path = Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), new[] { "Aer", "Screenshots", FileName });
+        // first use, so the Documents folder is taken even before it exists.
+        string path = Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments, Environment.SpecialFolderOption.DoNotVerify), new[] { "Aer", "Screenshots", FileName });
         string directoryName = Path.GetDirectoryName(path);
         if (!Directory.Exists(directoryName))
         {

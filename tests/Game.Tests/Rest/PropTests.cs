@@ -1,0 +1,146 @@
+using DarkTonic.MasterAudio;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.Rest
+{
+	public class PropTests
+	{
+		private static AnimatorTrigger Trigger(Animator animator, string name)
+		{
+			AnimatorTrigger trigger = new AnimatorTrigger();
+			Engine.Set(trigger, "animator", animator);
+			Engine.Set(trigger, "triggerName", name);
+			return trigger;
+		}
+
+		[Fact]
+		public void DrawBridgeOpensClosesAndTogglesWithItsCollider()
+		{
+			Engine.Fresh();
+			DrawBridge bridge = null;
+			Animator animator = null;
+			BoxCollider deck = null;
+			Engine.Build(() =>
+			{
+				GameObject go = new GameObject("DrawBridge");
+				animator = go.AddComponent<Animator>();
+				deck = go.AddComponent<BoxCollider>();
+				bridge = go.AddComponent<DrawBridge>();
+				Engine.Set(bridge, "openTrigger", Trigger(animator, "Open"));
+				Engine.Set(bridge, "closeTrigger", Trigger(animator, "Close"));
+				Engine.Set(bridge, "bridgeCollider", deck);
+			});
+			Assert.False(deck.enabled);
+
+			bridge.Toggle();
+			Assert.True(animator.GetBool("Open"));
+			Assert.True(deck.enabled);
+			animator.ResetTrigger("Open");
+			bridge.Open();
+			Assert.False(animator.GetBool("Open"));
+
+			bridge.Toggle();
+			Assert.True(animator.GetBool("Close"));
+			Assert.False(animator.GetBool("Open"));
+			Assert.False(deck.enabled);
+
+			animator.ResetTrigger("Close");
+			bridge.Close();
+			Assert.False(animator.GetBool("Close"));
+			bridge.Close(true);
+			Assert.True(animator.GetBool("Close"));
+		}
+
+		[Fact]
+		public void SpinBridgeTurnsBetweenItsModesWithTheirTriggersAndSound()
+		{
+			Engine.Fresh();
+			MasterAudioHost.RegisterSoundGroups("sfx_WAV_westTemple_bridgeTurn");
+			DayNightSpinBridge bridge = null;
+			Animator animator = null;
+			Engine.Build(() =>
+			{
+				new GameObject("MasterAudio").AddComponent<MasterAudio>();
+				GameObject go = new GameObject("SpinBridge");
+				animator = go.AddComponent<Animator>();
+				bridge = go.AddComponent<DayNightSpinBridge>();
+				Engine.Set(bridge, "vTrigger", Trigger(animator, "V"));
+				Engine.Set(bridge, "hTrigger", Trigger(animator, "H"));
+			});
+			Assert.Equal(DayNightSpinBridge.Mode.H, bridge.CurrentMode);
+
+			bridge.Spin();
+			Assert.Equal(DayNightSpinBridge.Mode.V, bridge.CurrentMode);
+			Assert.True(animator.GetBool("V"));
+			bridge.SpinToV();
+			Assert.Single(MasterAudioHost.PlayedSounds);
+
+			bridge.Spin();
+			Assert.Equal(DayNightSpinBridge.Mode.H, bridge.CurrentMode);
+			Assert.True(animator.GetBool("H"));
+			Assert.Equal(new[] { "sfx_WAV_westTemple_bridgeTurn", "sfx_WAV_westTemple_bridgeTurn" }, MasterAudioHost.PlayedSounds);
+		}
+
+		[Fact]
+		public void RotatorsAndMoversTurnAndMoveBySpeedOverTime()
+		{
+			Engine.Fresh();
+			simpleRotation spinner = null;
+			Rotate turner = null;
+			MoveObject mover = null;
+			Engine.Build(() =>
+			{
+				spinner = new GameObject("Spinner").AddComponent<simpleRotation>();
+				spinner.rotationSpeedY = 45f;
+				spinner.rotationSpeedZ = 10f;
+				turner = new GameObject("Turner").AddComponent<Rotate>();
+				turner.speed = 30f;
+				GameObject parent = new GameObject("Carrier");
+				parent.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
+				mover = new GameObject("Mover").AddComponent<MoveObject>();
+				mover.transform.SetParent(parent.transform, false);
+				mover.direction = new Vector3(0f, 0f, 4f);
+				mover.speed = 2f;
+				mover.isDirectionLocal = true;
+			});
+
+			Engine.Run(2f);
+
+			Assert.Equal(90f, spinner.transform.localEulerAngles.y, 2);
+			Assert.Equal(20f, spinner.transform.localEulerAngles.z, 2);
+			Assert.Equal(60f, turner.transform.eulerAngles.y, 2);
+			Assert.Equal(4f, mover.transform.localPosition.z, 3);
+			Assert.Equal(4f, mover.transform.position.x, 3);
+		}
+
+		[Fact]
+		public void BridgeRotatorLevelsTheBridgeOnceBothPillarsMatchTheirTemplates()
+		{
+			Engine.Fresh();
+			BridgeRotator rotator = null;
+			Engine.Build(() =>
+			{
+				rotator = new GameObject("Bridge").AddComponent<BridgeRotator>();
+				rotator.transform.eulerAngles = new Vector3(0f, 45f, 0f);
+				rotator.pillar01 = new GameObject("Pillar01");
+				rotator.pillar02 = new GameObject("Pillar02");
+				rotator.rotationTemplate01 = new GameObject("Template01");
+				rotator.rotationTemplate02 = new GameObject("Template02");
+				rotator.rotationTemplate01.transform.eulerAngles = new Vector3(0f, 90f, 0f);
+				rotator.rotationTemplate02.transform.eulerAngles = new Vector3(0f, 180f, 0f);
+			});
+
+			rotator.pillar01.transform.eulerAngles = new Vector3(0f, 90f, 0f);
+			EngineHost.Step(2);
+			Assert.Equal(45f, rotator.transform.eulerAngles.y, 2);
+
+			rotator.pillar02.transform.eulerAngles = new Vector3(0f, 180f, 0f);
+			EngineHost.Step();
+			Assert.Equal(0f, rotator.transform.eulerAngles.y, 2);
+			rotator.transform.eulerAngles = new Vector3(0f, 45f, 0f);
+			EngineHost.Step();
+			Assert.Equal(45f, rotator.transform.eulerAngles.y, 2);
+		}
+	}
+}
