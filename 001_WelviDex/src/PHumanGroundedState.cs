@@ -143,9 +143,8 @@ public sealed class PHumanGroundedState<T> : StateTemplate<T>
         var newLerp = speed;
         var walkSpeed =  player.Movement.MovementWalkSpeedScale.ModifiedValue * player.Movement.MovementSpeed.Value;
         var runSpeed = player.Movement.MovementRunSpeedScale.ModifiedValue * player.Movement.MovementSpeed.Value;
-        // Only longer vectors are normalised; a shorter horizontal velocity keeps its length, so
-        // near a stop the applied speed shrinks further.
-        if(horizontal.sqrMagnitude > 1f) horizontal.Normalize();
+        // The direction alone is kept; the capped speed is applied to it below.
+        horizontal.Normalize();
         player.LanternWrapper.SetRunOffset(false);
         // Walk applies only with input below half deflection and nonzero acceleration; no input
         // falls to the run branch and keeps the run cap.

@@ -233,6 +233,12 @@ namespace UnityEngine
 						return;
 					}
 
+					// The routine may have stopped itself (its object deactivated or destroyed, or stopped by name).
+					if (done)
+					{
+						return;
+					}
+
 					if (!more)
 					{
 						stack.Pop();

@@ -178,10 +178,26 @@ namespace UnityEngine
 			return c == this || c.owner.transform.IsChildOf(owner.transform);
 		}
 
+		/// <summary>
+		/// What the pass met: the point on the face that stopped it, and the surface's normal there — the face's,
+		/// or for a mesh collider the normal of its triangle in line with the point (a slope's, not its box's).
+		/// </summary>
 		private ControllerColliderHit Hit(Bounds box, PhysicsWorld.Obstacle obstacle, int axis, float delta)
 		{
 			Vector3 point = PhysicsWorld.ContactPoint(box, obstacle.bounds, axis, delta);
-			return new ControllerColliderHit(this, obstacle.collider, point, PhysicsWorld.FaceNormal(axis, delta));
+			Vector3 normal = PhysicsWorld.FaceNormal(axis, delta);
+			MeshCollider mesh = obstacle.collider as MeshCollider;
+			if (mesh != null && !mesh.convex)
+			{
+				float reach = obstacle.bounds.size[axis] + 1f;
+				RaycastHit surface;
+				if (mesh.Raycast(new Ray(point + normal * reach, -normal), out surface, reach * 2f))
+				{
+					normal = surface.normal;
+				}
+			}
+
+			return new ControllerColliderHit(this, obstacle.collider, point, normal);
 		}
 
 		internal override Bounds WorldBounds()

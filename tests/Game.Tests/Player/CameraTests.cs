@@ -1,0 +1,121 @@
+using InControl;
+using UnityEngine;
+using WelviDex.Extensions;
+using Xunit;
+
+namespace Game.Tests.Players
+{
+	/// <summary>The camera following the player: orbit, snap behind, scripted shots, shakes.</summary>
+	public class PlayerCameraTests
+	{
+		private global::Player player;
+		private CameraController camera;
+
+		private void Scene(System.Action more = null)
+		{
+			PlayerRig.Fresh();
+			Engine.Build(() =>
+			{
+				PlayerRig.Ground(Vector3.zero, new Vector3(400f, 1f, 400f));
+				player = PlayerRig.Player(new Vector3(0f, 0.85f, 0f));
+				camera = PlayerRig.Camera(player.transform);
+				if (more != null)
+				{
+					more();
+				}
+			});
+			Engine.RunUntil(() => player.IsInState("Grounded") && player.IsGrounded(), 2f, "player grounded");
+		}
+
+		private static float Yaw(CameraController camera)
+		{
+			return camera.Anchor.Rotation.eulerAngles.y;
+		}
+
+		[Fact]
+		public void OrbitsWithTheLookInputAndFollowsThePlayer()
+		{
+			Scene();
+			HostPadDevice pad = InControlHost.AttachPad(InputDeviceStyle.XboxOne);
+			float yaw = Yaw(camera);
+
+			pad.Hold(InputControlType.RightStickRight);
+			Engine.Run(1f);
+			pad.Release(InputControlType.RightStickRight);
+			Engine.Run(0.5f);
+			float turned = Mathf.DeltaAngle(yaw, Yaw(camera));
+			Assert.True(turned > 20f, "turned " + turned);
+
+			pad.Hold(InputControlType.LeftStickUp);
+			Engine.Run(2f);
+			pad.Release(InputControlType.LeftStickUp);
+			Engine.Run(1f);
+			Vector3 walked = player.transform.position.Horizontal();
+			Assert.True(walked.magnitude > 8f, "walked " + walked);
+			Assert.InRange(Vector3.Distance(camera.Position, player.transform.position), 4f, 6f);
+			Assert.True(Vector3.Angle(camera.CachedTransform.forward.Horizontal(), walked) < 10f, "looks along " + camera.CachedTransform.forward);
+		}
+
+		[Fact]
+		public void SnapsBehindThePlayerOnReset()
+		{
+			Scene();
+			HostPadDevice pad = InControlHost.AttachPad(InputDeviceStyle.XboxOne);
+			pad.Hold(InputControlType.RightStickLeft);
+			Engine.Run(1.5f);
+			pad.Release(InputControlType.RightStickLeft);
+			Engine.Run(0.3f);
+			Assert.True(Mathf.Abs(Mathf.DeltaAngle(Yaw(camera), 0f)) > 30f, "yaw " + Yaw(camera));
+
+			EngineHost.PressKey(KeyCode.LeftShift);
+			Engine.RunUntil(() => camera.IsInState("Snap"), 0.5f, "snapping");
+			Engine.RunUntil(() => camera.IsInState("Grounded"), 1.5f, "back to following");
+
+			Assert.True(Mathf.Abs(Mathf.DeltaAngle(Yaw(camera), 0f)) < 1f, "yaw " + Yaw(camera));
+		}
+
+		[Fact]
+		public void TakesAScriptedShotAndGivesControlBack()
+		{
+			Trigger shot = null;
+			Vector3 view = new Vector3(10f, 6f, 10f);
+			Scene(() =>
+			{
+				shot = PlayerRig.TriggerBox("Activator", new Vector3(0f, 1f, 0f), new Vector3(3f, 3f, 3f)).AddComponent<Trigger>();
+				shot.UseCameraLocation = true;
+				Engine.Set(shot, "cameraLocation", new CameraLocation(view, Vector3.back));
+			});
+			PlayerRig.RaiseLantern(player);
+
+			EngineHost.PressKey(KeyCode.E);
+			Engine.RunUntil(() => camera.CurrentMode == CameraController.Mode.Manual, 0.5f, "shot taken");
+			Engine.Run(1.5f);
+			Assert.True(Vector3.Distance(camera.Position, view) < 0.01f, "camera at " + camera.Position);
+			Assert.False(camera.TakesInput);
+
+			Engine.RunUntil(() => camera.CurrentMode == CameraController.Mode.Automatic, 2f, "control given back");
+			Assert.True(camera.TakesInput);
+			Engine.Run(0.5f);
+			Assert.InRange(Vector3.Distance(camera.Position, player.transform.position), 4f, 6f);
+		}
+
+		[Fact]
+		public void ShakesWhenThePlayerEntersAShakeVolume()
+		{
+			Scene(() =>
+			{
+				GameObject volume = PlayerRig.TriggerBox("Rumble", new Vector3(0f, 1f, 6f), new Vector3(4f, 4f, 2f));
+				ScreenShakeOnTrigger shake = volume.AddComponent<ScreenShakeOnTrigger>();
+				Engine.Set(shake, "tagFilter", "Player");
+				Engine.Set(shake, "decayRate", 2f);
+			});
+			Assert.Equal(Vector3.zero, camera.CachedTransform.localPosition);
+
+			EngineHost.HoldKey(KeyCode.W);
+			Engine.RunUntil(() => camera.CachedTransform.localPosition != Vector3.zero, 3f, "shaking");
+			EngineHost.ReleaseKey(KeyCode.W);
+
+			Engine.RunUntil(() => camera.CachedTransform.localPosition == Vector3.zero, 1f, "shake over");
+		}
+	}
+}
