@@ -117,5 +117,28 @@ namespace Game.Tests.Players
 
 			Engine.RunUntil(() => camera.CachedTransform.localPosition == Vector3.zero, 1f, "shake over");
 		}
+	
+		[Fact]
+		public void FollowsTheFlightRollingIntoTurns()
+		{
+			PlayerRig.Fresh();
+			Engine.Build(() =>
+			{
+				PlayerRig.Ground(Vector3.zero, new Vector3(2000f, 1f, 2000f));
+				player = PlayerRig.Player(new Vector3(0f, 200f, 0f));
+				camera = PlayerRig.Camera(player.transform);
+			});
+			HostPadDevice pad = InControlHost.AttachPad(InputDeviceStyle.XboxOne);
+			Engine.RunUntil(() => player.IsInState("Freefalling"), 2f, "falling");
+			pad.Press(InputControlType.Action1);
+			Engine.RunUntil(() => camera.IsInState("Bird") && player.IsInState("Flying"), 1f, "flight camera");
+
+			pad.Hold(InputControlType.LeftStickRight);
+			Engine.Run(1.5f);
+			Assert.True(Mathf.Abs(camera.ZTilt) > 1f, "roll " + camera.ZTilt);
+			Assert.True(Mathf.Abs(Mathf.DeltaAngle(camera.CachedTransform.eulerAngles.z, camera.ZTilt)) < 1f, "camera roll " + camera.CachedTransform.eulerAngles.z);
+			Assert.InRange(Vector3.Distance(camera.Position, player.transform.position), 4f, 15f);
+			pad.Release(InputControlType.LeftStickRight);
+		}
 	}
 }

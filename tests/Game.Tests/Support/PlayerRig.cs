@@ -129,6 +129,8 @@ namespace Game.Tests
 		{
 			GameObject root = new GameObject("_Player");
 			root.tag = "Player";
+			// Ignore Raycast: the player's own casts (surface, landing, lantern, camera) leave it out.
+			root.layer = 2;
 			root.transform.position = position;
 			CharacterController controller = root.AddComponent<CharacterController>();
 			controller.height = global::Player.HUMAN_CONTROLLER_HEIGHT;
@@ -210,6 +212,8 @@ namespace Game.Tests
 			AirSettings air = new AirSettings();
 			Engine.Set(air, "minFov", 60f);
 			Engine.Set(air, "maxFov", 80f);
+			Engine.Set(air, "horizontalDampening", 5f);
+			Engine.Set(air, "verticalDampening", 5f);
 			Engine.Set(air, "horizontalMultiplier", Setting(new GameSettingFloatValue(3f), GameSettingKey.AirHoriSense));
 			Engine.Set(air, "verticalMultiplier", Setting(new GameSettingFloatValue(3f), GameSettingKey.AirVertSense));
 			Engine.Set(air, "zTilt", Setting(new GameSettingBoolValue(), GameSettingKey.ZTilt));
