@@ -39,7 +39,7 @@ public class Shrine : MonoBehaviour
 			WelviDex.Logger.Logger.Log ("Failed to unlock respawnpoint: " + respawnIdentifier);
 			return;
 		}
-		FadeEmission (glowStrength, 0f);
+		FadeEmission (0f, glowStrength);
 	}
 
 	private void FadeEmission (float from, float to)

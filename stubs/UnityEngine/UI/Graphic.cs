@@ -28,7 +28,8 @@ namespace UnityEngine.UI
 			get { return m_Color; }
 			set
 			{
-				if (m_Color == value)
+				// Compared component by component and exactly, as the engine's UI does (Color's == is approximate).
+				if (m_Color.r == value.r && m_Color.g == value.g && m_Color.b == value.b && m_Color.a == value.a)
 				{
 					return;
 				}

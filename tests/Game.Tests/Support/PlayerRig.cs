@@ -34,6 +34,8 @@ namespace Game.Tests
 		{
 			Engine.Fresh();
 			ActionSets.init = false;
+			// The game keeps its screen fade overlay for its whole run; the engine's reset tore it down.
+			typeof(ScreenFade).GetField("defaultFade", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 			ServiceLocator.Reset();
 			IStorage storage = StorageFactory.CreateStorage();
 			ServiceLocator.Register<IStorage>(() => storage);
@@ -96,6 +98,24 @@ namespace Game.Tests
 			Engine.Run(1.1f);
 			EngineHost.PressKey(KeyCode.F);
 			Engine.RunUntil(() => player.LanternWrapper.IsShowing && !player.LanternWrapper.IsTransitioning, 2f, "lantern raised");
+		}
+
+		/// <summary>
+		/// The scenes every level load passes through (the loading screen and the game's bootstrap)
+		/// and the teleporter's spawn data.
+		/// </summary>
+		public static TeleporterData Levels(params SpawnPoint[] respawns)
+		{
+			EngineHost.RegisterScene("loadingScreen", scene =>
+			{
+				GameObject screen = new GameObject("Loading screen");
+				Engine.Set(screen.AddComponent<LoadingScreen>(), "canvasGroup", screen.AddComponent<CanvasGroup>());
+			});
+			EngineHost.RegisterScene("gameBootstrap", scene => { });
+			TeleporterData data = ScriptableObject.CreateInstance<TeleporterData>();
+			data.respawnPoints.AddRange(respawns);
+			EngineHost.RegisterResource("Teleporter/TeleporterData", data);
+			return data;
 		}
 
 		/// <summary>Ground: a solid box whose top face is at <paramref name="top"/>.</summary>

@@ -1,0 +1,137 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests.Worlds
+{
+	/// <summary>Levels: loading through the teleporter, portals, respawning, shrines.</summary>
+	public class WorldLevelTests
+	{
+		private global::Player player;
+		private CameraController camera;
+
+		private void Scene(System.Action setup, System.Action more = null)
+		{
+			PlayerRig.Fresh();
+			PlayerRig.Quests();
+			setup();
+			Engine.Build(() =>
+			{
+				PlayerRig.Ground(Vector3.zero, new Vector3(400f, 1f, 400f));
+				player = PlayerRig.Player(new Vector3(0f, 0.85f, 0f));
+				camera = PlayerRig.Camera(player.transform);
+				if (more != null)
+				{
+					more();
+				}
+			});
+			Engine.RunUntil(() => player.IsInState("Grounded") && player.IsGrounded(), 2f, "player grounded");
+		}
+
+		private static void Level(string name, float groundHeight)
+		{
+			EngineHost.RegisterScene(name, scene => PlayerRig.Ground(new Vector3(0f, groundHeight, 0f), new Vector3(400f, 1f, 400f)));
+		}
+
+		[Fact]
+		public void LoadingALevelFadesShowsTheLoadingScreenAndPlacesThePlayerAtItsSpawn()
+		{
+			Scene(() =>
+			{
+				PlayerRig.Levels();
+				Level("temple", 10f);
+			});
+			var seen = new List<string>();
+			Teleporter teleporter = Teleporter.Instance;
+			teleporter.OnPlayerWasPlaced += s => seen.Add("placed in " + s.name);
+
+			teleporter.SetSpawnPoint(new SpawnPoint("templeGate", new Vector3(20f, 13f, 5f), Quaternion.Euler(0f, 90f, 0f), "temple"));
+			teleporter.LoadLevel(true, 0.5f);
+			Engine.RunUntil(() => ScreenFade.MainFadeIsFaded() && !player.enabled, 2f, "faded out, player frozen");
+			Engine.RunUntil(() => LoadingScreen.IsOnLoadingScreen, 2f, "loading screen");
+			Engine.RunUntil(() => !teleporter.IsLoading && !LoadingScreen.IsOnLoadingScreen && !ScreenFade.MainFadeIsFaded(), 10f, "level loaded");
+
+			Assert.Equal("temple", SceneManager.GetActiveScene().name);
+			Assert.Equal("temple", Teleporter.CurrentLevel);
+			Assert.Equal(new[] { "placed in temple" }, seen);
+			Assert.True(player.enabled && player.IsInState("Grounded"), player.GetCurrentState());
+			Assert.True(Vector3.Distance(player.transform.position, new Vector3(20f, 10.8f, 5f)) < 0.1f, "at " + player.transform.position);
+			Assert.True(Vector3.Angle(player.transform.forward, Vector3.right) < 1f);
+			Assert.True(camera.enabled && camera.TakesInput);
+		}
+	
+		[Fact]
+		public void WalkingThroughAPortalSwitchesScene()
+		{
+			Scene(() =>
+			{
+				PlayerRig.Levels().startPoints.Add(new SpawnPoint("caveMouth", new Vector3(-30f, 3f, 0f), Quaternion.identity, "cave"));
+				Level("cave", 0f);
+			}, () =>
+			{
+				GameObject portal = PlayerRig.TriggerBox("Portal", new Vector3(0f, 1f, 6f), new Vector3(4f, 4f, 1f));
+				portal.AddComponent<SceneSwitcher>();
+			});
+
+			EngineHost.HoldKey(KeyCode.W);
+			Engine.RunUntil(() => Teleporter.Instance.IsTransitioning, 3f, "portal entered");
+			EngineHost.ReleaseKey(KeyCode.W);
+			Assert.False(player.AllowInput);
+			Engine.RunUntil(() => !Teleporter.Instance.IsLoading && !LoadingScreen.IsOnLoadingScreen && !ScreenFade.MainFadeIsFaded(), 10f, "level loaded");
+
+			Assert.Equal("cave", SceneManager.GetActiveScene().name);
+			Assert.True(Vector3.Distance(player.transform.position, new Vector3(-30f, 0.8f, 0f)) < 0.1f, "at " + player.transform.position);
+			Assert.True(player.AllowInput && player.enabled);
+		}
+
+		[Fact]
+		public void FallingOutOfTheWorldRespawnsAtTheNearestUnlockedShrine()
+		{
+			var near = new SpawnPoint("nearShrine", new Vector3(10f, 2f, 0f), Quaternion.identity, "overworld") { Available = false };
+			var far = new SpawnPoint("farShrine", new Vector3(120f, 2f, 0f), Quaternion.identity, "overworld");
+			var respawns = 0;
+			Scene(() => PlayerRig.Levels(near, far), () => new GameObject("Respawner").AddComponent<RespawnHeight>());
+			Teleporter.Instance.OnRespawn += () => respawns++;
+
+			player.Teleport(new Vector3(0f, -600f, 0f), global::Player.TeleportMode.Point);
+			Engine.RunUntil(() => Respawner.IsRespawning, 1f, "respawning");
+			Engine.RunUntil(() => !Respawner.IsRespawning, 6f, "respawned");
+
+			Assert.Equal(1, respawns);
+			Assert.True(Vector3.Distance(player.transform.position, new Vector3(120f, 0.8f, 0f)) < 0.1f, "at " + player.transform.position);
+			Assert.True(player.IsInState("Grounded") && player.enabled && player.AllowInput);
+			Assert.False(ScreenFade.MainFadeIsFaded());
+			Assert.True(camera.IsInState("Grounded") && camera.enabled);
+		}
+
+		[Fact]
+		public void TouchingAShrineUnlocksItAndAKillVolumeThenRespawnsThere()
+		{
+			var shrinePoint = new SpawnPoint("eastShrine", new Vector3(0f, 2f, 8f), Quaternion.identity, "overworld") { Available = false };
+			var start = new SpawnPoint("start", new Vector3(-150f, 2f, 0f), Quaternion.identity, "overworld");
+			Material glow = new Material(Shader.Find("Standard"));
+			Scene(() => PlayerRig.Levels(shrinePoint, start), () =>
+			{
+				GameObject shrine = PlayerRig.TriggerBox("Shrine", new Vector3(0f, 1f, 8f), new Vector3(2f, 3f, 2f));
+				shrine.AddComponent<MeshRenderer>().sharedMaterial = glow;
+				RendererMaterial baseGlow = new RendererMaterial();
+				Engine.Set(baseGlow, "renderer", shrine.GetComponent<MeshRenderer>());
+				Engine.Set(baseGlow, "shared", true);
+				Engine.Set(shrine.AddComponent<Shrine>(), "baseGlow", baseGlow);
+				Engine.Set(shrine.GetComponent<Shrine>(), "respawnIdentifier", "eastShrine");
+
+				PlayerRig.TriggerBox("Chasm", new Vector3(0f, 1f, 20f), new Vector3(10f, 4f, 2f)).AddComponent<RespawnTrigger>();
+			});
+
+			EngineHost.HoldKey(KeyCode.W);
+			Engine.RunUntil(() => Teleporter.Instance.RespawnPointIsUnlocked("eastShrine"), 3f, "shrine unlocked");
+			Engine.RunUntil(() => Respawner.IsRespawning, 3f, "fell into the chasm");
+			EngineHost.ReleaseKey(KeyCode.W);
+			Assert.True(glow.GetColor("_EmissionColor").r > 2f, "glow " + glow.GetColor("_EmissionColor"));
+			Engine.RunUntil(() => !Respawner.IsRespawning, 6f, "respawned");
+
+			Assert.True(Vector3.Distance(player.transform.position, new Vector3(0f, 0.8f, 8f)) < 0.1f, "at " + player.transform.position);
+		}
+	}
+}
