@@ -56,9 +56,15 @@ namespace Game.Tests
 				pool.Add(prefab);
 			}
 
-			foreach (string prefab in pooled)
+			var prefabs = new Dictionary<string, GameObject>();
+			foreach (string name in pooled)
 			{
-				pool.Add(EngineHost.CreatePrefab(prefab));
+				if (!prefabs.ContainsKey(name))
+				{
+					prefabs[name] = EngineHost.CreatePrefab(name);
+				}
+
+				pool.Add(prefabs[name]);
 			}
 
 			EngineHost.RegisterResource("ObjectPool/ObjectPool", pool);
