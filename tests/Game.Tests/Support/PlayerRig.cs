@@ -18,6 +18,9 @@ namespace Game.Tests
 		/// <summary>The folder the game writes its settings and saves to during the tests.</summary>
 		public static readonly string Home = Path.Combine(Path.GetTempPath(), "welvidex-tests-" + Environment.ProcessId);
 
+		/// <summary>This test's copy of the quest data (the defaults, fresh for each test).</summary>
+		private static QuestData liveQuests;
+
 		static PlayerRig()
 		{
 			Directory.CreateDirectory(Home);
@@ -68,27 +71,22 @@ namespace Game.Tests
 			}
 
 			EngineHost.RegisterResource("ObjectPool/ObjectPool", pool);
-			ObjectPool objectPool = ObjectPool.Instance;
-			Engine.RunUntil(() => objectPool.Populated, 1f, "object pool populated");
-		}
-
-		/// <summary>
-		/// Makes sure the quest data holds the named quests (a fresh copy of the defaults, statuses
-		/// undiscovered) and sets the given statuses.
-		/// </summary>
-		public static void Quests(params KeyValuePair<string, Quest.QuestStatus>[] quests)
-		{
 			EngineHost.RegisterResource("Quests/QuestData", QuestData.Create());
 			bool loaded = false;
 			QuestManager.LoadDefaultAsync().Done(d => loaded = true);
-			Engine.RunUntil(() => loaded, 1f, "quest data loaded");
-			QuestData live = null;
-			QuestManager.LoadDefaultAsync().Done(d => live = d);
+			ObjectPool objectPool = ObjectPool.Instance;
+			Engine.RunUntil(() => objectPool.Populated && loaded, 1f, "object pool populated, quest data loaded");
+			QuestManager.LoadDefaultAsync().Done(d => liveQuests = d);
+		}
+
+		/// <summary>Makes sure this test's copy of the quest data holds the named quests, and sets their statuses.</summary>
+		public static void Quests(params KeyValuePair<string, Quest.QuestStatus>[] quests)
+		{
 			foreach (KeyValuePair<string, Quest.QuestStatus> quest in quests)
 			{
 				if (!QuestManager.QuestExists(quest.Key))
 				{
-					live.QuestCollection.Add(quest.Key, new Quest(quest.Key));
+					liveQuests.QuestCollection.Add(quest.Key, new Quest(quest.Key));
 				}
 
 				QuestManager.SetQuest(quest.Key, quest.Value);
