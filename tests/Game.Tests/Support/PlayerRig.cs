@@ -15,19 +15,14 @@ namespace Game.Tests
 	/// </summary>
 	public static partial class PlayerRig
 	{
-		/// <summary>The folder the game writes its settings and saves to during the tests.</summary>
-		public static readonly string Home = Path.Combine(Path.GetTempPath(), "welvidex-tests-" + Environment.ProcessId);
+		/// <summary>
+		/// The folder the game writes its settings and saves to: the start run's, because the game
+		/// keeps the settings file's path for the whole process once it has made it.
+		/// </summary>
+		public static readonly string Home = Path.GetDirectoryName(StartRun.DataHome);
 
 		/// <summary>This test's copy of the quest data (the defaults, fresh for each test).</summary>
 		private static QuestData liveQuests;
-
-		static PlayerRig()
-		{
-			Directory.CreateDirectory(Home);
-			Environment.SetEnvironmentVariable("HOME", Home);
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Home, "data"));
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, "config"));
-		}
 
 		/// <summary>
 		/// A fresh engine with the game's input sets rebuilt on it and the storage and setting
@@ -35,6 +30,11 @@ namespace Game.Tests
 		/// </summary>
 		public static void Fresh(params string[] pooled)
 		{
+			Directory.CreateDirectory(StartRun.DataHome);
+			Directory.CreateDirectory(Path.Combine(Home, "config"));
+			Environment.SetEnvironmentVariable("HOME", Home);
+			Environment.SetEnvironmentVariable("XDG_DATA_HOME", StartRun.DataHome);
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, "config"));
 			Engine.Fresh();
 			ActionSets.init = false;
 			// The game keeps its screen fade overlay for its whole run; the engine's reset tore it down.
