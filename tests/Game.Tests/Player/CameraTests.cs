@@ -57,6 +57,25 @@ namespace Game.Tests.Players
 		}
 
 		[Fact]
+		public void LookingUpOrDownStopsAtSixtyDegrees()
+		{
+			Scene();
+			HostPadDevice pad = InControlHost.AttachPad(InputDeviceStyle.XboxOne);
+			var pitches = new System.Collections.Generic.List<float>();
+			foreach (InputControlType look in new[] { InputControlType.RightStickUp, InputControlType.RightStickDown })
+			{
+				pad.Hold(look);
+				Engine.Run(3f);
+				pad.Release(look);
+				Engine.Run(0.3f);
+				pitches.Add(Mathf.DeltaAngle(0f, camera.Anchor.Rotation.eulerAngles.x));
+			}
+
+			Assert.InRange(pitches[0], -60.01f, -59f);
+			Assert.InRange(pitches[1], 59f, 60.01f);
+		}
+
+		[Fact]
 		public void SnapsBehindThePlayerOnReset()
 		{
 			Scene();

@@ -133,5 +133,19 @@ namespace Game.Tests.Worlds
 
 			Assert.True(Vector3.Distance(player.transform.position, new Vector3(0f, 0.8f, 8f)) < 0.1f, "at " + player.transform.position);
 		}
+	
+		[Fact]
+		public void ARespawnPointUnlocksOnceByItsNameInAnyCase()
+		{
+			PlayerRig.Fresh();
+			PlayerRig.Levels(new SpawnPoint("EastShrine", Vector3.zero, Quaternion.identity, "overworld") { Available = false });
+			Teleporter teleporter = Teleporter.Instance;
+
+			Assert.False(teleporter.RespawnPointIsUnlocked("eastshrine"));
+			Assert.True(teleporter.UnlockRespawnPoint("eastshrine"));
+			Assert.False(teleporter.UnlockRespawnPoint("EastShrine"), "already unlocked");
+			Assert.False(teleporter.UnlockRespawnPoint("westShrine"), "no such point");
+			Assert.True(teleporter.RespawnPointIsUnlocked("EASTSHRINE"));
+		}
 	}
 }
