@@ -143,6 +143,7 @@ public sealed class PHumanGroundedState<T> : StateTemplate<T>
         var newLerp = speed;
         var walkSpeed =  player.Movement.MovementWalkSpeedScale.ModifiedValue * player.Movement.MovementSpeed.Value;
         var runSpeed = player.Movement.MovementRunSpeedScale.ModifiedValue * player.Movement.MovementSpeed.Value;
+        // The direction alone is kept; the capped speed is applied to it below.
         horizontal.Normalize();
         player.LanternWrapper.SetRunOffset(false);
         // Walk applies only with input below half deflection and nonzero acceleration; no input
