@@ -142,5 +142,46 @@ namespace Game.Tests.Rest
 			EngineHost.Step();
 			Assert.Equal(45f, rotator.transform.eulerAngles.y, 2);
 		}
+
+		[Fact]
+		public void SliderDrivenPropsFollowTheSlidersValue()
+		{
+			Engine.Fresh();
+			DayNightPiston piston = null;
+			RotateStair1 stepped = null;
+			RotateStair1 set = null;
+			var slider = new ValueSliderUnityEvent();
+			Engine.Build(() =>
+			{
+				piston = new GameObject("Piston").AddComponent<DayNightPiston>();
+				Engine.Set(piston, "basePosition", new Vector3(0f, 1f, 0f));
+				Engine.Set(piston, "maxPosition", new Vector3(0f, 5f, 0f));
+				stepped = new GameObject("Stair").AddComponent<RotateStair1>();
+				stepped.rotSpeedX = 0f;
+				stepped.rotSpeedY = 90f;
+				stepped.rotSpeedZ = 0f;
+				set = new GameObject("Stair").AddComponent<RotateStair1>();
+				set.transform.rotation = Quaternion.Euler(0f, 10f, 0f);
+				set.setValue = true;
+				set.rotSpeedX = 0f;
+				set.rotSpeedY = 90f;
+				set.rotSpeedZ = 0f;
+			});
+			slider.AddListener(piston.Input);
+			slider.AddListener(stepped.OnInteracted);
+			slider.AddListener(set.OnInteracted);
+			EngineHost.Step();
+
+			slider.Invoke(new ValueSliderEventArgs(null, 0.25f));
+			slider.Invoke(new ValueSliderEventArgs(null, 0.25f));
+			Assert.Equal(2f, piston.transform.localPosition.y, 3);
+			Assert.Equal(45f, stepped.transform.eulerAngles.y, 2);
+			Assert.Equal(32.5f, set.transform.eulerAngles.y, 2);
+
+			slider.Invoke(new ValueSliderEventArgs(null, 1f));
+			Assert.Equal(5f, piston.transform.localPosition.y, 3);
+			Assert.Equal(135f, stepped.transform.eulerAngles.y, 2);
+			Assert.Equal(100f, set.transform.eulerAngles.y, 2);
+		}
 	}
 }
