@@ -1,0 +1,72 @@
+using DarkTonic.MasterAudio;
+using Galaxy.Api;
+using Pathfinding;
+using UnityEngine;
+using WelviDex.Achievements;
+using Xunit;
+
+namespace Game.Tests.Npc
+{
+	public class BabyLlamaTests
+	{
+		[Fact]
+		public void TheBabyLlamaFollowsItsLeaderUntilThePlayerComesNearThenFollowsThePlayerWithItsAchievement()
+		{
+			PlayerRig.Fresh();
+			// The platform signed in and the achievement handler registered, as the boot leaves them.
+			GalaxyInstance.Init("client", "secret");
+			GalaxyInstance.User().SignIn();
+			GalaxyInstance.ProcessData();
+			IAchievementHandler achievements = AchievementHandlerFactory.CreateHandler(new AchievementRepository());
+			ServiceLocator.Register(() => achievements);
+
+			global::Player player = null;
+			Transform leader = null;
+			Llambaby baby = null;
+			Animator animator = null;
+			ParticleSystem hearts = null;
+			Engine.Build(() =>
+			{
+				PlayerRig.Ground(Vector3.zero, new Vector3(200f, 1f, 200f));
+				player = PlayerRig.Player(new Vector3(0f, 0.85f, 0f));
+				PlayerRig.Camera(player.transform);
+				NpcRig.Sounds("llama_baby_happy");
+				leader = new GameObject("Llama").transform;
+				leader.position = new Vector3(30f, 0f, 0f);
+				GameObject go = new GameObject("Llambaby");
+				go.transform.position = new Vector3(36f, 0f, 0f);
+				go.AddComponent<Seeker>();
+				go.AddComponent<FollowLeader>();
+				animator = go.AddComponent<Animator>();
+				hearts = go.AddComponent<ParticleSystem>();
+				baby = go.AddComponent<Llambaby>();
+				Engine.Set(baby, "llambaLeader", leader.gameObject);
+				Engine.Set(baby, "animator", animator);
+				Engine.Set(baby, "heartParticles", hearts);
+				Engine.Set(baby, "achievement", "LLAMA_FRIEND");
+				Engine.Set(baby, "playerProximityAudio", "llama_baby_happy");
+			});
+			EngineHost.Step();
+			Engine.RunUntil(() => player.IsInState("Human"), 2f, "the player in human form");
+			Assert.False(hearts.emission.enabled);
+
+			// It trots up behind its leader.
+			Engine.Run(3f);
+			Assert.True(Vector3.Distance(baby.transform.position, leader.position) < 4.5f);
+			Assert.Equal(0f, animator.GetFloat("pClose"));
+
+			// The herd wanders within reach of the player.
+			leader.position = new Vector3(12f, 0f, 0f);
+			Engine.RunUntil(() => baby.GetComponent<FollowLeader>().Leader == player.gameObject, 10f, "the baby switched to the player");
+			Assert.Equal(1f, animator.GetFloat("pClose"));
+			Assert.True(hearts.emission.enabled);
+			Assert.Contains("llama_baby_happy", MasterAudioHost.PlayedSounds);
+			bool unlocked = false;
+			uint time = 0;
+			GalaxyInstance.Stats().GetAchievement("LLAMA_FRIEND", ref unlocked, ref time);
+			Assert.True(unlocked);
+
+			Engine.RunUntil(() => Vector3.Distance(player.transform.position, baby.transform.position) < 3f, 8f, "the baby beside the player");
+		}
+	}
+}
