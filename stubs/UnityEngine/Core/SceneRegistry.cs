@@ -75,14 +75,27 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			foreach (SceneData data in new List<SceneData>(Loaded))
+			// Objects made while the scenes are torn down (a script's OnDestroy reaching a singleton that
+			// was already gone makes a new one) are torn down as well, as the engine does on exit.
+			for (int pass = 0; pass < 10; pass++)
 			{
-				DestroyRoots(data);
-			}
+				bool any = false;
+				foreach (SceneData data in new List<SceneData>(Loaded))
+				{
+					any |= data.roots.Count > 0;
+					DestroyRoots(data);
+				}
 
-			if (DontDestroyOnLoadScene != null)
-			{
-				DestroyRoots(DontDestroyOnLoadScene);
+				if (DontDestroyOnLoadScene != null)
+				{
+					any |= DontDestroyOnLoadScene.roots.Count > 0;
+					DestroyRoots(DontDestroyOnLoadScene);
+				}
+
+				if (!any)
+				{
+					break;
+				}
 			}
 
 			byHandle.Clear();
