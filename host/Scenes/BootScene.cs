@@ -4,7 +4,8 @@ using UnityEngine.SceneManagement;
 namespace Host
 {
 	/// <summary>
-	/// The build's first scene: PreloadLoader, which loads "preload".
+	/// The build's first scene: PreloadLoader, which loads "preload", and the VersionWriter that
+	/// stores the game's version beside the executable at startup.
 	/// </summary>
 	public static class BootScene
 	{
@@ -13,6 +14,7 @@ namespace Host
 		public static void Build(Scene scene)
 		{
 			new GameObject("PreloadLoader").AddComponent<PreloadLoader>();
+			new GameObject("VersionWriter").AddComponent<VersionWriter>();
 		}
 	}
 }

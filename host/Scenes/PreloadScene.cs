@@ -9,7 +9,8 @@ namespace Host
 {
 	/// <summary>
 	/// "preload": SysInit with its settings defaults, the Master Audio object (inactive until the
-	/// boot enables it) and its playlist controllers, the object pool, and the preload screen
+	/// boot enables it) and its playlist controllers, the object pool, the in-game screenshotter
+	/// (kept across scenes, F5 or the d-pad down), and the preload screen
 	/// (Preloader, PreloadScreen and the loading bar).
 	/// </summary>
 	public static class PreloadScene
@@ -23,6 +24,7 @@ namespace Host
 			List<GameObject> masterAudioObjects = BuildMasterAudio(out masterAudio);
 
 			ObjectPool objectPool = new GameObject("ObjectPool").AddComponent<ObjectPool>();
+			new GameObject("IngameScreenshotter").AddComponent<IngameScreenshotter>();
 
 			// Holds the animated objects to wake once during the boot; the scene holds none.
 			GameObject animatorPreload = new GameObject("AnimatorPreload");
