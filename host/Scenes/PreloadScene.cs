@@ -9,9 +9,10 @@ namespace Host
 {
 	/// <summary>
 	/// "preload": SysInit with its settings defaults, the Master Audio object (inactive until the
-	/// boot enables it) and its playlist controllers, the object pool, the mixer manager (the main
-	/// mixer, for the volume sliders), the debug console, and the preload screen (Preloader,
-	/// PreloadScreen and the loading bar).
+	/// boot enables it) and its playlist controllers, the object pool, the in-game screenshotter
+	/// (kept across scenes, F5 or the d-pad down), the mixer manager (the main mixer, for the volume
+	/// sliders), the debug console, and the preload screen (Preloader, PreloadScreen and the loading
+	/// bar).
 	/// </summary>
 	public static class PreloadScene
 	{
@@ -24,6 +25,7 @@ namespace Host
 			List<GameObject> masterAudioObjects = BuildMasterAudio(out masterAudio);
 
 			ObjectPool objectPool = new GameObject("ObjectPool").AddComponent<ObjectPool>();
+			new GameObject("IngameScreenshotter").AddComponent<IngameScreenshotter>();
 			Fields.Set(new GameObject("MixerManager").AddComponent<MixerManager>(), "mixer", AudioContent.MainMixer);
 			ConsolePrefab.Build();
 

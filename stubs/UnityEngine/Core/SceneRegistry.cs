@@ -75,9 +75,9 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			// What the objects' OnDestroy makes while they are torn down (a singleton asked for
-			// again) is torn down with them, a few rounds at most.
-			for (int round = 0; round < 4; round++)
+			// Objects made while the scenes are torn down (a script's OnDestroy reaching a singleton that
+			// was already gone makes a new one) are torn down as well, as the engine does on exit.
+			for (int pass = 0; pass < 10; pass++)
 			{
 				bool any = false;
 				foreach (SceneData data in new List<SceneData>(Loaded))

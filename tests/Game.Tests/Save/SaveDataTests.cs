@@ -68,5 +68,29 @@ namespace Game.Tests.Save
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}
+		[Fact]
+		public void ASaveCutShortIsRefusedAsCorruptedAndTheQuestsStayAsTheyAre()
+		{
+			using (SaveRun.Start())
+			{
+				SaveRun.ToMainMenu();
+				SaveRun.ToOverworld();
+				byte[] save = SaveRun.SaveHere();
+				QuestManager.SetQuest("oneTempleFinished", Quest.QuestStatus.Completed);
+
+				foreach (int length in new[] { save.Length / 2, save.Length - 8 })
+				{
+					byte[] cut = new byte[length];
+					Array.Copy(save, cut, length);
+					SaveRun.PutSave(cut);
+					Exception error = null;
+					ServiceLocator.Resolve<WelviDex.Storage.IStorage>().Load().Catch(e => error = e);
+					Assert.IsType<CorruptedFileException>(error);
+					Assert.True(QuestManager.IsQuest("oneTempleFinished", Quest.QuestStatus.Completed));
+				}
+
+				Assert.Empty(EngineHost.Exceptions);
+			}
+		}
 	}
 }

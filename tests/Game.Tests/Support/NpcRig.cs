@@ -1,0 +1,217 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Audio;
+using DarkTonic.MasterAudio;
+using DialoguerEditor;
+using Quests;
+using RootMotion.FinalIK;
+using WellFired;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// What the NPC, cinema, audio and effects tests need of the player until the shared player rig
+	/// lands: the player's object as the scene holds it (tagged, with its character controller and its
+	/// Player component), with the Player script itself kept off so that only the parts these jobs read
+	/// run (Player.Instance, its transform and collider).
+	/// </summary>
+	public static class NpcRig
+	{
+		/// <summary>The player standing at <paramref name="position"/>; call it inside Engine.Build.</summary>
+		public static Player Player(Vector3 position)
+		{
+			GameObject go = new GameObject("Player");
+			go.tag = "Player";
+			go.transform.position = position;
+			CharacterController controller = go.AddComponent<CharacterController>();
+			controller.height = 1.6f;
+			controller.radius = 0.3f;
+			Player player = go.AddComponent<Player>();
+			player.enabled = false;
+
+			// The human and bird models and the lantern, as the player's prefab holds them.
+			player.HumanFormSet.ModelReference = Model("Human", go.transform);
+			player.HumanFormSet.AnimatorReference = player.HumanFormSet.ModelReference.AddComponent<Animator>();
+			player.BirdFormSet.ModelReference = Model("Bird", go.transform);
+			GameObject lanternModel = Model("Lantern", go.transform);
+			Lantern lantern = lanternModel.AddComponent<Lantern>();
+			Engine.Set(lantern, "modelReference", lanternModel.GetComponent<Renderer>());
+			Engine.Set(lantern, "mainLight", lanternModel.AddComponent<Light>());
+			Engine.Set(lantern, "playerLight", new GameObject("PlayerLight").AddComponent<Light>());
+			Engine.Set(player.LanternWrapper, "lantern", lantern);
+			Engine.Set(player, "aimIK", go.AddComponent<AimIK>());
+			player.IkContainer.Ik = go.AddComponent<FullBodyBipedIK>();
+			return player;
+		}
+
+		private static GameObject Model(string name, Transform parent)
+		{
+			GameObject model = new GameObject(name);
+			model.transform.SetParent(parent, false);
+			model.AddComponent<MeshRenderer>();
+			return model;
+		}
+
+		/// <summary>Walks the player by <paramref name="offset"/> through its controller, as its movement does.</summary>
+		public static void Walk(Player player, Vector3 offset)
+		{
+			player.GetComponent<CharacterController>().Move(offset);
+		}
+
+		/// <summary>
+		/// The persistent objects a cutscene works with, as the boot makes them: the main camera with its
+		/// controller, the main audio listener, the pause handler and the mixer manager with its mixer.
+		/// Call it inside Engine.Build.
+		/// </summary>
+		public static CameraController CinemaScene(AudioMixer mixer)
+		{
+			GameObject camera = new GameObject("_Main Camera");
+			camera.AddComponent<Camera>();
+			CameraController controller = camera.AddComponent<CameraController>();
+			GameObject listener = new GameObject("_MainAudioListener");
+			listener.AddComponent<AudioListener>();
+			listener.AddComponent<MainAudioListener>();
+			new GameObject("_PauseHandler").AddComponent<PauseHandler>();
+			Engine.Set(new GameObject("MixerManager").AddComponent<MixerManager>(), "mixer", mixer);
+			return controller;
+		}
+
+		/// <summary>The scene's Master Audio object with its sound groups; call it inside Engine.Build.</summary>
+		public static void Sounds(params string[] groups)
+		{
+			new GameObject("MasterAudio").AddComponent<MasterAudio>();
+			MasterAudioHost.RegisterSoundGroups(groups);
+		}
+
+		/// <summary>A mixer with the snapshots and exposed parameters named.</summary>
+		public static AudioMixer Mixer(string[] snapshots, params string[] parameters)
+		{
+			Dictionary<string, float> values = new Dictionary<string, float>();
+			foreach (string parameter in parameters)
+			{
+				values[parameter] = 0f;
+			}
+
+			return EngineHost.CreateAudioMixer("Master", snapshots, new[] { "Master" }, values);
+		}
+
+		/// <summary>
+		/// A sequence as a cutscene prefab holds it: the sequencer, one timeline container with one event
+		/// timeline, and the given events under it. Call it inside Engine.Build.
+		/// </summary>
+		public static USSequencer Sequence(string name, float duration, params USEventBase[] events)
+		{
+			USSequencer sequence = new GameObject(name).AddComponent<USSequencer>();
+			sequence.Duration = duration;
+			GameObject container = new GameObject("Container");
+			container.transform.SetParent(sequence.transform, false);
+			container.AddComponent<USTimelineContainer>();
+			GameObject timeline = new GameObject("Events");
+			timeline.transform.SetParent(container.transform, false);
+			timeline.AddComponent<USTimelineEvent>();
+			foreach (USEventBase e in events)
+			{
+				e.transform.SetParent(timeline.transform, false);
+			}
+
+			return sequence;
+		}
+
+		/// <summary>An event of a sequence, firing at <paramref name="fireTime"/>.</summary>
+		public static T Event<T>(float fireTime, float duration = -1f) where T : USEventBase
+		{
+			T e = new GameObject(typeof(T).Name).AddComponent<T>();
+			e.FireTime = fireTime;
+			e.Duration = duration;
+			return e;
+		}
+
+		/// <summary>
+		/// Quest data as the game ships it at Resources/Quests/QuestData, holding the named quests (not yet
+		/// discovered), loaded by the quest manager.
+		/// </summary>
+		public static void Quests(params string[] names)
+		{
+			QuestCollection quests = new QuestCollection();
+			foreach (string name in names)
+			{
+				quests.Add(name, new global::Quest(name));
+			}
+
+			EngineHost.RegisterResource("Quests/QuestData", QuestData.Create(quests, new GraphCollection()));
+			QuestManager.LoadDefaultAsync();
+		}
+
+		/// <summary>
+		/// Dialogue data as the game ships it: dialogue 0 says one text line for each metadata string
+		/// given (in order), then ends. Dialoguer is set up with it.
+		/// </summary>
+		public static DialoguerDialogues Dialogue(params string[] lineMetadata)
+		{
+			DialogueEditorDialogueObject dialogue = new DialogueEditorDialogueObject();
+			for (int i = 0; i < lineMetadata.Length; i++)
+			{
+				DialogueEditorPhaseObject line = new DialogueEditorPhaseObject();
+				line.type = DialogueEditorPhaseTypes.TextPhase;
+				line.text = "Line " + i;
+				line.metadata = lineMetadata[i];
+				line.outs.Add(i + 1);
+				dialogue.phases.Add(line);
+			}
+
+			DialogueEditorPhaseObject end = new DialogueEditorPhaseObject();
+			end.type = DialogueEditorPhaseTypes.EndPhase;
+			dialogue.phases.Add(end);
+
+			DialogueEditorMasterObjectWrapper data = ScriptableObject.CreateInstance<DialogueEditorMasterObjectWrapper>();
+			data.data = new DialogueEditorMasterObject();
+			data.data.dialogues.Add(dialogue);
+			EngineHost.RegisterResource("dialoguer_data_object", data);
+			Dialoguer.Initialize();
+			return (DialoguerDialogues)0;
+		}
+
+		/// <summary>A dialogue option available while the quest is still undiscovered.</summary>
+		public static DialogueOption Option(DialoguerDialogues dialogue, string questName)
+		{
+			DialogueOption option = new DialogueOption();
+			option.Dialogue = dialogue;
+			option.Prerequisite = DialogueOption.PrerequisiteType.IsQuest;
+			option.QuestName = questName;
+			option.QuestStatus = global::Quest.QuestStatus.Undiscovered;
+			return option;
+		}
+
+		/// <summary>An animator trigger on <paramref name="animator"/>, as the inspector sets one.</summary>
+		public static AnimatorTrigger AnimatorTrigger(Animator animator, string name)
+		{
+			AnimatorTrigger trigger = new AnimatorTrigger();
+			Engine.Set(trigger, "animator", animator);
+			Engine.Set(trigger, "triggerName", name);
+			return trigger;
+		}
+
+		/// <summary>
+		/// The player takes its first available interaction for a frame, as its interaction state does
+		/// when interact is pressed.
+		/// </summary>
+		public static void Interact(Player player)
+		{
+			Interactions.Interaction interaction = player.GetInteraction();
+			interaction.Enter();
+			interaction.Update();
+			interaction.Exit();
+		}
+
+		/// <summary>A trigger box at <paramref name="position"/> with the script <typeparamref name="T"/>.</summary>
+		public static T TriggerBox<T>(string name, Vector3 position, Vector3 size) where T : Component
+		{
+			GameObject go = new GameObject(name);
+			go.transform.position = position;
+			BoxCollider box = go.AddComponent<BoxCollider>();
+			box.size = size;
+			box.isTrigger = true;
+			return go.AddComponent<T>();
+		}
+	}
+}
