@@ -20,7 +20,7 @@ namespace Game.Tests.Save
 				QuestManager.SetQuest("tutorialFinish", Quest.QuestStatus.Completed);
 				float placedAt = -1f;
 				Teleporter.Instance.OnPlayerWasPlaced += scene => placedAt = scene.name == OverworldScene.Name ? Time.realtimeSinceStartup : placedAt;
-				EngineHost.PressKey(KeyCode.Return);
+				SaveRun.Choose("NewGame");
 				Engine.RunUntil(() => SaveRun.Playing, 30, "the first level");
 				Engine.Run(6f);
 				Assert.False(File.Exists(SaveRun.SaveFile));

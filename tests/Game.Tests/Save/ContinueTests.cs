@@ -30,10 +30,7 @@ namespace Game.Tests.Save
 			{
 				SaveRun.ToMainMenu();
 				Assert.False(QuestManager.IsQuest("oneTempleFinished", Quest.QuestStatus.Completed));
-				EngineHost.PressKey(KeyCode.DownArrow);
-				EngineHost.Step(2);
-				Assert.Equal("Continue", SaveRun.Selected);
-				EngineHost.PressKey(KeyCode.Return);
+				SaveRun.Choose("Continue");
 				Engine.RunUntil(() => SaveRun.Playing, 30, "the saved level");
 
 				Assert.Equal(OverworldScene.Name, StartRun.ActiveScene);
@@ -51,12 +48,10 @@ namespace Game.Tests.Save
 			{
 				SaveRun.ToMainMenu();
 				ModalBox modal = Object.FindObjectOfType<ModalBox>();
-				EngineHost.PressKey(KeyCode.DownArrow);
-				EngineHost.Step(2);
-				EngineHost.PressKey(KeyCode.Return);
-				Engine.RunUntil(() => modal.IsShowing && SaveRun.Selected == "Yes", 2, "the error");
+				SaveRun.Choose("Continue");
+				Engine.RunUntil(() => modal.IsShowing && SaveRun.Selected == SaveRun.ModalButton(modal, true), 2, "the error");
 				Assert.StartsWith("Identifier test failed", modal.GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
-				Assert.True(GameObject.Find("MainPanel").GetComponent<CanvasGroup>().interactable);
+				Assert.True(Engine.Get<CanvasGroup>(Object.FindObjectOfType<ContinueButton>(), "mainCanvasGroup").interactable);
 
 				Engine.Run(0.5f);
 				EngineHost.PressKey(KeyCode.Return);

@@ -14,7 +14,7 @@ namespace Game.Tests.Save
 			{
 				SaveRun.ToMainMenu();
 				bool sawLoadingScreen = false;
-				EngineHost.PressKey(KeyCode.Return);
+				SaveRun.Choose("NewGame");
 				Engine.RunUntil(() =>
 				{
 					sawLoadingScreen |= LoadingScreen.IsOnLoadingScreen;
@@ -38,22 +38,23 @@ namespace Game.Tests.Save
 			{
 				SaveRun.ToMainMenu();
 				ModalBox modal = Object.FindObjectOfType<ModalBox>();
-				EngineHost.PressKey(KeyCode.Return);
-				Engine.RunUntil(() => modal.IsShowing && SaveRun.Selected == "Yes", 1, "the question");
+				string yes = SaveRun.ModalButton(modal, true);
+				SaveRun.Choose("NewGame");
+				Engine.RunUntil(() => modal.IsShowing && SaveRun.Selected == yes, 1, "the question");
 				Assert.Equal("Starting a new game overwrites your saved game. Continue?", modal.GetComponentInChildren<TextMeshProUGUI>().text);
 
 				Engine.Run(0.5f);
 				EngineHost.PressKey(KeyCode.RightArrow);
 				EngineHost.Step(2);
-				Assert.Equal("No", SaveRun.Selected);
+				Assert.Equal(SaveRun.ModalButton(modal, false), SaveRun.Selected);
 				EngineHost.PressKey(KeyCode.Return);
 				Engine.RunUntil(() => SaveRun.Selected == "NewGame", 1, "back on the menu");
 				Engine.Run(3f);
 				Assert.False(modal.IsShowing);
 				Assert.Equal(MainMenuScene.Name, StartRun.ActiveScene);
 
-				EngineHost.PressKey(KeyCode.Return);
-				Engine.RunUntil(() => modal.IsShowing && SaveRun.Selected == "Yes", 1, "the question again");
+				SaveRun.Choose("NewGame");
+				Engine.RunUntil(() => modal.IsShowing && SaveRun.Selected == yes, 1, "the question again");
 				Engine.Run(0.5f);
 				EngineHost.PressKey(KeyCode.Return);
 				Engine.RunUntil(() => SaveRun.Playing, 30, "the first level");

@@ -19,7 +19,7 @@ namespace Game.Tests.Save
 				SaveRun.ToMainMenu();
 				MenuScreen screen = null;
 				ScreenStack menu = null;
-				EngineHost.PressKey(KeyCode.Return);
+				SaveRun.Choose("NewGame");
 				Engine.RunUntil(() => SaveRun.Playing, 30, "the first level");
 				Engine.Build(() => menu = SaveRun.SaveScreen(out screen));
 				EngineHost.Step(3);

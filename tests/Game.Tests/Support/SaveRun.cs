@@ -60,11 +60,44 @@ namespace Game.Tests
 			});
 		}
 
-		/// <summary>Runs the boot until the main menu is up and idle.</summary>
+		/// <summary>
+		/// Runs the boot until the main menu is up and idle, past its "press any button" panel if
+		/// it has one, with a button of its main panel selected.
+		/// </summary>
 		public static void ToMainMenu()
 		{
 			Engine.RunUntil(() => StartRun.ActiveScene == MainMenuScene.Name && !Teleporter.Instance.IsLoading, 60, "the main menu");
 			EngineHost.Step(2);
+			if (GameObject.Find("StartPanel") != null)
+			{
+				Engine.RunUntil(() => GameObject.Find("StartPanel").GetComponent<CanvasGroup>().alpha == 1f, 5, "the start panel");
+				EngineHost.PressKey(KeyCode.Return);
+			}
+
+			Engine.RunUntil(() => Selected == "NewGame" || Selected == "Continue", 5, "the main panel");
+			EngineHost.Step(2);
+		}
+
+		/// <summary>On the main menu: moves the selection to the button named <paramref name="button"/> and presses it.</summary>
+		public static void Choose(string button)
+		{
+			foreach (KeyCode key in new[] { KeyCode.DownArrow, KeyCode.UpArrow })
+			{
+				for (int i = 0; i < 4 && Selected != button; i++)
+				{
+					EngineHost.PressKey(key);
+					EngineHost.Step(2);
+				}
+			}
+
+			Xunit.Assert.Equal(button, Selected);
+			EngineHost.PressKey(KeyCode.Return);
+		}
+
+		/// <summary>The name of the modal box's first (Yes, OK) or second (No) button.</summary>
+		public static string ModalButton(ModalBox modal, bool first)
+		{
+			return Engine.Get<Component>(modal, first ? "successfulButton" : "unsuccessfulButton").gameObject.name;
 		}
 
 		/// <summary>
@@ -74,7 +107,7 @@ namespace Game.Tests
 		public static void ToOverworld()
 		{
 			QuestManager.SetQuest("tutorialFinish", Quest.QuestStatus.Completed);
-			EngineHost.PressKey(KeyCode.Return);
+			Choose("NewGame");
 			Engine.RunUntil(() => Playing, 30, "the first level");
 			EngineHost.HoldKey(KeyCode.W);
 			Engine.RunUntil(() => StartRun.ActiveScene == OverworldScene.Name, 10, "the overworld");
