@@ -16,6 +16,9 @@ namespace Host
 		/// <summary>Game seconds the boot may take to reach the main menu before input is read.</summary>
 		private const float BootSeconds = 60f;
 
+		/// <summary>Game seconds the main menu is given to show its first screen.</summary>
+		private const float MenuSeconds = 1f;
+
 		public static int Main(string[] args)
 		{
 			EngineHost.LogWriter = Console.Out;
@@ -23,6 +26,8 @@ namespace Host
 			HostGame.Register();
 			EngineHost.StartGame(HostGame.FirstScene);
 			EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "mainmenu", BootSeconds);
+			// The menu's first screen fades in before it takes input.
+			EngineHost.Run(MenuSeconds);
 
 			string line;
 			while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)

@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Host;
+using Interface;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The menus' side of a test: a run of the game up to its main menu, keys pressed as the player
+	/// does, and what the menus show (the selected control, which screens are shown).
+	/// </summary>
+	public static class MenusRig
+	{
+		/// <summary>
+		/// Boots the game (as <see cref="StartRun"/>) with the game's input sets made afresh, and
+		/// runs it until the main menu is up and its first screen has faded in.
+		/// </summary>
+		public static StartRun BootToMainMenu(Action change = null)
+		{
+			ActionSets.init = false;
+			StartRun run = new StartRun(change);
+			Engine.RunUntil(() => StartRun.ActiveScene == MainMenuScene.Name && !Teleporter.Instance.IsLoading, 60, "the main menu");
+			Engine.RunUntil(() => Screen("StartPanel").IsShowing || Screen("MainPanel").IsShowing, 5, "the main menu's first panel");
+			return run;
+		}
+
+		/// <summary>Presses a key for one frame and lets the menus answer (a few frames, and their fades).</summary>
+		public static void Press(KeyCode key)
+		{
+			EngineHost.PressKey(key);
+			Engine.Run(0.5f);
+		}
+
+		/// <summary>The name of the selected control.</summary>
+		public static string Selected
+		{
+			get
+			{
+				GameObject selected = EventSystem.current.currentSelectedGameObject;
+				return selected == null ? null : selected.name;
+			}
+		}
+
+		/// <summary>The menu screen on the object of that name.</summary>
+		public static MenuScreen Screen(string name)
+		{
+			GameObject screen = GameObject.Find(name);
+			return screen == null ? null : screen.GetComponent<MenuScreen>();
+		}
+
+		/// <summary>
+		/// Forgets that the game quit: each singleton keeps, for the rest of the process, that the
+		/// application began to quit (and then answers no instance), which a later boot trips on.
+		/// </summary>
+		public static void ForgetQuit()
+		{
+			foreach (Type type in typeof(PauseHandler).Assembly.GetTypes())
+			{
+				Type baseType = type.BaseType;
+				if (baseType != null && baseType.IsGenericType && baseType.GetGenericTypeDefinition() == typeof(Singleton<>))
+				{
+					baseType.GetField("quitting", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+				}
+			}
+		}
+
+		/// <summary>The settings file the game writes.</summary>
+		public static string ConfigText
+		{
+			get { return File.ReadAllText(Path.Combine(StartRun.DataHome, Application.companyName, "Aer", "config.ini")); }
+		}
+	}
+}
