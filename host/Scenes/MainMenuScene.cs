@@ -23,6 +23,10 @@ namespace Host
 		{
 			InControlInputModule module = MenuParts.EventSystem();
 
+			// The main mixer's keeper (kept across scenes): the volume sliders set its parameters.
+			MixerManager mixerManager = new GameObject("MixerManager").AddComponent<MixerManager>();
+			Fields.Set(mixerManager, "mixer", AudioContent.MainMixer);
+
 			GameObject canvas = MenuParts.Rect("MainMenuCanvas", null, 0f, 0f, 1920f, 1080f);
 			canvas.AddComponent<Canvas>();
 			ScreenStack stack = canvas.AddComponent<ScreenStack>();

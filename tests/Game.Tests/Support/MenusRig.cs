@@ -68,9 +68,15 @@ namespace Game.Tests
 		}
 
 		/// <summary>The settings file the game writes.</summary>
+		public static string ConfigPath
+		{
+			get { return Path.Combine(StartRun.DataHome, Application.companyName, "Aer", "config.ini"); }
+		}
+
+		/// <summary>The settings file's text.</summary>
 		public static string ConfigText
 		{
-			get { return File.ReadAllText(Path.Combine(StartRun.DataHome, Application.companyName, "Aer", "config.ini")); }
+			get { return File.ReadAllText(ConfigPath); }
 		}
 	}
 }
