@@ -51,6 +51,7 @@ namespace Host
 			PoolContent.Register();
 			DialogueContent.Register();
 			LanguageContent.Register();
+			PromptContent.Register();
 
 			// The build's own scenes (loaded by name), then those of the "scenes" bundle.
 			EngineHost.RegisterScene(BootScene.Name, BootScene.Build);
