@@ -16,18 +16,15 @@ namespace Host
 		/// <summary>Game seconds the boot may take to reach the main menu before input is read.</summary>
 		private const float BootSeconds = 60f;
 
-		/// <summary>Game seconds the main menu is given to show its first screen.</summary>
-		private const float MenuSeconds = 1f;
-
 		public static int Main(string[] args)
 		{
 			EngineHost.LogWriter = Console.Out;
 			HostGame.ResetAll();
 			HostGame.Register();
 			EngineHost.StartGame(HostGame.FirstScene);
-			EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "mainmenu", BootSeconds);
-			// The menu's first screen fades in before it takes input.
-			EngineHost.Run(MenuSeconds);
+			// The menu takes input once the level load is over and its event system has selected.
+			EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "mainmenu" && !Teleporter.Instance.IsLoading, BootSeconds);
+			EngineHost.Step(2);
 
 			string line;
 			while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)

@@ -30,7 +30,7 @@ namespace Host
 			{ "NOTIFICATION_CONNECTION_ESTABLISHED", "Connection established", "Connexion établie", "Verbindung hergestellt" },
 			{ "NOTIFICATION_CONNECTION_LOST", "Connection lost", "Connexion perdue", "Verbindung verloren" },
 			{ "NOTIFICATION_SIGNED_OUT", "Signed out", "Déconnecté", "Abgemeldet" },
-			{ "NOTIFICATION_SAVING", "Saving...", "Sauvegarde...", "Speichern..." },
+			{ "NOTIFICATION_SAVING", "Saving", "Sauvegarde", "Speichern" },
 			{ "MAP_NORTH", "N", "N", "N" },
 			{ "MAP_EAST", "E", "E", "O" },
 			{ "MAP_SOUTH", "S", "S", "S" },
@@ -57,6 +57,11 @@ namespace Host
 			{ "OPTIONS_MASTER_VOLUME", "Master volume", "Volume général", "Gesamtlautstärke" },
 			{ "OPTIONS_MUSIC_VOLUME", "Music volume", "Volume de la musique", "Musiklautstärke" },
 			{ "OPTIONS_SFX_VOLUME", "Effects volume", "Volume des effets", "Effektlautstärke" },
+			{ "AREA_CENTER", "The Center", "Le Centre", "Die Mitte" },
+			{ "AREA_NORTH", "The North", "Le Nord", "Der Norden" },
+			{ "AREA_EAST", "The East", "L'Est", "Der Osten" },
+			{ "AREA_SOUTH", "The South", "Le Sud", "Der Süden" },
+			{ "AREA_WEST", "The West", "L'Ouest", "Der Westen" },
 			{ "OPTIONS_RESET_BINDINGS", "Reset to defaults", "Rétablir les valeurs par défaut", "Auf Standard zurücksetzen" },
 		};
 
