@@ -2,8 +2,9 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The on-screen tutorial prompt: the translated action of a tutorial part and the condition under
-/// which it applies, shown until <see cref="Hide"/>.
+/// The on-screen tutorial prompt: the translated action of a tutorial part, the condition under
+/// which it applies, and that part's layout of button prompts (action sprites, which show the
+/// button of the device in use), shown until <see cref="Hide"/>.
 /// </summary>
 public class TutorialAssistant : MonoBehaviour
 {
@@ -13,6 +14,13 @@ public class TutorialAssistant : MonoBehaviour
     private Text actionText;
     [SerializeField]
     private Text conditionText;
+
+    /// <summary>
+    /// The button prompts of each tutorial part, indexed by <see cref="Tutorial.TutorialPart"/>;
+    /// only the shown part's layout is active.
+    /// </summary>
+    [SerializeField]
+    private GameObject[] layouts;
 
     public void ShowLayout(string action, Tutorial.TutorialPart part, string condition)
     {
@@ -24,6 +32,9 @@ public class TutorialAssistant : MonoBehaviour
         {
             conditionText.text = condition;
         }
+
+        SetLayout((int)part);
+
         if (canvasGroup != null)
         {
             canvasGroup.alpha = 1f;
@@ -35,6 +46,28 @@ public class TutorialAssistant : MonoBehaviour
         if (canvasGroup != null)
         {
             canvasGroup.alpha = 0f;
+        }
+
+        SetLayout(-1);
+    }
+
+    /// <summary>
+    /// Activates the layout at <paramref name="index"/> and deactivates the others (all of them
+    /// for -1).
+    /// </summary>
+    private void SetLayout(int index)
+    {
+        if (layouts == null)
+        {
+            return;
+        }
+
+        for (int i = 0; i < layouts.Length; i++)
+        {
+            if (layouts[i] != null)
+            {
+                layouts[i].SetActive(i == index);
+            }
         }
     }
 }

@@ -72,9 +72,10 @@ namespace Host
 		}
 
 		/// <summary>
-		/// The options screen (a tab for each options screen, and Back) and the screens it leads to.
+		/// The options screen (a tab for each options screen, and Back) and the screens it leads to,
+		/// under <paramref name="canvas"/> (the main menu's, and the pause menu's).
 		/// </summary>
-		private static OptionsButtonsMenuScreen BuildOptions(Transform canvas, ScreenStack stack)
+		internal static OptionsButtonsMenuScreen BuildOptions(Transform canvas, ScreenStack stack)
 		{
 			OptionsButtonsMenuScreen options = MenuParts.Screen<OptionsButtonsMenuScreen>("OptionsMenu", canvas, true);
 			Fields.Set(options, "retainSelectionInformation", true);

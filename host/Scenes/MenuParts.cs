@@ -152,6 +152,15 @@ namespace Host
 			return button;
 		}
 
+		/// <summary>An animator trigger: <paramref name="trigger"/> on <paramref name="animator"/>.</summary>
+		public static AnimatorTrigger Trigger(Animator animator, string trigger)
+		{
+			AnimatorTrigger animatorTrigger = new AnimatorTrigger();
+			Fields.Set(animatorTrigger, "animator", animator);
+			Fields.Set(animatorTrigger, "triggerName", trigger);
+			return animatorTrigger;
+		}
+
 		/// <summary>A loading icon (hidden) under <paramref name="parent"/>.</summary>
 		public static LoadingIcon LoadingIcon(Transform parent)
 		{
@@ -167,9 +176,14 @@ namespace Host
 		/// The UI's event system: InControl's input module with the game's action setter (Return
 		/// submits, Escape cancels, arrows and the left stick move) and the auto selector.
 		/// </summary>
-		public static InControl.InControlInputModule EventSystem()
+		public static InControl.InControlInputModule EventSystem(Transform parent = null)
 		{
 			GameObject ui = new GameObject("EventSystem");
+			if (parent != null)
+			{
+				ui.transform.SetParent(parent, false);
+			}
+
 			ui.AddComponent<UnityEngine.EventSystems.EventSystem>();
 			InControl.InControlInputModule module = ui.AddComponent<InControl.InControlInputModule>();
 			EventSystemActionSetter setter = ui.AddComponent<EventSystemActionSetter>();
