@@ -39,6 +39,7 @@ namespace Host
 			Scene(LoadingScreenScene.Name, LoadingScreenScene.Build),
 			Scene(GameBootstrapScene.Name, GameBootstrapScene.Build),
 			Scene(IntroCaveScene.Name, IntroCaveScene.Build),
+			Scene(CleanupScene.Name, CleanupScene.Build),
 		};
 
 		/// <summary>Registers every scene and asset the game loads.</summary>

@@ -62,6 +62,9 @@ namespace Host
 			{ "AREA_EAST", "The East", "L'Est", "Der Osten" },
 			{ "AREA_SOUTH", "The South", "Le Sud", "Der Süden" },
 			{ "AREA_WEST", "The West", "L'Ouest", "Der Westen" },
+			{ "AREA_DISCOVERED", "Discovered", "Découvert", "Entdeckt" },
+			{ "AREA_ADDED_TO_MAP", "Added to the map", "Ajouté à la carte", "Zur Karte hinzugefügt" },
+			{ "MENU_PAUSED", "Paused", "Pause", "Pausiert" },
 			{ "OPTIONS_RESET_BINDINGS", "Reset to defaults", "Rétablir les valeurs par défaut", "Auf Standard zurücksetzen" },
 		};
 

@@ -75,14 +75,27 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			foreach (SceneData data in new List<SceneData>(Loaded))
+			// An object made while others are torn down (a script's OnDestroy asking for a
+			// singleton that is already gone) is torn down too: a few passes, until none is left.
+			for (int pass = 0; pass < 8; pass++)
 			{
-				DestroyRoots(data);
-			}
+				bool any = false;
+				foreach (SceneData data in new List<SceneData>(Loaded))
+				{
+					any |= data.roots.Count > 0;
+					DestroyRoots(data);
+				}
 
-			if (DontDestroyOnLoadScene != null)
-			{
-				DestroyRoots(DontDestroyOnLoadScene);
+				if (DontDestroyOnLoadScene != null)
+				{
+					any |= DontDestroyOnLoadScene.roots.Count > 0;
+					DestroyRoots(DontDestroyOnLoadScene);
+				}
+
+				if (!any)
+				{
+					break;
+				}
 			}
 
 			byHandle.Clear();

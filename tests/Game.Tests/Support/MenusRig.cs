@@ -27,6 +27,46 @@ namespace Game.Tests
 			return run;
 		}
 
+		/// <summary>
+		/// Boots the game and starts a new game from the main menu, into its first level: the
+		/// session's bootstrap holds the player, the camera and the in-game interface (with the
+		/// map's <paramref name="areas"/>), the level the ground and what <paramref name="level"/>
+		/// adds.
+		/// </summary>
+		public static StartRun StartSession(Area[] areas, Action level = null)
+		{
+			StartRun run = BootToMainMenu(() =>
+			{
+				EngineHost.RegisterScene(GameBootstrapScene.Name, scene =>
+				{
+					global::Player player = PlayerRig.Player(new Vector3(0f, 0.85f, 0f));
+					CameraController camera = PlayerRig.Camera(player.transform);
+					InGameUi.Build(camera.transform, areas);
+				});
+				EngineHost.RegisterScene(IntroCaveScene.Name, scene =>
+				{
+					PlayerRig.Ground(Vector3.zero, new Vector3(200f, 1f, 200f));
+					if (level != null)
+					{
+						level();
+					}
+				});
+			});
+			Press(KeyCode.Return);
+			Press(KeyCode.Return);
+			Engine.RunUntil(() => Teleporter.CurrentLevel == IntroCaveScene.Name && !Teleporter.Instance.IsLoading && !LoadingScreen.IsOnLoadingScreen, 20, "the first level, the loading screen gone");
+			return run;
+		}
+
+		/// <summary>
+		/// Whether a game session is going on (the game's Game.SessionStarted: the test's namespace
+		/// hides the global type Game).
+		/// </summary>
+		public static bool SessionStarted
+		{
+			get { return (bool)typeof(Teleporter).Assembly.GetType("Game").GetProperty("SessionStarted").GetValue(null); }
+		}
+
 		/// <summary>Presses a key for one frame and lets the menus answer (a few frames, and their fades).</summary>
 		public static void Press(KeyCode key)
 		{

@@ -1,0 +1,110 @@
+using Host;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests.Menus
+{
+	public class PauseTests
+	{
+		private static readonly Area[] Areas = { Area.Create("AREA_CENTER", false) };
+
+		private static IPausable Pausable(PauseHandler.PauseType type)
+		{
+			IPausable pausable;
+			PauseHandler.Instance.GetPausable(type, out pausable);
+			return pausable;
+		}
+
+		[Fact]
+		public void ThePauseButtonStopsTimeAndOpensThePauseMenuAndResumeGoesBack()
+		{
+			using (MenusRig.StartSession(Areas))
+			{
+				IPausable system = Pausable(PauseHandler.PauseType.System);
+				Assert.Equal(1f, Time.timeScale);
+
+				MenusRig.Press(KeyCode.Escape);
+				Assert.True(system.IsPaused);
+				Assert.True(PauseHandler.Instance.IsPaused());
+				Assert.Equal(0f, Time.timeScale);
+				Assert.True(MenusRig.Screen("PauseMenu").IsShowing);
+				Assert.Equal("Resume", MenusRig.Selected);
+
+				// The options open over the pause menu and cancel goes back to it.
+				MenusRig.Press(KeyCode.DownArrow);
+				MenusRig.Press(KeyCode.Return);
+				Assert.True(MenusRig.Screen("OptionsMenu").IsShowing);
+				Assert.True(MenusRig.Screen("PauseMenu").IsHidden);
+				MenusRig.Press(KeyCode.Escape);
+				Assert.True(MenusRig.Screen("PauseMenu").IsShowing);
+				Assert.True(system.IsPaused);
+
+				MenusRig.Press(KeyCode.UpArrow);
+				MenusRig.Press(KeyCode.Return);
+				Assert.False(system.IsPaused);
+				Assert.Equal(1f, Time.timeScale);
+				Assert.True(MenusRig.Screen("PauseMenu").IsHidden);
+
+				// The pause button resumes too.
+				MenusRig.Press(KeyCode.Escape);
+				Assert.True(system.IsPaused);
+				MenusRig.Press(KeyCode.Escape);
+				Assert.False(system.IsPaused);
+				Assert.Equal(1f, Time.timeScale);
+				Assert.True(MenusRig.Screen("PauseMenu").IsHidden);
+				Assert.Empty(EngineHost.Exceptions);
+			}
+		}
+
+		[Fact]
+		public void LosingFocusPausesLightlyUntilThePauseButton()
+		{
+			using (MenusRig.StartSession(Areas))
+			{
+				IPausable lite = Pausable(PauseHandler.PauseType.Lite);
+				EngineHost.SetFocus(false);
+				Engine.Run(0.5f);
+				Assert.True(lite.IsPaused);
+				Assert.Equal(0f, Time.timeScale);
+				Assert.True(MenusRig.Screen("LitePauseScreen").IsShowing);
+				Assert.True(MenusRig.Screen("PauseMenu").IsHidden);
+
+				EngineHost.SetFocus(true);
+				MenusRig.Press(KeyCode.Escape);
+				Assert.False(lite.IsPaused);
+				Assert.Equal(1f, Time.timeScale);
+				Assert.True(MenusRig.Screen("LitePauseScreen").IsHidden);
+				Assert.Empty(EngineHost.Exceptions);
+			}
+		}
+
+		[Fact]
+		public void ReturningToTheMainMenuFromThePauseMenuEndsTheSession()
+		{
+			using (MenusRig.StartSession(Areas))
+			{
+				Assert.True(MenusRig.SessionStarted);
+				MenusRig.Press(KeyCode.Escape);
+				for (int i = 0; i < 3; i++)
+				{
+					MenusRig.Press(KeyCode.DownArrow);
+				}
+
+				Assert.Equal("MainMenu", MenusRig.Selected);
+				MenusRig.Press(KeyCode.Return);
+				Assert.True(ModalBox.Current.IsShowing);
+				Assert.Equal("Successful", MenusRig.Selected);
+				MenusRig.Press(KeyCode.RightArrow);
+				MenusRig.Press(KeyCode.Return);
+				Engine.RunUntil(() => SceneManager.GetActiveScene().name == MainMenuScene.Name && !Teleporter.Instance.IsLoading, 30, "back in the main menu");
+				Assert.False(MenusRig.SessionStarted);
+				Assert.Null(GameObject.Find(InGameUi.Root));
+				Assert.Equal(1f, Time.timeScale);
+				Engine.Run(1f);
+				Assert.True(MenusRig.Screen("MainPanel").IsShowing);
+				Assert.Empty(EngineHost.Exceptions);
+			}
+		}
+	}
+}
