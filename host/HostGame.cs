@@ -40,6 +40,7 @@ namespace Host
 			Scene(GameBootstrapScene.Name, GameBootstrapScene.Build),
 			Scene(IntroCaveScene.Name, IntroCaveScene.Build),
 			Scene(CleanupScene.Name, CleanupScene.Build),
+			Scene(CreditsScene.Name, CreditsScene.Build),
 		};
 
 		/// <summary>Registers every scene and asset the game loads.</summary>
