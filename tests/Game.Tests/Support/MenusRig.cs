@@ -18,10 +18,10 @@ namespace Game.Tests
 		/// Boots the game (as <see cref="StartRun"/>) with the game's input sets made afresh, and
 		/// runs it until the main menu is up and its first screen has faded in.
 		/// </summary>
-		public static StartRun BootToMainMenu(Action change = null)
+		public static IDisposable BootToMainMenu(Action change = null)
 		{
 			ActionSets.init = false;
-			StartRun run = new StartRun(change);
+			Run run = new Run(new StartRun(change));
 			Engine.RunUntil(() => StartRun.ActiveScene == MainMenuScene.Name && !Teleporter.Instance.IsLoading, 60, "the main menu");
 			Engine.RunUntil(() => Screen("StartPanel").IsShowing || Screen("MainPanel").IsShowing, 5, "the main menu's first panel");
 			return run;
@@ -33,9 +33,9 @@ namespace Game.Tests
 		/// map's <paramref name="areas"/>), the level the ground and what <paramref name="level"/>
 		/// adds.
 		/// </summary>
-		public static StartRun StartSession(Area[] areas, Action level = null)
+		public static IDisposable StartSession(Area[] areas, Action level = null)
 		{
-			StartRun run = BootToMainMenu(() =>
+			IDisposable run = BootToMainMenu(() =>
 			{
 				EngineHost.RegisterScene(GameBootstrapScene.Name, scene =>
 				{
@@ -104,6 +104,28 @@ namespace Game.Tests
 				{
 					baseType.GetField("quitting", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
 				}
+			}
+		}
+
+		/// <summary>
+		/// A run of the game that, once over, also forgets what a session leaves in the game's
+		/// static fields and a later run would trip on: the screen fade (its overlay torn down with
+		/// the engine) and that a session is going on.
+		/// </summary>
+		private sealed class Run : IDisposable
+		{
+			private readonly StartRun run;
+
+			public Run(StartRun run)
+			{
+				this.run = run;
+			}
+
+			public void Dispose()
+			{
+				run.Dispose();
+				typeof(ScreenFade).GetField("defaultFade", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+				typeof(Teleporter).Assembly.GetType("Game").GetField("isInSession", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
 			}
 		}
 
