@@ -65,6 +65,15 @@ namespace Host
 			{ "AREA_DISCOVERED", "Discovered", "Découvert", "Entdeckt" },
 			{ "AREA_ADDED_TO_MAP", "Added to the map", "Ajouté à la carte", "Zur Karte hinzugefügt" },
 			{ "MENU_PAUSED", "Paused", "Pause", "Pausiert" },
+			{ "TUTORIAL_MOVE", "Move", "Se déplacer", "Bewegen" },
+			{ "TUTORIAL_JUMP", "Jump", "Sauter", "Springen" },
+			{ "TUTORIAL_TRANSFORM", "Transform", "Se transformer", "Verwandeln" },
+			{ "TUTORIAL_FLAP", "Flap your wings", "Battre des ailes", "Mit den Flügeln schlagen" },
+			{ "TUTORIAL_BANK", "Bank", "S'incliner", "Neigen" },
+			{ "TUTORIAL_FREELOOK", "Look around", "Regarder autour", "Umsehen" },
+			{ "TUTORIAL_RESET_CAMERA", "Reset the camera", "Recentrer la caméra", "Kamera zurücksetzen" },
+			{ "TUTORIAL_WHILE_JUMPING", "while jumping", "pendant un saut", "während eines Sprungs" },
+			{ "TUTORIAL_WHILE_FLYING", "while flying", "en vol", "im Flug" },
 			{ "OPTIONS_RESET_BINDINGS", "Reset to defaults", "Rétablir les valeurs par défaut", "Auf Standard zurücksetzen" },
 		};
 

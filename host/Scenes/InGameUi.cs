@@ -65,6 +65,25 @@ namespace Host
 			return root;
 		}
 
+		/// <summary>
+		/// The tutorial (held by the level where it runs): it teaches the moves one at a time, and
+		/// the tutorial prompt shows each one's localized action and condition.
+		/// </summary>
+		public static Tutorial BuildTutorial()
+		{
+			Tutorial tutorial = new GameObject("Tutorial").AddComponent<Tutorial>();
+			Fields.Set(tutorial, "moveLabel", "TUTORIAL_MOVE");
+			Fields.Set(tutorial, "jumpLabel", "TUTORIAL_JUMP");
+			Fields.Set(tutorial, "transformLabel", "TUTORIAL_TRANSFORM");
+			Fields.Set(tutorial, "flapLabel", "TUTORIAL_FLAP");
+			Fields.Set(tutorial, "bankLabel", "TUTORIAL_BANK");
+			Fields.Set(tutorial, "enterFreelookLabel", "TUTORIAL_FREELOOK");
+			Fields.Set(tutorial, "resetChaseLabel", "TUTORIAL_RESET_CAMERA");
+			Fields.Set(tutorial, "jumpingConditionLabel", "TUTORIAL_WHILE_JUMPING");
+			Fields.Set(tutorial, "flyingConditionLabel", "TUTORIAL_WHILE_FLYING");
+			return tutorial;
+		}
+
 		private static void BuildPauseMenu(GameObject root, CanvasGroup rootGroup, PausableScreenStack stack)
 		{
 			PauseScreen pauseMenu = MenuParts.Screen<PauseScreen>("PauseMenu", root.transform, true);
