@@ -92,5 +92,38 @@ namespace Game.Tests.Menus
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}
+
+		[Fact]
+		public void PromptsShowEachPadMakesButtonsTheQuestionMarkForOthersAndTheSecondKeyWhenAskedFor()
+		{
+			Engine.Fresh(registerGame: true);
+			ActionSets.init = false;
+			Image flap = null;
+			Image resetAlternative = null;
+			Engine.Build(() =>
+			{
+				flap = new GameObject("FlapPrompt", typeof(RectTransform)).AddComponent<Image>();
+				flap.gameObject.AddComponent<PlayerActionSpriteFlap>();
+				resetAlternative = new GameObject("ResetPrompt", typeof(RectTransform)).AddComponent<Image>();
+				Engine.Set(resetAlternative.gameObject.AddComponent<PlayerActionSpriteResetChase>(), "alternative", true);
+			});
+			Tap(KeyCode.Space);
+			Assert.Equal("keySpace", flap.overrideSprite.name);
+			// The camera's reset has one key only: no second one to show.
+			Assert.Equal("Keyboard_White_Question", resetAlternative.overrideSprite.name);
+
+			HostPadDevice playStation = InControlHost.AttachPad(InputDeviceStyle.PlayStation4);
+			playStation.Press(InputControlType.Action3);
+			EngineHost.Step(2);
+			Assert.Equal("buttonSquare", flap.overrideSprite.name);
+			// The pad's reset has both bumpers: the second (the left one) is shown.
+			Assert.Equal("buttonL1", resetAlternative.overrideSprite.name);
+
+			HostPadDevice unknown = InControlHost.AttachPad(InputDeviceStyle.Unknown);
+			unknown.Press(InputControlType.Action3);
+			EngineHost.Step(2);
+			Assert.Equal("Keyboard_White_Question", flap.overrideSprite.name);
+			Assert.Empty(EngineHost.Exceptions);
+		}
 	}
 }

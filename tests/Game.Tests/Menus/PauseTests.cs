@@ -106,5 +106,40 @@ namespace Game.Tests.Menus
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}
+
+		[Fact]
+		public void DuringACinematicThePauseButtonPausesLightlyAndTheMapStaysShut()
+		{
+			using (MenusRig.StartSession(Areas))
+			{
+				WellFired.USSequencer sequence = null;
+				Engine.Build(() => sequence = new GameObject("Cinematic").AddComponent<WellFired.USSequencer>());
+				Cinema.StartCinematic(sequence);
+				try
+				{
+					MenusRig.Press(KeyCode.Tab);
+					Assert.False(PauseHandler.Instance.IsPaused());
+					Assert.True(MenusRig.Screen("MapScreen").IsHidden);
+
+					MenusRig.Press(KeyCode.Escape);
+					Assert.True(Pausable(PauseHandler.PauseType.Lite).IsPaused);
+					Assert.False(Pausable(PauseHandler.PauseType.System).IsPaused);
+					Assert.True(MenusRig.Screen("LitePauseScreen").IsShowing);
+					Assert.True(MenusRig.Screen("PauseMenu").IsHidden);
+					MenusRig.Press(KeyCode.Escape);
+					Assert.False(PauseHandler.Instance.IsPaused());
+				}
+				finally
+				{
+					Cinema.Clear();
+				}
+
+				// Once it is over, the same button opens the map.
+				MenusRig.Press(KeyCode.Tab);
+				Assert.True(Pausable(PauseHandler.PauseType.Ingame).IsPaused);
+				Assert.True(MenusRig.Screen("MapScreen").IsShowing);
+				Assert.Empty(EngineHost.Exceptions);
+			}
+		}
 	}
 }
