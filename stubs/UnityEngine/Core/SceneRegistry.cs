@@ -75,9 +75,9 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			// An object made while others are torn down (a script's OnDestroy asking for a
-			// singleton that is already gone) is torn down too: a few passes, until none is left.
-			for (int pass = 0; pass < 8; pass++)
+			// Objects made while the scenes are torn down (a script's OnDestroy reaching a singleton that
+			// was already gone makes a new one) are torn down as well, as the engine does on exit.
+			for (int pass = 0; pass < 10; pass++)
 			{
 				bool any = false;
 				foreach (SceneData data in new List<SceneData>(Loaded))
