@@ -40,6 +40,8 @@ namespace Host
 			Scene(GameBootstrapScene.Name, GameBootstrapScene.Build),
 			Scene(IntroCaveScene.Name, IntroCaveScene.Build),
 			Scene(OverworldScene.Name, OverworldScene.Build),
+			Scene(CleanupScene.Name, CleanupScene.Build),
+			Scene(CreditsScene.Name, CreditsScene.Build),
 		};
 
 		/// <summary>Registers every scene and asset the game loads.</summary>
@@ -53,6 +55,7 @@ namespace Host
 			DialogueContent.Register();
 			LanguageContent.Register();
 			TeleporterContent.Register();
+			PromptContent.Register();
 
 			// The build's own scenes (loaded by name), then those of the "scenes" bundle.
 			EngineHost.RegisterScene(BootScene.Name, BootScene.Build);

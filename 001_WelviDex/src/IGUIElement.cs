@@ -1,5 +1,5 @@
 /// <summary>
-/// A control inside a menu screen that the screen tells when it shows and hides.
+/// A part of a menu screen told when its screen shows or hides (see Interface.MenuScreen).
 /// </summary>
 public interface IGUIElement
 {

@@ -36,6 +36,8 @@ namespace Game.Tests
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, "config"));
 			Engine.Fresh();
 			ActionSets.init = false;
+			// The game keeps its screen fade overlay for its whole run; the engine's reset tore it down.
+			typeof(ScreenFade).GetField("defaultFade", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 			ServiceLocator.Reset();
 			IStorage storage = StorageFactory.CreateStorage();
 			ServiceLocator.Register<IStorage>(() => storage);
