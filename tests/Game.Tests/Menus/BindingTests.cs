@@ -97,7 +97,6 @@ namespace Game.Tests.Menus
 		public void PromptsShowEachPadMakesButtonsTheQuestionMarkForOthersAndTheSecondKeyWhenAskedFor()
 		{
 			Engine.Fresh(registerGame: true);
-			ActionSets.init = false;
 			Image flap = null;
 			Image resetAlternative = null;
 			Engine.Build(() =>

@@ -51,16 +51,9 @@ namespace Game.Tests.Menus
 				MenusRig.Press(KeyCode.DownArrow);
 				Assert.Equal("Exit", MenusRig.Selected);
 				Assert.False(EngineHost.QuitRequested);
-				try
-				{
-					MenusRig.Press(KeyCode.Return);
-					Assert.True(EngineHost.QuitRequested);
-					Assert.Empty(EngineHost.Exceptions);
-				}
-				finally
-				{
-					MenusRig.ForgetQuit();
-				}
+				MenusRig.Press(KeyCode.Return);
+				Assert.True(EngineHost.QuitRequested);
+				Assert.Empty(EngineHost.Exceptions);
 			}
 		}
 	}

@@ -116,7 +116,7 @@ namespace Game.Tests.Quests
 			QuestsRig.Fresh();
 			QuestsRig.Load(QuestsRig.Quests(new[] { "tabletDelivered", "actOne", "actTwo" },
 				QuestsRig.Chain("Acts", "actOne", "actTwo")));
-			GalaxyHost.StorageFolder = Path.Combine(QuestsRig.Home, "saves-" + Guid.NewGuid().ToString("N"));
+			GalaxyHost.StorageFolder = Path.Combine(StartRun.Home, "saves-" + Guid.NewGuid().ToString("N"));
 			GalaxyInstance.Init("client", "secret");
 			QuestManager.SetQuest("tabletDelivered", Quest.QuestStatus.Completed);
 

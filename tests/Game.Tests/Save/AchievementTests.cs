@@ -38,7 +38,7 @@ namespace Game.Tests.Save
 		[Fact]
 		public void RewardsTheMapTheSpiritsAndTheConsoleSetAndClearAchievementsOnThePlatformOneAfterAnother()
 		{
-			using (SaveRun.Start(SaveRun.WithQuests("talkedToFox", "talkedToDeer")))
+			using (new StartRun(SaveRun.WithQuests("talkedToFox", "talkedToDeer")))
 			{
 				SaveRun.ToMainMenu();
 				SaveRun.ToOverworld();

@@ -13,7 +13,7 @@ namespace Game.Tests.Save
 		[Fact]
 		public void FiveSecondsAfterThePlayerIsPlacedInASaveableLevelTheGameSavesWithThePopUpShowing()
 		{
-			using (SaveRun.Start())
+			using (new StartRun())
 			{
 				SaveRun.ToMainMenu();
 				// As after the tutorial: the game saves only once it is finished.

@@ -28,7 +28,7 @@ namespace Game.Tests.Save
 		[Fact]
 		public void TypedCommandsRunAndAnswerInTheOpenConsoleAndEveryLogMessageGoesToTheSessionLog()
 		{
-			using (SaveRun.Start())
+			using (new StartRun())
 			{
 				SaveRun.ToMainMenu();
 				SaveRun.ToOverworld();

@@ -10,7 +10,7 @@ namespace Game.Tests.Save
 		/// <summary>A game played into the east of the overworld and saved there (the save file).</summary>
 		private static byte[] SavedInTheEast()
 		{
-			using (SaveRun.Start())
+			using (new StartRun())
 			{
 				SaveRun.ToMainMenu();
 				SaveRun.ToOverworld();
@@ -26,7 +26,7 @@ namespace Game.Tests.Save
 		public void ContinueLoadsTheSaveAndPlacesThePlayerAtTheShrineNearestToWhereItWasSaved()
 		{
 			byte[] save = SavedInTheEast();
-			using (SaveRun.Start(() => SaveRun.PutSave(save)))
+			using (new StartRun(() => SaveRun.PutSave(save)))
 			{
 				SaveRun.ToMainMenu();
 				Assert.False(QuestManager.IsQuest("oneTempleFinished", Quest.QuestStatus.Completed));
@@ -44,7 +44,7 @@ namespace Game.Tests.Save
 		public void AFileThatIsNotASaveIsRefusedWithItsErrorAndTheMenuStaysUsable()
 		{
 			byte[] notASave = System.Text.Encoding.ASCII.GetBytes("These are notes, not a saved game.");
-			using (SaveRun.Start(() => SaveRun.PutSave(notASave)))
+			using (new StartRun(() => SaveRun.PutSave(notASave)))
 			{
 				SaveRun.ToMainMenu();
 				ModalBox modal = Object.FindObjectOfType<ModalBox>();

@@ -10,7 +10,7 @@ namespace Game.Tests.Save
 		[Fact]
 		public void NewGameStartsTheFirstLevelThroughTheLoadingScreenAtItsSpawnPoint()
 		{
-			using (SaveRun.Start())
+			using (new StartRun())
 			{
 				SaveRun.ToMainMenu();
 				bool sawLoadingScreen = false;
@@ -34,7 +34,7 @@ namespace Game.Tests.Save
 		public void WithASaveNewGameFirstAsksWhetherToOverwriteIt()
 		{
 			byte[] save = { 1, 2, 3 };
-			using (SaveRun.Start(() => SaveRun.PutSave(save)))
+			using (new StartRun(() => SaveRun.PutSave(save)))
 			{
 				SaveRun.ToMainMenu();
 				ModalBox modal = Object.FindObjectOfType<ModalBox>();

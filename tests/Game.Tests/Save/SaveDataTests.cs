@@ -12,7 +12,7 @@ namespace Game.Tests.Save
 		[Fact]
 		public void AtTheEndOfAnActTheGameSavesThePlayerQuestsAndAreasAndTheFileReadsBackWhole()
 		{
-			using (SaveRun.Start(SaveRun.WithQuests()))
+			using (new StartRun(SaveRun.WithQuests()))
 			{
 				SaveRun.ToMainMenu();
 				SaveRun.ToOverworld();
@@ -71,7 +71,7 @@ namespace Game.Tests.Save
 		[Fact]
 		public void ASaveCutShortIsRefusedAsCorruptedAndTheQuestsStayAsTheyAre()
 		{
-			using (SaveRun.Start())
+			using (new StartRun())
 			{
 				SaveRun.ToMainMenu();
 				SaveRun.ToOverworld();

@@ -14,7 +14,7 @@ namespace Game.Tests.Save
 		[Fact]
 		public void TheMenusSaveButtonSavesWhereThePlayerIsAndIsGreyedWhereTheGameCannotSave()
 		{
-			using (SaveRun.Start())
+			using (new StartRun())
 			{
 				SaveRun.ToMainMenu();
 				MenuScreen screen = null;

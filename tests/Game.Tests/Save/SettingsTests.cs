@@ -74,7 +74,7 @@ namespace Game.Tests.Save
 		[Fact]
 		public void ChangedOptionsAreAppliedAndWrittenToTheConfigOnLeavingTheScreen()
 		{
-			using (SaveRun.Start())
+			using (new StartRun())
 			{
 				SaveRun.ToMainMenu();
 				ScreenStack stack = null;
@@ -120,7 +120,7 @@ namespace Game.Tests.Save
 		public void AtStartTheStoredSettingsOfAnOlderConfigAreMergedWithTheDefaultsAndApplied()
 		{
 			string older = "[Graphics]\nresolution = 1280x720\nfullscreen = False\nvsync = False\n\n[Audio]\nmaster = 0.25\nmusic = 1\nsfx = 1\n\n[Gameplay]\nlanguage = en\ninvertY = True\n";
-			using (SaveRun.Start(() =>
+			using (new StartRun(() =>
 			{
 				Directory.CreateDirectory(Path.GetDirectoryName(ConfigFile));
 				File.WriteAllText(ConfigFile, older);

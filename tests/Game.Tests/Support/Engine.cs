@@ -10,10 +10,14 @@ namespace Game.Tests
 	/// </summary>
 	public static class Engine
 	{
-		/// <summary>A fresh engine and plug-ins; the host's scenes and assets registered when asked.</summary>
+		/// <summary>
+		/// A fresh engine and plug-ins, and the game's static state forgotten
+		/// (<see cref="GameStatics"/>); the host's scenes and assets registered when asked.
+		/// </summary>
 		public static void Fresh(bool registerGame = false)
 		{
 			HostGame.ResetAll();
+			GameStatics.Forget();
 			if (registerGame)
 			{
 				HostGame.Register();

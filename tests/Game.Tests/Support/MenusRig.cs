@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using Host;
 using Interface;
 using UnityEngine;
@@ -15,13 +14,12 @@ namespace Game.Tests
 	public static class MenusRig
 	{
 		/// <summary>
-		/// Boots the game (as <see cref="StartRun"/>) with the game's input sets made afresh, and
-		/// runs it until the main menu is up and its first screen has faded in.
+		/// Boots the game (as <see cref="StartRun"/>) and runs it until the main menu is up and its
+		/// first screen has faded in.
 		/// </summary>
 		public static IDisposable BootToMainMenu(Action change = null)
 		{
-			ActionSets.init = false;
-			Run run = new Run(new StartRun(change));
+			StartRun run = new StartRun(change);
 			Engine.RunUntil(() => StartRun.ActiveScene == MainMenuScene.Name && !Teleporter.Instance.IsLoading, 60, "the main menu");
 			Engine.RunUntil(() => Screen("StartPanel").IsShowing || Screen("MainPanel").IsShowing, 5, "the main menu's first panel");
 			return run;
@@ -92,44 +90,6 @@ namespace Game.Tests
 		{
 			GameObject screen = GameObject.Find(name);
 			return screen == null ? null : screen.GetComponent<MenuScreen>();
-		}
-
-		/// <summary>
-		/// Forgets that the game quit: each singleton keeps, for the rest of the process, that the
-		/// application began to quit (and then answers no instance), which a later boot trips on.
-		/// </summary>
-		public static void ForgetQuit()
-		{
-			foreach (Type type in typeof(PauseHandler).Assembly.GetTypes())
-			{
-				Type baseType = type.BaseType;
-				if (baseType != null && baseType.IsGenericType && baseType.GetGenericTypeDefinition() == typeof(Singleton<>))
-				{
-					baseType.GetField("quitting", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-				}
-			}
-		}
-
-		/// <summary>
-		/// A run of the game that, once over, also forgets what a session leaves in the game's
-		/// static fields and a later run would trip on: the screen fade (its overlay torn down with
-		/// the engine) and that a session is going on.
-		/// </summary>
-		private sealed class Run : IDisposable
-		{
-			private readonly StartRun run;
-
-			public Run(StartRun run)
-			{
-				this.run = run;
-			}
-
-			public void Dispose()
-			{
-				run.Dispose();
-				typeof(ScreenFade).GetField("defaultFade", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-				typeof(Teleporter).Assembly.GetType("Game").GetField("isInSession", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-			}
 		}
 
 		/// <summary>The settings file the game writes.</summary>

@@ -1,11 +1,8 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using Quests;
 using RootMotion.FinalIK;
 using UnityEngine;
 using WelviDex.SettingStorage;
-using WelviDex.Storage;
 
 namespace Game.Tests
 {
@@ -15,12 +12,6 @@ namespace Game.Tests
 	/// </summary>
 	public static partial class PlayerRig
 	{
-		/// <summary>
-		/// The folder the game writes its settings and saves to: the start run's, because the game
-		/// keeps the settings file's path for the whole process once it has made it.
-		/// </summary>
-		public static readonly string Home = Path.GetDirectoryName(StartRun.DataHome);
-
 		/// <summary>This test's copy of the quest data (the defaults, fresh for each test).</summary>
 		private static QuestData liveQuests;
 
@@ -30,21 +21,7 @@ namespace Game.Tests
 		/// </summary>
 		public static void Fresh(params string[] pooled)
 		{
-			Directory.CreateDirectory(StartRun.DataHome);
-			Directory.CreateDirectory(Path.Combine(Home, "config"));
-			Environment.SetEnvironmentVariable("HOME", Home);
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", StartRun.DataHome);
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, "config"));
-			Engine.Fresh();
-			ActionSets.init = false;
-			// The game keeps its screen fade overlay for its whole run; the engine's reset tore it down.
-			typeof(ScreenFade).GetField("defaultFade", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-			ServiceLocator.Reset();
-			IStorage storage = StorageFactory.CreateStorage();
-			ServiceLocator.Register<IStorage>(() => storage);
-			IGameSettingStorage settings = GameSettingStorageFactory.CreateStorage();
-			settings.Initialize();
-			ServiceLocator.Register(() => settings);
+			StartRun.AsBooted();
 
 			ObjectPoolData pool = ScriptableObject.CreateInstance<ObjectPoolData>();
 			foreach (string effect in new[] { "playerTransformTrails", "playerLandingTrails" })

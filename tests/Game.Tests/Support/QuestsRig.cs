@@ -1,13 +1,10 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using DialoguerEditor;
 using Quests;
 using RootMotion.FinalIK;
 using TMPro;
 using UnityEngine;
 using WelviDex.SettingStorage;
-using WelviDex.Storage;
 
 namespace Game.Tests
 {
@@ -18,32 +15,12 @@ namespace Game.Tests
 	public static class QuestsRig
 	{
 		/// <summary>
-		/// The folder the game writes its settings and saves to: the start run's, because the game
-		/// keeps the settings file's path for the whole process once it has made it.
-		/// </summary>
-		public static readonly string Home = Path.GetDirectoryName(StartRun.DataHome);
-
-		/// <summary>
 		/// A fresh engine with the input sets, the storage and setting services and the areas as the
 		/// boot leaves them.
 		/// </summary>
 		public static void Fresh()
 		{
-			Directory.CreateDirectory(StartRun.DataHome);
-			Directory.CreateDirectory(Path.Combine(Home, "config"));
-			Environment.SetEnvironmentVariable("HOME", Home);
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", StartRun.DataHome);
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, "config"));
-			Engine.Fresh();
-			ActionSets.init = false;
-			// The game keeps its screen fade overlay for its whole run; the engine's reset tore it down.
-			typeof(ScreenFade).GetField("defaultFade", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-			ServiceLocator.Reset();
-			IStorage storage = StorageFactory.CreateStorage();
-			ServiceLocator.Register<IStorage>(() => storage);
-			IGameSettingStorage settings = GameSettingStorageFactory.CreateStorage();
-			settings.Initialize();
-			ServiceLocator.Register(() => settings);
+			StartRun.AsBooted();
 			World.Reset(new Area[0]);
 			World.Initialize();
 

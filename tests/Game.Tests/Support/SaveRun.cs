@@ -45,22 +45,6 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// A run of the host's game (<see cref="StartRun"/>) whose boot builds the input sets again
-		/// (the game builds them once a process).
-		/// </summary>
-		public static StartRun Start(System.Action change = null)
-		{
-			return new StartRun(() =>
-			{
-				ActionSets.init = false;
-				if (change != null)
-				{
-					change();
-				}
-			});
-		}
-
-		/// <summary>
 		/// Runs the boot until the main menu is up and idle, past its "press any button" panel if
 		/// it has one, with a button of its main panel selected.
 		/// </summary>

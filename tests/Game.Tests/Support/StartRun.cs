@@ -1,12 +1,10 @@
 using System;
-using System.Collections;
 using System.IO;
-using System.Reflection;
-using Builder.AssetBundles;
 using Host;
-using Quests;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using WelviDex.SettingStorage;
+using WelviDex.Storage;
 
 namespace Game.Tests
 {
@@ -18,7 +16,8 @@ namespace Game.Tests
 	/// </summary>
 	public sealed class StartRun : IDisposable
 	{
-		private static readonly string Home = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+		/// <summary>The run's HOME.</summary>
+		public static readonly string Home = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 
 		static StartRun()
 		{
@@ -39,13 +38,7 @@ namespace Game.Tests
 				Directory.Delete(Home, true);
 			}
 
-			Directory.CreateDirectory(DataHome);
-			Directory.CreateDirectory(Path.Combine(Home, "config"));
-			Environment.SetEnvironmentVariable("HOME", Home);
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, "config"));
-
-			ForgetBoot();
+			UseHome();
 			Engine.Fresh(registerGame: true);
 			if (change != null)
 			{
@@ -53,6 +46,21 @@ namespace Game.Tests
 			}
 
 			EngineHost.StartGame(HostGame.FirstScene);
+		}
+
+		/// <summary>
+		/// Without a run: a fresh engine on the run's folders, with the storage and setting services
+		/// registered as the boot leaves them (for tests that build a level's objects themselves).
+		/// </summary>
+		public static void AsBooted()
+		{
+			UseHome();
+			Engine.Fresh();
+			IStorage storage = StorageFactory.CreateStorage();
+			ServiceLocator.Register<IStorage>(() => storage);
+			IGameSettingStorage settings = GameSettingStorageFactory.CreateStorage();
+			settings.Initialize();
+			ServiceLocator.Register(() => settings);
 		}
 
 		/// <summary>XDG_DATA_HOME of the run.</summary>
@@ -66,34 +74,14 @@ namespace Game.Tests
 			get { return SceneManager.GetActiveScene().name; }
 		}
 
-		/// <summary>
-		/// Forgets what the game keeps in static fields from an earlier boot in this process and that
-		/// a boot does not set again (the game boots once per process): the quests' set-up promise,
-		/// the screen fade's objects, the first-language flags and language listeners, and the bundles
-		/// the asset bundle manager loaded.
-		/// </summary>
-		private static void ForgetBoot()
+		/// <summary>Points HOME and the XDG folders at the run's folder, making them.</summary>
+		private static void UseHome()
 		{
-			SetStatic(typeof(QuestManager), "initPromise", null);
-			SetStatic(typeof(ScreenFade), "defaultFade", null);
-			SetStatic(typeof(LocalizationUtility), "<HasLoadedInitialLanguage>k__BackingField", false);
-			SetStatic(typeof(LocalizationUtility), "hasSubscribed", false);
-			SetStatic(typeof(LocalizationUtility), "OnLanguageChanged", null);
-			SetStatic(typeof(AssetBundleManager), "assetBundleManifest", null);
-			foreach (string dictionary in new[] { "loadedAssetBundles", "pendingLoads", "pendingUnloads", "dependencies" })
-			{
-				((IDictionary)Static(typeof(AssetBundleManager), dictionary).GetValue(null)).Clear();
-			}
-		}
-
-		private static void SetStatic(Type type, string name, object value)
-		{
-			Static(type, name).SetValue(null, value);
-		}
-
-		private static FieldInfo Static(Type type, string name)
-		{
-			return type.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+			Directory.CreateDirectory(DataHome);
+			Directory.CreateDirectory(Path.Combine(Home, "config"));
+			Environment.SetEnvironmentVariable("HOME", Home);
+			Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, "config"));
 		}
 
 		public void Dispose()
