@@ -28,7 +28,7 @@ namespace Game.Tests.Cinematics
 
 				Door door = new GameObject("Door").AddComponent<Door>();
 				doorAnimator = door.gameObject.AddComponent<Animator>();
-				Engine.Set(door, "openTrigger", NpcRig.AnimatorTrigger(doorAnimator, "Open"));
+				Engine.Set(door, "openTrigger", Engine.AnimatorTrigger(doorAnimator, "Open"));
 
 				USDoorOpenClose openDoor = NpcRig.Event<USDoorOpenClose>(1f);
 				Engine.Set(openDoor, "door", door);

@@ -6,14 +6,6 @@ namespace Game.Tests.Rest
 {
 	public class PropTests
 	{
-		private static AnimatorTrigger Trigger(Animator animator, string name)
-		{
-			AnimatorTrigger trigger = new AnimatorTrigger();
-			Engine.Set(trigger, "animator", animator);
-			Engine.Set(trigger, "triggerName", name);
-			return trigger;
-		}
-
 		[Fact]
 		public void DrawBridgeOpensClosesAndTogglesWithItsCollider()
 		{
@@ -27,8 +19,8 @@ namespace Game.Tests.Rest
 				animator = go.AddComponent<Animator>();
 				deck = go.AddComponent<BoxCollider>();
 				bridge = go.AddComponent<DrawBridge>();
-				Engine.Set(bridge, "openTrigger", Trigger(animator, "Open"));
-				Engine.Set(bridge, "closeTrigger", Trigger(animator, "Close"));
+				Engine.Set(bridge, "openTrigger", Engine.AnimatorTrigger(animator, "Open"));
+				Engine.Set(bridge, "closeTrigger", Engine.AnimatorTrigger(animator, "Close"));
 				Engine.Set(bridge, "bridgeCollider", deck);
 			});
 			Assert.False(deck.enabled);
@@ -65,8 +57,8 @@ namespace Game.Tests.Rest
 				GameObject go = new GameObject("SpinBridge");
 				animator = go.AddComponent<Animator>();
 				bridge = go.AddComponent<DayNightSpinBridge>();
-				Engine.Set(bridge, "vTrigger", Trigger(animator, "V"));
-				Engine.Set(bridge, "hTrigger", Trigger(animator, "H"));
+				Engine.Set(bridge, "vTrigger", Engine.AnimatorTrigger(animator, "V"));
+				Engine.Set(bridge, "hTrigger", Engine.AnimatorTrigger(animator, "H"));
 			});
 			Assert.Equal(DayNightSpinBridge.Mode.H, bridge.CurrentMode);
 

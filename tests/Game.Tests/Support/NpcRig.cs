@@ -182,15 +182,6 @@ namespace Game.Tests
 			return option;
 		}
 
-		/// <summary>An animator trigger on <paramref name="animator"/>, as the inspector sets one.</summary>
-		public static AnimatorTrigger AnimatorTrigger(Animator animator, string name)
-		{
-			AnimatorTrigger trigger = new AnimatorTrigger();
-			Engine.Set(trigger, "animator", animator);
-			Engine.Set(trigger, "triggerName", name);
-			return trigger;
-		}
-
 		/// <summary>
 		/// The player takes its first available interaction for a frame, as its interaction state does
 		/// when interact is pressed.

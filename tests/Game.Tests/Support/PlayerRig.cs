@@ -146,8 +146,8 @@ namespace Game.Tests
 			Engine.Set(lantern, "animatorReference", lanternObject.AddComponent<Animator>());
 			global::Player.LanternContainer lanternWrapper = new global::Player.LanternContainer();
 			Engine.Set(lanternWrapper, "lantern", lantern);
-			Engine.Set(lanternWrapper, "equip", Trigger(human.AnimatorReference, "equipLantern"));
-			Engine.Set(lanternWrapper, "unequip", Trigger(human.AnimatorReference, "unequipLantern"));
+			Engine.Set(lanternWrapper, "equip", Engine.AnimatorTrigger(human.AnimatorReference, "equipLantern"));
+			Engine.Set(lanternWrapper, "unequip", Engine.AnimatorTrigger(human.AnimatorReference, "unequipLantern"));
 
 			GameObject hand = new GameObject("Lantern IK target");
 			hand.transform.SetParent(root.transform, false);
@@ -235,14 +235,6 @@ namespace Game.Tests
 			Engine.Set(form, "bodyMaterial", bodyMaterial);
 			Engine.Set(form, "characteristics", new PlayerCharacteristics());
 			return form;
-		}
-
-		private static AnimatorTrigger Trigger(Animator animator, string name)
-		{
-			AnimatorTrigger trigger = new AnimatorTrigger();
-			Engine.Set(trigger, "animator", animator);
-			Engine.Set(trigger, "triggerName", name);
-			return trigger;
 		}
 
 		private static CameraInputMapping Mapping()

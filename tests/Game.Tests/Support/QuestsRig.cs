@@ -267,14 +267,6 @@ namespace Game.Tests
 			return box;
 		}
 
-		public static AnimatorTrigger Trigger(Animator animator, string name)
-		{
-			AnimatorTrigger trigger = new AnimatorTrigger();
-			Engine.Set(trigger, "animator", animator);
-			Engine.Set(trigger, "triggerName", name);
-			return trigger;
-		}
-
 		private static PlayerStateSettings Form(GameObject root, string name)
 		{
 			GameObject model = new GameObject(name);
