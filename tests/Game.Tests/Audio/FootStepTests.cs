@@ -1,3 +1,4 @@
+using Host;
 using System.Linq;
 using DarkTonic.MasterAudio;
 using InControl;
@@ -20,8 +21,8 @@ namespace Game.Tests.Audio
 			{
 				GameObject ground = PlayerRig.Ground(Vector3.zero, new Vector3(200f, 1f, 200f));
 				Engine.Set(ground.AddComponent<Surface>(), "surfaceType", SurfaceType.Grass);
-				player = PlayerRig.Player(new Vector3(0f, 0.85f, 0f));
-				PlayerRig.Camera(player.transform);
+				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f));
+				PlayerPrefab.BuildCamera(player.transform);
 				NpcRig.Sounds("step_grass");
 				WaterTrigger water = player.gameObject.AddComponent<WaterTrigger>();
 				foreach (string effect in new[] { "playerWaterParticles", "playerSplashParticles", "playerJumpParticles", "playerFoamParticles", "playerFlightParticles" })

@@ -1,3 +1,4 @@
+using Host;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.SceneManagement;
@@ -42,8 +43,8 @@ namespace Game.Tests.Cinematics
 			Engine.Build(() =>
 			{
 				PlayerRig.Ground(Vector3.zero, new Vector3(400f, 1f, 400f));
-				player = PlayerRig.Player(new Vector3(0f, 0.85f, 0f));
-				camera = PlayerRig.Camera(player.transform);
+				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f));
+				camera = PlayerPrefab.BuildCamera(player.transform);
 				// The lantern's lights, as the player prefab holds them.
 				Lantern lantern = player.LanternWrapper.Lantern;
 				Engine.Set(lantern, "mainLight", lantern.gameObject.AddComponent<Light>());

@@ -1,3 +1,4 @@
+using Host;
 using DarkTonic.MasterAudio;
 using Galaxy.Api;
 using Pathfinding;
@@ -28,8 +29,8 @@ namespace Game.Tests.Npc
 			Engine.Build(() =>
 			{
 				PlayerRig.Ground(Vector3.zero, new Vector3(200f, 1f, 200f));
-				player = PlayerRig.Player(new Vector3(0f, 0.85f, 0f));
-				PlayerRig.Camera(player.transform);
+				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f));
+				PlayerPrefab.BuildCamera(player.transform);
 				NpcRig.Sounds("llama_baby_happy");
 				leader = new GameObject("Llama").transform;
 				leader.position = new Vector3(30f, 0f, 0f);

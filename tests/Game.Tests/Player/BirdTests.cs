@@ -1,3 +1,4 @@
+using Host;
 using System.Collections.Generic;
 using InControl;
 using UnityEngine;
@@ -19,8 +20,8 @@ namespace Game.Tests.Players
 			Engine.Build(() =>
 			{
 				PlayerRig.Ground(Vector3.zero, new Vector3(2000f, 1f, 2000f));
-				player = PlayerRig.Player(new Vector3(0f, 200f, 0f));
-				camera = PlayerRig.Camera(player.transform);
+				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 200f, 0f));
+				camera = PlayerPrefab.BuildCamera(player.transform);
 				if (more != null)
 				{
 					more();

@@ -1,3 +1,4 @@
+using Host;
 using InControl;
 using UnityEngine;
 using WelviDex.Extensions;
@@ -17,8 +18,8 @@ namespace Game.Tests.Players
 			Engine.Build(() =>
 			{
 				PlayerRig.Ground(Vector3.zero, new Vector3(400f, 1f, 400f));
-				player = PlayerRig.Player(new Vector3(0f, 0.85f, 0f));
-				camera = PlayerRig.Camera(player.transform);
+				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f));
+				camera = PlayerPrefab.BuildCamera(player.transform);
 				if (more != null)
 				{
 					more();
@@ -144,8 +145,8 @@ namespace Game.Tests.Players
 			Engine.Build(() =>
 			{
 				PlayerRig.Ground(Vector3.zero, new Vector3(2000f, 1f, 2000f));
-				player = PlayerRig.Player(new Vector3(0f, 200f, 0f));
-				camera = PlayerRig.Camera(player.transform);
+				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 200f, 0f));
+				camera = PlayerPrefab.BuildCamera(player.transform);
 			});
 			HostPadDevice pad = InControlHost.AttachPad(InputDeviceStyle.XboxOne);
 			Engine.RunUntil(() => player.IsInState("Freefalling"), 2f, "falling");

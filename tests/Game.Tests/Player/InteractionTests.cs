@@ -1,3 +1,4 @@
+using Host;
 using System.Collections.Generic;
 using NorthernTemple;
 using UnityEngine;
@@ -16,8 +17,8 @@ namespace Game.Tests.Players
 			Engine.Build(() =>
 			{
 				PlayerRig.Ground(Vector3.zero, new Vector3(400f, 1f, 400f));
-				player = PlayerRig.Player(new Vector3(0f, 0.85f, 0f));
-				PlayerRig.Camera(player.transform);
+				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f));
+				PlayerPrefab.BuildCamera(player.transform);
 				more();
 			});
 			Engine.RunUntil(() => player.IsInState("Grounded") && player.IsGrounded(), 2f, "player grounded");

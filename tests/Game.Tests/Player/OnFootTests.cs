@@ -1,3 +1,4 @@
+using Host;
 using System.Collections.Generic;
 using BehaviorDesigner.Runtime;
 using InControl;
@@ -20,8 +21,8 @@ namespace Game.Tests.Players
 			Engine.Build(() =>
 			{
 				PlayerRig.Ground(Vector3.zero, new Vector3(400f, 1f, 400f));
-				player = PlayerRig.Player(start);
-				camera = PlayerRig.Camera(player.transform);
+				player = PlayerPrefab.BuildPlayer(start);
+				camera = PlayerPrefab.BuildCamera(player.transform);
 				if (more != null)
 				{
 					more();

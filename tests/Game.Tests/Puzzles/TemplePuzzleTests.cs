@@ -1,3 +1,4 @@
+using Host;
 using EastKey;
 using NorthernTemple;
 using Quests;
@@ -22,8 +23,8 @@ namespace Game.Tests.Puzzles
 			Engine.Build(() =>
 			{
 				PlayerRig.Ground(Vector3.zero, new Vector3(2000f, 1f, 2000f));
-				player = PlayerRig.Player(new Vector3(0f, 200f, 0f));
-				PlayerRig.Camera(player.transform);
+				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 200f, 0f));
+				PlayerPrefab.BuildCamera(player.transform);
 				cinematic = new GameObject("Opening cinematic").AddComponent<USSequencer>();
 				cinematic.Duration = 1f;
 				GameObject container = new GameObject("Siphons");

@@ -1,3 +1,4 @@
+using Host;
 using InControl;
 using UnityEngine;
 using Xunit;
@@ -20,8 +21,8 @@ namespace Game.Tests.Rest
 			Engine.Build(() =>
 			{
 				PlayerRig.Ground(Vector3.zero, new Vector3(2000f, 1f, 2000f));
-				player = PlayerRig.Player(start);
-				camera = PlayerRig.Camera(player.transform);
+				player = PlayerPrefab.BuildPlayer(start);
+				camera = PlayerPrefab.BuildCamera(player.transform);
 				if (more != null)
 				{
 					more();

@@ -1,3 +1,4 @@
+using Host;
 using UnityEngine;
 
 namespace Game.Tests
@@ -16,8 +17,8 @@ namespace Game.Tests
 			Engine.Build(() =>
 			{
 				PlayerRig.Ground(Vector3.zero, new Vector3(400f, 1f, 400f));
-				player = PlayerRig.Player(new Vector3(0f, 0.85f, 0f));
-				camera = PlayerRig.Camera(player.transform);
+				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f));
+				camera = PlayerPrefab.BuildCamera(player.transform);
 				more();
 			});
 			Engine.RunUntil(() => player.IsInState("Grounded") && player.IsGrounded(), 2f, "player grounded");

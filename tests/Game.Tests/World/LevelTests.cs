@@ -1,3 +1,4 @@
+using Host;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -19,8 +20,8 @@ namespace Game.Tests.Worlds
 			Engine.Build(() =>
 			{
 				PlayerRig.Ground(Vector3.zero, new Vector3(400f, 1f, 400f));
-				player = PlayerRig.Player(new Vector3(0f, 0.85f, 0f));
-				camera = PlayerRig.Camera(player.transform);
+				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f));
+				camera = PlayerPrefab.BuildCamera(player.transform);
 				if (more != null)
 				{
 					more();

@@ -1,3 +1,4 @@
+using Host;
 using System.Collections.Generic;
 using MovementEffects;
 using Quests;
@@ -20,8 +21,8 @@ namespace Game.Tests.Worlds
 			Engine.Build(() =>
 			{
 				PlayerRig.Ground(Vector3.zero, new Vector3(600f, 1f, 600f));
-				player = PlayerRig.Player(new Vector3(0f, 0.85f, 0f));
-				PlayerRig.Camera(player.transform);
+				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f));
+				PlayerPrefab.BuildCamera(player.transform);
 				more();
 			});
 			Engine.RunUntil(() => player.IsInState("Grounded") && player.IsGrounded(), 2f, "player grounded");
@@ -56,11 +57,11 @@ namespace Game.Tests.Worlds
 			Engine.Build(() =>
 			{
 				PlayerRig.Ground(Vector3.zero, new Vector3(600f, 1f, 600f));
-				player = PlayerRig.Player(new Vector3(0f, 0.85f, 0f));
+				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f));
 				player.gameObject.AddComponent<WorldPieceLoader>();
 				Engine.Set(player.GetComponent<WorldPieceLoader>(), "size", Vector3.one * 40f);
 				Engine.Set(player.GetComponent<WorldPieceLoader>(), "unloadPadding", 0.2f);
-				PlayerRig.Camera(player.transform);
+				PlayerPrefab.BuildCamera(player.transform);
 				piece = new GameObject("Ruins piece").AddComponent<WorldPiece>();
 				Engine.Set(piece, "bounds", new Bounds(new Vector3(100f, 0f, 0f), Vector3.one * 40f));
 				Engine.Set(piece, "scenePath", "SECTR_ruins");
