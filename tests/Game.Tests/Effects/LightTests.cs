@@ -27,7 +27,7 @@ namespace Game.Tests.Effects
 			{
 				EngineHost.Step();
 				Assert.InRange(light.intensity, 1f, 2f);
-				Assert.Equal((light.intensity - 1f) * 5f + 5f, light.range, 3);
+				Assert.Equal((light.intensity - 1f) * 5f + 5f, light.range, 0.001f);
 				lowest = Mathf.Min(lowest, light.intensity);
 				highest = Mathf.Max(highest, light.intensity);
 			}

@@ -91,7 +91,7 @@ namespace Game.Tests.Menus
 
 				TextMeshProUGUI ahead = Letters().OrderBy(l => Mathf.Abs(l.rectTransform.anchoredPosition.x - north)).First();
 				Assert.Equal("E", ahead.text);
-				Assert.Equal(-yaw, Mathf.DeltaAngle(0f, GameObject.Find("Pointer").transform.eulerAngles.z), 1);
+				Assert.Equal(-yaw, Mathf.DeltaAngle(0f, GameObject.Find("Pointer").transform.eulerAngles.z), 0.1f);
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}

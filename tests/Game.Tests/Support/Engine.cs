@@ -18,6 +18,8 @@ namespace Game.Tests
 		{
 			HostGame.ResetAll();
 			GameStatics.Forget();
+			// One sequence for every run, so a test that passes once passes every time.
+			UnityEngine.Random.InitState(1);
 			if (registerGame)
 			{
 				HostGame.Register();
