@@ -470,6 +470,37 @@ namespace UnityEngine.UI
 			}
 		}
 
+		/// <summary>
+		/// For a control with a value along one axis (the slider, the scrollbar): +1 where a move steps the value
+		/// up, -1 where it steps it down, 0 where the move goes on to a neighbour (or the control is off).
+		/// </summary>
+		internal int ValueStep(AxisEventData eventData, bool horizontal, bool reverseValue)
+		{
+			if (!IsActive() || !IsInteractable())
+			{
+				return 0;
+			}
+
+			int step = 0;
+			switch (eventData.moveDir)
+			{
+				case MoveDirection.Left:
+					step = horizontal && FindSelectableOnLeft() == null ? -1 : 0;
+					break;
+				case MoveDirection.Right:
+					step = horizontal && FindSelectableOnRight() == null ? 1 : 0;
+					break;
+				case MoveDirection.Up:
+					step = !horizontal && FindSelectableOnUp() == null ? 1 : 0;
+					break;
+				case MoveDirection.Down:
+					step = !horizontal && FindSelectableOnDown() == null ? -1 : 0;
+					break;
+			}
+
+			return reverseValue ? -step : step;
+		}
+
 		// ----- State -----
 
 		protected bool IsHighlighted(BaseEventData eventData)

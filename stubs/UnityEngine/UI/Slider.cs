@@ -212,58 +212,14 @@ namespace UnityEngine.UI
 		/// <summary>A move along the slider's axis steps the value, unless a neighbour lies that way.</summary>
 		public override void OnMove(AxisEventData eventData)
 		{
-			if (!IsActive() || !IsInteractable())
+			int step = ValueStep(eventData, axis == Axis.Horizontal, reverseValue);
+			if (step == 0)
 			{
 				base.OnMove(eventData);
-				return;
 			}
-
-			switch (eventData.moveDir)
+			else
 			{
-				case MoveDirection.Left:
-					if (axis == Axis.Horizontal && FindSelectableOnLeft() == null)
-					{
-						Set(reverseValue ? value + stepSize : value - stepSize);
-					}
-					else
-					{
-						base.OnMove(eventData);
-					}
-
-					break;
-				case MoveDirection.Right:
-					if (axis == Axis.Horizontal && FindSelectableOnRight() == null)
-					{
-						Set(reverseValue ? value - stepSize : value + stepSize);
-					}
-					else
-					{
-						base.OnMove(eventData);
-					}
-
-					break;
-				case MoveDirection.Up:
-					if (axis == Axis.Vertical && FindSelectableOnUp() == null)
-					{
-						Set(reverseValue ? value - stepSize : value + stepSize);
-					}
-					else
-					{
-						base.OnMove(eventData);
-					}
-
-					break;
-				case MoveDirection.Down:
-					if (axis == Axis.Vertical && FindSelectableOnDown() == null)
-					{
-						Set(reverseValue ? value + stepSize : value - stepSize);
-					}
-					else
-					{
-						base.OnMove(eventData);
-					}
-
-					break;
+				Set(value + step * stepSize);
 			}
 		}
 
