@@ -5,7 +5,7 @@ using WelviDex.SettingStorage;
 namespace Host
 {
 	/// <summary>
-	/// The player ("_Player": the character controller, the human and bird forms, the lantern, the
+	/// The player ("_Player": the character controller, the human and bird forms, the lantern with its lights, the
 	/// IK rig, the stats and the settings the player reads) and the camera ("_Main Camera": the
 	/// camera controller with its offset, input, ground and air settings, looking at the player), as
 	/// the game's scenes hold them: the values the code reads, nothing drawn.
@@ -37,6 +37,10 @@ namespace Host
 			lanternObject.transform.SetParent(root.transform, false);
 			Lantern lantern = lanternObject.AddComponent<Lantern>();
 			Fields.Set(lantern, "animatorReference", lanternObject.AddComponent<Animator>());
+			Fields.Set(lantern, "mainLight", lanternObject.AddComponent<Light>());
+			GameObject playerLight = new GameObject("Player Light");
+			playerLight.transform.SetParent(lanternObject.transform, false);
+			Fields.Set(lantern, "playerLight", playerLight.AddComponent<Light>());
 			Player.LanternContainer lanternWrapper = new Player.LanternContainer();
 			Fields.Set(lanternWrapper, "lantern", lantern);
 			Fields.Set(lanternWrapper, "equip", Trigger(human.AnimatorReference, "equipLantern"));

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Galaxy.Api;
+using Host;
 using Quests;
 using UnityEngine;
 using WellFired;
@@ -32,8 +33,8 @@ namespace Game.Tests.Quests
 				exit.States.Add(QuestsRig.State(rockfall, QuestsRig.OnGraph("Intro", "claimLantern")));
 				exit.States.Add(QuestsRig.State(openExit, QuestsRig.OnGraph("Intro", "introCaveExit")));
 
-				player = QuestsRig.Player(new Vector3(0f, 0.8f, 0f));
-				QuestsRig.Camera(player.transform);
+				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.8f, 0f));
+				PlayerPrefab.BuildCamera(player.transform);
 			});
 			Engine.Run(0.2f);
 			Assert.True(rockfall.activeSelf);
@@ -59,9 +60,9 @@ namespace Game.Tests.Quests
 			GameObject closedDoor = null, openDoor = null, dimStatue = null, litStatue = null;
 			Engine.Build(() =>
 			{
-				Player player = QuestsRig.Player(new Vector3(0f, 0.8f, 0f));
+				Player player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.8f, 0f));
 				QuestsRig.Ground();
-				QuestsRig.Camera(player.transform);
+				PlayerPrefab.BuildCamera(player.transform);
 
 				GameObject cinematic = new GameObject("Temple Cinematic");
 				USSequencer sequence = cinematic.AddComponent<USSequencer>();
@@ -129,8 +130,8 @@ namespace Game.Tests.Quests
 				GameObject end = new GameObject("End Of Act One");
 				QuestsRig.TriggerBox(end, new Vector3(0f, 1f, 4f), new Vector3(3f, 2f, 1f));
 				Engine.Set(end.AddComponent<EndingSceneSwitcher>(), "questReference", QuestsRig.OnGraph("Acts", "actTwo"));
-				Player player = QuestsRig.Player(new Vector3(0f, 0.8f, 0f));
-				QuestsRig.Camera(player.transform);
+				Player player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.8f, 0f));
+				PlayerPrefab.BuildCamera(player.transform);
 			});
 			Engine.Run(0.2f);
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using DarkTonic.MasterAudio;
 using DialoguerEditor;
+using Host;
 using Quests;
 using TMPro;
 using UnityEngine;
@@ -68,8 +69,8 @@ namespace Game.Tests.Quests
 				Engine.Set(fox, "speakingAnimation", Engine.AnimatorTrigger(foxAnimator, "Speak"));
 				Engine.Set(fox, "stopSpeakingAnimation", Engine.AnimatorTrigger(foxAnimator, "StopSpeaking"));
 				fox.Options.Add(new DialogueOption { Dialogue = (DialoguerDialogues)0, Prerequisite = DialogueOption.PrerequisiteType.OnQuest, GraphName = "Intro", QuestName = "talkToFox" });
-				player = QuestsRig.Player(new Vector3(0f, 0.8f, 0f));
-				QuestsRig.Camera(player.transform);
+				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.8f, 0f));
+				PlayerPrefab.BuildCamera(player.transform);
 			});
 			Engine.Run(0.5f);
 

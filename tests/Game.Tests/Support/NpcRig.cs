@@ -3,53 +3,25 @@ using UnityEngine;
 using UnityEngine.Audio;
 using DarkTonic.MasterAudio;
 using DialoguerEditor;
+using Host;
 using Quests;
-using RootMotion.FinalIK;
 using WellFired;
 
 namespace Game.Tests
 {
 	/// <summary>
-	/// What the NPC, cinema, audio and effects tests need of the player until the shared player rig
-	/// lands: the player's object as the scene holds it (tagged, with its character controller and its
-	/// Player component), with the Player script itself kept off so that only the parts these jobs read
-	/// run (Player.Instance, its transform and collider).
+	/// What the NPC, cinema, audio and effects tests build. Their player is the host's player prefab with
+	/// the Player script itself kept off, so that only the parts these jobs read run (Player.Instance,
+	/// its transform and collider).
 	/// </summary>
 	public static class NpcRig
 	{
 		/// <summary>The player standing at <paramref name="position"/>; call it inside Engine.Build.</summary>
 		public static Player Player(Vector3 position)
 		{
-			GameObject go = new GameObject("Player");
-			go.tag = "Player";
-			go.transform.position = position;
-			CharacterController controller = go.AddComponent<CharacterController>();
-			controller.height = 1.6f;
-			controller.radius = 0.3f;
-			Player player = go.AddComponent<Player>();
+			Player player = PlayerPrefab.BuildPlayer(position);
 			player.enabled = false;
-
-			// The human and bird models and the lantern, as the player's prefab holds them.
-			player.HumanFormSet.ModelReference = Model("Human", go.transform);
-			player.HumanFormSet.AnimatorReference = player.HumanFormSet.ModelReference.AddComponent<Animator>();
-			player.BirdFormSet.ModelReference = Model("Bird", go.transform);
-			GameObject lanternModel = Model("Lantern", go.transform);
-			Lantern lantern = lanternModel.AddComponent<Lantern>();
-			Engine.Set(lantern, "modelReference", lanternModel.GetComponent<Renderer>());
-			Engine.Set(lantern, "mainLight", lanternModel.AddComponent<Light>());
-			Engine.Set(lantern, "playerLight", new GameObject("PlayerLight").AddComponent<Light>());
-			Engine.Set(player.LanternWrapper, "lantern", lantern);
-			Engine.Set(player, "aimIK", go.AddComponent<AimIK>());
-			player.IkContainer.Ik = go.AddComponent<FullBodyBipedIK>();
 			return player;
-		}
-
-		private static GameObject Model(string name, Transform parent)
-		{
-			GameObject model = new GameObject(name);
-			model.transform.SetParent(parent, false);
-			model.AddComponent<MeshRenderer>();
-			return model;
 		}
 
 		/// <summary>Walks the player by <paramref name="offset"/> through its controller, as its movement does.</summary>

@@ -1,16 +1,14 @@
 using System.Collections.Generic;
 using DialoguerEditor;
 using Quests;
-using RootMotion.FinalIK;
 using TMPro;
 using UnityEngine;
-using WelviDex.SettingStorage;
 
 namespace Game.Tests
 {
 	/// <summary>
 	/// What the quest and dialogue tests stand on: the services, quest data and dialogue data as the
-	/// boot leaves them, the dialogue box and the player as their prefabs hold them.
+	/// boot leaves them, and the dialogue box as its prefab holds it.
 	/// </summary>
 	public static class QuestsRig
 	{
@@ -167,87 +165,6 @@ namespace Game.Tests
 			return dialogueBox;
 		}
 
-		/// <summary>The player prefab ("_Player") standing at <paramref name="position"/>, as much as talking and stepping need.</summary>
-		public static Player Player(Vector3 position)
-		{
-			GameObject root = new GameObject("_Player");
-			root.tag = "Player";
-			root.transform.position = position;
-			CharacterController controller = root.AddComponent<CharacterController>();
-			controller.height = global::Player.HUMAN_CONTROLLER_HEIGHT;
-			controller.radius = 0.3f;
-
-			PlayerStateSettings human = Form(root, "Human");
-			PlayerStateSettings bird = Form(root, "Bird");
-
-			GameObject lanternObject = new GameObject("Lantern");
-			lanternObject.transform.SetParent(root.transform, false);
-			Lantern lantern = lanternObject.AddComponent<Lantern>();
-			Engine.Set(lantern, "animatorReference", lanternObject.AddComponent<Animator>());
-			Engine.Set(lantern, "mainLight", lanternObject.AddComponent<Light>());
-			GameObject playerLight = new GameObject("Player Light");
-			playerLight.transform.SetParent(lanternObject.transform, false);
-			Engine.Set(lantern, "playerLight", playerLight.AddComponent<Light>());
-			global::Player.LanternContainer lanternWrapper = new global::Player.LanternContainer();
-			Engine.Set(lanternWrapper, "lantern", lantern);
-
-			GameObject hand = new GameObject("Lantern IK target");
-			hand.transform.SetParent(root.transform, false);
-			FullBodyBipedIK ik = root.AddComponent<FullBodyBipedIK>();
-			ik.solver.rightHandEffector.target = hand.transform;
-
-			Player player = root.AddComponent<Player>();
-			Engine.Set(player, "humanFormSet", human);
-			Engine.Set(player, "birdFormSet", bird);
-			Engine.Set(player, "lanternWrapper", lanternWrapper);
-			Engine.Set(player, "ikContainer", new IKContainer { Ik = ik, Grounder = root.AddComponent<GrounderFBBIK>() });
-			Engine.Set(player, "aimIK", root.AddComponent<AimIK>());
-			Engine.Set(player, "distanceTraveledStat", root.AddComponent<NumberStat>());
-			Engine.Set(player, "longestFlightStat", root.AddComponent<NumberStat>());
-			Engine.Set(player, "windTunnelsUsedStat", root.AddComponent<IntegerStat>());
-			Engine.Set(player, "movementAllowed", true);
-			Engine.Set(player, "changeStateAllowed", true);
-			Engine.Set(player, "jumpingAllowed", true);
-			return player;
-		}
-
-		/// <summary>The camera prefab ("_Main Camera") following <paramref name="target"/> from behind.</summary>
-		public static CameraController Camera(Transform target)
-		{
-			GameObject cameraObject = new GameObject("_Main Camera");
-			cameraObject.tag = "MainCamera";
-			cameraObject.AddComponent<UnityEngine.Camera>().fieldOfView = 60f;
-			cameraObject.AddComponent<AudioListener>();
-			cameraObject.AddComponent<MainAudioListener>();
-			CameraController controller = cameraObject.AddComponent<CameraController>();
-			Engine.Set(controller, "lookAtTarget", new DynamicPoint(target));
-			CameraOffset offset = new CameraOffset();
-			Engine.Set(offset, "direction", new Vector3(0f, 0.3f, -1f));
-			Engine.Set(offset, "length", 5f);
-			Engine.Set(controller, "offset", offset);
-
-			InputSettings input = new InputSettings();
-			CameraInputMapping mapping = new CameraInputMapping();
-			Engine.Set(mapping, "curve", AnimationCurve.Linear(-1f, -1f, 1f, 1f));
-			Engine.Set(input, "controllerHorizontal", mapping);
-			Engine.Set(input, "controllerVertical", mapping);
-			Engine.Set(input, "invertX", new GameSettingBoolValue());
-			Engine.Set(input, "invertY", new GameSettingBoolValue());
-			Engine.Set(controller, "inputSettings", input);
-			GroundSettings ground = new GroundSettings();
-			Engine.Set(ground, "fov", 60f);
-			Engine.Set(ground, "offsetLength", 5f);
-			Engine.Set(ground, "horizontalMultiplier", new GameSettingFloatValue(1f));
-			Engine.Set(ground, "verticalMultiplier", new GameSettingFloatValue(1f));
-			Engine.Set(controller, "groundSettings", ground);
-			AirSettings air = new AirSettings();
-			Engine.Set(air, "horizontalMultiplier", new GameSettingFloatValue(1f));
-			Engine.Set(air, "verticalMultiplier", new GameSettingFloatValue(1f));
-			Engine.Set(air, "zTilt", new GameSettingBoolValue());
-			Engine.Set(controller, "airSettings", air);
-			return controller;
-		}
-
 		/// <summary>Ground: a solid box whose top face is at height 0.</summary>
 		public static GameObject Ground()
 		{
@@ -265,18 +182,6 @@ namespace Game.Tests
 			box.size = size;
 			box.isTrigger = true;
 			return box;
-		}
-
-		private static PlayerStateSettings Form(GameObject root, string name)
-		{
-			GameObject model = new GameObject(name);
-			model.transform.SetParent(root.transform, false);
-			PlayerStateSettings form = new PlayerStateSettings { ModelReference = model, AnimatorReference = model.AddComponent<Animator>() };
-			RendererMaterial bodyMaterial = new RendererMaterial();
-			Engine.Set(bodyMaterial, "renderer", model.AddComponent<SkinnedMeshRenderer>());
-			Engine.Set(form, "bodyMaterial", bodyMaterial);
-			Engine.Set(form, "characteristics", new PlayerCharacteristics());
-			return form;
 		}
 	}
 }
