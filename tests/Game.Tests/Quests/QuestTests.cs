@@ -23,8 +23,7 @@ namespace Game.Tests.Quests
 			Engine.Build(() =>
 			{
 				QuestsRig.Ground();
-				GameObject step = new GameObject("Cave Exit Trigger");
-				QuestsRig.TriggerBox(step, new Vector3(0f, 1f, 4f), new Vector3(3f, 2f, 1f));
+				GameObject step = PlayerRig.TriggerBox("Cave Exit Trigger", new Vector3(0f, 1f, 4f), new Vector3(3f, 2f, 1f));
 				Engine.Set(step.AddComponent<SetQuestOnTrigger>(), "questReference", QuestsRig.OnGraph("Intro", "introCaveExit"));
 
 				rockfall = new GameObject("Rockfall");
@@ -127,8 +126,7 @@ namespace Game.Tests.Quests
 			Engine.Build(() =>
 			{
 				QuestsRig.Ground();
-				GameObject end = new GameObject("End Of Act One");
-				QuestsRig.TriggerBox(end, new Vector3(0f, 1f, 4f), new Vector3(3f, 2f, 1f));
+				GameObject end = PlayerRig.TriggerBox("End Of Act One", new Vector3(0f, 1f, 4f), new Vector3(3f, 2f, 1f));
 				Engine.Set(end.AddComponent<EndingSceneSwitcher>(), "questReference", QuestsRig.OnGraph("Acts", "actTwo"));
 				Player player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.8f, 0f));
 				PlayerPrefab.BuildCamera(player.transform);

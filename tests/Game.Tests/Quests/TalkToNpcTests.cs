@@ -62,8 +62,7 @@ namespace Game.Tests.Quests
 				QuestsRig.Ground();
 				QuestsRig.ZoneSounds("DialogueProgress", "DialogueEnd");
 				box = QuestsRig.DialogueBox(out line);
-				GameObject npc = new GameObject("Fox");
-				QuestsRig.TriggerBox(npc, new Vector3(0f, 1f, 4f), new Vector3(3f, 2f, 3f));
+				GameObject npc = PlayerRig.TriggerBox("Fox", new Vector3(0f, 1f, 4f), new Vector3(3f, 2f, 3f));
 				foxAnimator = npc.AddComponent<Animator>();
 				SpeakingNPC fox = npc.AddComponent<SpeakingNPC>();
 				Engine.Set(fox, "speakingAnimation", Engine.AnimatorTrigger(foxAnimator, "Speak"));

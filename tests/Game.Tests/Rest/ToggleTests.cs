@@ -70,11 +70,7 @@ namespace Game.Tests.Rest
 				mover = new GameObject("Mover").AddComponent<Rigidbody>();
 				mover.isKinematic = true;
 
-				GameObject zone = new GameObject("Zone");
-				zone.transform.position = new Vector3(0f, 0f, 5f);
-				BoxCollider box = zone.AddComponent<BoxCollider>();
-				box.isTrigger = true;
-				box.size = new Vector3(4f, 4f, 2f);
+				GameObject zone = PlayerRig.TriggerBox("Zone", new Vector3(0f, 0f, 5f), new Vector3(4f, 4f, 2f));
 				zone.AddComponent<triggerToggleActivity>().objectList = new[] { flipped };
 				zone.AddComponent<ToggleEnable>().Targets.Add(once);
 				toggleKinematic kinematic = zone.AddComponent<toggleKinematic>();

@@ -18,16 +18,6 @@ namespace Game.Tests.Save
 			return unlocked;
 		}
 
-		private static GameObject Volume(string name, Vector3 center, Vector3 size)
-		{
-			GameObject volume = new GameObject(name);
-			volume.transform.position = center;
-			BoxCollider box = volume.AddComponent<BoxCollider>();
-			box.size = size;
-			box.isTrigger = true;
-			return volume;
-		}
-
 		private static void Type(string command)
 		{
 			Object.FindObjectOfType<CLogInput>().GetComponent<InputField>().text = command;
@@ -44,8 +34,8 @@ namespace Game.Tests.Save
 				SaveRun.ToOverworld();
 				Engine.Build(() =>
 				{
-					Engine.Set(Volume("Fox statue", new Vector3(20f, 1f, -20f), new Vector3(4f, 4f, 8f)).AddComponent<RewardAchievementTrigger>(), "achievementName", "FOUND_FOX_STATUE");
-					Engine.Set(Volume("South", new Vector3(45f, 1f, -20f), new Vector3(4f, 4f, 8f)).AddComponent<AreaRepresentation>(), "area", AreaContent.Areas[3]);
+					Engine.Set(PlayerRig.TriggerBox("Fox statue", new Vector3(20f, 1f, -20f), new Vector3(4f, 4f, 8f)).AddComponent<RewardAchievementTrigger>(), "achievementName", "FOUND_FOX_STATUE");
+					Engine.Set(PlayerRig.TriggerBox("South", new Vector3(45f, 1f, -20f), new Vector3(4f, 4f, 8f)).AddComponent<AreaRepresentation>(), "area", AreaContent.Areas[3]);
 					Engine.Set(new GameObject("Cartographer").AddComponent<CartographerAchievement>(), "areas", new[] { AreaContent.Areas[0], AreaContent.Areas[3], AreaContent.Areas[2] });
 					Engine.Set(new GameObject("Spirits").AddComponent<AttunedWithSpiritsAchievement>(), "quests", new[]
 					{

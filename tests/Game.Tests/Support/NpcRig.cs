@@ -169,12 +169,7 @@ namespace Game.Tests
 		/// <summary>A trigger box at <paramref name="position"/> with the script <typeparamref name="T"/>.</summary>
 		public static T TriggerBox<T>(string name, Vector3 position, Vector3 size) where T : Component
 		{
-			GameObject go = new GameObject(name);
-			go.transform.position = position;
-			BoxCollider box = go.AddComponent<BoxCollider>();
-			box.size = size;
-			box.isTrigger = true;
-			return go.AddComponent<T>();
+			return PlayerRig.TriggerBox(name, position, size).AddComponent<T>();
 		}
 	}
 }

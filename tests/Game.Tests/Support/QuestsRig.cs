@@ -173,15 +173,5 @@ namespace Game.Tests
 			ground.AddComponent<BoxCollider>().size = new Vector3(100f, 1f, 100f);
 			return ground;
 		}
-
-		/// <summary>A trigger box around <paramref name="center"/>.</summary>
-		public static BoxCollider TriggerBox(GameObject owner, Vector3 center, Vector3 size)
-		{
-			owner.transform.position = center;
-			BoxCollider box = owner.AddComponent<BoxCollider>();
-			box.size = size;
-			box.isTrigger = true;
-			return box;
-		}
 	}
 }
