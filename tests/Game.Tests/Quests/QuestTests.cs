@@ -22,7 +22,7 @@ namespace Game.Tests.Quests
 			Player player = null;
 			Engine.Build(() =>
 			{
-				QuestsRig.Ground();
+				PlayerRig.Ground(Vector3.zero, new Vector3(100f, 1f, 100f));
 				GameObject step = PlayerRig.TriggerBox("Cave Exit Trigger", new Vector3(0f, 1f, 4f), new Vector3(3f, 2f, 1f));
 				Engine.Set(step.AddComponent<SetQuestOnTrigger>(), "questReference", QuestsRig.OnGraph("Intro", "introCaveExit"));
 
@@ -60,7 +60,7 @@ namespace Game.Tests.Quests
 			Engine.Build(() =>
 			{
 				Player player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.8f, 0f));
-				QuestsRig.Ground();
+				PlayerRig.Ground(Vector3.zero, new Vector3(100f, 1f, 100f));
 				PlayerPrefab.BuildCamera(player.transform);
 
 				GameObject cinematic = new GameObject("Temple Cinematic");
@@ -125,7 +125,7 @@ namespace Game.Tests.Quests
 			EngineHost.RegisterResource("Teleporter/TeleporterData", teleports);
 			Engine.Build(() =>
 			{
-				QuestsRig.Ground();
+				PlayerRig.Ground(Vector3.zero, new Vector3(100f, 1f, 100f));
 				GameObject end = PlayerRig.TriggerBox("End Of Act One", new Vector3(0f, 1f, 4f), new Vector3(3f, 2f, 1f));
 				Engine.Set(end.AddComponent<EndingSceneSwitcher>(), "questReference", QuestsRig.OnGraph("Acts", "actTwo"));
 				Player player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.8f, 0f));

@@ -59,7 +59,7 @@ namespace Game.Tests.Quests
 			Player player = null;
 			Engine.Build(() =>
 			{
-				QuestsRig.Ground();
+				PlayerRig.Ground(Vector3.zero, new Vector3(100f, 1f, 100f));
 				QuestsRig.ZoneSounds("DialogueProgress", "DialogueEnd");
 				box = QuestsRig.DialogueBox(out line);
 				GameObject npc = PlayerRig.TriggerBox("Fox", new Vector3(0f, 1f, 4f), new Vector3(3f, 2f, 3f));

@@ -164,14 +164,5 @@ namespace Game.Tests
 			Engine.Set(animator, "label", line);
 			return dialogueBox;
 		}
-
-		/// <summary>Ground: a solid box whose top face is at height 0.</summary>
-		public static GameObject Ground()
-		{
-			GameObject ground = new GameObject("Ground");
-			ground.transform.position = new Vector3(0f, -0.5f, 0f);
-			ground.AddComponent<BoxCollider>().size = new Vector3(100f, 1f, 100f);
-			return ground;
-		}
 	}
 }
