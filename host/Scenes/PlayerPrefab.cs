@@ -43,8 +43,8 @@ namespace Host
 			Fields.Set(lantern, "playerLight", playerLight.AddComponent<Light>());
 			Player.LanternContainer lanternWrapper = new Player.LanternContainer();
 			Fields.Set(lanternWrapper, "lantern", lantern);
-			Fields.Set(lanternWrapper, "equip", Trigger(human.AnimatorReference, "equipLantern"));
-			Fields.Set(lanternWrapper, "unequip", Trigger(human.AnimatorReference, "unequipLantern"));
+			Fields.Set(lanternWrapper, "equip", MenuParts.Trigger(human.AnimatorReference, "equipLantern"));
+			Fields.Set(lanternWrapper, "unequip", MenuParts.Trigger(human.AnimatorReference, "unequipLantern"));
 
 			GameObject hand = new GameObject("Lantern IK target");
 			hand.transform.SetParent(root.transform, false);
@@ -133,14 +133,6 @@ namespace Host
 			Fields.Set(form, "bodyMaterial", bodyMaterial);
 			Fields.Set(form, "characteristics", new PlayerCharacteristics());
 			return form;
-		}
-
-		private static AnimatorTrigger Trigger(Animator animator, string name)
-		{
-			AnimatorTrigger trigger = new AnimatorTrigger();
-			Fields.Set(trigger, "animator", animator);
-			Fields.Set(trigger, "triggerName", name);
-			return trigger;
 		}
 
 		private static CameraInputMapping Mapping()

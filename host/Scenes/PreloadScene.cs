@@ -126,8 +126,8 @@ namespace Host
 			LoadingBar bar = barObject.AddComponent<LoadingBar>();
 			Fields.Set(bar, "leftSlider", Slider(barObject.transform, "LeftSlider"));
 			Fields.Set(bar, "rightSlider", Slider(barObject.transform, "RightSlider"));
-			Fields.Set(bar, "startAnimationTrigger", Trigger(animator, UiContent.StartTrigger));
-			Fields.Set(bar, "stopAnimationTrigger", Trigger(animator, UiContent.StopTrigger));
+			Fields.Set(bar, "startAnimationTrigger", MenuParts.Trigger(animator, UiContent.StartTrigger));
+			Fields.Set(bar, "stopAnimationTrigger", MenuParts.Trigger(animator, UiContent.StopTrigger));
 			Fields.Set(bar, "doneAnimationName", UiContent.DoneState);
 			Fields.Set(bar, "useLoadable", true);
 			return bar;
@@ -138,14 +138,6 @@ namespace Host
 			GameObject sliderObject = new GameObject(name);
 			sliderObject.transform.SetParent(parent, false);
 			return sliderObject.AddComponent<Slider>();
-		}
-
-		private static AnimatorTrigger Trigger(Animator animator, string triggerName)
-		{
-			AnimatorTrigger trigger = new AnimatorTrigger();
-			Fields.Set(trigger, "animator", animator);
-			Fields.Set(trigger, "triggerName", triggerName);
-			return trigger;
 		}
 	}
 }

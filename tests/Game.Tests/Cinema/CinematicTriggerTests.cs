@@ -1,3 +1,4 @@
+using Host;
 using Quests;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -28,7 +29,7 @@ namespace Game.Tests.Cinematics
 
 				Door door = new GameObject("Door").AddComponent<Door>();
 				doorAnimator = door.gameObject.AddComponent<Animator>();
-				Engine.Set(door, "openTrigger", Engine.AnimatorTrigger(doorAnimator, "Open"));
+				Engine.Set(door, "openTrigger", MenuParts.Trigger(doorAnimator, "Open"));
 
 				USDoorOpenClose openDoor = NpcRig.Event<USDoorOpenClose>(1f);
 				Engine.Set(openDoor, "door", door);

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
 using DarkTonic.MasterAudio;
+using Host;
 using UnityEngine;
 using WellFired;
 using Xunit;
@@ -34,8 +35,8 @@ namespace Game.Tests.Npc
 				camera = NpcRig.CinemaScene(NpcRig.Mixer(new[] { "Standard" }));
 				NpcRig.Sounds("medvin_hello");
 				npc = Npc<SpeakingNPC>(new Vector3(0, 0, 3), dialogue, out animator);
-				Engine.Set(npc, "speakingAnimation", Engine.AnimatorTrigger(animator, "Speak"));
-				Engine.Set(npc, "stopSpeakingAnimation", Engine.AnimatorTrigger(animator, "StopSpeaking"));
+				Engine.Set(npc, "speakingAnimation", MenuParts.Trigger(animator, "Speak"));
+				Engine.Set(npc, "stopSpeakingAnimation", MenuParts.Trigger(animator, "StopSpeaking"));
 				Engine.Set(npc, "audioGroupName", "medvin_hello");
 				Engine.Set(npc, "useCameraLocation", true);
 				Engine.Set(npc, "cameraLocation", new CameraLocation(new Vector3(3, 2, 3), Vector3.left));

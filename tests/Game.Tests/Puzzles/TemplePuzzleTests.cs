@@ -85,7 +85,7 @@ namespace Game.Tests.Puzzles
 				GameObject bridgeObject = new GameObject("Bridge");
 				bridgeWalk = new GameObject("Walkway");
 				ActivationBridge bridge = bridgeObject.AddComponent<ActivationBridge>();
-				Engine.Set(bridge, "openTrigger", Engine.AnimatorTrigger(bridgeObject.AddComponent<Animator>(), "Open"));
+				Engine.Set(bridge, "openTrigger", MenuParts.Trigger(bridgeObject.AddComponent<Animator>(), "Open"));
 				Engine.Set(bridge, "collider", bridgeWalk);
 				Trigger gate = PlayerRig.TriggerBox("Bridge activator", new Vector3(0f, 1f, -20f), new Vector3(3f, 3f, 3f)).AddComponent<Trigger>();
 				gate.AddPredicate(right);

@@ -65,8 +65,8 @@ namespace Game.Tests.Quests
 				GameObject npc = PlayerRig.TriggerBox("Fox", new Vector3(0f, 1f, 4f), new Vector3(3f, 2f, 3f));
 				foxAnimator = npc.AddComponent<Animator>();
 				SpeakingNPC fox = npc.AddComponent<SpeakingNPC>();
-				Engine.Set(fox, "speakingAnimation", Engine.AnimatorTrigger(foxAnimator, "Speak"));
-				Engine.Set(fox, "stopSpeakingAnimation", Engine.AnimatorTrigger(foxAnimator, "StopSpeaking"));
+				Engine.Set(fox, "speakingAnimation", MenuParts.Trigger(foxAnimator, "Speak"));
+				Engine.Set(fox, "stopSpeakingAnimation", MenuParts.Trigger(foxAnimator, "StopSpeaking"));
 				fox.Options.Add(new DialogueOption { Dialogue = (DialoguerDialogues)0, Prerequisite = DialogueOption.PrerequisiteType.OnQuest, GraphName = "Intro", QuestName = "talkToFox" });
 				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.8f, 0f));
 				PlayerPrefab.BuildCamera(player.transform);

@@ -1,4 +1,5 @@
 using DarkTonic.MasterAudio;
+using Host;
 using UnityEngine;
 using Xunit;
 
@@ -19,8 +20,8 @@ namespace Game.Tests.Rest
 				animator = go.AddComponent<Animator>();
 				deck = go.AddComponent<BoxCollider>();
 				bridge = go.AddComponent<DrawBridge>();
-				Engine.Set(bridge, "openTrigger", Engine.AnimatorTrigger(animator, "Open"));
-				Engine.Set(bridge, "closeTrigger", Engine.AnimatorTrigger(animator, "Close"));
+				Engine.Set(bridge, "openTrigger", MenuParts.Trigger(animator, "Open"));
+				Engine.Set(bridge, "closeTrigger", MenuParts.Trigger(animator, "Close"));
 				Engine.Set(bridge, "bridgeCollider", deck);
 			});
 			Assert.False(deck.enabled);
@@ -57,8 +58,8 @@ namespace Game.Tests.Rest
 				GameObject go = new GameObject("SpinBridge");
 				animator = go.AddComponent<Animator>();
 				bridge = go.AddComponent<DayNightSpinBridge>();
-				Engine.Set(bridge, "vTrigger", Engine.AnimatorTrigger(animator, "V"));
-				Engine.Set(bridge, "hTrigger", Engine.AnimatorTrigger(animator, "H"));
+				Engine.Set(bridge, "vTrigger", MenuParts.Trigger(animator, "V"));
+				Engine.Set(bridge, "hTrigger", MenuParts.Trigger(animator, "H"));
 			});
 			Assert.Equal(DayNightSpinBridge.Mode.H, bridge.CurrentMode);
 

@@ -42,15 +42,6 @@ namespace Game.Tests
 			return Fields.Get<T>(target, field);
 		}
 
-		/// <summary>An animator trigger as a scene holds one: the animator and the trigger's name.</summary>
-		public static AnimatorTrigger AnimatorTrigger(Animator animator, string name)
-		{
-			AnimatorTrigger trigger = new AnimatorTrigger();
-			Set(trigger, "animator", animator);
-			Set(trigger, "triggerName", name);
-			return trigger;
-		}
-
 		/// <summary>Runs frames for the given game seconds.</summary>
 		public static void Run(float seconds)
 		{
