@@ -45,10 +45,6 @@ namespace Game.Tests.Cinematics
 				PlayerRig.Ground(Vector3.zero, new Vector3(400f, 1f, 400f));
 				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f));
 				camera = PlayerPrefab.BuildCamera(player.transform);
-				// The lantern's lights, as the player prefab holds them.
-				Lantern lantern = player.LanternWrapper.Lantern;
-				Engine.Set(lantern, "mainLight", lantern.gameObject.AddComponent<Light>());
-				Engine.Set(lantern, "playerLight", new GameObject("PlayerLight").AddComponent<Light>());
 				GameObject listener = new GameObject("_MainAudioListener");
 				listener.AddComponent<AudioListener>();
 				listener.AddComponent<MainAudioListener>();
