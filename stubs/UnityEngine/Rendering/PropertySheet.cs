@@ -14,13 +14,14 @@ namespace UnityEngine
 	{
 		private List<Entry> entries = new List<Entry>();
 
-		/// <summary>One property's values; a property may hold several kinds at once, as in the engine.</summary>
+		/// <summary>
+		/// One property's values; a property may hold several kinds at once, as in the engine. A colour
+		/// and a vector are one value (r, g, b, a as x, y, z, w).
+		/// </summary>
 		[Serializable]
 		internal sealed class Entry
 		{
 			internal int id;
-			internal bool hasColor;
-			internal Color color;
 			internal bool hasFloat;
 			internal float number;
 			internal bool hasVector;
@@ -29,7 +30,6 @@ namespace UnityEngine
 			internal Matrix4x4 matrix;
 			internal bool hasTexture;
 			internal Texture texture;
-			internal bool hasTransform;
 			internal Vector2 scale = new Vector2(1f, 1f);
 			internal Vector2 offset;
 		}
@@ -81,8 +81,6 @@ namespace UnityEngine
 			foreach (Entry source in other.entries)
 			{
 				Entry e = Get(source.id);
-				e.hasColor = source.hasColor;
-				e.color = source.color;
 				e.hasFloat = source.hasFloat;
 				e.number = source.number;
 				e.hasVector = source.hasVector;
@@ -91,7 +89,6 @@ namespace UnityEngine
 				e.matrix = source.matrix;
 				e.hasTexture = source.hasTexture;
 				e.texture = source.texture;
-				e.hasTransform = source.hasTransform;
 				e.scale = source.scale;
 				e.offset = source.offset;
 			}
@@ -99,27 +96,13 @@ namespace UnityEngine
 
 		internal void SetColor(int id, Color value)
 		{
-			Entry e = Get(id);
-			e.hasColor = true;
-			e.color = value;
-			e.hasVector = true;
-			e.vector = new Vector4(value.r, value.g, value.b, value.a);
+			SetVector(id, new Vector4(value.r, value.g, value.b, value.a));
 		}
 
 		internal Color GetColor(int id)
 		{
-			Entry e = Find(id);
-			if (e == null)
-			{
-				return new Color(0f, 0f, 0f, 0f);
-			}
-
-			if (e.hasColor)
-			{
-				return e.color;
-			}
-
-			return e.hasVector ? new Color(e.vector.x, e.vector.y, e.vector.z, e.vector.w) : new Color(0f, 0f, 0f, 0f);
+			Vector4 value = GetVector(id);
+			return new Color(value.x, value.y, value.z, value.w);
 		}
 
 		internal void SetVector(int id, Vector4 value)
@@ -127,24 +110,12 @@ namespace UnityEngine
 			Entry e = Get(id);
 			e.hasVector = true;
 			e.vector = value;
-			e.hasColor = true;
-			e.color = new Color(value.x, value.y, value.z, value.w);
 		}
 
 		internal Vector4 GetVector(int id)
 		{
 			Entry e = Find(id);
-			if (e == null)
-			{
-				return new Vector4(0f, 0f, 0f, 0f);
-			}
-
-			if (e.hasVector)
-			{
-				return e.vector;
-			}
-
-			return e.hasColor ? new Vector4(e.color.r, e.color.g, e.color.b, e.color.a) : new Vector4(0f, 0f, 0f, 0f);
+			return e != null && e.hasVector ? e.vector : new Vector4(0f, 0f, 0f, 0f);
 		}
 
 		internal void SetFloat(int id, float value)
@@ -188,9 +159,7 @@ namespace UnityEngine
 
 		internal void SetTextureScale(int id, Vector2 value)
 		{
-			Entry e = Get(id);
-			e.hasTransform = true;
-			e.scale = value;
+			Get(id).scale = value;
 		}
 
 		internal Vector2 GetTextureScale(int id)
@@ -201,9 +170,7 @@ namespace UnityEngine
 
 		internal void SetTextureOffset(int id, Vector2 value)
 		{
-			Entry e = Get(id);
-			e.hasTransform = true;
-			e.offset = value;
+			Get(id).offset = value;
 		}
 
 		internal Vector2 GetTextureOffset(int id)
