@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using DarkTonic.MasterAudio;
 using UnityEngine;
@@ -35,8 +36,60 @@ namespace Host
 			"sfx_WAV_wind_clouds_exit",
 		};
 
-		/// <summary>The playlists the code changes to by name.</summary>
-		public static readonly string[] Playlists = { "Silence" };
+		/// <summary>
+		/// The music handler's playlist names by its serialized field: one playlist a music zone.
+		/// "Silence" is also the one Cleanup and Credits change to by name.
+		/// </summary>
+		public static readonly Dictionary<string, string> MusicPlaylists = new Dictionary<string, string>
+		{
+			{ "silencePlaylistName", "Silence" },
+			{ "westSettlementPlaylistName", "WestSettlement" },
+			{ "westTemplePlaylistName", "WestTemple" },
+			{ "westStatueIslanPlaylistName", "WestStatueIsland" },
+			{ "eastLargeTreePlaylistName", "EastLargeTree" },
+			{ "eastTemplePlaylistName", "EastTemple" },
+			{ "northTemplePlaylistName", "NorthTemple" },
+			{ "caveDronePlaylistName", "CaveDrone" },
+			{ "westTempleDronePlaylistName", "WestTempleDrone" },
+			{ "eastTempleDronePlaylistName", "EastTempleDrone" },
+			{ "northTempleDronePlaylistName", "NorthTempleDrone" },
+			{ "introCavePlaylistName", "IntroCave" },
+			{ "hubCavePlaylistName", "HubCave" },
+			{ "voidRealmPlaylistName", "VoidRealm" },
+			{ "NorthKeyCavePlaylistName", "NorthKeyCave" },
+			{ "EastKeyCavePlaylistName", "EastKeyCave" },
+			{ "RiftCavePlaylistName", "RiftCave" },
+			{ "FoxBearCavePlaylistName", "FoxBearCave" },
+			{ "BearCavePlaylistName", "BearCave" },
+		};
+
+		/// <summary>The ambience controller's playlist: its songs are the ambiences of the zones.</summary>
+		public const string AmbiencePlaylist = "Ambience";
+
+		/// <summary>The ambience handler's names by its serialized field: songs of <see cref="AmbiencePlaylist"/>.</summary>
+		public static readonly Dictionary<string, string> Ambiences = new Dictionary<string, string>
+		{
+			{ "silencePlaylistName", "ambience_silence" },
+			{ "overworldPlaylistName", "ambience_overworld" },
+			{ "southCavePlaylistName", "ambience_southCave" },
+			{ "northCavePlaylistName", "ambience_northCave" },
+			{ "westTemplePlaylistName", "ambience_westTemple" },
+			{ "eastTemplePlaylistName", "ambience_eastTemple" },
+			{ "northTemplePlaylistName", "ambience_northTemple" },
+			{ "voidCorridorPlaylistName", "ambience_voidCorridor" },
+			{ "voidRealmPlaylistName", "ambience_voidRealm" },
+			{ "voidPrisonPlaylistName", "ambience_voidPrison" },
+		};
+
+		/// <summary>
+		/// A music playlist's songs: one for each player state, in the order MusicHandler picks them
+		/// (flying, running, standing still).
+		/// </summary>
+		public static string[] Songs(string playlist)
+		{
+			string[] states = Enum.GetNames(typeof(MusicHandler.PlayerState));
+			return Array.ConvertAll(states, state => playlist + "_" + state);
+		}
 
 		public static void Register()
 		{
@@ -47,10 +100,12 @@ namespace Host
 				new Dictionary<string, float> { { MasterVolume, 0f }, { MusicVolume, 0f }, { SfxVolume, 0f }, { AmbienceVolume, 0f } });
 
 			MasterAudioHost.RegisterSoundGroups(SoundGroups);
-			foreach (string playlist in Playlists)
+			foreach (string playlist in MusicPlaylists.Values)
 			{
-				MasterAudioHost.RegisterPlaylist(playlist);
+				MasterAudioHost.RegisterPlaylist(playlist, Songs(playlist));
 			}
+
+			MasterAudioHost.RegisterPlaylist(AmbiencePlaylist, new List<string>(Ambiences.Values).ToArray());
 		}
 	}
 }

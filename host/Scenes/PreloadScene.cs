@@ -12,7 +12,7 @@ namespace Host
 	/// boot enables it) and its playlist controllers, the object pool, the in-game screenshotter
 	/// (kept across scenes, F5 or the d-pad down), the mixer manager (the main mixer, for the volume
 	/// sliders), the debug console, and the preload screen (Preloader, PreloadScreen and the loading
-	/// bar).
+	/// bar), and the music and ambience handlers (enabled with the Master Audio objects).
 	/// </summary>
 	public static class PreloadScene
 	{
@@ -23,6 +23,7 @@ namespace Host
 			SetGameSettingsDefaults defaults = BuildSettingsDefaults();
 			MasterAudio masterAudio;
 			List<GameObject> masterAudioObjects = BuildMasterAudio(out masterAudio);
+			masterAudioObjects.AddRange(BuildAudioHandlers());
 
 			ObjectPool objectPool = new GameObject("ObjectPool").AddComponent<ObjectPool>();
 			new GameObject("IngameScreenshotter").AddComponent<IngameScreenshotter>();
@@ -86,6 +87,41 @@ namespace Host
 			}
 
 			return controllers;
+		}
+
+		/// <summary>
+		/// The music handler and the ambience handler, with their playlist names and fade curves, kept
+		/// across scenes and inactive until the boot enables them with the Master Audio objects (their
+		/// Start reads the playlist controllers). The ambience handler's object starts the ambience
+		/// playlist on the ambience controller.
+		/// </summary>
+		private static GameObject[] BuildAudioHandlers()
+		{
+			GameObject musicObject = new GameObject("MusicHandler");
+			musicObject.SetActive(false);
+			MusicHandler music = musicObject.AddComponent<MusicHandler>();
+			foreach (KeyValuePair<string, string> playlist in AudioContent.MusicPlaylists)
+			{
+				Fields.Set(music, playlist.Key, playlist.Value);
+			}
+
+			Fields.Set(music, "fadeOutCurve", AnimationCurve.Linear(0f, 1f, 1f, 0f));
+			Fields.Set(music, "fadeInCurve", AnimationCurve.Linear(0f, 0f, 1f, 1f));
+			Object.DontDestroyOnLoad(musicObject);
+
+			GameObject ambienceObject = new GameObject("AmbienceHandler");
+			ambienceObject.SetActive(false);
+			AmbienceHandler ambience = ambienceObject.AddComponent<AmbienceHandler>();
+			foreach (KeyValuePair<string, string> clip in AudioContent.Ambiences)
+			{
+				Fields.Set(ambience, clip.Key, clip.Value);
+			}
+
+			PlayAmbiencePlaylist playAmbience = ambienceObject.AddComponent<PlayAmbiencePlaylist>();
+			Fields.Set(playAmbience, "playlistName", AudioContent.AmbiencePlaylist);
+			Fields.Set(playAmbience, "playAtStart", true);
+			Object.DontDestroyOnLoad(ambienceObject);
+			return new[] { musicObject, ambienceObject };
 		}
 
 		private static void BuildScreen(SysInit sysInit)
