@@ -85,7 +85,7 @@ namespace Host
 		/// A music playlist's songs: one for each player state, in the order MusicHandler picks them
 		/// (flying, running, standing still).
 		/// </summary>
-		public static string[] Songs(string playlist)
+		private static string[] Songs(string playlist)
 		{
 			string[] states = Enum.GetNames(typeof(MusicHandler.PlayerState));
 			return Array.ConvertAll(states, state => playlist + "_" + state);
