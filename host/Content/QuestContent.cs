@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Quests;
 using UnityEngine;
 
@@ -5,18 +6,34 @@ namespace Host
 {
 	/// <summary>
 	/// The quest data QuestManager loads at boot (Resources "Quests/QuestData"): the quests the code
-	/// sets or asks for by name, none of them begun, and no quest graphs.
+	/// sets or asks for by name, none of them begun, and the quest graphs it names, each a chain of
+	/// those quests in the order the code steps through them, standing on its first.
 	/// </summary>
 	public static class QuestContent
 	{
 		public const string Path = "Quests/QuestData";
 
-		public static readonly string[] Quests =
+		/// <summary>The quests that belong to no graph.</summary>
+		public static readonly string[] Quests = { "tutorialFinish", "enteredVoid", "vMeetKarah" };
+
+		/// <summary>The graphs by name, each with its quests in order.</summary>
+		public static readonly Dictionary<string, string[]> Graphs = new Dictionary<string, string[]>
 		{
-			"tutorialFinish", "noTemplesFinished", "oneTempleFinished", "twoTemplesFinished", "threeTemplesFinished", "enteredVoid"
+			{ "Intro", new[] { "claimLantern", "introCaveExit", "talkToFox" } },
+			{ "Temples", new[] { "noTemplesFinished", "oneTempleFinished", "twoTemplesFinished", "threeTemplesFinished" } },
+			{ "Western Zone", new[] { "wKeyCaveOpen", "wKeyPuzzleDone", "wKeyClaim", "wMeetFox", "wTempleOpen", "wTabletClaim", "wTabletDeliver", "wFinished" } },
+			{ "Eastern Zone", new[] { "eKeyCaveOpen", "eKeyPuzzleDone", "eKeyClaim", "eMeetFox", "eTempleOpen", "eTabletClaim", "eTabletDeliver", "eFinished" } },
+			{ "Northern Zone", new[] { "nKeyPuzzleDone", "nKeyClaim", "nMeetFox", "nTempleOpen", "nTabletClaim", "nTabletDeliver", "nFinished" } },
+			{ "t1_erin", new[] { "t1_erin_01", "t1_erin_02" } },
 		};
 
 		public static void Register()
+		{
+			EngineHost.RegisterResource(Path, Create());
+		}
+
+		/// <summary>A new copy of the data.</summary>
+		public static QuestData Create()
 		{
 			QuestCollection quests = new QuestCollection();
 			foreach (string name in Quests)
@@ -24,9 +41,22 @@ namespace Host
 				quests.Add(name, new Quest(name));
 			}
 
-			QuestData data = QuestData.Create(quests, new GraphCollection());
+			GraphCollection graphs = new GraphCollection();
+			foreach (KeyValuePair<string, string[]> graph in Graphs)
+			{
+				List<QuestGraphContainer> steps = new List<QuestGraphContainer>();
+				for (int i = 0; i < graph.Value.Length; i++)
+				{
+					quests.Add(graph.Value[i], new Quest(graph.Value[i]));
+					steps.Add(new QuestGraphContainer(graph.Value[i], i + 1 < graph.Value.Length ? new List<int> { i + 1 } : new List<int>()));
+				}
+
+				graphs.Add(graph.Key, new QuestGraph(graph.Key, steps, 0, -1));
+			}
+
+			QuestData data = QuestData.Create(quests, graphs);
 			data.name = "QuestData";
-			EngineHost.RegisterResource(Path, data);
+			return data;
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace Game.Tests.Quests
 			SmartLocalizationHost.RegisterLanguage(new SmartCultureInfo("de", "German", "Deutsch", false),
 				new Dictionary<string, string> { { "TEST_LINE", "Das ist ein Test." }, { "QUEST_TEST_LINE", "Ein Questtest." } });
 			ServiceLocator.Resolve<IGameSettingStorage>().SetSetting("de", GameSettingsMap.Get(GameSettingSection.Gameplay), GameSettingsMap.Get(GameSettingKey.Language));
-			QuestsRig.Load(QuestsRig.Quests(new[] { "tutorialFinish" }),
+			QuestsRig.Load(QuestsRig.Quests(new string[0]),
 				QuestsRig.Dialogue("Test", QuestsRig.Line("TEST_LINE", 1), QuestsRig.End()),
 				QuestsRig.Dialogue("QuestTest", QuestsRig.Line("QUEST_TEST_LINE", 1),
 					new DialogueEditorPhaseObject { type = DialogueEditorPhaseTypes.StartDialoguePhase, dialogue = (int)DialoguerDialogues.Test }));
@@ -66,7 +66,7 @@ namespace Game.Tests.Quests
 		public void PressingProgressShowsTheWholeLineAtOnceAndTheNextPressMovesOn()
 		{
 			QuestsRig.Fresh();
-			QuestsRig.Load(QuestsRig.Quests(new[] { "tutorialFinish" }),
+			QuestsRig.Load(QuestsRig.Quests(new string[0]),
 				QuestsRig.Dialogue("Test", QuestsRig.Text("A rather long first line, shown a letter at a time.", 1), QuestsRig.Text("Second.", 2), QuestsRig.End()));
 			DialogueBox box = null;
 			TextMeshProUGUI line = null;
@@ -97,8 +97,7 @@ namespace Game.Tests.Quests
 		public void AQuestTextGoesOnWithTheFirstChoiceWhoseQuestHoldsElseWithItsFirstChoice()
 		{
 			QuestsRig.Fresh();
-			QuestsRig.Load(QuestsRig.Quests(new[] { "vMeetKarah", "wMeetFox", "wKeyClaim" },
-					QuestsRig.Chain("Western Zone", "vMeetKarah", "wMeetFox", "wKeyClaim")),
+			QuestsRig.Load(QuestsRig.Quests(new string[0]),
 				QuestsRig.Dialogue("Test",
 					new DialogueEditorPhaseObject
 					{
@@ -107,7 +106,7 @@ namespace Game.Tests.Quests
 						choices = new List<string> { "Anywhere", "To the fox", "To the key" },
 						questTypes = new List<DialogueEditorQuestTypes> { DialogueEditorQuestTypes.Condition, DialogueEditorQuestTypes.Condition, DialogueEditorQuestTypes.Condition },
 						questStatuses = new List<Quest.QuestStatus> { Quest.QuestStatus.Completed, Quest.QuestStatus.Completed, Quest.QuestStatus.Completed },
-						questNames = new List<string> { "", "wMeetFox", "wKeyClaim" },
+						questNames = new List<string> { "", "wKeyPuzzleDone", "wKeyClaim" },
 						graphNames = new List<string> { "", "Western Zone", "Western Zone" },
 						outs = new List<int> { 1, 2, 3 }
 					},
@@ -123,7 +122,7 @@ namespace Game.Tests.Quests
 			};
 
 			Dialoguer.StartDialogue(DialoguerDialogues.Test);
-			QuestManager.Continue("Western Zone", "wMeetFox");
+			QuestManager.Continue("Western Zone", "wKeyPuzzleDone");
 			Dialoguer.StartDialogue(DialoguerDialogues.Test);
 
 			Assert.Equal(new[] { "Where to?", "Anywhere it is.", "Where to?", "The fox waits west." }, lines);

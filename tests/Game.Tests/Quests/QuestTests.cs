@@ -15,8 +15,7 @@ namespace Game.Tests.Quests
 		public void SteppingIntoTheTriggerAdvancesTheGraphAndTheQuestObjectsFollow()
 		{
 			QuestsRig.Fresh();
-			QuestsRig.Load(QuestsRig.Quests(new[] { "claimLantern", "introCaveExit", "talkToFox" },
-				QuestsRig.Chain("Intro", "claimLantern", "introCaveExit", "talkToFox")));
+			QuestsRig.Load(QuestsRig.Quests(new string[0]));
 
 			GameObject rockfall = null, openExit = null;
 			Player player = null;
@@ -49,11 +48,40 @@ namespace Game.Tests.Quests
 		}
 
 		[Fact]
+		public void WithTheLanternClaimedItRisesAndALanternGatedActivatorAnswers()
+		{
+			int triggered = 0;
+			using (MenusRig.StartSession(() =>
+			{
+				Trigger activator = PlayerRig.TriggerBox("Activator", MenusRig.AheadOfSpawn(1f), new Vector3(3f, 3f, 3f)).AddComponent<Trigger>();
+				activator.OnTrigger.AddListener(e => triggered++);
+			}))
+			{
+				Player player = Player.Instance;
+				Engine.RunUntil(() => SaveRun.Playing, 10f, "the player free to move");
+				EngineHost.PressKey(KeyCode.F);
+				Engine.Run(1.1f);
+				Assert.False(player.LanternWrapper.IsShowing);
+				Assert.False(player.HasInteraction());
+
+				// Out of the cave's first step, the lantern is claimed.
+				Assert.True(QuestManager.Continue("Intro", "introCaveExit"));
+				Assert.True(QuestManager.IsQuest("claimLantern", Quest.QuestStatus.Completed));
+				EngineHost.PressKey(KeyCode.F);
+				Engine.RunUntil(() => player.LanternWrapper.IsShowing && !player.LanternWrapper.IsTransitioning, 2f, "lantern raised");
+				Assert.True(player.HasInteraction());
+
+				EngineHost.PressKey(KeyCode.E);
+				Engine.RunUntil(() => triggered > 0, 2f, "the activator answered");
+				Assert.Empty(EngineHost.Exceptions);
+			}
+		}
+
+		[Fact]
 		public void APuzzlesCompletionSetsItsQuestAndTheCinematicItPlaysAdvancesTheGraphAtItsEnd()
 		{
 			QuestsRig.Fresh();
-			QuestsRig.Load(QuestsRig.Quests(new[] { "treeRoomSolved", "noTemplesFinished", "oneTempleFinished" },
-				QuestsRig.Chain("Temples", "noTemplesFinished", "oneTempleFinished")));
+			QuestsRig.Load(QuestsRig.Quests(new[] { "treeRoomSolved" }));
 
 			TreeRoomPuzzleObjective lever = null;
 			GameObject closedDoor = null, openDoor = null, dimStatue = null, litStatue = null;
@@ -153,8 +181,7 @@ namespace Game.Tests.Quests
 		public void SettingAQuestTheDataDoesNotHoldOrAStepTheGraphCannotTakeAnswersFalseAndChangesNothing()
 		{
 			QuestsRig.Fresh();
-			QuestsRig.Load(QuestsRig.Quests(new[] { "claimLantern", "introCaveExit", "talkToFox" },
-				QuestsRig.Chain("Intro", "claimLantern", "introCaveExit", "talkToFox")));
+			QuestsRig.Load(QuestsRig.Quests(new string[0]));
 			GameObject shownWhileOn = null;
 			Engine.Build(() =>
 			{

@@ -16,8 +16,7 @@ namespace Game.Tests.Quests
 		{
 			QuestsRig.Fresh();
 			QuestsRig.Load(
-				QuestsRig.Quests(new[] { "metFox", "foxFriend", "claimLantern", "talkToFox", "leaveCave" },
-					QuestsRig.Chain("Intro", "claimLantern", "talkToFox", "leaveCave")),
+				QuestsRig.Quests(new[] { "metFox", "foxFriend" }),
 				QuestsRig.Dialogue("Fox",
 					QuestsRig.Text("Hello, traveller.", 1),
 					new DialogueEditorPhaseObject
@@ -46,12 +45,12 @@ namespace Game.Tests.Quests
 						type = DialogueEditorPhaseTypes.SetQuestPhase,
 						questType = DialogueEditorQuestTypes.OnQuest,
 						graphName = "Intro",
-						questName = "leaveCave",
+						questName = "talkToFox",
 						outs = new List<int> { 6 }
 					},
 					QuestsRig.End()));
 			QuestManager.SetQuest("metFox", Quest.QuestStatus.Completed);
-			QuestManager.Continue("Intro", "talkToFox");
+			QuestManager.Continue("Intro", "introCaveExit");
 
 			TextMeshProUGUI line = null;
 			DialogueBox box = null;
@@ -67,7 +66,7 @@ namespace Game.Tests.Quests
 				SpeakingNPC fox = npc.AddComponent<SpeakingNPC>();
 				Engine.Set(fox, "speakingAnimation", MenuParts.Trigger(foxAnimator, "Speak"));
 				Engine.Set(fox, "stopSpeakingAnimation", MenuParts.Trigger(foxAnimator, "StopSpeaking"));
-				fox.Options.Add(new DialogueOption { Dialogue = (DialoguerDialogues)0, Prerequisite = DialogueOption.PrerequisiteType.OnQuest, GraphName = "Intro", QuestName = "talkToFox" });
+				fox.Options.Add(new DialogueOption { Dialogue = (DialoguerDialogues)0, Prerequisite = DialogueOption.PrerequisiteType.OnQuest, GraphName = "Intro", QuestName = "introCaveExit" });
 				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.8f, 0f));
 				PlayerPrefab.BuildCamera(player.transform);
 			});
@@ -101,7 +100,7 @@ namespace Game.Tests.Quests
 			Assert.True(shown.IndexOf("Hello, traveller.") < shown.IndexOf("Have we met?"));
 			Assert.True(shown.IndexOf("Have we met?") < shown.IndexOf("Good to see you again."));
 			Assert.True(QuestManager.IsQuest("foxFriend", Quest.QuestStatus.Completed));
-			Assert.True(QuestManager.IsOn("Intro", "leaveCave"));
+			Assert.True(QuestManager.IsOn("Intro", "talkToFox"));
 
 			Engine.Run(0.2f);
 			Assert.True(player.AllowInput);

@@ -51,7 +51,7 @@ namespace Game.Tests.Save
 				Assert.Equal("Grounded", save.PlayerState);
 				Assert.True(QuestManager.IsOn("Acts", "actTwo"));
 				Assert.Equal(1, save.QuestData.GraphCollection["Acts"].CurrentIndex);
-				foreach (string name in new List<string>(QuestContent.Quests) { "actOne", "actTwo" })
+				foreach (string name in new List<string>(QuestContent.Create().QuestCollection.Keys) { "actOne", "actTwo" })
 				{
 					Quest live;
 					QuestManager.GetQuest(name, out live);

@@ -46,7 +46,7 @@ namespace Game.Tests
 			}
 
 			EngineHost.RegisterResource("ObjectPool/ObjectPool", pool);
-			EngineHost.RegisterResource("Quests/QuestData", QuestData.Create());
+			Host.QuestContent.Register();
 			bool loaded = false;
 			QuestManager.LoadDefaultAsync().Done(d => loaded = true);
 			ObjectPool objectPool = ObjectPool.Instance;
@@ -68,12 +68,10 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>The lantern claimed (its quests set) and raised with the lantern key.</summary>
+		/// <summary>The lantern claimed (its quest done) and raised with the lantern key.</summary>
 		public static void RaiseLantern(global::Player player)
 		{
-			Quests(
-				new KeyValuePair<string, Quest.QuestStatus>("claimLantern", Quest.QuestStatus.Completed),
-				new KeyValuePair<string, Quest.QuestStatus>("vMeetKarah", Quest.QuestStatus.Undiscovered));
+			QuestManager.SetQuest("claimLantern", Quest.QuestStatus.Completed);
 			Engine.Run(1.1f);
 			EngineHost.PressKey(KeyCode.F);
 			Engine.RunUntil(() => player.LanternWrapper.IsShowing && !player.LanternWrapper.IsTransitioning, 2f, "lantern raised");

@@ -50,22 +50,21 @@ namespace Game.Tests
 			Dialoguer.Initialize();
 		}
 
-		/// <summary>Quest data: the quests (none begun) and graphs of quests by name, each leading to the next.</summary>
+		/// <summary>The host's quest data, with a level's own quests (none begun) and graphs besides.</summary>
 		public static QuestData Quests(string[] quests, params QuestGraph[] graphs)
 		{
-			QuestCollection questCollection = new QuestCollection();
+			QuestData data = Host.QuestContent.Create();
 			foreach (string name in quests)
 			{
-				questCollection.Add(name, new Quest(name));
+				data.QuestCollection.Add(name, new Quest(name));
 			}
 
-			GraphCollection graphCollection = new GraphCollection();
 			foreach (QuestGraph graph in graphs)
 			{
-				graphCollection.Add(graph.Name, graph);
+				data.GraphCollection.Add(graph.Name, graph);
 			}
 
-			return QuestData.Create(questCollection, graphCollection);
+			return data;
 		}
 
 		/// <summary>A quest graph that goes through its quests in order, starting at the first.</summary>

@@ -107,24 +107,18 @@ namespace Game.Tests
 		{
 			return () =>
 			{
-				QuestCollection quests = new QuestCollection();
-				foreach (string name in QuestContent.Quests)
-				{
-					quests.Add(name, new Quest(name));
-				}
-
+				QuestData data = QuestContent.Create();
 				foreach (string name in new List<string>(more) { "actOne", "actTwo" })
 				{
-					quests.Add(name, new Quest(name));
+					data.QuestCollection.Add(name, new Quest(name));
 				}
 
-				GraphCollection graphs = new GraphCollection();
-				graphs.Add("Acts", new QuestGraph("Acts", new List<QuestGraphContainer>
+				data.GraphCollection.Add("Acts", new QuestGraph("Acts", new List<QuestGraphContainer>
 				{
 					new QuestGraphContainer("actOne", new List<int> { 1 }),
 					new QuestGraphContainer("actTwo", new List<int>()),
 				}, 0, -1));
-				EngineHost.RegisterResource(QuestContent.Path, QuestData.Create(quests, graphs));
+				EngineHost.RegisterResource(QuestContent.Path, data);
 			};
 		}
 
