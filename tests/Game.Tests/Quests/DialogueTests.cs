@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using DialoguerEditor;
+using Host;
 using Quests;
 using SmartLocalization;
 using TMPro;
@@ -94,38 +95,24 @@ namespace Game.Tests.Quests
 		}
 
 		[Fact]
-		public void AQuestTextGoesOnWithTheFirstChoiceWhoseQuestHoldsElseWithItsFirstChoice()
+		public void TheQuestTestDialogueTakesTheBranchItsQuestSaysAndSetsItsQuest()
 		{
-			QuestsRig.Fresh();
-			QuestsRig.Load(QuestsRig.Quests(new string[0]),
-				QuestsRig.Dialogue("Test",
-					new DialogueEditorPhaseObject
-					{
-						type = DialogueEditorPhaseTypes.BranchedQuestTextPhase,
-						text = "Where to?",
-						choices = new List<string> { "Anywhere", "To the fox", "To the key" },
-						questTypes = new List<DialogueEditorQuestTypes> { DialogueEditorQuestTypes.Condition, DialogueEditorQuestTypes.Condition, DialogueEditorQuestTypes.Condition },
-						questStatuses = new List<Quest.QuestStatus> { Quest.QuestStatus.Completed, Quest.QuestStatus.Completed, Quest.QuestStatus.Completed },
-						questNames = new List<string> { "", "wKeyPuzzleDone", "wKeyClaim" },
-						graphNames = new List<string> { "", "Western Zone", "Western Zone" },
-						outs = new List<int> { 1, 2, 3 }
-					},
-					QuestsRig.Text("Anywhere it is.", 4),
-					QuestsRig.Text("The fox waits west.", 4),
-					QuestsRig.Text("The key lies in the cave.", 4),
-					QuestsRig.End()));
-			var lines = new List<string>();
-			Dialoguer.events.onTextPhase += data =>
+			using (MenusRig.BootToMainMenu())
 			{
-				lines.Add(data.RawText);
-				Dialoguer.ContinueDialogue();
-			};
+				var lines = new List<string>();
+				Dialoguer.events.onTextPhase += data =>
+				{
+					lines.Add(data.RawText);
+					Dialoguer.ContinueDialogue();
+				};
 
-			Dialoguer.StartDialogue(DialoguerDialogues.Test);
-			QuestManager.Continue("Western Zone", "wKeyPuzzleDone");
-			Dialoguer.StartDialogue(DialoguerDialogues.Test);
+				Dialoguer.StartDialogue(DialoguerDialogues.QuestTest);
+				Assert.True(QuestManager.IsOn(DialogueContent.TestedGraph, DialogueContent.TestedQuest));
+				Dialoguer.StartDialogue(DialoguerDialogues.QuestTest);
 
-			Assert.Equal(new[] { "Where to?", "Anywhere it is.", "Where to?", "The fox waits west." }, lines);
+				Assert.Equal(new[] { DialogueContent.QuestTestLine, DialogueContent.NotDoneLine, DialogueContent.QuestTestLine, DialogueContent.DoneLine }, lines);
+				Assert.Empty(EngineHost.Exceptions);
+			}
 		}
 	}
 }
