@@ -5,7 +5,8 @@ namespace Host
 {
 	/// <summary>
 	/// "IntroCave": the first level, where a new game starts: its floor, the spawn point a new game
-	/// places the player at and the exit to the overworld (level content is not written).
+	/// places the player at, the exit to the overworld and the respawn height (level content is not
+	/// written).
 	/// </summary>
 	public static class IntroCaveScene
 	{
@@ -38,6 +39,18 @@ namespace Host
 			exitVolume.size = new Vector3(8f, 4f, 2f);
 			exitVolume.isTrigger = true;
 			exit.AddComponent<SceneSwitcher>();
+			Respawn(root.transform);
+		}
+
+		/// <summary>
+		/// The height band the player is kept in: out of it (off the floor, falling), the player is
+		/// respawned at the closest unlocked shrine.
+		/// </summary>
+		public static void Respawn(Transform parent)
+		{
+			GameObject respawn = new GameObject("RespawnHeight");
+			respawn.transform.SetParent(parent, false);
+			respawn.AddComponent<RespawnHeight>();
 		}
 
 		/// <summary>A solid floor under <paramref name="parent"/>, its top face at <paramref name="height"/>.</summary>

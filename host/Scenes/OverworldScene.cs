@@ -5,8 +5,8 @@ namespace Host
 {
 	/// <summary>
 	/// "overworld": the open world the intro cave leads out to, where the game may be saved: its
-	/// ground and the volumes of its areas, which a player entering unlocks (the world's pieces are
-	/// level content).
+	/// ground, the volumes of its areas, which a player entering unlocks, and the respawn height
+	/// (the world's pieces are level content).
 	/// </summary>
 	public static class OverworldScene
 	{
@@ -18,6 +18,7 @@ namespace Host
 			IntroCaveScene.Floor(root.transform, 0f, 600f);
 			AreaVolume(root.transform, AreaContent.Areas[0], new Vector3(0f, 5f, 0f));
 			AreaVolume(root.transform, AreaContent.Areas[2], new Vector3(120f, 5f, 0f));
+			IntroCaveScene.Respawn(root.transform);
 		}
 
 		/// <summary>The volume of <paramref name="area"/>, 80 units wide around <paramref name="center"/>.</summary>

@@ -87,23 +87,30 @@ namespace Game.Tests.Worlds
 		}
 
 		[Fact]
-		public void FallingOutOfTheWorldRespawnsAtTheNearestUnlockedShrine()
+		public void FallingOffTheOverworldRespawnsAtTheNearestUnlockedShrine()
 		{
-			var near = new SpawnPoint("nearShrine", new Vector3(10f, 2f, 0f), Quaternion.identity, "overworld") { Available = false };
-			var far = new SpawnPoint("farShrine", new Vector3(120f, 2f, 0f), Quaternion.identity, "overworld");
-			var respawns = 0;
-			Scene(() => PlayerRig.Levels(near, far), () => new GameObject("Respawner").AddComponent<RespawnHeight>());
-			Teleporter.Instance.OnRespawn += () => respawns++;
+			using (new StartRun())
+			{
+				SaveRun.ToMainMenu();
+				SaveRun.ToOverworld();
+				player = global::Player.Instance;
+				var respawns = 0;
+				Teleporter.Instance.OnRespawn += () => respawns++;
 
-			player.Teleport(new Vector3(0f, -600f, 0f), global::Player.TeleportMode.Point);
-			Engine.RunUntil(() => Respawner.IsRespawning, 1f, "respawning");
-			Engine.RunUntil(() => !Respawner.IsRespawning, 6f, "respawned");
+				// By the ground's north edge, stepping off it (left of the camera, which looks east):
+				// the north shrine, still locked, is the nearest.
+				player.Teleport(new Vector3(0f, 1f, 296f), global::Player.TeleportMode.Point);
+				EngineHost.HoldKey(KeyCode.A);
+				Engine.RunUntil(() => Respawner.IsRespawning, 40f, "fell off the ground and out of the height band");
+				EngineHost.ReleaseKey(KeyCode.A);
+				Engine.RunUntil(() => !Respawner.IsRespawning, 6f, "respawned");
 
-			Assert.Equal(1, respawns);
-			Assert.True(Vector3.Distance(player.transform.position, new Vector3(120f, 0.8f, 0f)) < 0.1f, "at " + player.transform.position);
-			Assert.True(player.IsInState("Grounded") && player.enabled && player.AllowInput);
-			Assert.False(ScreenFade.MainFadeIsFaded());
-			Assert.True(camera.IsInState("Grounded") && camera.enabled);
+				Assert.Equal(1, respawns);
+				Assert.True(Vector3.Distance(player.transform.position, new Vector3(0f, PlayerPrefab.StandingHeight, 0f)) < 0.1f, "at " + player.transform.position);
+				Assert.True(player.IsInState("Grounded") && player.enabled && player.AllowInput);
+				Assert.False(ScreenFade.MainFadeIsFaded());
+				Assert.Empty(EngineHost.Exceptions);
+			}
 		}
 
 		[Fact]
