@@ -7,7 +7,8 @@ namespace Host
 {
 	/// <summary>
 	/// The game's audio: the main mixer (its snapshots, groups and the exposed volumes the settings
-	/// set) and the sound groups and playlists of the Master Audio object.
+	/// set), the sound groups and playlists of the Master Audio object, and the zone-mapped sound
+	/// families.
 	/// </summary>
 	public static class AudioContent
 	{
@@ -35,6 +36,16 @@ namespace Host
 			"sfx_WAV_wind_clouds_exit",
 		};
 
+		/// <summary>The dialogue box's sounds (zone-mapped families).</summary>
+		public const string DialogueProgressSound = "DialogueProgress";
+		public const string DialogueEndSound = "DialogueEnd";
+
+		/// <summary>
+		/// The zone-mapped sound families: in every music zone, each plays the sound group of its own
+		/// name (registered with the others).
+		/// </summary>
+		public static readonly string[] ZoneSoundFamilies = { DialogueProgressSound, DialogueEndSound };
+
 		/// <summary>The playlists the code changes to by name.</summary>
 		public static readonly string[] Playlists = { "Silence" };
 
@@ -47,6 +58,7 @@ namespace Host
 				new Dictionary<string, float> { { MasterVolume, 0f }, { MusicVolume, 0f }, { SfxVolume, 0f }, { AmbienceVolume, 0f } });
 
 			MasterAudioHost.RegisterSoundGroups(SoundGroups);
+			MasterAudioHost.RegisterSoundGroups(ZoneSoundFamilies);
 			foreach (string playlist in Playlists)
 			{
 				MasterAudioHost.RegisterPlaylist(playlist);

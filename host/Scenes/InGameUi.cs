@@ -13,9 +13,9 @@ namespace Host
 	/// The in-game interface a game session holds (kept across its levels, cleaned up when it ends):
 	/// the UI's event system; the pause menu (the system pause: Resume, Options, Save, Main menu) on
 	/// its pausing screen stack, with the options screens and a modal box; the light pause screen;
-	/// the in-game menu with the map (the in-game pause), its areas and the player's marker; and the
-	/// HUD: the tutorial prompt with a button prompt layout for each part, the area banner, the
-	/// compass strip and needle, and the notification pop-up.
+	/// the in-game menu with the map (the in-game pause), its areas and the player's marker; the
+	/// dialogue box; and the HUD: the tutorial prompt with a button prompt layout for each part,
+	/// the area banner, the compass strip and needle, and the notification pop-up.
 	/// </summary>
 	public static class InGameUi
 	{
@@ -58,6 +58,7 @@ namespace Host
 			Fields.Set(root.AddComponent<LitePause>(), "screen", litePause);
 
 			BuildInGameMenu(root.transform, areas);
+			BuildDialogueBox(root.transform);
 			BuildTutorialPrompt(root.transform);
 			BuildAreaBanner(root.transform);
 			BuildCompass(root.transform, view);
@@ -161,6 +162,23 @@ namespace Host
 			menu.screens.Add(mapScreen);
 			menu.ShowOnStart = mapScreen;
 			menu.firstButton = back.gameObject;
+		}
+
+		/// <summary>
+		/// The dialogue box: its progress and end sounds (zone-mapped families, see
+		/// <see cref="AudioContent.ZoneSoundFamilies"/>) and its text, written by the typewriter
+		/// animator.
+		/// </summary>
+		public static DialogueBox BuildDialogueBox(Transform root)
+		{
+			GameObject box = MenuParts.Rect("DialogueBox", root, 0f, -380f, 1200f, 200f);
+			DialogueBox dialogueBox = box.AddComponent<DialogueBox>();
+			Fields.Set(dialogueBox, "progressAudioGroupName", AudioContent.DialogueProgressSound);
+			Fields.Set(dialogueBox, "endAudioGroupName", AudioContent.DialogueEndSound);
+			GameObject text = MenuParts.Rect("Text", box.transform, 0f, 0f, 1100f, 160f);
+			TextMeshProUGUI line = text.AddComponent<TextMeshProUGUI>();
+			Fields.Set(text.AddComponent<TypewriterTextAnimator>(), "label", line);
+			return dialogueBox;
 		}
 
 		/// <summary>

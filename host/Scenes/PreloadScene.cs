@@ -9,7 +9,7 @@ namespace Host
 {
 	/// <summary>
 	/// "preload": SysInit with its settings defaults, the Master Audio object (inactive until the
-	/// boot enables it) and its playlist controllers, the object pool, the in-game screenshotter
+	/// boot enables it) with the zone-sound map and its playlist controllers, the object pool, the in-game screenshotter
 	/// (kept across scenes, F5 or the d-pad down), the mixer manager (the main mixer, for the volume
 	/// sliders), the debug console, and the preload screen (Preloader, PreloadScreen and the loading
 	/// bar).
@@ -64,14 +64,16 @@ namespace Host
 		}
 
 		/// <summary>
-		/// The Master Audio object and the playlist controllers SetupPlaylists hands out, all kept
-		/// across scenes and inactive until the boot enables them; returns the controllers' objects.
+		/// The Master Audio object (with the zone-sound map) and the playlist controllers
+		/// SetupPlaylists hands out, all kept across scenes and inactive until the boot enables them;
+		/// returns the controllers' objects.
 		/// </summary>
 		private static List<GameObject> BuildMasterAudio(out MasterAudio masterAudio)
 		{
 			GameObject masterAudioObject = new GameObject("MasterAudio");
 			masterAudioObject.SetActive(false);
 			masterAudio = masterAudioObject.AddComponent<MasterAudio>();
+			BuildZoneSounds(masterAudioObject);
 			Object.DontDestroyOnLoad(masterAudioObject);
 
 			List<GameObject> controllers = new List<GameObject>();
@@ -86,6 +88,34 @@ namespace Host
 			}
 
 			return controllers;
+		}
+
+		/// <summary>
+		/// The zone-sound map on <paramref name="masterAudioObject"/>: each of
+		/// <see cref="AudioContent.ZoneSoundFamilies"/> plays the sound group of its name in every
+		/// music zone.
+		/// </summary>
+		public static MasterAudioExtensions BuildZoneSounds(GameObject masterAudioObject)
+		{
+			MasterAudioExtensions.ZoneMappedSound[] mapped = new MasterAudioExtensions.ZoneMappedSound[AudioContent.ZoneSoundFamilies.Length];
+			for (int i = 0; i < mapped.Length; i++)
+			{
+				MasterAudioExtensions.ZoneSound[] variations = new MasterAudioExtensions.ZoneSound[(int)MusicHandler.MusicZone.COUNT];
+				for (int zone = 0; zone < variations.Length; zone++)
+				{
+					object sound = new MasterAudioExtensions.ZoneSound();
+					Fields.Set(sound, "zone", (MusicHandler.MusicZone)zone);
+					Fields.Set(sound, "soundName", AudioContent.ZoneSoundFamilies[i]);
+					variations[zone] = (MasterAudioExtensions.ZoneSound)sound;
+				}
+
+				object family = new MasterAudioExtensions.ZoneMappedSound();
+				Fields.Set(family, "familyName", AudioContent.ZoneSoundFamilies[i]);
+				Fields.Set(family, "variations", variations);
+				mapped[i] = (MasterAudioExtensions.ZoneMappedSound)family;
+			}
+
+			return Fields.Set(masterAudioObject.AddComponent<MasterAudioExtensions>(), "mappedSounds", mapped);
 		}
 
 		private static void BuildScreen(SysInit sysInit)

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using DialoguerEditor;
+using Host;
 using Quests;
 using SmartLocalization;
 using TMPro;
@@ -32,8 +33,9 @@ namespace Game.Tests.Quests
 			TextMeshProUGUI line = null;
 			Engine.Build(() =>
 			{
-				QuestsRig.ZoneSounds("DialogueProgress", "DialogueEnd");
-				box = QuestsRig.DialogueBox(out line);
+				QuestsRig.ZoneSounds();
+				box = InGameUi.BuildDialogueBox(null);
+				line = box.GetComponentInChildren<TextMeshProUGUI>();
 				GameObject debug = new GameObject("Dialogue Tester");
 				list = debug.AddComponent<Dropdown>();
 				debug.AddComponent<ListAllDialogues>();
@@ -72,8 +74,9 @@ namespace Game.Tests.Quests
 			TextMeshProUGUI line = null;
 			Engine.Build(() =>
 			{
-				QuestsRig.ZoneSounds("DialogueProgress", "DialogueEnd");
-				box = QuestsRig.DialogueBox(out line);
+				QuestsRig.ZoneSounds();
+				box = InGameUi.BuildDialogueBox(null);
+				line = box.GetComponentInChildren<TextMeshProUGUI>();
 			});
 			Engine.Run(0.1f);
 

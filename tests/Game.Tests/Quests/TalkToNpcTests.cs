@@ -60,8 +60,9 @@ namespace Game.Tests.Quests
 			Engine.Build(() =>
 			{
 				PlayerRig.Ground(Vector3.zero, new Vector3(100f, 1f, 100f));
-				QuestsRig.ZoneSounds("DialogueProgress", "DialogueEnd");
-				box = QuestsRig.DialogueBox(out line);
+				QuestsRig.ZoneSounds();
+				box = InGameUi.BuildDialogueBox(null);
+				line = box.GetComponentInChildren<TextMeshProUGUI>();
 				GameObject npc = PlayerRig.TriggerBox("Fox", new Vector3(0f, 1f, 4f), new Vector3(3f, 2f, 3f));
 				foxAnimator = npc.AddComponent<Animator>();
 				SpeakingNPC fox = npc.AddComponent<SpeakingNPC>();

@@ -1,14 +1,14 @@
 using System.Collections.Generic;
 using DialoguerEditor;
+using Host;
 using Quests;
-using TMPro;
 using UnityEngine;
 
 namespace Game.Tests
 {
 	/// <summary>
 	/// What the quest and dialogue tests stand on: the services, quest data and dialogue data as the
-	/// boot leaves them, and the dialogue box as its prefab holds it.
+	/// boot leaves them, and the sounds the dialogue box plays.
 	/// </summary>
 	public static class QuestsRig
 	{
@@ -126,43 +126,15 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The scene's zone sounds: each family plays the sound group of the same name while no music
-		/// zone is entered.
+		/// The preload's Master Audio object with the host's zone-sound map, and the groups it plays;
+		/// call it inside Engine.Build.
 		/// </summary>
-		public static MasterAudioExtensions ZoneSounds(params string[] families)
+		public static void ZoneSounds()
 		{
-			var mapped = new MasterAudioExtensions.ZoneMappedSound[families.Length];
-			for (int i = 0; i < families.Length; i++)
-			{
-				object sound = new MasterAudioExtensions.ZoneSound();
-				Engine.Set(sound, "zone", MusicHandler.MusicZone.Silence);
-				Engine.Set(sound, "soundName", families[i]);
-				object family = new MasterAudioExtensions.ZoneMappedSound();
-				Engine.Set(family, "familyName", families[i]);
-				Engine.Set(family, "variations", new[] { (MasterAudioExtensions.ZoneSound)sound });
-				mapped[i] = (MasterAudioExtensions.ZoneMappedSound)family;
-			}
-
-			DarkTonic.MasterAudio.MasterAudioHost.RegisterSoundGroups(families);
-			new GameObject("MasterAudio").AddComponent<DarkTonic.MasterAudio.MasterAudio>();
-			MasterAudioExtensions sounds = new GameObject("Zone Sounds").AddComponent<MasterAudioExtensions>();
-			Engine.Set(sounds, "mappedSounds", mapped);
-			return sounds;
-		}
-
-		/// <summary>The dialogue box as its prefab holds it: the box and, on its text, the text animator.</summary>
-		public static DialogueBox DialogueBox(out TextMeshProUGUI line)
-		{
-			GameObject box = new GameObject("Dialogue Box");
-			DialogueBox dialogueBox = box.AddComponent<DialogueBox>();
-			Engine.Set(dialogueBox, "progressAudioGroupName", "DialogueProgress");
-			Engine.Set(dialogueBox, "endAudioGroupName", "DialogueEnd");
-			GameObject text = new GameObject("Text");
-			text.transform.SetParent(box.transform, false);
-			line = text.AddComponent<TextMeshProUGUI>();
-			TypewriterTextAnimator animator = text.AddComponent<TypewriterTextAnimator>();
-			Engine.Set(animator, "label", line);
-			return dialogueBox;
+			GameObject masterAudio = new GameObject("MasterAudio");
+			masterAudio.AddComponent<DarkTonic.MasterAudio.MasterAudio>();
+			PreloadScene.BuildZoneSounds(masterAudio);
+			DarkTonic.MasterAudio.MasterAudioHost.RegisterSoundGroups(AudioContent.ZoneSoundFamilies);
 		}
 	}
 }
