@@ -14,8 +14,9 @@ namespace Host
 	/// the UI's event system; the pause menu (the system pause: Resume, Options, Save, Main menu) on
 	/// its pausing screen stack, with the options screens and a modal box; the light pause screen;
 	/// the in-game menu with the map (the in-game pause), its areas and the player's marker; the
-	/// dialogue box; and the HUD: the tutorial prompt with a button prompt layout for each part,
-	/// the area banner, the compass strip and needle, and the notification pop-up.
+	/// dialogue box; and the HUD: the interaction prompt, the tutorial prompt with a button prompt
+	/// layout for each part, the area banner, the compass strip and needle, and the notification
+	/// pop-up.
 	/// </summary>
 	public static class InGameUi
 	{
@@ -32,6 +33,7 @@ namespace Host
 		public const string ShowTrigger = "Show";
 		public const string HideTrigger = "Hide";
 		public const string DiscoveredTrigger = "Discovered";
+		public const string InstantHideTrigger = "InstantHide";
 
 		/// <summary>
 		/// Builds the in-game interface. <paramref name="view"/> is the transform the compass
@@ -59,6 +61,7 @@ namespace Host
 
 			BuildInGameMenu(root.transform, areas);
 			BuildDialogueBox(root.transform);
+			BuildInteractionPrompt(root.transform);
 			BuildTutorialPrompt(root.transform);
 			BuildAreaBanner(root.transform);
 			BuildCompass(root.transform, view);
@@ -179,6 +182,30 @@ namespace Host
 			TextMeshProUGUI line = text.AddComponent<TextMeshProUGUI>();
 			Fields.Set(text.AddComponent<TypewriterTextAnimator>(), "label", line);
 			return dialogueBox;
+		}
+
+		/// <summary>
+		/// The interaction prompt: the plate (its show and hide triggers and its canvas group) with
+		/// the interact button's image and the act's text, in a canvas group that cinematics fade.
+		/// </summary>
+		public static InteractionElement BuildInteractionPrompt(Transform root)
+		{
+			GameObject prompt = MenuParts.Rect("InteractionPrompt", root, 0f, -200f, 400f, 60f);
+			CanvasGroup cinematicGroup = prompt.AddComponent<CanvasGroup>();
+			GameObject plate = MenuParts.Rect("Plate", prompt.transform, 0f, 0f, 400f, 60f);
+			CanvasGroup group = plate.AddComponent<CanvasGroup>();
+			Animator animator = plate.AddComponent<Animator>();
+			animator.runtimeAnimatorController = EngineHost.CreateAnimatorController("InteractionPrompt");
+			MenuParts.Rect("Icon", plate.transform, -160f, 0f, 50f, 50f).AddComponent<Image>();
+			MenuParts.Rect("Text", plate.transform, 40f, 0f, 300f, 50f).AddComponent<TextMeshProUGUI>();
+
+			InteractionElement element = plate.AddComponent<InteractionElement>();
+			Fields.Set(element, "show", MenuParts.Trigger(animator, ShowTrigger));
+			Fields.Set(element, "hide", MenuParts.Trigger(animator, HideTrigger));
+			Fields.Set(element, "instantHide", MenuParts.Trigger(animator, InstantHideTrigger));
+			Fields.Set(element, "canvasGroup", group);
+			Fields.Set(element, "cinematicCanvasGroup", cinematicGroup);
+			return element;
 		}
 
 		/// <summary>

@@ -106,11 +106,7 @@ namespace Game.Tests.Players
 				Interactions.Interaction interaction = activator.Interaction;
 				interaction.Act = "Activate";
 				Engine.Set(activator, "interaction", interaction);
-
-				GameObject plate = new GameObject("Interaction prompt");
-				new GameObject("Icon").AddComponent<UnityEngine.UI.Image>().transform.SetParent(plate.transform, false);
-				new GameObject("Text").AddComponent<TMPro.TextMeshProUGUI>().transform.SetParent(plate.transform, false);
-				prompt = plate.AddComponent<InteractionElement>();
+				prompt = InGameUi.BuildInteractionPrompt(null);
 			});
 			prompt.OnShow += () => shown.Add(prompt.GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
 			prompt.OnHide += () => shown.Add("hidden");
