@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using DarkTonic.MasterAudio;
 using DialoguerEditor;
 using Host;
@@ -112,6 +113,51 @@ namespace Game.Tests.Quests
 			Assert.Contains("DialogueProgress", MasterAudioHost.PlayedSounds);
 			Assert.Contains("DialogueEnd", MasterAudioHost.PlayedSounds);
 			Assert.Empty(EngineHost.Exceptions);
+		}
+
+		[Fact]
+		public void InANewGameAnNpcOfTheCaveShowsItsPromptThenItsLinesOneByOneAndGivesControlBack()
+		{
+			System.Action level = () =>
+			{
+				SpeakingNPC fox = PlayerRig.TriggerBox("Fox", MenusRig.AheadOfSpawn(4f), new Vector3(3f, 2f, 3f)).AddComponent<SpeakingNPC>();
+				Engine.Set(fox, "interaction", new Interactions.Interaction("Talk"));
+				fox.Options.Add(NpcRig.Option((DialoguerDialogues)0, "tutorialFinish"));
+			};
+			using (MenusRig.StartSession(level, () => QuestsRig.Dialogues(QuestsRig.Dialogue("Fox", QuestsRig.Text("Hello, traveller.", 1), QuestsRig.Text("The way out is ahead.", 2), QuestsRig.End()))))
+			{
+				Player player = Player.Instance;
+				TextMeshProUGUI prompt = Object.FindObjectOfType<InteractionElement>().GetComponentInChildren<TextMeshProUGUI>();
+				DialogueBox box = Object.FindObjectOfType<DialogueBox>();
+				TextMeshProUGUI line = box.GetComponentInChildren<TextMeshProUGUI>();
+
+				EngineHost.HoldKey(KeyCode.W);
+				Engine.RunUntil(() => player.HasInteraction(), 3f, "the player walked up to the fox");
+				EngineHost.ReleaseKey(KeyCode.W);
+				Assert.Equal("Talk", prompt.text);
+				Engine.Run(0.2f);
+				EngineHost.PressKey(KeyCode.E);
+				Engine.RunUntil(() => box.IsShowing, 1f, "the dialogue box shown");
+				Assert.False(player.AllowInput);
+
+				var shown = new List<string>();
+				Engine.RunUntil(() =>
+				{
+					if (shown.Count == 0 || shown[shown.Count - 1] != line.text)
+					{
+						shown.Add(line.text);
+					}
+
+					return !box.IsShowing;
+				}, 20f, "the talk ended");
+				Assert.Contains("Hello", shown);
+				Assert.True(shown.IndexOf("Hello, traveller.") < shown.IndexOf("The way out is ahead."));
+				Assert.Equal(new[] { "DialogueProgress", "DialogueEnd" }, MasterAudioHost.PlayedSounds.Where(sound => sound.StartsWith("Dialogue")));
+
+				Engine.Run(0.2f);
+				Assert.True(player.AllowInput);
+				Assert.Empty(EngineHost.Exceptions);
+			}
 		}
 	}
 }

@@ -16,9 +16,10 @@ namespace Game.Tests
 		/// <summary>
 		/// Forgets the registered services, the input sets (made again on their next use), the
 		/// quests' set-up promise, the screen fade's overlay (torn down with the engine), the
-		/// first-language flags and language listeners, the asset bundle manager's manifest and
-		/// bundles, that a session is going on, and each singleton's note that the application began
-		/// to quit (after which it answers no instance, which a later boot trips on).
+		/// zone-sound map, the first-language flags and language listeners, the asset bundle
+		/// manager's manifest and bundles, that a session is going on, and each singleton's note that
+		/// the application began to quit (after which it answers no instance, which a later boot
+		/// trips on).
 		/// </summary>
 		public static void Forget()
 		{
@@ -26,6 +27,7 @@ namespace Game.Tests
 			ActionSets.init = false;
 			Set(typeof(QuestManager), "initPromise", null);
 			Set(typeof(ScreenFade), "defaultFade", null);
+			Set(typeof(MasterAudioExtensions), "internalMappedSounds", null);
 			Set(typeof(LocalizationUtility), "<HasLoadedInitialLanguage>k__BackingField", false);
 			Set(typeof(LocalizationUtility), "hasSubscribed", false);
 			Set(typeof(LocalizationUtility), "OnLanguageChanged", null);

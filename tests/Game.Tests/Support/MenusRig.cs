@@ -29,12 +29,18 @@ namespace Game.Tests
 		/// Boots the game and starts a new game from the main menu, into its first level, as the
 		/// host holds them: the session's bootstrap with the player, the camera and the in-game
 		/// interface (the map of the host's areas), and the intro cave with what
-		/// <paramref name="level"/> adds to it.
+		/// <paramref name="level"/> adds to it; <paramref name="change"/> alters the game before it
+		/// boots (as <see cref="StartRun"/>'s).
 		/// </summary>
-		public static IDisposable StartSession(Action level = null)
+		public static IDisposable StartSession(Action level = null, Action change = null)
 		{
 			IDisposable run = BootToMainMenu(() =>
 			{
+				if (change != null)
+				{
+					change();
+				}
+
 				EngineHost.RegisterScene(IntroCaveScene.Name, scene =>
 				{
 					IntroCaveScene.Build(scene);

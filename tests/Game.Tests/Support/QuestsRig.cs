@@ -43,11 +43,16 @@ namespace Game.Tests
 			bool loaded = false;
 			QuestManager.LoadDefaultAsync().Done(data => loaded = true);
 			Engine.RunUntil(() => loaded, 1f, "quest data loaded");
+			Dialogues(dialogues);
+			Dialoguer.Initialize();
+		}
 
+		/// <summary>Registers the dialogue data (as the game ships it) holding <paramref name="dialogues"/>, in order.</summary>
+		public static void Dialogues(params DialogueEditorDialogueObject[] dialogues)
+		{
 			DialogueEditorMasterObjectWrapper wrapper = ScriptableObject.CreateInstance<DialogueEditorMasterObjectWrapper>();
 			wrapper.data = new DialogueEditorMasterObject { dialogues = new List<DialogueEditorDialogueObject>(dialogues) };
-			EngineHost.RegisterResource("dialoguer_data_object", wrapper);
-			Dialoguer.Initialize();
+			EngineHost.RegisterResource(DialogueContent.Path, wrapper);
 		}
 
 		/// <summary>Quest data: the quests (none begun) and graphs of quests by name, each leading to the next.</summary>
