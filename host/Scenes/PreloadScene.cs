@@ -9,10 +9,10 @@ namespace Host
 {
 	/// <summary>
 	/// "preload": SysInit with its settings defaults, the Master Audio object (inactive until the
-	/// boot enables it) with the zone-sound map and its playlist controllers, the object pool, the in-game screenshotter
-	/// (kept across scenes, F5 or the d-pad down), the mixer manager (the main mixer, for the volume
-	/// sliders), the debug console, and the preload screen (Preloader, PreloadScreen and the loading
-	/// bar).
+	/// boot enables it) with the zone-sound map and its playlist controllers, the object pool, the
+	/// in-game screenshotter (kept across scenes, F5 or the d-pad down), the mixer manager (the main
+	/// mixer, for the volume sliders), the debug console, and the preload screen (Preloader,
+	/// PreloadScreen and the loading bar).
 	/// </summary>
 	public static class PreloadScene
 	{
