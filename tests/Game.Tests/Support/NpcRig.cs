@@ -49,10 +49,10 @@ namespace Game.Tests
 		}
 
 		/// <summary>The scene's Master Audio object with its sound groups; call it inside Engine.Build.</summary>
-		public static void Sounds(params string[] groups)
+		public static GameObject Sounds(params string[] groups)
 		{
-			new GameObject("MasterAudio").AddComponent<MasterAudio>();
 			MasterAudioHost.RegisterSoundGroups(groups);
+			return new GameObject("MasterAudio", typeof(MasterAudio));
 		}
 
 		/// <summary>A mixer with the snapshots and exposed parameters named.</summary>
@@ -135,10 +135,7 @@ namespace Game.Tests
 			end.type = DialogueEditorPhaseTypes.EndPhase;
 			dialogue.phases.Add(end);
 
-			DialogueEditorMasterObjectWrapper data = ScriptableObject.CreateInstance<DialogueEditorMasterObjectWrapper>();
-			data.data = new DialogueEditorMasterObject();
-			data.data.dialogues.Add(dialogue);
-			EngineHost.RegisterResource("dialoguer_data_object", data);
+			QuestsRig.Dialogues(dialogue);
 			Dialoguer.Initialize();
 			return (DialoguerDialogues)0;
 		}

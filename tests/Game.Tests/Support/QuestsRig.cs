@@ -136,10 +136,7 @@ namespace Game.Tests
 		/// </summary>
 		public static void ZoneSounds()
 		{
-			GameObject masterAudio = new GameObject("MasterAudio");
-			masterAudio.AddComponent<DarkTonic.MasterAudio.MasterAudio>();
-			PreloadScene.BuildZoneSounds(masterAudio);
-			DarkTonic.MasterAudio.MasterAudioHost.RegisterSoundGroups(AudioContent.ZoneSoundFamilies);
+			PreloadScene.BuildZoneSounds(NpcRig.Sounds(AudioContent.ZoneSoundFamilies));
 		}
 	}
 }
