@@ -1,30 +1,25 @@
 using System;
 using System.Globalization;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 namespace Host
 {
 	/// <summary>
 	/// The start: does the engine's part (registers the scenes and data the game loads) and runs
 	/// the stand-in player loop from the game's first scene, printing the game's log. Standard input
-	/// is the keyboard: each line names a key pressed for one frame (the engine's key names, such as
-	/// Return, Escape, DownArrow), "wait S" lets S game seconds pass.
+	/// is the keyboard and the window, read from the first frame on: each line names a key pressed
+	/// for one frame (the engine's key names, such as Return, Escape, DownArrow), "type TEXT" types
+	/// TEXT, "unfocus" and "focus" take the window's focus away and give it back, "wait S" lets S
+	/// game seconds pass (the boot too).
 	/// </summary>
 	public static class Program
 	{
-		/// <summary>Game seconds the boot may take to reach the main menu before input is read.</summary>
-		private const float BootSeconds = 60f;
-
 		public static int Main(string[] args)
 		{
 			EngineHost.LogWriter = Console.Out;
 			HostGame.ResetAll();
 			HostGame.Register();
 			EngineHost.StartGame(HostGame.FirstScene);
-			// The menu takes input once the level load is over and its event system has selected.
-			EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "mainmenu" && !Teleporter.Instance.IsLoading, BootSeconds);
-			EngineHost.Step(2);
 
 			string line;
 			while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
@@ -45,6 +40,20 @@ namespace Host
 			if (line.StartsWith("wait ", StringComparison.Ordinal))
 			{
 				EngineHost.Run(float.Parse(line.Substring(5), CultureInfo.InvariantCulture));
+				return;
+			}
+
+			if (line.StartsWith("type ", StringComparison.Ordinal))
+			{
+				EngineHost.TypeText(line.Substring(5));
+				EngineHost.Step(2);
+				return;
+			}
+
+			if (line == "unfocus" || line == "focus")
+			{
+				EngineHost.SetFocus(line == "focus");
+				EngineHost.Step(2);
 				return;
 			}
 

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using InControl;
 using UnityEngine;
 using UnityEngine.UI;
@@ -7,7 +8,8 @@ namespace Host
 	/// <summary>
 	/// The debug console ("__CLog"), kept for the whole run from the boot on: its canvas and panel
 	/// (hidden until the console key toggles it), the output, its scroll bar, the command field, the
-	/// command buttons and the commands it registers.
+	/// command buttons and the commands it registers. The host has no screen: what the open console
+	/// shows (the commands' answers, and the log while it is open) is printed with the game's log.
 	/// </summary>
 	public static class ConsolePrefab
 	{
@@ -45,7 +47,17 @@ namespace Host
 			log.canvas = canvas;
 			log.defaultSelection = input;
 			root.AddComponent<CLogInitializer>();
+			log.OnLog += entry => Show(log, entry);
 			return log;
+		}
+
+		/// <summary>Prints a line the open console shows, without its colour tags.</summary>
+		private static void Show(CLog log, CLogEntry entry)
+		{
+			if (log.logPanel.alpha > 0f && EngineHost.LogWriter != null)
+			{
+				EngineHost.LogWriter.WriteLine("console: " + Regex.Replace(entry.text, "<[^>]*>", string.Empty));
+			}
 		}
 
 		/// <summary>The prefab of a command's button: a button and its label.</summary>

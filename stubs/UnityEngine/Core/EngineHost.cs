@@ -1,6 +1,7 @@
 // Part of the engine stand-in (UnityEngine): THE HOST'S CONTROLS. The members that only the host
 // (host/) and tests call: reset the engine, register what the built game would hold (scenes,
-// Resources, asset bundles, prefabs), run frames, press keys. The game's own code never calls these.
+// Resources, asset bundles, prefabs), run frames, press keys, type text. The game's own code never
+// calls these.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -285,6 +286,12 @@ namespace UnityEngine
 		public static void PressKey(KeyCode key)
 		{
 			Input.Press(key);
+		}
+
+		/// <summary>Types <paramref name="text"/> on the next frame (Input.inputString), as the keyboard would.</summary>
+		public static void TypeText(string text)
+		{
+			Input.Type(text);
 		}
 
 		public static void HoldKey(KeyCode key)

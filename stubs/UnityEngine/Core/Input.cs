@@ -1,5 +1,5 @@
-// Part of the engine stand-in (UnityEngine): the legacy input: keys, mouse buttons and axes as the
-// host or a test sets them (see EngineHost).
+// Part of the engine stand-in (UnityEngine): the legacy input: keys, mouse buttons, axes and typed
+// text as the host or a test sets them (see EngineHost).
 using System;
 using System.Collections.Generic;
 
@@ -16,10 +16,14 @@ namespace UnityEngine
 		private static readonly HashSet<KeyCode> pressNext = new HashSet<KeyCode>();
 		private static readonly HashSet<KeyCode> releaseNext = new HashSet<KeyCode>();
 		private static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+		private static string typeNext = string.Empty;
 
 		public static Vector3 mousePosition { get; internal set; }
 
 		public static Vector2 mouseScrollDelta { get; internal set; }
+
+		/// <summary>The characters typed this frame.</summary>
+		public static string inputString { get; private set; } = string.Empty;
 
 		public static bool anyKey
 		{
@@ -162,6 +166,11 @@ namespace UnityEngine
 			releaseNext.Add(key);
 		}
 
+		internal static void Type(string text)
+		{
+			typeNext += text;
+		}
+
 		internal static void SetAxis(string name, float value)
 		{
 			axes[name] = value;
@@ -191,6 +200,8 @@ namespace UnityEngine
 			}
 
 			pressNext.Clear();
+			inputString = typeNext;
+			typeNext = string.Empty;
 			mouseScrollDelta = Vector2.zero;
 		}
 
@@ -202,6 +213,8 @@ namespace UnityEngine
 			pressNext.Clear();
 			releaseNext.Clear();
 			axes.Clear();
+			typeNext = string.Empty;
+			inputString = string.Empty;
 			mousePosition = Vector3.zero;
 			mouseScrollDelta = Vector2.zero;
 		}

@@ -1,7 +1,8 @@
 // Part of the engine stand-in (UnityEngine.UI): a text field. It keeps its text (a change raises
 // onValueChanged and shows it in the text component). Activating focuses it on the next frame;
-// while focused and selected, Return ends the edit and Escape cancels it back to the text it had;
-// ending the edit (also by deselecting) raises onEndEdit. There is no typing: text is set by code.
+// while focused and selected, what is typed (Input.inputString) takes the place of the selected
+// text, Return ends the edit and Escape cancels it back to the text it had; ending the edit (also
+// by deselecting) raises onEndEdit.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -389,12 +390,20 @@ namespace UnityEngine.UI
 			}
 		}
 
-		/// <summary>While focused: Return (on a single line) ends the edit, Escape cancels it.</summary>
+		/// <summary>
+		/// While focused: what is typed replaces the selected text, Return (on a single line) ends
+		/// the edit, Escape cancels it.
+		/// </summary>
 		public virtual void OnUpdateSelected(BaseEventData eventData)
 		{
 			if (!isFocused)
 			{
 				return;
+			}
+
+			if (!m_ReadOnly && Input.inputString.Length > 0)
+			{
+				Insert(Input.inputString);
 			}
 
 			bool finish = false;
@@ -414,6 +423,15 @@ namespace UnityEngine.UI
 			}
 
 			eventData.Use();
+		}
+
+		/// <summary>Puts <paramref name="typed"/> in place of the selected text, the caret after it.</summary>
+		private void Insert(string typed)
+		{
+			int start = Mathf.Min(m_CaretPosition, m_CaretSelectPosition);
+			int end = Mathf.Max(m_CaretPosition, m_CaretSelectPosition);
+			text = m_Text.Substring(0, start) + typed + m_Text.Substring(end);
+			caretPosition = start + typed.Length;
 		}
 
 		public virtual void OnBeginDrag(PointerEventData eventData)
