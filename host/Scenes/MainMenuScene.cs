@@ -13,9 +13,9 @@ namespace Host
 	/// (shown after the splash screen) and the main panel (Continue, New Game, Options, Exit); the
 	/// options screen leads to the gameplay (language, compass, invert), graphics (resolution,
 	/// fullscreen, vsync, shadow distance), audio (volumes) and controls (bindings) screens. Cancel
-	/// goes back a screen, and each options screen's Back button saves what changed. The canvas also
-	/// holds the modal box, the loading icon, and the reset of the world's areas a new or continued
-	/// game starts from.
+	/// goes back a screen, and each options screen's Back button saves what changed, as does cancel
+	/// on its slider or toggle. The canvas also holds the modal box, the loading icon, and the reset
+	/// of the world's areas a new or continued game starts from.
 	/// </summary>
 	public static class MainMenuScene
 	{

@@ -92,13 +92,19 @@ namespace Host
 			return button;
 		}
 
-		/// <summary>An option row at <paramref name="row"/>: its localized label and a control of type <typeparamref name="T"/> beside it.</summary>
+		/// <summary>
+		/// An option row at <paramref name="row"/>: its localized label and a control of type
+		/// <typeparamref name="T"/> beside it, whose option item saves the row's screen on cancel
+		/// when it changed.
+		/// </summary>
 		public static T Control<T>(string name, Transform row, string key) where T : Selectable
 		{
 			Label("Label", row, key, -150f, 0f);
 			GameObject ui = Rect(name, row, 100f, 0f);
 			ui.AddComponent<Image>();
-			return ui.AddComponent<T>();
+			T control = ui.AddComponent<T>();
+			ui.AddComponent<OptionMenuItem>().Parent = row.GetComponentInParent<MenuScreen>();
+			return control;
 		}
 
 		/// <summary>An option row (the setter's object) at row <paramref name="row"/>.</summary>
