@@ -82,5 +82,23 @@ namespace Game.Tests.Menus
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}
+
+		[Fact]
+		public void CancelOnAChangedVolumeSliderStoresTheVolume()
+		{
+			using (MenusRig.BootToMainMenu())
+			{
+				foreach (KeyCode key in new[] { KeyCode.Return, KeyCode.DownArrow, KeyCode.Return, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return, KeyCode.LeftArrow })
+				{
+					MenusRig.Press(key);
+				}
+
+				Assert.Equal("Slider", MenusRig.Selected);
+				Assert.Contains("master = 1", MenusRig.ConfigText);
+				MenusRig.Press(KeyCode.Escape);
+				Assert.Contains("master = 0.9", MenusRig.ConfigText);
+				Assert.Empty(EngineHost.Exceptions);
+			}
+		}
 	}
 }

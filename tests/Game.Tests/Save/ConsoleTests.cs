@@ -65,5 +65,26 @@ namespace Game.Tests.Save
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}
+
+		[Fact]
+		public void TextTypedIntoTheOpenConsoleRunsAsACommandOnReturn()
+		{
+			using (MenusRig.BootToMainMenu())
+			{
+				EngineHost.PressKey(KeyCode.BackQuote);
+				Engine.RunUntil(() => Object.FindObjectOfType<CLogInput>().GetComponent<InputField>().isFocused, 1, "the console's command field focused");
+
+				EngineHost.TypeText("li");
+				EngineHost.Step();
+				EngineHost.TypeText("st");
+				MenusRig.Press(KeyCode.Return);
+				EngineHost.TypeText("frobnicate");
+				MenusRig.Press(KeyCode.Return);
+
+				Assert.Contains("dumpsave", Output);
+				Assert.Contains("Invalid Command: frobnicate", Output);
+				Assert.Empty(EngineHost.Exceptions);
+			}
+		}
 	}
 }
