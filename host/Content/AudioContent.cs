@@ -7,9 +7,9 @@ using UnityEngine.Audio;
 namespace Host
 {
 	/// <summary>
-	/// The game's audio: the main mixer (its snapshots, groups and the exposed volumes the settings
-	/// set), the sound groups and playlists of the Master Audio object, and the zone-mapped sound
-	/// families.
+	/// The game's audio: the main mixer (its snapshots, groups, the exposed volumes the settings
+	/// set and the one the code fades), the sound groups and playlists of the Master Audio object,
+	/// and the zone-mapped sound families.
 	/// </summary>
 	public static class AudioContent
 	{
@@ -17,6 +17,9 @@ namespace Host
 		public const string MusicVolume = "MusicVolume";
 		public const string SfxVolume = "SFXVolume";
 		public const string AmbienceVolume = "AmbienceVolume";
+
+		/// <summary>The volume the code fades by name (an activator's trigger, the intro's fade in).</summary>
+		public const string FadableVolume = "AAFadeble";
 
 		/// <summary>The main mixer (made by <see cref="Register"/>).</summary>
 		public static AudioMixer MainMixer { get; private set; }
@@ -108,7 +111,7 @@ namespace Host
 				"MainMixer",
 				new[] { "Standard", "InCloud" },
 				new[] { "Master", "Master/Music", "Master/SFX", "Master/Ambience" },
-				new Dictionary<string, float> { { MasterVolume, 0f }, { MusicVolume, 0f }, { SfxVolume, 0f }, { AmbienceVolume, 0f } });
+				new Dictionary<string, float> { { MasterVolume, 0f }, { MusicVolume, 0f }, { SfxVolume, 0f }, { AmbienceVolume, 0f }, { FadableVolume, 0f } });
 
 			MasterAudioHost.RegisterSoundGroups(SoundGroups);
 			MasterAudioHost.RegisterSoundGroups(ZoneSoundFamilies);

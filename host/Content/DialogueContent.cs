@@ -24,6 +24,12 @@ namespace Host
 
 		public static void Register()
 		{
+			EngineHost.RegisterResource(Path, Create());
+		}
+
+		/// <summary>A new copy of the data.</summary>
+		public static DialogueEditorMasterObjectWrapper Create()
+		{
 			DialogueEditorMasterObjectWrapper wrapper = ScriptableObject.CreateInstance<DialogueEditorMasterObjectWrapper>();
 			wrapper.name = Path;
 			wrapper.data = new DialogueEditorMasterObject();
@@ -32,7 +38,7 @@ namespace Host
 				wrapper.data.dialogues.Add(dialogue == DialoguerDialogues.QuestTest ? QuestTest() : Line(dialogue.ToString()));
 			}
 
-			EngineHost.RegisterResource(Path, wrapper);
+			return wrapper;
 		}
 
 		private static DialogueEditorDialogueObject Line(string name)

@@ -1,12 +1,14 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using WellFired;
 
 namespace Host
 {
 	/// <summary>
 	/// "IntroCave": the first level, where a new game starts: its floor, the spawn point a new game
-	/// places the player at, the exit to the overworld and the respawn height (level content is not
-	/// written).
+	/// places the player at, the exit to the overworld, the respawn height, the intro (its dialogue,
+	/// then its sequence) and the tutorial, with the triggers that start its jump and transform parts
+	/// on the way to the exit (level content is not written).
 	/// </summary>
 	public static class IntroCaveScene
 	{
@@ -18,7 +20,17 @@ namespace Host
 		public static readonly Quaternion SpawnRotation = Quaternion.identity;
 
 		/// <summary>The centre of the cave's exit, ahead of the spawn point (along +z).</summary>
-		public static readonly Vector3 ExitPosition = new Vector3(4f, 2f, 4f);
+		public static readonly Vector3 ExitPosition = new Vector3(4f, 6f, 4f);
+
+		/// <summary>
+		/// The centres of the tutorial's triggers starting its jump and transform parts, between the
+		/// spawn point and the exit.
+		/// </summary>
+		private static readonly Vector3 JumpTutorialPosition = new Vector3(4f, 2f, -4f);
+		private static readonly Vector3 TransformTutorialPosition = new Vector3(4f, 2f, -1f);
+
+		/// <summary>The game seconds the intro's sequence lasts.</summary>
+		private const float IntroSeconds = 3f;
 
 		public static void Build(Scene scene)
 		{
@@ -31,15 +43,60 @@ namespace Host
 			spawn.transform.rotation = SpawnRotation;
 			spawn.AddComponent<SceneSpawnPoint>();
 
-			// The way out, ahead of the spawn point: into the overworld (start point 0).
+			// The way out, ahead of the spawn point, as high as the cave (a bird flies out too): into
+			// the overworld (start point 0).
 			GameObject exit = new GameObject("CaveExit");
 			exit.transform.SetParent(root.transform, false);
 			exit.transform.position = ExitPosition;
 			BoxCollider exitVolume = exit.AddComponent<BoxCollider>();
-			exitVolume.size = new Vector3(8f, 4f, 2f);
+			exitVolume.size = new Vector3(8f, 12f, 2f);
 			exitVolume.isTrigger = true;
 			exit.AddComponent<SceneSwitcher>();
 			Respawn(root.transform);
+
+			BuildIntro(root.transform);
+			InGameUi.BuildTutorial();
+			BuildTutorialTrigger(root.transform, "JumpTutorial", JumpTutorialPosition, Tutorial.TutorialPart.Jump);
+			BuildTutorialTrigger(root.transform, "TransformTutorial", TransformTutorialPosition, Tutorial.TutorialPart.Transform);
+		}
+
+		/// <summary>
+		/// The intro: the mixer's fade in, the intro's dialogue, then its sequence, at whose end the
+		/// intro cinematic starts the tutorial's first part.
+		/// </summary>
+		private static void BuildIntro(Transform parent)
+		{
+			GameObject intro = new GameObject("Intro");
+			intro.transform.SetParent(parent, false);
+			FadeMixerVolume fade = intro.AddComponent<FadeMixerVolume>();
+			Fields.Set(fade, "parameterName", AudioContent.FadableVolume);
+			Fields.Set(fade, "start", 0.0001f);
+			Fields.Set(fade, "end", 1f);
+			Fields.Set(fade, "Duration", 1f);
+
+			GameObject sequence = new GameObject("IntroSequence");
+			sequence.transform.SetParent(intro.transform, false);
+			USSequencer sequencer = sequence.AddComponent<USSequencer>();
+			sequencer.Duration = IntroSeconds;
+			CinemaPlayer cinema = intro.AddComponent<CinemaPlayer>();
+			Fields.Set(cinema, "sequence", sequencer);
+			Fields.Set(cinema, "fadeIn", false);
+			intro.AddComponent<IntroCinematic>();
+			Intro introScript = intro.AddComponent<Intro>();
+			Fields.Set(introScript, "dialogue", DialoguerDialogues.Intro);
+			Fields.Set(introScript, "cinemaPlayer", cinema);
+		}
+
+		/// <summary>A trigger starting a part of the tutorial when the player walks into it.</summary>
+		private static void BuildTutorialTrigger(Transform parent, string name, Vector3 center, Tutorial.TutorialPart part)
+		{
+			GameObject trigger = new GameObject(name);
+			trigger.transform.SetParent(parent, false);
+			trigger.transform.position = center;
+			BoxCollider volume = trigger.AddComponent<BoxCollider>();
+			volume.size = new Vector3(10f, 4f, 2f);
+			volume.isTrigger = true;
+			trigger.AddComponent<TutorialTrigger>().part = part;
 		}
 
 		/// <summary>

@@ -2,10 +2,12 @@
 
 /// <summary>
 /// One value per dialogue of the dialogue data, the value being the dialogue's id (its index in the
-/// data). The game's plain dialogue data holds the two dialogues of the debug dialogue tester.
+/// data). The game's plain dialogue data holds the two dialogues of the debug dialogue tester and
+/// the intro's.
 /// </summary>
 public enum DialoguerDialogues
 {
 	Test = 0,
-	QuestTest = 1
+	QuestTest = 1,
+	Intro = 2
 }

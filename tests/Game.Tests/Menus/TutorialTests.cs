@@ -8,13 +8,6 @@ namespace Game.Tests.Menus
 {
 	public class TutorialTests
 	{
-		/// <summary>The tutorial as a level holds it, with a trigger ahead starting its jump part.</summary>
-		private static void Level()
-		{
-			InGameUi.BuildTutorial();
-			PlayerRig.TriggerBox("JumpTutorial", MenusRig.AheadOfSpawn(4f), new Vector3(10f, 4f, 2f)).AddComponent<TutorialTrigger>().part = Tutorial.TutorialPart.Jump;
-		}
-
 		private static GameObject Prompt
 		{
 			get { return GameObject.Find("TutorialPrompt"); }
@@ -23,14 +16,12 @@ namespace Game.Tests.Menus
 		[Fact]
 		public void ATutorialTriggerShowsThePromptWithTheDevicesButtonAndThePartCompletesWhenThePlayerDoesIt()
 		{
-			using (MenusRig.StartSession(Level))
+			using (MenusRig.StartSession())
 			{
 				global::Player player = global::Player.Instance;
 				Assert.True(player.JumpAbility.Locked);
-				Assert.Equal(0f, Prompt.GetComponent<CanvasGroup>().alpha);
 
-				// The intro starts the first part, moving; walking completes it.
-				Tutorial.Instance.StartObjective(Tutorial.TutorialPart.Move);
+				// The intro started the first part, moving; walking completes it.
 				Engine.Run(0.5f);
 				Assert.Equal("Move", Prompt.transform.Find("Action").GetComponent<Text>().text);
 				Assert.Equal("keyW", Prompt.transform.Find("MoveLayout/Prompt0").GetComponent<Image>().overrideSprite.name);

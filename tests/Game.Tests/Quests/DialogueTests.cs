@@ -48,7 +48,7 @@ namespace Game.Tests.Quests
 			});
 			Engine.Run(0.1f);
 
-			Assert.Equal(new[] { "Test", "QuestTest" }, list.options.ConvertAll(option => option.text));
+			Assert.Equal(new[] { "Test", "QuestTest", "Intro" }, list.options.ConvertAll(option => option.text));
 			list.value = 1;
 			tester.RunDialogue();
 			var shown = new List<string>();

@@ -129,6 +129,7 @@ namespace Game.Tests.Quests
 				TextMeshProUGUI prompt = Object.FindObjectOfType<InteractionElement>().GetComponentInChildren<TextMeshProUGUI>();
 				DialogueBox box = Object.FindObjectOfType<DialogueBox>();
 				TextMeshProUGUI line = box.GetComponentInChildren<TextMeshProUGUI>();
+				int soundsBefore = MasterAudioHost.PlayedSounds.Count;
 
 				EngineHost.HoldKey(KeyCode.W);
 				Engine.RunUntil(() => player.HasInteraction(), 3f, "the player walked up to the fox");
@@ -151,7 +152,7 @@ namespace Game.Tests.Quests
 				}, 20f, "the talk ended");
 				Assert.Contains("Hello", shown);
 				Assert.True(shown.IndexOf("Hello, traveller.") < shown.IndexOf("The way out is ahead."));
-				Assert.Equal(new[] { "DialogueProgress", "DialogueEnd" }, MasterAudioHost.PlayedSounds.Where(sound => sound.StartsWith("Dialogue")));
+				Assert.Equal(new[] { "DialogueProgress", "DialogueEnd" }, MasterAudioHost.PlayedSounds.Skip(soundsBefore).Where(sound => sound.StartsWith("Dialogue")));
 
 				Engine.Run(0.2f);
 				Assert.True(player.AllowInput);

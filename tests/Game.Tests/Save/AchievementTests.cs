@@ -1,6 +1,5 @@
 using Galaxy.Api;
 using Host;
-using Interface;
 using Quests;
 using UnityEngine;
 using UnityEngine.UI;
@@ -42,8 +41,6 @@ namespace Game.Tests.Save
 						new QuestReference { Mode = QuestReference.QuestMode.QuestAction, QuestName = "talkedToFox", Status = Quest.QuestStatus.Completed },
 						new QuestReference { Mode = QuestReference.QuestMode.QuestAction, QuestName = "talkedToDeer", Status = Quest.QuestStatus.Completed },
 					});
-					MenuScreen screen;
-					SaveRun.SaveScreen(out screen);
 				});
 
 				EngineHost.HoldKey(KeyCode.W);

@@ -1,6 +1,5 @@
 using System.IO;
 using Host;
-using Interface;
 using UnityEngine;
 using UnityEngine.UI;
 using WelviDex.SettingStorage;
@@ -32,9 +31,6 @@ namespace Game.Tests.Save
 			{
 				SaveRun.ToMainMenu();
 				SaveRun.ToOverworld();
-				MenuScreen screen;
-				Engine.Build(() => SaveRun.SaveScreen(out screen));
-				EngineHost.Step(2);
 
 				EngineHost.PressKey(KeyCode.BackQuote);
 				Engine.RunUntil(() => SaveRun.Selected == "Input", 1, "the console open on its command field");

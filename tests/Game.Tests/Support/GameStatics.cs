@@ -15,7 +15,7 @@ namespace Game.Tests
 	{
 		/// <summary>
 		/// Forgets the registered services, the input sets (made again on their next use), the
-		/// quests' set-up promise, the screen fade's overlay (torn down with the engine), the
+		/// quests' set-up promise, the tutorial's parts, the screen fade's overlay (torn down with the engine), the
 		/// zone-sound map, the first-language flags and language listeners, the asset bundle
 		/// manager's manifest and bundles, that a session is going on, and each singleton's note that
 		/// the application began to quit (after which it answers no instance, which a later boot
@@ -26,6 +26,7 @@ namespace Game.Tests
 			ServiceLocator.Reset();
 			ActionSets.init = false;
 			Set(typeof(QuestManager), "initPromise", null);
+			Set(typeof(Tutorial), "objectives", null);
 			Set(typeof(ScreenFade), "defaultFade", null);
 			Set(typeof(MasterAudioExtensions), "internalMappedSounds", null);
 			Set(typeof(LocalizationUtility), "<HasLoadedInitialLanguage>k__BackingField", false);

@@ -26,13 +26,32 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// As <see cref="NewGame"/>, then plays the intro (see <see cref="PastIntro"/>).
+		/// </summary>
+		public static IDisposable StartSession(Action level = null, Action change = null)
+		{
+			IDisposable run = NewGame(level, change);
+			PastIntro();
+			return run;
+		}
+
+		/// <summary>
+		/// In a new game: runs until the intro (its dialogue, then its sequence) is over, the player
+		/// free to move, and the tutorial's first part, moving, has begun.
+		/// </summary>
+		public static void PastIntro()
+		{
+			Engine.RunUntil(() => Tutorial.TutorialIs(Tutorial.TutorialPart.Move, TutorialObjective.ObjectiveStatus.Running) && SaveRun.Playing, 30, "the intro played");
+		}
+
+		/// <summary>
 		/// Boots the game and starts a new game from the main menu, into its first level, as the
 		/// host holds them: the session's bootstrap with the player, the camera and the in-game
 		/// interface (the map of the host's areas), and the intro cave with what
 		/// <paramref name="level"/> adds to it; <paramref name="change"/> alters the game before it
 		/// boots (as <see cref="StartRun"/>'s).
 		/// </summary>
-		public static IDisposable StartSession(Action level = null, Action change = null)
+		public static IDisposable NewGame(Action level = null, Action change = null)
 		{
 			IDisposable run = BootToMainMenu(() =>
 			{

@@ -47,11 +47,15 @@ namespace Game.Tests
 			Dialoguer.Initialize();
 		}
 
-		/// <summary>Registers the dialogue data (as the game ships it) holding <paramref name="dialogues"/>, in order.</summary>
+		/// <summary>
+		/// Registers the host's dialogue data with a level's own <paramref name="dialogues"/> in
+		/// place of its first ones (a level's character names its dialogue by id).
+		/// </summary>
 		public static void Dialogues(params DialogueEditorDialogueObject[] dialogues)
 		{
-			DialogueEditorMasterObjectWrapper wrapper = ScriptableObject.CreateInstance<DialogueEditorMasterObjectWrapper>();
-			wrapper.data = new DialogueEditorMasterObject { dialogues = new List<DialogueEditorDialogueObject>(dialogues) };
+			DialogueEditorMasterObjectWrapper wrapper = DialogueContent.Create();
+			wrapper.data.dialogues.RemoveRange(0, dialogues.Length);
+			wrapper.data.dialogues.InsertRange(0, dialogues);
 			EngineHost.RegisterResource(DialogueContent.Path, wrapper);
 		}
 

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using Galaxy.Api;
 using Host;
-using InControl;
-using Interface;
 using Quests;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -85,15 +83,17 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// From the main menu: New Game (selected first), then out of the intro cave (walking ahead)
-		/// into the overworld, the tutorial done (the game saves only after it).
+		/// From the main menu: New Game (selected first), the intro, then out of the intro cave
+		/// (walking ahead, jumping when the tutorial asks, so that its transform part runs as the
+		/// player leaves) into the overworld, the tutorial finished (the game saves only after it).
 		/// </summary>
 		public static void ToOverworld()
 		{
-			QuestManager.SetQuest("tutorialFinish", Quest.QuestStatus.Completed);
 			Choose("NewGame");
-			Engine.RunUntil(() => Playing, 30, "the first level");
+			MenusRig.PastIntro();
 			EngineHost.HoldKey(KeyCode.W);
+			Engine.RunUntil(() => Tutorial.TutorialIs(Tutorial.TutorialPart.Jump, TutorialObjective.ObjectiveStatus.Running), 10, "the tutorial's jump part");
+			EngineHost.PressKey(KeyCode.Space);
 			Engine.RunUntil(() => StartRun.ActiveScene == OverworldScene.Name, 10, "the overworld");
 			EngineHost.ReleaseKey(KeyCode.W);
 			Engine.RunUntil(() => Playing, 30, "placed in the overworld");
@@ -123,19 +123,17 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// In a level: opens the in-game menu's save screen and presses its Save button; answers
-		/// the save file written.
+		/// In a level: opens the pause menu, presses its Save button and goes back to the game;
+		/// answers the save file written.
 		/// </summary>
 		public static byte[] SaveHere()
 		{
-			MenuScreen screen = null;
-			ScreenStack menu = null;
-			Engine.Build(() => menu = SaveScreen(out screen));
-			EngineHost.Step(3);
-			menu.Show(screen);
-			EngineHost.Step(3);
-			EngineHost.PressKey(KeyCode.Return);
-			EngineHost.Step(2);
+			MenusRig.Press(KeyCode.Escape);
+			MenusRig.Press(KeyCode.DownArrow);
+			MenusRig.Press(KeyCode.DownArrow);
+			Xunit.Assert.Equal("Save", Selected);
+			MenusRig.Press(KeyCode.Return);
+			MenusRig.Press(KeyCode.Escape);
 			return File.ReadAllBytes(SaveFile);
 		}
 
@@ -152,35 +150,6 @@ namespace Game.Tests
 			global::Save save = null;
 			ServiceLocator.Resolve<WelviDex.Storage.IStorage>().Load().Done(loaded => save = (global::Save)loaded);
 			return save;
-		}
-
-		/// <summary>
-		/// The in-game menu's save screen, as its prefab holds it: an event system driven by the
-		/// keyboard, a screen stack and the screen with its Save button (the button's click saves
-		/// through PersistenceActions). Answers the stack; showing the screen on it selects the button.
-		/// </summary>
-		public static ScreenStack SaveScreen(out MenuScreen screen)
-		{
-			GameObject menu = new GameObject("IngameMenu");
-			menu.AddComponent<EventSystem>();
-			menu.AddComponent<InControlInputModule>();
-			Engine.Set(menu.AddComponent<EventSystemActionSetter>(), "submitKey", Key.Return);
-			ScreenStack stack = menu.AddComponent<ScreenStack>();
-
-			GameObject screenObject = new GameObject("SaveScreen");
-			screenObject.transform.SetParent(menu.transform, false);
-			screenObject.AddComponent<RectTransform>();
-			screen = screenObject.AddComponent<MenuScreen>();
-			Engine.Set(screen, "hideOnAwake", true);
-
-			GameObject buttonObject = new GameObject("Save");
-			buttonObject.transform.SetParent(screenObject.transform, false);
-			buttonObject.AddComponent<RectTransform>();
-			StandardButton button = buttonObject.AddComponent<StandardButton>();
-			Engine.Set(buttonObject.AddComponent<SaveButton>(), "containerScreen", screen);
-			button.onClick.AddListener(buttonObject.AddComponent<PersistenceActions>().Save);
-			Engine.Set(screen, "selectOnNavigatedTo", buttonObject);
-			return stack;
 		}
 	}
 }
