@@ -3,8 +3,9 @@ using UnityEngine;
 namespace Host
 {
 	/// <summary>
-	/// The object pool's data ObjectPool loads at start (Resources "ObjectPool/ObjectPool"): no
-	/// pooled prefabs, so the pool is complete at once.
+	/// The object pool's data ObjectPool loads at start (Resources "ObjectPool/ObjectPool"): the
+	/// effects the code asks for by name, one of each, as blank placeholders with the components the
+	/// code reads from them.
 	/// </summary>
 	public static class PoolContent
 	{
@@ -14,6 +15,20 @@ namespace Host
 		{
 			ObjectPoolData data = ScriptableObject.CreateInstance<ObjectPoolData>();
 			data.name = "ObjectPool";
+			data.Add(EngineHost.CreatePrefab(Player.EFFECT_TRANSFORM_TRAILS));
+			data.Add(EngineHost.CreatePrefab(Player.EFFECT_LANDING_TRAILS));
+			// The player's state makes these follow it.
+			foreach (string effect in new[] { Player.EFFECT_TRANSFORM_PARTICLE, Player.EFFECT_LANDING_PARTICLE })
+			{
+				GameObject particles = EngineHost.CreatePrefab(effect);
+				particles.AddComponent<FollowObject>();
+				data.Add(particles);
+			}
+
+			// The throwing state launches it by its rigidbody.
+			GameObject rock = EngineHost.CreatePrefab("throwableRock");
+			rock.AddComponent<Rigidbody>();
+			data.Add(rock);
 			EngineHost.RegisterResource(Path, data);
 		}
 	}

@@ -43,7 +43,11 @@ namespace Game.Tests.Players
 			player.OnTransform += e => forms.Add(e.State);
 			player.OnFlap += e => flaps++;
 			Assert.True(player.IsInState("Bird"));
+			// The transformation's trails and particles, from the pool; the particles follow the player.
+			Assert.Equal(1, ObjectPool.Instance.Entries[global::Player.EFFECT_TRANSFORM_TRAILS].UnpooledCount);
+			GameObject particles = ObjectPool.Instance.Entries[global::Player.EFFECT_TRANSFORM_PARTICLE].UnpooledObjects[0];
 			Engine.Run(1f);
+			Assert.Equal(player.transform.position, particles.transform.position);
 			Assert.Equal(0f, player.Height);
 			float speed = player.Velocity.magnitude;
 			Assert.True(speed > 10f, "speed " + speed);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Host;
 using Quests;
 using UnityEngine;
 
@@ -14,26 +15,13 @@ namespace Game.Tests
 		private static QuestData liveQuests;
 
 		/// <summary>
-		/// A fresh engine with the game's input sets rebuilt on it and the storage and setting
-		/// services registered, as the boot leaves them.
+		/// A fresh engine with the game's input sets rebuilt on it, the storage and setting services
+		/// registered and the <see cref="Preload"/> built, as the boot leaves them.
 		/// </summary>
 		public static void Fresh(params string[] pooled)
 		{
 			StartRun.AsBooted();
-
-			ObjectPoolData pool = ScriptableObject.CreateInstance<ObjectPoolData>();
-			foreach (string effect in new[] { "playerTransformTrails", "playerLandingTrails" })
-			{
-				pool.Add(EngineHost.CreatePrefab(effect));
-			}
-
-			foreach (string effect in new[] { "playerTransformParticles", "playerLandingParticles" })
-			{
-				GameObject prefab = EngineHost.CreatePrefab(effect);
-				prefab.AddComponent<FollowObject>();
-				pool.Add(prefab);
-			}
-
+			ObjectPoolData pool = Preload();
 			var prefabs = new Dictionary<string, GameObject>();
 			foreach (string name in pooled)
 			{
@@ -45,13 +33,22 @@ namespace Game.Tests
 				pool.Add(prefabs[name]);
 			}
 
-			EngineHost.RegisterResource("ObjectPool/ObjectPool", pool);
 			EngineHost.RegisterResource("Quests/QuestData", QuestData.Create());
 			bool loaded = false;
 			QuestManager.LoadDefaultAsync().Done(d => loaded = true);
 			ObjectPool objectPool = ObjectPool.Instance;
 			Engine.RunUntil(() => objectPool.Populated && loaded, 1f, "object pool populated, quest data loaded");
 			QuestManager.LoadDefaultAsync().Done(d => liveQuests = d);
+		}
+
+		/// <summary>
+		/// What the preload holds for the player: the host's pool data (returned, for a test to pool
+		/// more).
+		/// </summary>
+		public static ObjectPoolData Preload()
+		{
+			PoolContent.Register();
+			return Resources.Load<ObjectPoolData>(PoolContent.Path);
 		}
 
 		/// <summary>Makes sure this test's copy of the quest data holds the named quests, and sets their statuses.</summary>

@@ -13,24 +13,15 @@ namespace Game.Tests
 	public static class QuestsRig
 	{
 		/// <summary>
-		/// A fresh engine with the input sets, the storage and setting services and the areas as the
-		/// boot leaves them.
+		/// A fresh engine with the input sets, the storage and setting services, the areas and the
+		/// <see cref="PlayerRig.Preload"/> as the boot leaves them.
 		/// </summary>
 		public static void Fresh()
 		{
 			StartRun.AsBooted();
 			World.Reset(new Area[0]);
 			World.Initialize();
-
-			ObjectPoolData pool = ScriptableObject.CreateInstance<ObjectPoolData>();
-			foreach (string effect in new[] { "playerTransformTrails", "playerLandingTrails", "playerTransformParticles", "playerLandingParticles" })
-			{
-				GameObject prefab = EngineHost.CreatePrefab(effect);
-				prefab.AddComponent<FollowObject>();
-				pool.Add(prefab);
-			}
-
-			EngineHost.RegisterResource("ObjectPool/ObjectPool", pool);
+			PlayerRig.Preload();
 			ObjectPool objectPool = ObjectPool.Instance;
 			Engine.RunUntil(() => objectPool.Populated, 1f, "object pool populated");
 		}
