@@ -35,6 +35,17 @@ namespace Host
 			"sfx_WAV_wind_clouds_exit",
 		};
 
+		/// <summary>
+		/// The sound groups the player plays by name: its steps on each surface and in water (the
+		/// surface's sound also on a jump), the smooth landing and the lantern drawn and put away.
+		/// </summary>
+		public static readonly string[] PlayerSoundGroups =
+		{
+			"step_stone", "step_grass", "step_sand", "step_snow", "step_ice", "step_hay", "step_lightMetal",
+			"step_stoneIndoors", "step_woodPlanks", "step_woodSolid", "step_waterLow", "step_waterMedium",
+			"step_waterHigh", "landing_smoothMain", "lantern_bringForth", "lantern_putBack",
+		};
+
 		/// <summary>The playlists the code changes to by name.</summary>
 		public static readonly string[] Playlists = { "Silence" };
 
@@ -47,6 +58,7 @@ namespace Host
 				new Dictionary<string, float> { { MasterVolume, 0f }, { MusicVolume, 0f }, { SfxVolume, 0f }, { AmbienceVolume, 0f } });
 
 			MasterAudioHost.RegisterSoundGroups(SoundGroups);
+			MasterAudioHost.RegisterSoundGroups(PlayerSoundGroups);
 			foreach (string playlist in Playlists)
 			{
 				MasterAudioHost.RegisterPlaylist(playlist);

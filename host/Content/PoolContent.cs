@@ -11,10 +11,24 @@ namespace Host
 	{
 		public const string Path = "ObjectPool/ObjectPool";
 
+		/// <summary>
+		/// The player's step and landing dust, by the names of the FootSteps fields that hold them
+		/// (the pool hands them out by the prefab's name).
+		/// </summary>
+		public static readonly string[] StepEffects =
+		{
+			"stepStone", "stepDirt", "stepGrass", "stepSand", "stepWater", "impactStone", "impactDirt", "impactGrass",
+		};
+
 		public static void Register()
 		{
 			ObjectPoolData data = ScriptableObject.CreateInstance<ObjectPoolData>();
 			data.name = "ObjectPool";
+			foreach (string effect in StepEffects)
+			{
+				data.Add(EngineHost.CreatePrefab(effect));
+			}
+
 			data.Add(EngineHost.CreatePrefab(Player.EFFECT_TRANSFORM_TRAILS));
 			data.Add(EngineHost.CreatePrefab(Player.EFFECT_LANDING_TRAILS));
 			// The player's state makes these follow it.

@@ -6,8 +6,9 @@ namespace Host
 {
 	/// <summary>
 	/// The player ("_Player": the character controller, the human and bird forms, the lantern with its lights, the
-	/// IK rig, the stats and the settings the player reads) and the camera ("_Main Camera": the
-	/// camera controller with its offset, input, ground and air settings, looking at the player), as
+	/// IK rig, the stats and the settings the player reads, its feet and steps, the water trigger and
+	/// the loaders of the world's pieces and foliage) and the camera ("_Main Camera": the camera
+	/// controller with its offset, input, ground and air settings, looking at the player), as
 	/// the game's scenes hold them: the values the code reads, nothing drawn.
 	/// </summary>
 	public static class PlayerPrefab
@@ -70,7 +71,13 @@ namespace Host
 			Fields.Set(knockback, "forceFalloff", AnimationCurve.Linear(0f, 1f, 1f, 0f));
 			Fields.Set(knockback, "maxKnockbackLength", 1f);
 			Fields.Set(player, "knockback", knockback);
-			human.ModelReference.AddComponent<FootSteps>();
+			Steps(human.ModelReference);
+			Water(root);
+			// The world's pieces and its foliage stream in around the player.
+			WorldPieceLoader pieceLoader = root.AddComponent<WorldPieceLoader>();
+			Fields.Set(pieceLoader, "size", Vector3.one * 200f);
+			Fields.Set(pieceLoader, "unloadPadding", 0.2f);
+			Fields.Set(root.AddComponent<FoliageQuadTreeProximityLoader>(), "size", 100f);
 			return player;
 		}
 
@@ -117,6 +124,46 @@ namespace Host
 			Fields.Set(air, "zTilt", Setting(new GameSettingBoolValue(), GameSettingKey.ZTilt));
 			Fields.Set(controller, "airSettings", air);
 			return controller;
+		}
+
+		/// <summary>
+		/// The human model's steps: its feet (at the bottom of the controller) and the dust each
+		/// step and landing raises, blank and pooled under its name.
+		/// </summary>
+		private static void Steps(GameObject model)
+		{
+			FootSteps steps = model.AddComponent<FootSteps>();
+			steps.leftFoot = Foot(model.transform, "LeftFoot", -0.1f);
+			steps.rightFoot = Foot(model.transform, "RightFoot", 0.1f);
+			foreach (string effect in PoolContent.StepEffects)
+			{
+				Fields.Set(steps, effect, EngineHost.CreatePrefab(effect));
+			}
+		}
+
+		private static Transform Foot(Transform model, string name, float x)
+		{
+			Transform foot = new GameObject(name).transform;
+			foot.SetParent(model, false);
+			foot.localPosition = new Vector3(x, -Player.HUMAN_CONTROLLER_HEIGHT * 0.5f, 0f);
+			return foot;
+		}
+
+		/// <summary>
+		/// The water trigger (what the steps ask whether the player wades): its wading, splash, jump,
+		/// foam and flight particles (blank) and the sound of flying close to the water.
+		/// </summary>
+		private static void Water(GameObject root)
+		{
+			WaterTrigger water = root.AddComponent<WaterTrigger>();
+			foreach (string effect in new[] { "playerWaterParticles", "playerSplashParticles", "playerJumpParticles", "playerFoamParticles", "playerFlightParticles" })
+			{
+				GameObject particles = EngineHost.CreatePrefab(effect);
+				particles.AddComponent<ParticleSystem>();
+				Fields.Set(water, effect, particles);
+			}
+
+			Fields.Set(water, "flyCloseToWaterSounds", root.AddComponent<AudioSource>());
 		}
 
 		/// <summary>A form of the player: its model with an animator and a body renderer.</summary>

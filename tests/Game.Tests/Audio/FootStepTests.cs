@@ -1,4 +1,3 @@
-using Host;
 using System.Linq;
 using DarkTonic.MasterAudio;
 using InControl;
@@ -12,59 +11,45 @@ namespace Game.Tests.Audio
 		[Fact]
 		public void StepsSoundOfTheSurfaceBelowAtWalkingAndRunningPace()
 		{
-			PlayerRig.Fresh("stepGrass");
-			GameObject stepGrass = EngineHost.CreatePrefab("stepGrass");
-			global::Player player = null;
-			GameObject model = null;
-			Transform rightFoot = null;
-			Engine.Build(() =>
+			using (new StartRun())
 			{
-				GameObject ground = PlayerRig.Ground(Vector3.zero, new Vector3(200f, 1f, 200f));
-				Engine.Set(ground.AddComponent<Surface>(), "surfaceType", SurfaceType.Grass);
-				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f));
-				PlayerPrefab.BuildCamera(player.transform);
-				NpcRig.Sounds("step_grass");
-				WaterTrigger water = player.gameObject.AddComponent<WaterTrigger>();
-				foreach (string effect in new[] { "playerWaterParticles", "playerSplashParticles", "playerJumpParticles", "playerFoamParticles", "playerFlightParticles" })
-				{
-					GameObject particles = EngineHost.CreatePrefab(effect);
-					particles.AddComponent<ParticleSystem>();
-					Engine.Set(water, effect, particles);
-				}
+				SaveRun.ToMainMenu();
+				SaveRun.Choose("NewGame");
+				Engine.RunUntil(() => SaveRun.Playing, 30, "the first level");
+				global::Player player = global::Player.Instance;
+				GameObject model = player.HumanFormSet.ModelReference;
+				Transform rightFoot = model.GetComponent<FootSteps>().rightFoot;
+				// The cave's floor is of no known surface: it sounds as stone.
+				ObjectPoolRuntimeEntry dust = ObjectPool.Instance.Entries["stepStone"];
 
-				Engine.Set(water, "flyCloseToWaterSounds", player.gameObject.AddComponent<AudioSource>());
-				model = player.HumanFormSet.ModelReference;
-				FootSteps steps = model.GetComponent<FootSteps>();
-				rightFoot = new GameObject("RightFoot").transform;
-				rightFoot.SetParent(model.transform, false);
-				steps.rightFoot = rightFoot;
-				steps.leftFoot = rightFoot;
-				Engine.Set(steps, "stepGrass", stepGrass);
-			});
-			EngineHost.Step();
-			Engine.RunUntil(() => player.IsInState("Grounded") && player.IsGrounded(), 2f, "player grounded");
-			ObjectPoolRuntimeEntry dust = ObjectPool.Instance.Entries["stepGrass"];
+				// Walking back, away from the cave's exit.
+				HostPadDevice pad = InControlHost.AttachPad(InputDeviceStyle.XboxOne);
+				pad.Hold(InputControlType.LeftStickDown, 0.3f);
+				Engine.Run(1f);
+				// The walk cycle's events: a run step is not taken at walking pace.
+				model.SendMessage("RightStep");
+				Assert.Equal(0, Steps());
+				model.SendMessage("RightWalkStep");
+				Assert.Equal(1, Steps());
+				Assert.Equal(1, dust.UnpooledCount);
+				Assert.Equal(rightFoot.position, dust.UnpooledObjects[0].transform.position);
+				// A second event within a tenth of a second is not another step.
+				model.SendMessage("RightWalkStep");
+				Assert.Equal(1, Steps());
 
-			HostPadDevice pad = InControlHost.AttachPad(InputDeviceStyle.XboxOne);
-			pad.Hold(InputControlType.LeftStickUp, 0.3f);
-			Engine.Run(1f);
-			// The walk cycle's events: a run step is not taken at walking pace.
-			model.SendMessage("RightStep");
-			Assert.Empty(MasterAudioHost.PlayedSounds);
-			model.SendMessage("RightWalkStep");
-			Assert.Single(MasterAudioHost.PlayedSounds, s => s == "step_grass");
-			Assert.Equal(1, dust.UnpooledCount);
-			Assert.Equal(rightFoot.position, dust.UnpooledObjects[0].transform.position);
-			// A second event within a tenth of a second is not another step.
-			model.SendMessage("RightWalkStep");
-			Assert.Single(MasterAudioHost.PlayedSounds, s => s == "step_grass");
+				pad.Hold(InputControlType.LeftStickDown, 1f);
+				Engine.Run(1.5f);
+				model.SendMessage("LeftWalkStep");
+				Assert.Equal(1, Steps());
+				model.SendMessage("LeftStep");
+				Assert.Equal(2, Steps());
+				Assert.Empty(EngineHost.Exceptions);
+			}
+		}
 
-			pad.Hold(InputControlType.LeftStickUp, 1f);
-			Engine.Run(1.5f);
-			model.SendMessage("LeftWalkStep");
-			Assert.Single(MasterAudioHost.PlayedSounds, s => s == "step_grass");
-			model.SendMessage("LeftStep");
-			Assert.Equal(2, MasterAudioHost.PlayedSounds.Count(s => s == "step_grass"));
+		private static int Steps()
+		{
+			return MasterAudioHost.PlayedSounds.Count(s => s == "step_stone");
 		}
 	}
 }

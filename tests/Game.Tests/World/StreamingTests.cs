@@ -48,7 +48,7 @@ namespace Game.Tests.Worlds
 				pillar.transform.SetParent(ruins.transform, false);
 				lamp = new GameObject("Lamp");
 				lamp.transform.SetParent(pillar.transform, false);
-				gate = PlayerRig.TriggerBox("Gate", new Vector3(100f, 1f, 0f), Vector3.one * 2f).AddComponent<Trigger>();
+				gate = PlayerRig.TriggerBox("Gate", new Vector3(250f, 1f, 0f), Vector3.one * 2f).AddComponent<Trigger>();
 				gate.transform.SetParent(ruins.transform, false);
 				WorldTriggerQuestDisabler disabler = ruins.AddComponent<WorldTriggerQuestDisabler>();
 				Engine.Set(disabler, "trigger", gate);
@@ -58,12 +58,9 @@ namespace Game.Tests.Worlds
 			{
 				PlayerRig.Ground(Vector3.zero, new Vector3(600f, 1f, 600f));
 				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f));
-				player.gameObject.AddComponent<WorldPieceLoader>();
-				Engine.Set(player.GetComponent<WorldPieceLoader>(), "size", Vector3.one * 40f);
-				Engine.Set(player.GetComponent<WorldPieceLoader>(), "unloadPadding", 0.2f);
 				PlayerPrefab.BuildCamera(player.transform);
 				piece = new GameObject("Ruins piece").AddComponent<WorldPiece>();
-				Engine.Set(piece, "bounds", new Bounds(new Vector3(100f, 0f, 0f), Vector3.one * 40f));
+				Engine.Set(piece, "bounds", new Bounds(new Vector3(250f, 0f, 0f), Vector3.one * 40f));
 				Engine.Set(piece, "scenePath", "SECTR_ruins");
 			});
 			Timing.RunCoroutine(WorldPiece.LoadAndSettleAll());
@@ -71,12 +68,13 @@ namespace Game.Tests.Worlds
 			Assert.False(lamp.activeInHierarchy);
 			Assert.Equal(InteractableTrigger.TriggerAvailability.Available, gate.Availability);
 
-			MoveTo(90f);
+			// The player's loader reaches 100 units each way, and lets go only past 120.
+			MoveTo(140f);
 			Engine.RunUntil(() => piece.IsActivated, 1f, "piece activated");
 			Assert.True(lamp.activeInHierarchy);
 			Assert.Equal(InteractableTrigger.TriggerAvailability.Unavailable, gate.Availability);
 
-			MoveTo(58f);
+			MoveTo(120f);
 			Engine.Run(0.5f);
 			Assert.True(piece.IsActivated, "still inside the unload bounds");
 			MoveTo(-40f);
@@ -100,7 +98,6 @@ namespace Game.Tests.Worlds
 				Engine.Set(tree, "size", new Vector2(512f, 512f));
 				Engine.Set(tree, "maxLevels", 5);
 				Engine.Set(tree, "maxObjects", 1);
-				Engine.Set(player.gameObject.AddComponent<FoliageQuadTreeProximityLoader>(), "size", 60f);
 			}, "pine", "pine");
 
 			Engine.RunUntil(() => Pines().Count == 1, 2f, "near pine spawned");
