@@ -8,7 +8,8 @@ namespace Host
 	/// The player ("_Player": the character controller, the human and bird forms, the lantern with its lights, the
 	/// IK rig, the stats and the settings the player reads, its feet and steps, the water trigger and
 	/// the loaders of the world's pieces and foliage) and the camera ("_Main Camera": the camera
-	/// controller with its offset, input, ground and air settings, looking at the player), as
+	/// controller with its offset, input, ground and air settings, looking at the player, the sky's
+	/// fog and the clouds' effect with its sun), as
 	/// the game's scenes hold them: the values the code reads, nothing drawn.
 	/// </summary>
 	public static class PlayerPrefab
@@ -18,6 +19,13 @@ namespace Host
 		/// more, so that it settles onto the ground.
 		/// </summary>
 		public const float StandingHeight = Player.HUMAN_CONTROLLER_HEIGHT * 0.5f + 0.05f;
+
+		/// <summary>
+		/// The layer a level's clouds are on (a user layer: the code names none). The camera's cloud
+		/// effect looks for that layer only, so that no other collider above the camera counts as a
+		/// cloud.
+		/// </summary>
+		public const int CloudLayer = 8;
 
 		/// <summary>The player, its centre at <paramref name="position"/>.</summary>
 		public static Player BuildPlayer(Vector3 position)
@@ -123,6 +131,20 @@ namespace Host
 			Fields.Set(air, "verticalMultiplier", Setting(new GameSettingFloatValue(3f), GameSettingKey.AirVertSense));
 			Fields.Set(air, "zTilt", Setting(new GameSettingBoolValue(), GameSettingKey.ZTilt));
 			Fields.Set(controller, "airSettings", air);
+
+			// The sky and fog (a flat ambient light unless a level overrides it) and the clouds'
+			// screen effect, with its sun.
+			TextureMappedFogSetting fog = ScriptableObject.CreateInstance<TextureMappedFogSetting>();
+			Fields.Set(fog, "ambientLightMode", TextureMappedFog.AmbientLightMode.Flat);
+			Fields.Set(fog, "flatColor", Color.grey);
+			Fields.Set(cameraObject.AddComponent<TextureMappedFog>(), "defaultSetting", fog);
+			GameObject sun = new GameObject("Sun");
+			sun.transform.SetParent(cameraObject.transform, false);
+			Light sunLight = sun.AddComponent<Light>();
+			sunLight.type = LightType.Directional;
+			CloudFX clouds = cameraObject.AddComponent<CloudFX>();
+			clouds.mainLight = sunLight;
+			Fields.Set(clouds, "mask", (LayerMask)(1 << CloudLayer));
 			return controller;
 		}
 

@@ -16,7 +16,7 @@ namespace Game.Tests.Cinematics
 			PlayerRig.Quests();
 			PlayerRig.Levels();
 			DialoguerDialogues dialogue = NpcRig.Dialogue("");
-			AudioMixer mixer = NpcRig.Mixer(new[] { "Standard" }, "MasterVolume");
+			AudioMixer mixer = AudioContent.MainMixer;
 			mixer.SetFloat("MasterVolume", -80f);
 			Intro intro = null;
 			USSequencer sequence = null;
@@ -48,7 +48,6 @@ namespace Game.Tests.Cinematics
 				GameObject listener = new GameObject("_MainAudioListener");
 				listener.AddComponent<AudioListener>();
 				listener.AddComponent<MainAudioListener>();
-				Engine.Set(new GameObject("MixerManager").AddComponent<MixerManager>(), "mixer", mixer);
 			});
 			Engine.RunUntil(() => player.IsInState("Grounded") && player.IsGrounded(), 2f, "player grounded");
 			bool talking = false;

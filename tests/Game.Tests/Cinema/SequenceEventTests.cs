@@ -1,3 +1,4 @@
+using Host;
 using UnityEngine;
 using UnityEngine.Audio;
 using WellFired;
@@ -32,7 +33,7 @@ namespace Game.Tests.Cinematics
 		{
 			// The player rig's fresh engine also forgets the screen fade the last run left behind.
 			PlayerRig.Fresh();
-			AudioMixer mixer = NpcRig.Mixer(new[] { "Standard" }, "MusicVolume");
+			AudioMixer mixer = AudioContent.MainMixer;
 			mixer.SetFloat("MusicVolume", -80f);
 			RendererMaterial stoneGlow = null, bellGlow = null;
 			BaseBell bell = null;
@@ -40,7 +41,6 @@ namespace Game.Tests.Cinematics
 			USSequencer sequence = null;
 			Engine.Build(() =>
 			{
-				Engine.Set(new GameObject("MixerManager").AddComponent<MixerManager>(), "mixer", mixer);
 				RiftStone stone = new GameObject("RiftStone").AddComponent<RiftStone>();
 				stoneGlow = Glow("StoneMesh");
 				Engine.Set(stone, "glowMaterial", stoneGlow);

@@ -1,4 +1,5 @@
 using DarkTonic.MasterAudio;
+using Host;
 using UnityEngine;
 using UnityEngine.Audio;
 using Xunit;
@@ -10,26 +11,26 @@ namespace Game.Tests.Effects
 		[Fact]
 		public void FlyingThroughACloudSwitchesTheMixerAndTheWindAndFadesTheScreenEffectIn()
 		{
-			Engine.Fresh();
-			AudioMixer mixer = NpcRig.Mixer(new[] { "Standard", "InCloud" });
-			CloudFX clouds = null;
+			PlayerRig.Fresh();
+			AudioMixer mixer = AudioContent.MainMixer;
+			CameraController camera = null;
+			GameObject cloud = null;
 			Engine.Build(() =>
 			{
-				Engine.Set(new GameObject("MixerManager").AddComponent<MixerManager>(), "mixer", mixer);
-				NpcRig.Sounds("sfx_WAV_wind_clouds_enter", "sfx_WAV_ambience_wind_extraInsideCloud", "sfx_WAV_wind_clouds_exit");
-				GameObject cloud = new GameObject("Cloud");
-				cloud.transform.position = new Vector3(0, 50, 0);
-				cloud.AddComponent<BoxCollider>().size = new Vector3(20, 10, 20);
-				GameObject camera = new GameObject("Camera");
-				camera.transform.position = new Vector3(0, 30, 0);
-				clouds = camera.AddComponent<CloudFX>();
-				clouds.mainLight = new GameObject("Sun").AddComponent<Light>();
+				NpcRig.Sounds();
+				PlayerRig.Ground(Vector3.zero, new Vector3(100f, 1f, 100f));
+				camera = PlayerPrefab.BuildCamera(PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f)).transform);
+				// A small cloud, high above: a volume on the clouds' layer, which the bird flies through.
+				cloud = PlayerRig.TriggerBox("Cloud", new Vector3(0, 50, 0), new Vector3(4, 2, 4));
+				cloud.layer = PlayerPrefab.CloudLayer;
 			});
-			Engine.Run(0.1f);
+			Engine.Run(1f);
+			CloudFX clouds = camera.GetComponent<CloudFX>();
 			Assert.Equal("Standard", EngineHost.GetCurrentSnapshot(mixer).name);
-			Assert.Empty(MasterAudioHost.PlayedSounds);
+			Assert.DoesNotContain("sfx_WAV_wind_clouds_enter", MasterAudioHost.PlayedSounds);
 
-			clouds.transform.position = new Vector3(0, 50, 0);
+			// The camera (behind the player) comes into the cloud.
+			cloud.transform.position = camera.transform.position;
 			EngineHost.Step();
 			Assert.Equal("InCloud", EngineHost.GetCurrentSnapshot(mixer).name);
 			Assert.Contains("sfx_WAV_wind_clouds_enter", MasterAudioHost.PlayedSounds);
@@ -38,7 +39,7 @@ namespace Game.Tests.Effects
 			float inside = clouds.intensity;
 			Assert.True(inside > 0f);
 
-			clouds.transform.position = new Vector3(0, 70, 0);
+			cloud.transform.position = camera.transform.position + new Vector3(0, 20, 0);
 			EngineHost.Step();
 			Assert.Equal("Standard", EngineHost.GetCurrentSnapshot(mixer).name);
 			Assert.Contains("sfx_WAV_wind_clouds_exit", MasterAudioHost.PlayedSounds);

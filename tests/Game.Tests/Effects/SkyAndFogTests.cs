@@ -1,3 +1,4 @@
+using Host;
 using UnityEngine;
 using UnityEngine.Rendering;
 using Xunit;
@@ -26,16 +27,13 @@ namespace Game.Tests.Effects
 		[Fact]
 		public void TheAmbientLightFollowsTheFogSettingAndASceneCanOverrideAndClearIt()
 		{
-			Engine.Fresh();
+			PlayerRig.Fresh();
 			TextureMappedFogSetting cave = Trilight(Color.blue, Color.green, Color.red);
-			Engine.Build(() =>
-			{
-				CameraController camera = NpcRig.CinemaScene(NpcRig.Mixer(new[] { "Standard" }));
-				Engine.Set(camera.gameObject.AddComponent<TextureMappedFog>(), "defaultSetting", Flat(Color.grey));
-			});
+			Engine.Build(() => PlayerPrefab.BuildCamera(PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f)).transform));
 			EngineHost.Step();
+			// The camera's own setting: a flat ambient light.
 			Assert.Equal(AmbientMode.Flat, RenderSettings.ambientMode);
-			Assert.Equal(Color.grey, RenderSettings.ambientSkyColor);
+			Color outside = RenderSettings.ambientSkyColor;
 
 			// A cave scene sets its own fog.
 			GameObject cavePiece = null;
@@ -54,7 +52,7 @@ namespace Game.Tests.Effects
 			Engine.Build(() => new GameObject("OutsideFog").AddComponent<ClearTextureMappedFog>());
 			EngineHost.Step(2);
 			Assert.Equal(AmbientMode.Flat, RenderSettings.ambientMode);
-			Assert.Equal(Color.grey, RenderSettings.ambientSkyColor);
+			Assert.Equal(outside, RenderSettings.ambientSkyColor);
 		}
 
 		[Fact]

@@ -42,12 +42,14 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// What the preload holds for the player: the host's pool data (returned, for a test to pool
-		/// more).
+		/// What the preload holds for the player and its camera: the host's pool data (returned, for a
+		/// test to pool more), the main mixer and Master Audio's groups, and the mixer manager.
 		/// </summary>
 		public static ObjectPoolData Preload()
 		{
 			PoolContent.Register();
+			AudioContent.Register();
+			Engine.Build(() => Engine.Set(new GameObject("MixerManager").AddComponent<MixerManager>(), "mixer", AudioContent.MainMixer));
 			return Resources.Load<ObjectPoolData>(PoolContent.Path);
 		}
 
