@@ -19,8 +19,9 @@ namespace Game.Tests.Audio
 				global::Player player = global::Player.Instance;
 				GameObject model = player.HumanFormSet.ModelReference;
 				Transform rightFoot = model.GetComponent<FootSteps>().rightFoot;
-				// The cave's floor is of no known surface: it sounds as stone.
-				ObjectPoolRuntimeEntry dust = ObjectPool.Instance.Entries["stepStone"];
+				// The cave's floor is grass.
+				Engine.Set(GameObject.Find("Floor").AddComponent<Surface>(), "surfaceType", SurfaceType.Grass);
+				ObjectPoolRuntimeEntry dust = ObjectPool.Instance.Entries["stepGrass"];
 
 				// Walking back, away from the cave's exit.
 				HostPadDevice pad = InControlHost.AttachPad(InputDeviceStyle.XboxOne);
@@ -49,7 +50,7 @@ namespace Game.Tests.Audio
 
 		private static int Steps()
 		{
-			return MasterAudioHost.PlayedSounds.Count(s => s == "step_stone");
+			return MasterAudioHost.PlayedSounds.Count(s => s == "step_grass");
 		}
 	}
 }
