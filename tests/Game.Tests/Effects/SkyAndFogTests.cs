@@ -81,7 +81,7 @@ namespace Game.Tests.Effects
 		[Fact]
 		public void TheSunTakesItsColourAndAngleAndTheSnowItsAmountFromTheMapsUnderTheCameraAndThePlayer()
 		{
-			Engine.Fresh();
+			PlayerRig.Fresh();
 			// A 2x2 world map: west half dawn-coloured and low, east half white and high.
 			Texture2D sunMap = new Texture2D(2, 2);
 			sunMap.wrapMode = TextureWrapMode.Clamp;
@@ -98,7 +98,8 @@ namespace Game.Tests.Effects
 			Player player = null;
 			Engine.Build(() =>
 			{
-				camera = NpcRig.CinemaScene(NpcRig.Mixer(new[] { "Standard" }));
+				player = NpcRig.Player(new Vector3(-25, 0, 0));
+				camera = PlayerPrefab.BuildCamera(player.transform);
 				sun = new GameObject("Sun").AddComponent<Light>();
 				TextureMappedSun mapped = sun.gameObject.AddComponent<TextureMappedSun>();
 				mapped.sunTex = sunMap;
@@ -112,7 +113,6 @@ namespace Game.Tests.Effects
 				snowController.worldSize = 100f;
 				snowController.minEmission = 10;
 				snowController.maxEmission = 1000;
-				player = NpcRig.Player(new Vector3(-25, 0, 0));
 			});
 
 			// The camera held still where the test puts it.
