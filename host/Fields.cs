@@ -4,7 +4,7 @@ using System.Reflection;
 namespace Host
 {
 	/// <summary>
-	/// Sets and reads the serialized values a scene or prefab holds (private [SerializeField] fields
+	/// Sets the serialized values a scene or prefab holds (private [SerializeField] fields
 	/// included), as the engine does when it loads one.
 	/// </summary>
 	public static class Fields
@@ -17,11 +17,6 @@ namespace Host
 			FieldInfo field = Find(target.GetType(), name);
 			field.SetValue(target, value);
 			return target;
-		}
-
-		public static T Get<T>(object target, string name)
-		{
-			return (T)Find(target.GetType(), name).GetValue(target);
 		}
 
 		private static FieldInfo Find(Type type, string name)

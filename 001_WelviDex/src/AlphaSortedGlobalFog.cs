@@ -15,28 +15,4 @@ public class AlphaSortedGlobalFog : MonoBehaviour
 	public float startDistance = 0f;
 
 	public Color globalFogColor = Color.grey;
-
-	public Shader fogShader;
-
-	private Material fogMaterial;
-
-	[ImageEffectOpaque]
-	private void OnRenderImage(RenderTexture source, RenderTexture destination)
-	{
-		// Without a shader the image passes through unfogged.
-		if (fogShader == null)
-		{
-			Graphics.Blit(source, destination);
-			return;
-		}
-		if (fogMaterial == null)
-		{
-			fogMaterial = new Material(fogShader);
-			fogMaterial.hideFlags = HideFlags.DontSave;
-		}
-
-		fogMaterial.SetColor("_FogColor", globalFogColor);
-		fogMaterial.SetFloat("_StartDistance", Mathf.Max(startDistance, 0f));
-		Graphics.Blit(source, destination, fogMaterial);
-	}
 }

@@ -178,7 +178,7 @@ public static class Extensions
         m.SetColor(property, color);
     }
 
-    public static IEnumerator FadeMaterialColor(this Material m, string property, float delay, Color start, Color end, float transitionTime)
+    public static IEnumerator FadeMaterialColor(Material m, string property, float delay, Color start, Color end, float transitionTime)
     {
         if (m == null || !m.HasProperty(property))
             yield break;
@@ -592,7 +592,7 @@ public static class Extensions
     /// <param name="startRotation">The start rotation.</param>
     /// <param name="endRotation">The end rotation.</param>
     /// <param name="transitionTime">The transition time.</param>
-    public static IEnumerator RotateLocal(this Transform t, Quaternion startRotation, Quaternion endRotation, float transitionTime)
+    public static IEnumerator RotateLocal(Transform t, Quaternion startRotation, Quaternion endRotation, float transitionTime)
     {
         float enterTime = Time.time;
         float timeSinceStart = Time.time - enterTime;
@@ -670,7 +670,7 @@ public static class Extensions
     /// Unlike Move and Rotate, the scale is not snapped to start first, and no final assignment
     /// follows the loop.
     /// </summary>
-    public static IEnumerator Scale(this Transform t, Vector3 startScale, Vector3 endScale, float transitionTime)
+    public static IEnumerator Scale(Transform t, Vector3 startScale, Vector3 endScale, float transitionTime)
     {
         float enterTime = Time.time;
         float timeSinceStart = Time.time - enterTime;

@@ -77,7 +77,7 @@ namespace Quests
                 return (Invert ? !result : result);
             }
 
-            // Any mode other than Graph or QuestAction always fails.
+            // Any mode other than GraphAction or QuestAction always fails.
             return false;
         }
 

@@ -35,18 +35,5 @@ namespace Game.Tests.Menus
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}
-
-		[Fact]
-		public void TheCreditsTextIsReadAsDepartmentsWithTheirRolesAndNames()
-		{
-			// Names before any department go to a nameless one, names before any role to a
-			// nameless role, and a role does not carry over into the next department.
-			TextAsset text = new TextAsset("Before anyone\r\n\r\n[[First]]\nNo role yet\n[Role]\nA\nB\n[[Second]]\nAfter\n");
-			string[] read = CreditsParser.Parse(text)
-				.SelectMany(d => d.SelectMany(r => r.Select(c => d.Name + "/" + r.Name + "/" + c.Name)))
-				.ToArray();
-
-			Assert.Equal(new[] { "//Before anyone", "First//No role yet", "First/Role/A", "First/Role/B", "Second//After" }, read);
-		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using Host;
 using UnityEngine;
 
@@ -37,9 +38,19 @@ namespace Game.Tests
 			return Fields.Set(target, field, value);
 		}
 
+		/// <summary>Reads the field named <paramref name="field"/> on the object or one of its bases.</summary>
 		public static T Get<T>(object target, string field)
 		{
-			return Fields.Get<T>(target, field);
+			for (Type type = target.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (info != null)
+				{
+					return (T)info.GetValue(target);
+				}
+			}
+
+			throw new MissingFieldException(target.GetType().FullName, field);
 		}
 
 		/// <summary>Runs frames for the given game seconds.</summary>

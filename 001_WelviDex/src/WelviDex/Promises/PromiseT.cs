@@ -33,11 +33,6 @@ namespace WelviDex.Promises
         /// Resolves with every value, in the order of the promises, once all have resolved; rejects
         /// on the first rejection.
         /// </summary>
-        public static IPromise<IEnumerable<T>> All(params IPromise<T>[] promises)
-        {
-            return All((IEnumerable<IPromise<T>>)promises);
-        }
-
         public static IPromise<IEnumerable<T>> All(IEnumerable<IPromise<T>> promises)
         {
             var list = new List<IPromise<T>>(promises);
