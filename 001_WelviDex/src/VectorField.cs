@@ -73,7 +73,7 @@ public class VectorField : MonoBehaviour {
         float rL = size.z / Layers;
 
         // Offsets the local position so the lower corner maps to 0.
-        Vector3 d = ((size * 0.5f) + transform.WorldToLocal(worldPosition,TransformType.Vector));
+        Vector3 d = ((size * 0.5f) + transform.WorldToLocal(worldPosition,TransformType.Point));
 
         // Abs mirrors positions below the lower corner back inward instead of rejecting them.
         int _x = Mathf.FloorToInt(Mathf.Abs(d.x / rW));

@@ -42,13 +42,16 @@ namespace Game.Tests.Effects
 		{
 			Engine.Fresh();
 			ParticleSystem particles = null;
+			// Away from the world origin, so a cell is read from the field's own position.
+			Vector3 at = new Vector3(100, 0, 100);
 			Engine.Build(() =>
 			{
 				VectorField field = Field(new GameObject("Field"));
+				field.transform.position = at;
 				VectorFieldAttractor attractor = new GameObject("Attractor").AddComponent<VectorFieldAttractor>();
-				attractor.transform.position = new Vector3(3.5f, 0.5f, 0.5f);
+				attractor.transform.position = at + new Vector3(3.5f, 0.5f, 0.5f);
 				attractor.field = field;
-				particles = Particles(new Vector3(2.5f, 0.5f, 0.5f), new Vector3(-4.5f, 0.5f, 0.5f), new Vector3(30, 0, 0));
+				particles = Particles(at + new Vector3(2.5f, 0.5f, 0.5f), at + new Vector3(-4.5f, 0.5f, 0.5f), at + new Vector3(30, 0, 0));
 				VectorFieldParticleModifier modifier = particles.gameObject.AddComponent<VectorFieldParticleModifier>();
 				modifier.field = field;
 				modifier.applicationMethod = VectorFieldParticleModifier.Application.Absolute;
