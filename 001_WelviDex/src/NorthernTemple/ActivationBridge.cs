@@ -45,8 +45,7 @@ namespace NorthernTemple
 		{
 			if(!open && !force) return;
 			
-			// Closing fires the same openTrigger as opening.
-			if(openTrigger.SetTrigger())
+			if(closeTrigger.SetTrigger())
 				open = false;
 			
 			if(collider != null)

@@ -65,6 +65,8 @@ namespace Game.Tests.Puzzles
 			LightPillar right = null;
 			LightPillar source = null;
 			GameObject bridgeWalk = null;
+			Animator bridgeAnimator = null;
+			ActivationBridge bridge = null;
 			Scene(new string[0], () =>
 			{
 				source = Pillar<LightPillar>("Source", new Vector3(0f, 1f, 30f));
@@ -84,8 +86,10 @@ namespace Game.Tests.Puzzles
 
 				GameObject bridgeObject = new GameObject("Bridge");
 				bridgeWalk = new GameObject("Walkway");
-				ActivationBridge bridge = bridgeObject.AddComponent<ActivationBridge>();
-				Engine.Set(bridge, "openTrigger", MenuParts.Trigger(bridgeObject.AddComponent<Animator>(), "Open"));
+				bridge = bridgeObject.AddComponent<ActivationBridge>();
+				bridgeAnimator = bridgeObject.AddComponent<Animator>();
+				Engine.Set(bridge, "openTrigger", MenuParts.Trigger(bridgeAnimator, "Open"));
+				Engine.Set(bridge, "closeTrigger", MenuParts.Trigger(bridgeAnimator, "Close"));
 				Engine.Set(bridge, "collider", bridgeWalk);
 				Trigger gate = PlayerRig.TriggerBox("Bridge activator", new Vector3(0f, 1f, -20f), new Vector3(3f, 3f, 3f)).AddComponent<Trigger>();
 				gate.AddPredicate(right);
@@ -106,6 +110,10 @@ namespace Game.Tests.Puzzles
 			StepTo(new Vector3(0f, 0f, -20f));
 			EngineHost.PressKey(KeyCode.E);
 			Engine.RunUntil(() => bridgeWalk.activeSelf, 1f, "bridge opened");
+
+			bridge.Toggle();
+			Assert.True(bridgeAnimator.GetBool("Close"));
+			Assert.False(bridgeWalk.activeSelf);
 		}
 
 		private static T Pillar<T>(string name, Vector3 at) where T : LightPillar
