@@ -58,8 +58,19 @@ public static class Cinema
         IsPlaying = false;
     }
 
+    /// <summary>
+    /// Sends every tracked sequence to its end when the current cinematics are skippable, so that
+    /// their normal finish follows; returns whether it skipped.
+    /// </summary>
     public static bool SkipCurrent() {
-        return false;
+        if(currentSequences.Count == 0 || !isSkippable) {
+            return false;
+        }
+
+        foreach(USSequencer sequence in currentSequences.ToArray()) {
+            sequence.SetPlaybackTime(sequence.Duration);
+        }
+        return true;
     }
 
     private static void RaiseOnCinemaStarted(USSequencer obj) {

@@ -25,6 +25,19 @@ namespace Game.Tests.Save
 			EngineHost.Step(2);
 		}
 
+		/// <summary>A cinematic of the level: its player with an empty sequence of <paramref name="seconds"/>.</summary>
+		private static CinemaPlayer Cinematic(string name, float seconds, bool skippable)
+		{
+			CinemaPlayer cinematic = null;
+			Engine.Build(() =>
+			{
+				cinematic = new GameObject(name).AddComponent<CinemaPlayer>();
+				Engine.Set(cinematic, "sequence", NpcRig.Sequence(name + "Sequence", seconds));
+				Engine.Set(cinematic, "skippable", skippable);
+			});
+			return cinematic;
+		}
+
 		[Fact]
 		public void TypedCommandsRunAndAnswerInTheOpenConsoleAndEveryLogMessageGoesToTheSessionLog()
 		{
@@ -53,6 +66,18 @@ namespace Game.Tests.Save
 				Engine.Run(0.2f);
 				Assert.True(GameProgress.Instance.GetProgress("lanternLit"));
 				Assert.Contains("[PROGRESS] lanternLit: True", Output);
+
+				CinemaPlayer locked = Cinematic("Locked", 1f, false);
+				CinemaPlayer cinematic = Cinematic("Skippable", 60f, true);
+				locked.PlaySequence();
+				Type("cinema skip");
+				Assert.True(global::Cinema.IsPlaying);
+				Engine.RunUntil(() => !global::Cinema.IsPlaying, 1f, "the unskippable cinematic's end");
+				cinematic.PlaySequence();
+				Assert.False(Player.Instance.MovementAllowed);
+				Type("cinema skip");
+				Assert.False(global::Cinema.IsPlaying);
+				Assert.True(Player.Instance.enabled && Player.Instance.MovementAllowed);
 
 				string log = File.ReadAllText(Path.Combine(Paths.LogFolder, "CLog.log"));
 				Assert.Contains("Starting new session!", log);
