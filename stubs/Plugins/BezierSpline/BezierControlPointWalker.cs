@@ -4,11 +4,23 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Walks its object along a spline. Plain: there is no spline, so it keeps only whether it walks or
-/// idles, and reaches no control point.
+/// Walks its object from control point to control point at its speed, in straight lines (there is
+/// no spline between them). At each point it reaches it raises OnReachedControlPoint with the
+/// point's index and idles there until played on; after the last point it stays.
 /// </summary>
 public class BezierControlPointWalker : MonoBehaviour
 {
+	/// <summary>The control points in world space, in walking order.</summary>
+	[SerializeField]
+	private Vector3[] controlPoints = new Vector3[0];
+
+	/// <summary>Metres a second.</summary>
+	[SerializeField]
+	private float speed = 1f;
+
+	/// <summary>The index of the point it walks to.</summary>
+	private int next;
+
 	/// <summary>Raised with the index of a control point when the walker reaches it.</summary>
 	public event Action<int> OnReachedControlPoint;
 
@@ -25,5 +37,24 @@ public class BezierControlPointWalker : MonoBehaviour
 	public void Pause()
 	{
 		IsIdling = true;
+	}
+
+	private void Update()
+	{
+		if (IsIdling || next >= controlPoints.Length)
+		{
+			return;
+		}
+
+		transform.position = Vector3.MoveTowards(transform.position, controlPoints[next], speed * Time.deltaTime);
+		if (transform.position == controlPoints[next])
+		{
+			IsIdling = true;
+			next++;
+			if (OnReachedControlPoint != null)
+			{
+				OnReachedControlPoint(next - 1);
+			}
+		}
 	}
 }

@@ -79,6 +79,37 @@ namespace Game.Tests.Npc
 			Assert.Equal(CameraController.Mode.Automatic, camera.CurrentMode);
 		}
 
+		[Fact]
+		public void TheSpiritWalksStopsAtItsNpcsNodeAndWalksOnOnceTheNpcHasSpoken()
+		{
+			Engine.Fresh();
+			NpcRig.Quests("MetMedvin");
+			DialoguerDialogues dialogue = NpcRig.Dialogue("");
+			Player player = null;
+			BezierControlPointWalker walker = null;
+			Engine.Build(() =>
+			{
+				Animator animator;
+				CinematicNPC npc = Npc<CinematicNPC>(new Vector3(0, 0, 13), dialogue, out animator);
+				player = NpcRig.Player(new Vector3(0, 0, 11));
+				SpiritKarah spirit = NpcRig.TriggerBox<SpiritKarah>("Karah", Vector3.zero, new Vector3(4, 4, 4));
+				walker = spirit.gameObject.AddComponent<BezierControlPointWalker>();
+				Engine.Set(walker, "controlPoints", new[] { new Vector3(0, 0, 10), new Vector3(0, 0, 20) });
+				Engine.Set(walker, "speed", 5f);
+				Engine.Set(spirit, "walker", walker);
+				Engine.Set(spirit, "nodeNpcs", new[] { Engine.Set(new SpiritKarah.NodeConnectedNPC(), "npc", npc) });
+			});
+			Engine.Run(1f);
+			Assert.InRange(walker.transform.position.z, 4f, 6f);
+
+			// At its NPC's node it waits, though the player stands beside it, until the NPC has spoken.
+			Engine.Run(3f);
+			Assert.Equal(new Vector3(0, 0, 10), walker.transform.position);
+			NpcRig.Interact(player);
+			Dialoguer.ContinueDialogue();
+			Engine.RunUntil(() => walker.transform.position == new Vector3(0, 0, 20), 3f, "the spirit walked on to its next node");
+		}
+
 		/// <summary>A camera shot of a cinematic NPC as its inspector holds it.</summary>
 		private static DialogueSequence Shot(string key, USSequencer sequence)
 		{
