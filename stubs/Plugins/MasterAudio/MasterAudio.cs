@@ -8,10 +8,9 @@ namespace DarkTonic.MasterAudio
 {
 	/// <summary>
 	/// The scene's Master Audio object. Its sound groups and playlists are the ones the host registered
-	/// (<see cref="MasterAudioHost"/>). Sounds play only once a Master Audio object has woken up (it is
-	/// "set up": <see cref="Progress"/> is 1); a sound of a group that does not exist plays nothing and
-	/// gives no result, as in the real library. Each group gets one variation object under the Master
-	/// Audio object the first time it plays.
+	/// (<see cref="MasterAudioHost"/>). Sounds play only once a Master Audio object has woken up; a
+	/// sound of a group that does not exist plays nothing and gives no result, as in the real library.
+	/// Each group gets one variation object under the Master Audio object the first time it plays.
 	/// </summary>
 	public class MasterAudio : MonoBehaviour
 	{
@@ -40,13 +39,12 @@ namespace DarkTonic.MasterAudio
 		private static float masterVolumeLevel = 1f;
 		private static float playlistMasterVolume = 1f;
 
-		[NonSerialized] private bool setUp;
 		[NonSerialized] private Dictionary<string, SoundGroupVariation> variations;
 
-		/// <summary>How far this object has set itself up: 0 until it wakes, then 1.</summary>
+		/// <summary>How far its loading has come: nothing is ever pending here, so 1.</summary>
 		public float Progress
 		{
-			get { return setUp ? 1f : 0f; }
+			get { return 1f; }
 		}
 
 		/// <summary>The master volume of every sound group.</summary>
@@ -69,8 +67,6 @@ namespace DarkTonic.MasterAudio
 			{
 				instance = this;
 			}
-
-			setUp = true;
 		}
 
 		private void OnDestroy()

@@ -47,6 +47,7 @@ namespace Game.Tests.Start
 				Preloader preloader = Object.FindObjectOfType<Preloader>();
 				float lowest = 1f;
 				float previous = 0f;
+				bool between = false;
 				while (!bar.IsDone)
 				{
 					EngineHost.Step();
@@ -55,10 +56,12 @@ namespace Game.Tests.Start
 					Assert.False(Engine.Get<bool>(preloader, "isTransitioning"));
 					previous = sysInit.Progress;
 					lowest = Mathf.Min(lowest, bar.Value);
+					between |= bar.Value > 0f && bar.Value < 1f;
 					Assert.True(Time.unscaledTime < 60f, "the loading bar never finished");
 				}
 
 				Assert.Equal(0f, lowest);
+				Assert.True(between, "the bar went from 0 to 1 with nothing between");
 				Assert.Equal(1f, bar.Value);
 				Assert.True(sysInit.Initialized);
 				Engine.RunUntil(() => StartRun.ActiveScene == SplashScreenScene.Name, 10, "the splash screen");
