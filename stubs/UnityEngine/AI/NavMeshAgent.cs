@@ -1,6 +1,7 @@
 // Part of the engine stand-in (UnityEngine): NavMeshAgent. Navigation meshes compute nothing here: an agent's
-// path is the straight line to its destination, and each frame the agent walks it at its speed (the game's
-// animals wait to arrive), until it is there or stopped.
+// path is the straight line to its destination, in the horizontal plane at the agent's height (it keeps to the
+// ground), and each frame the agent walks it at its speed (the game's animals wait to arrive), until it is
+// there or stopped.
 using System;
 using System.Collections.Generic;
 
@@ -41,10 +42,10 @@ namespace UnityEngine.AI
 			get { return m_HasPath ? Vector3.Distance(transform.position, m_Destination) : 0f; }
 		}
 
-		/// <summary>Sets the destination; the path to it is the straight line.</summary>
+		/// <summary>Sets the destination, taken at the agent's height; the path to it is the straight line.</summary>
 		public bool SetDestination(Vector3 target)
 		{
-			m_Destination = target;
+			m_Destination = new Vector3(target.x, transform.position.y, target.z);
 			m_HasPath = true;
 			return true;
 		}

@@ -88,7 +88,8 @@ namespace Game.Tests.Npc
 				go.AddComponent<AudioSource>();
 				llama = go.AddComponent<LlambaAI>();
 				Engine.Set(llama, "sounds", new[] { bleat });
-				player = NpcRig.Player(new Vector3(100, 0, 0));
+				PlayerRig.Ground(Vector3.zero, new Vector3(400f, 1f, 400f));
+				player = NpcRig.Player(new Vector3(100, 0.8f, 0));
 			});
 			EngineHost.Step();
 			Assert.Equal("Resting", State<LlambaAI>(llama));
@@ -98,8 +99,10 @@ namespace Game.Tests.Npc
 			Vector3 start = llama.transform.position;
 			EngineHost.Step(10);
 			Assert.NotEqual(start, llama.transform.position);
+			// It roams on the floor, where the player walks up to it.
+			Assert.Equal(0f, llama.transform.position.y);
 
-			NpcRig.Walk(player, llama.transform.position + new Vector3(3, 0, 0) - player.transform.position);
+			NpcRig.Walk(player, llama.transform.position + new Vector3(3, 0.8f, 0) - player.transform.position);
 			EngineHost.Step();
 			Assert.Equal("Fleeing", State<LlambaAI>(llama));
 			Assert.Equal(8f, llama.Agent.speed);
@@ -112,6 +115,7 @@ namespace Game.Tests.Npc
 			Engine.Run(1.5f);
 			Assert.Equal("Fleeing", State<LlambaAI>(llama));
 			Engine.RunUntil(() => State<LlambaAI>(llama) == "Resting", 1f, "the llama rests again");
+			Assert.Equal(0f, llama.transform.position.y);
 		}
 
 		[Fact]
