@@ -40,6 +40,17 @@ namespace Host
 			"sfx_WAV_wind_clouds_exit",
 		};
 
+		/// <summary>
+		/// The sound groups the player plays by name: its steps on each surface and in water (the
+		/// surface's sound also on a jump), the smooth landing and the lantern drawn and put away.
+		/// </summary>
+		public static readonly string[] PlayerSoundGroups =
+		{
+			"step_stone", "step_grass", "step_sand", "step_snow", "step_ice", "step_hay", "step_lightMetal",
+			"step_stoneIndoors", "step_woodPlanks", "step_woodSolid", "step_waterLow", "step_waterMedium",
+			"step_waterHigh", "landing_smoothMain", "lantern_bringForth", "lantern_putBack",
+		};
+
 		/// <summary>The dialogue box's sounds (zone-mapped families).</summary>
 		public const string DialogueProgressSound = "DialogueProgress";
 		public const string DialogueEndSound = "DialogueEnd";
@@ -114,6 +125,7 @@ namespace Host
 				new Dictionary<string, float> { { MasterVolume, 0f }, { MusicVolume, 0f }, { SfxVolume, 0f }, { AmbienceVolume, 0f }, { FadableVolume, 0f } });
 
 			MasterAudioHost.RegisterSoundGroups(SoundGroups);
+			MasterAudioHost.RegisterSoundGroups(PlayerSoundGroups);
 			MasterAudioHost.RegisterSoundGroups(ZoneSoundFamilies);
 			foreach (string playlist in MusicPlaylists.Values)
 			{

@@ -6,8 +6,10 @@ namespace Host
 {
 	/// <summary>
 	/// The player ("_Player": the character controller, the human and bird forms, the lantern with its lights, the
-	/// IK rig, the stats and the settings the player reads) and the camera ("_Main Camera": the
-	/// camera controller with its offset, input, ground and air settings, looking at the player), as
+	/// IK rig, the stats and the settings the player reads, its feet and steps, the water trigger and
+	/// the loaders of the world's pieces and foliage) and the camera ("_Main Camera": the camera
+	/// controller with its offset, input, ground and air settings, looking at the player, the sky's
+	/// fog and the clouds' effect with its sun), as
 	/// the game's scenes hold them: the values the code reads, nothing drawn.
 	/// </summary>
 	public static class PlayerPrefab
@@ -17,6 +19,13 @@ namespace Host
 		/// more, so that it settles onto the ground.
 		/// </summary>
 		public const float StandingHeight = Player.HUMAN_CONTROLLER_HEIGHT * 0.5f + 0.05f;
+
+		/// <summary>
+		/// The layer a level's clouds are on (a user layer: the code names none). The camera's cloud
+		/// effect looks for that layer only, so that no other collider above the camera counts as a
+		/// cloud.
+		/// </summary>
+		public const int CloudLayer = 8;
 
 		/// <summary>The player, its centre at <paramref name="position"/>.</summary>
 		public static Player BuildPlayer(Vector3 position)
@@ -70,7 +79,13 @@ namespace Host
 			Fields.Set(knockback, "forceFalloff", AnimationCurve.Linear(0f, 1f, 1f, 0f));
 			Fields.Set(knockback, "maxKnockbackLength", 1f);
 			Fields.Set(player, "knockback", knockback);
-			human.ModelReference.AddComponent<FootSteps>();
+			Steps(human.ModelReference);
+			Water(root);
+			// The world's pieces and its foliage stream in around the player.
+			WorldPieceLoader pieceLoader = root.AddComponent<WorldPieceLoader>();
+			Fields.Set(pieceLoader, "size", Vector3.one * 200f);
+			Fields.Set(pieceLoader, "unloadPadding", 0.2f);
+			Fields.Set(root.AddComponent<FoliageQuadTreeProximityLoader>(), "size", 100f);
 			return player;
 		}
 
@@ -116,7 +131,61 @@ namespace Host
 			Fields.Set(air, "verticalMultiplier", Setting(new GameSettingFloatValue(3f), GameSettingKey.AirVertSense));
 			Fields.Set(air, "zTilt", Setting(new GameSettingBoolValue(), GameSettingKey.ZTilt));
 			Fields.Set(controller, "airSettings", air);
+
+			// The sky and fog (a flat ambient light unless a level overrides it) and the clouds'
+			// screen effect, with its sun.
+			TextureMappedFogSetting fog = ScriptableObject.CreateInstance<TextureMappedFogSetting>();
+			Fields.Set(fog, "ambientLightMode", TextureMappedFog.AmbientLightMode.Flat);
+			Fields.Set(fog, "flatColor", Color.grey);
+			Fields.Set(cameraObject.AddComponent<TextureMappedFog>(), "defaultSetting", fog);
+			GameObject sun = new GameObject("Sun");
+			sun.transform.SetParent(cameraObject.transform, false);
+			Light sunLight = sun.AddComponent<Light>();
+			sunLight.type = LightType.Directional;
+			CloudFX clouds = cameraObject.AddComponent<CloudFX>();
+			clouds.mainLight = sunLight;
+			Fields.Set(clouds, "mask", (LayerMask)(1 << CloudLayer));
 			return controller;
+		}
+
+		/// <summary>
+		/// The human model's steps: its feet (at the bottom of the controller) and the dust each
+		/// step and landing raises, blank and pooled under its name.
+		/// </summary>
+		private static void Steps(GameObject model)
+		{
+			FootSteps steps = model.AddComponent<FootSteps>();
+			steps.leftFoot = Foot(model.transform, "LeftFoot", -0.1f);
+			steps.rightFoot = Foot(model.transform, "RightFoot", 0.1f);
+			foreach (string effect in PoolContent.StepEffects)
+			{
+				Fields.Set(steps, effect, EngineHost.CreatePrefab(effect));
+			}
+		}
+
+		private static Transform Foot(Transform model, string name, float x)
+		{
+			Transform foot = new GameObject(name).transform;
+			foot.SetParent(model, false);
+			foot.localPosition = new Vector3(x, -Player.HUMAN_CONTROLLER_HEIGHT * 0.5f, 0f);
+			return foot;
+		}
+
+		/// <summary>
+		/// The water trigger (what the steps ask whether the player wades): its wading, splash, jump,
+		/// foam and flight particles (blank) and the sound of flying close to the water.
+		/// </summary>
+		private static void Water(GameObject root)
+		{
+			WaterTrigger water = root.AddComponent<WaterTrigger>();
+			foreach (string effect in new[] { "playerWaterParticles", "playerSplashParticles", "playerJumpParticles", "playerFoamParticles", "playerFlightParticles" })
+			{
+				GameObject particles = EngineHost.CreatePrefab(effect);
+				particles.AddComponent<ParticleSystem>();
+				Fields.Set(water, effect, particles);
+			}
+
+			Fields.Set(water, "flyCloseToWaterSounds", root.AddComponent<AudioSource>());
 		}
 
 		/// <summary>A form of the player: its model with an animator and a body renderer.</summary>

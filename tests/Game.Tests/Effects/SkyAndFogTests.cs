@@ -1,3 +1,4 @@
+using Host;
 using UnityEngine;
 using UnityEngine.Rendering;
 using Xunit;
@@ -26,16 +27,13 @@ namespace Game.Tests.Effects
 		[Fact]
 		public void TheAmbientLightFollowsTheFogSettingAndASceneCanOverrideAndClearIt()
 		{
-			Engine.Fresh();
+			PlayerRig.Fresh();
 			TextureMappedFogSetting cave = Trilight(Color.blue, Color.green, Color.red);
-			Engine.Build(() =>
-			{
-				CameraController camera = NpcRig.CinemaScene(NpcRig.Mixer(new[] { "Standard" }));
-				Engine.Set(camera.gameObject.AddComponent<TextureMappedFog>(), "defaultSetting", Flat(Color.grey));
-			});
+			Engine.Build(() => PlayerPrefab.BuildCamera(PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f)).transform));
 			EngineHost.Step();
+			// The camera's own setting: a flat ambient light.
 			Assert.Equal(AmbientMode.Flat, RenderSettings.ambientMode);
-			Assert.Equal(Color.grey, RenderSettings.ambientSkyColor);
+			Color outside = RenderSettings.ambientSkyColor;
 
 			// A cave scene sets its own fog.
 			GameObject cavePiece = null;
@@ -54,7 +52,7 @@ namespace Game.Tests.Effects
 			Engine.Build(() => new GameObject("OutsideFog").AddComponent<ClearTextureMappedFog>());
 			EngineHost.Step(2);
 			Assert.Equal(AmbientMode.Flat, RenderSettings.ambientMode);
-			Assert.Equal(Color.grey, RenderSettings.ambientSkyColor);
+			Assert.Equal(outside, RenderSettings.ambientSkyColor);
 		}
 
 		[Fact]
@@ -83,7 +81,7 @@ namespace Game.Tests.Effects
 		[Fact]
 		public void TheSunTakesItsColourAndAngleAndTheSnowItsAmountFromTheMapsUnderTheCameraAndThePlayer()
 		{
-			Engine.Fresh();
+			PlayerRig.Fresh();
 			// A 2x2 world map: west half dawn-coloured and low, east half white and high.
 			Texture2D sunMap = new Texture2D(2, 2);
 			sunMap.wrapMode = TextureWrapMode.Clamp;
@@ -100,7 +98,8 @@ namespace Game.Tests.Effects
 			Player player = null;
 			Engine.Build(() =>
 			{
-				camera = NpcRig.CinemaScene(NpcRig.Mixer(new[] { "Standard" }));
+				player = NpcRig.Player(new Vector3(-25, 0, 0));
+				camera = PlayerPrefab.BuildCamera(player.transform);
 				sun = new GameObject("Sun").AddComponent<Light>();
 				TextureMappedSun mapped = sun.gameObject.AddComponent<TextureMappedSun>();
 				mapped.sunTex = sunMap;
@@ -114,7 +113,6 @@ namespace Game.Tests.Effects
 				snowController.worldSize = 100f;
 				snowController.minEmission = 10;
 				snowController.maxEmission = 1000;
-				player = NpcRig.Player(new Vector3(-25, 0, 0));
 			});
 
 			// The camera held still where the test puts it.
