@@ -58,13 +58,12 @@ namespace Game.Tests.Quests
 			}))
 			{
 				Player player = Player.Instance;
-				Engine.RunUntil(() => SaveRun.Playing, 10f, "the player free to move");
 				EngineHost.PressKey(KeyCode.F);
 				Engine.Run(1.1f);
 				Assert.False(player.LanternWrapper.IsShowing);
 				Assert.False(player.HasInteraction());
 
-				// Out of the cave's first step, the lantern is claimed.
+				// The intro's graph moves on from its first step: the lantern is claimed.
 				Assert.True(QuestManager.Continue("Intro", "introCaveExit"));
 				Assert.True(QuestManager.IsQuest("claimLantern", Quest.QuestStatus.Completed));
 				EngineHost.PressKey(KeyCode.F);

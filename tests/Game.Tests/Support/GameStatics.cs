@@ -15,11 +15,11 @@ namespace Game.Tests
 	{
 		/// <summary>
 		/// Forgets the registered services, the input sets (made again on their next use), the
-		/// quests' set-up promise, the tutorial's parts, the screen fade's overlay (torn down with the engine), the
-		/// zone-sound map, the first-language flags and language listeners, the asset bundle
-		/// manager's manifest and bundles, that a session is going on, and each singleton's note that
-		/// the application began to quit (after which it answers no instance, which a later boot
-		/// trips on).
+		/// quests' set-up promise, the tutorial's parts (whose state a level load reads), the screen
+		/// fade's overlay (torn down with the engine), the zone-sound map, the first-language flags
+		/// and language listeners, the asset bundle manager's manifest and bundles, that a session is
+		/// going on, and each singleton's note that the application began to quit (after which it
+		/// answers no instance, which a later boot trips on).
 		/// </summary>
 		public static void Forget()
 		{

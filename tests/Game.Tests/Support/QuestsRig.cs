@@ -53,7 +53,7 @@ namespace Game.Tests
 		/// <summary>The host's quest data, with a level's own quests (none begun) and graphs besides.</summary>
 		public static QuestData Quests(string[] quests, params QuestGraph[] graphs)
 		{
-			QuestData data = Host.QuestContent.Create();
+			QuestData data = QuestContent.Create();
 			foreach (string name in quests)
 			{
 				data.QuestCollection.Add(name, new Quest(name));
