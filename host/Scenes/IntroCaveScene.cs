@@ -29,6 +29,9 @@ namespace Host
 		private static readonly Vector3 JumpTutorialPosition = new Vector3(4f, 2f, -4f);
 		private static readonly Vector3 TransformTutorialPosition = new Vector3(4f, 2f, -1f);
 
+		/// <summary>The size of each of the tutorial's triggers, across the cave.</summary>
+		private static readonly Vector3 TutorialTriggerSize = new Vector3(10f, 4f, 2f);
+
 		/// <summary>The game seconds the intro's sequence lasts.</summary>
 		private const float IntroSeconds = 3f;
 
@@ -45,19 +48,13 @@ namespace Host
 
 			// The way out, ahead of the spawn point, as high as the cave (a bird flies out too): into
 			// the overworld (start point 0).
-			GameObject exit = new GameObject("CaveExit");
-			exit.transform.SetParent(root.transform, false);
-			exit.transform.position = ExitPosition;
-			BoxCollider exitVolume = exit.AddComponent<BoxCollider>();
-			exitVolume.size = new Vector3(8f, 12f, 2f);
-			exitVolume.isTrigger = true;
-			exit.AddComponent<SceneSwitcher>();
+			TriggerVolume(root.transform, "CaveExit", ExitPosition, new Vector3(8f, 12f, 2f)).AddComponent<SceneSwitcher>();
 			Respawn(root.transform);
 
 			BuildIntro(root.transform);
 			InGameUi.BuildTutorial();
-			BuildTutorialTrigger(root.transform, "JumpTutorial", JumpTutorialPosition, Tutorial.TutorialPart.Jump);
-			BuildTutorialTrigger(root.transform, "TransformTutorial", TransformTutorialPosition, Tutorial.TutorialPart.Transform);
+			TriggerVolume(root.transform, "JumpTutorial", JumpTutorialPosition, TutorialTriggerSize).AddComponent<TutorialTrigger>().part = Tutorial.TutorialPart.Jump;
+			TriggerVolume(root.transform, "TransformTutorial", TransformTutorialPosition, TutorialTriggerSize).AddComponent<TutorialTrigger>().part = Tutorial.TutorialPart.Transform;
 		}
 
 		/// <summary>
@@ -87,16 +84,16 @@ namespace Host
 			Fields.Set(introScript, "cinemaPlayer", cinema);
 		}
 
-		/// <summary>A trigger starting a part of the tutorial when the player walks into it.</summary>
-		private static void BuildTutorialTrigger(Transform parent, string name, Vector3 center, Tutorial.TutorialPart part)
+		/// <summary>A trigger volume of <paramref name="size"/> around <paramref name="center"/>.</summary>
+		private static GameObject TriggerVolume(Transform parent, string name, Vector3 center, Vector3 size)
 		{
 			GameObject trigger = new GameObject(name);
 			trigger.transform.SetParent(parent, false);
 			trigger.transform.position = center;
 			BoxCollider volume = trigger.AddComponent<BoxCollider>();
-			volume.size = new Vector3(10f, 4f, 2f);
+			volume.size = size;
 			volume.isTrigger = true;
-			trigger.AddComponent<TutorialTrigger>().part = part;
+			return trigger;
 		}
 
 		/// <summary>
