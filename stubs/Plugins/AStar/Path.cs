@@ -21,9 +21,6 @@ namespace Pathfinding
 		/// <summary>True if the path failed; <see cref="errorLog"/> says why.</summary>
 		public bool error;
 
-		/// <summary>Why the path failed (empty when it did not).</summary>
-		public string errorLog = string.Empty;
-
 		internal OnPathDelegate callback;
 	}
 }

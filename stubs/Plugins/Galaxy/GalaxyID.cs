@@ -15,11 +15,6 @@ namespace Galaxy.Api
 			this.value = value;
 		}
 
-		public ulong ToUint64()
-		{
-			return value;
-		}
-
 		public bool Equals(GalaxyID other)
 		{
 			return !ReferenceEquals(other, null) && other.value == value;

@@ -62,18 +62,6 @@ namespace Galaxy.Api
 			return File.Exists(PathOf(fileName));
 		}
 
-		public uint GetFileSize(string fileName)
-		{
-			GalaxyState.RequireInitialized();
-			return (uint)new FileInfo(ExistingPathOf(fileName)).Length;
-		}
-
-		public void FileDelete(string fileName)
-		{
-			GalaxyState.RequireInitialized();
-			File.Delete(ExistingPathOf(fileName));
-		}
-
 		private static string ExistingPathOf(string fileName)
 		{
 			string path = PathOf(fileName);

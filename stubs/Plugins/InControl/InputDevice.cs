@@ -15,7 +15,6 @@ namespace InControl
 
 		private readonly List<InputControl> controls = new List<InputControl>();
 		private readonly Dictionary<InputControlType, InputControl> byType = new Dictionary<InputControlType, InputControl>();
-		private readonly TwoAxisInputControl leftStick = new TwoAxisInputControl();
 
 		public InputDevice() : this(string.Empty)
 		{
@@ -111,12 +110,6 @@ namespace InControl
 			get { return GetControl(InputControlType.DPadRight); }
 		}
 
-		/// <summary>The left stick, from its four directions.</summary>
-		public TwoAxisInputControl LeftStick
-		{
-			get { return leftStick; }
-		}
-
 		public override string ToString()
 		{
 			return Name;
@@ -137,10 +130,6 @@ namespace InControl
 			{
 				changed |= control.CommitNext(updateTick);
 			}
-
-			float x = GetControl(InputControlType.LeftStickRight).RawValue - GetControl(InputControlType.LeftStickLeft).RawValue;
-			float y = GetControl(InputControlType.LeftStickUp).RawValue - GetControl(InputControlType.LeftStickDown).RawValue;
-			leftStick.Commit(x, y, updateTick);
 
 			if (changed)
 			{

@@ -6,7 +6,6 @@ namespace InControl
 	/// </summary>
 	public enum LogMessageType
 	{
-		Info,
 		Warning,
 		Error
 	}

@@ -96,11 +96,6 @@ namespace InControl
 			return binding != null && bindings.Remove(binding);
 		}
 
-		public void ClearBindings()
-		{
-			bindings.Clear();
-		}
-
 		/// <summary>Goes back to the default bindings.</summary>
 		public void ResetBindings()
 		{

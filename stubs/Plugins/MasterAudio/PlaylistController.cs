@@ -35,17 +35,6 @@ namespace DarkTonic.MasterAudio
 			get { return false; }
 		}
 
-		/// <summary>This controller's volume; setting it applies it.</summary>
-		public float PlaylistVolume
-		{
-			get { return _playlistVolume; }
-			set
-			{
-				_playlistVolume = value;
-				UpdateMasterVolume();
-			}
-		}
-
 		/// <summary>
 		/// Switches to the named playlist and starts its first song (with no shuffle, the song it would
 		/// start with either way). An unknown name is reported and changes nothing.

@@ -58,12 +58,6 @@ namespace SmartLocalization
 			get { return loadedCulture == null ? null : loadedCulture.languageCode; }
 		}
 
-		/// <summary>The loaded language.</summary>
-		public SmartCultureInfo CurrentlyLoadedCulture
-		{
-			get { return loadedCulture; }
-		}
-
 		/// <summary>The text of <paramref name="key"/> in the loaded language, or null where it has none.</summary>
 		public string GetTextValue(string key)
 		{

@@ -6,7 +6,7 @@ using System.Threading;
 namespace UnityThreading
 {
 	/// <summary>
-	/// Passes values between threads through a buffer of <see cref="BufferSize"/> places: Set waits
+	/// Passes values between threads through a buffer of a fixed number of places: Set waits
 	/// while it is full, Get waits while it is empty.
 	/// </summary>
 	public class Channel<T> : IDisposable
@@ -28,37 +28,6 @@ namespace UnityThreading
 			}
 
 			this.bufferSize = bufferSize;
-		}
-
-		public int BufferSize
-		{
-			get
-			{
-				lock (buffer)
-				{
-					return bufferSize;
-				}
-			}
-		}
-
-		/// <summary>Changes the number of places; values beyond a smaller size are dropped, oldest first.</summary>
-		public void Resize(int newBufferSize)
-		{
-			if (newBufferSize < 1)
-			{
-				throw new ArgumentOutOfRangeException("newBufferSize", "Must be greater or equal to 1.");
-			}
-
-			lock (buffer)
-			{
-				bufferSize = newBufferSize;
-				while (buffer.Count > bufferSize)
-				{
-					buffer.Dequeue();
-				}
-
-				Monitor.PulseAll(buffer);
-			}
 		}
 
 		/// <summary>Puts a value in, waiting while the buffer is full.</summary>

@@ -13,8 +13,6 @@ namespace UnityThreading
 		private readonly System.Action action;
 		private readonly ManualResetEvent endedEvent = new ManualResetEvent(false);
 		private int started;
-		private volatile bool hasEnded;
-		private volatile bool failed;
 		private Exception exception;
 
 		/// <summary>A task whose work is its <see cref="Do"/>.</summary>
@@ -31,24 +29,6 @@ namespace UnityThreading
 		public static Task Create(System.Action action)
 		{
 			return new Task(action);
-		}
-
-		/// <summary>Whether the task has run (successfully or not).</summary>
-		public bool HasEnded
-		{
-			get { return hasEnded; }
-		}
-
-		/// <summary>Whether the task has run without an exception.</summary>
-		public bool IsSucceeded
-		{
-			get { return hasEnded && !failed; }
-		}
-
-		/// <summary>Whether the task has run and threw.</summary>
-		public bool IsFailed
-		{
-			get { return hasEnded && failed; }
 		}
 
 		/// <summary>What the task threw, if it failed.</summary>
@@ -92,12 +72,10 @@ namespace UnityThreading
 			catch (Exception e)
 			{
 				exception = e;
-				failed = true;
 				Debug.LogException(e);
 			}
 			finally
 			{
-				hasEnded = true;
 				endedEvent.Set();
 			}
 		}

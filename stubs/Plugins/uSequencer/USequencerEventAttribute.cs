@@ -9,16 +9,8 @@ namespace WellFired
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
 	public class USequencerEventAttribute : Attribute
 	{
-		private readonly string eventPath;
-
 		public USequencerEventAttribute(string eventPath)
 		{
-			this.eventPath = eventPath;
-		}
-
-		public string EventPath
-		{
-			get { return eventPath; }
 		}
 	}
 }

@@ -9,16 +9,8 @@ namespace WellFired
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
 	public class USequencerFriendlyNameAttribute : Attribute
 	{
-		private readonly string friendlyName;
-
 		public USequencerFriendlyNameAttribute(string friendlyName)
 		{
-			this.friendlyName = friendlyName;
-		}
-
-		public string FriendlyName
-		{
-			get { return friendlyName; }
 		}
 	}
 }

@@ -51,40 +51,6 @@ namespace BehaviorDesigner.Runtime
 			return null;
 		}
 
-		/// <summary>Makes <paramref name="item"/> the tree's variable of that name; the tasks bound to the name now share it.</summary>
-		public void SetVariable(string name, SharedVariable item)
-		{
-			item.Name = name;
-			item.IsShared = true;
-			SharedVariable old = GetVariable(name);
-			if (old != null)
-			{
-				variables[variables.IndexOf(old)] = item;
-			}
-			else
-			{
-				variables.Add(item);
-			}
-
-			if (awoken)
-			{
-				foreach (Task task in rootTasks)
-				{
-					BindVariables(task, false);
-				}
-			}
-		}
-
-		/// <summary>Sets the value of the tree's variable of that name, if it has one.</summary>
-		public void SetVariableValue(string name, object value)
-		{
-			SharedVariable variable = GetVariable(name);
-			if (variable != null)
-			{
-				variable.SetValue(value);
-			}
-		}
-
 		/// <summary>Runs the handlers registered for the event.</summary>
 		public void SendEvent(string name)
 		{
@@ -101,15 +67,6 @@ namespace BehaviorDesigner.Runtime
 			System.Action existing;
 			events.TryGetValue(name, out existing);
 			events[name] = existing + handler;
-		}
-
-		public void UnregisterEvent(string name, System.Action handler)
-		{
-			System.Action existing;
-			if (events.TryGetValue(name, out existing))
-			{
-				events[name] = existing - handler;
-			}
 		}
 
 		private void OnEnable()

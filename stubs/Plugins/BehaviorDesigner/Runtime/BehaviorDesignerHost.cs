@@ -1,6 +1,6 @@
 // Stand-in for Behavior Designer: THE HOST'S CONTROLS. The members only the host (host/) and tests
 // call: there are no tree assets, so they build a tree's root sequence here. The game's own code
-// never calls these. Shared variables are bound by name with the tree's own SetVariable.
+// never calls these.
 using BehaviorDesigner.Runtime.Tasks;
 
 namespace BehaviorDesigner.Runtime

@@ -9,16 +9,8 @@ namespace BehaviorDesigner.Runtime.Tasks
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = true)]
 	public class TaskCategoryAttribute : Attribute
 	{
-		private readonly string category;
-
 		public TaskCategoryAttribute(string category)
 		{
-			this.category = category;
-		}
-
-		public string Category
-		{
-			get { return category; }
 		}
 	}
 }

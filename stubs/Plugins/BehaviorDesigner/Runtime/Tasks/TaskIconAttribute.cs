@@ -9,16 +9,8 @@ namespace BehaviorDesigner.Runtime.Tasks
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = true)]
 	public class TaskIconAttribute : Attribute
 	{
-		private readonly string iconPath;
-
 		public TaskIconAttribute(string iconPath)
 		{
-			this.iconPath = iconPath;
-		}
-
-		public string IconPath
-		{
-			get { return iconPath; }
 		}
 	}
 }
