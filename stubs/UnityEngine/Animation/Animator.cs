@@ -17,14 +17,6 @@ namespace UnityEngine
 		UnscaledTime = 2
 	}
 
-	/// <summary>What an animator does while unseen (kept only: the stand-in always animates).</summary>
-	public enum AnimatorCullingMode
-	{
-		AlwaysAnimate = 0,
-		CullUpdateTransforms = 1,
-		CullCompletely = 2
-	}
-
 	/// <summary>
 	/// Plays a controller: parameters, layers with weights, and per layer a current state (and the
 	/// state it crossfades to) whose normalized time advances each frame.
@@ -34,9 +26,7 @@ namespace UnityEngine
 		private static readonly uint[] crcTable = MakeCrcTable();
 
 		private RuntimeAnimatorController m_Controller;
-		private bool m_ApplyRootMotion;
 		private AnimatorUpdateMode m_UpdateMode;
-		private AnimatorCullingMode m_CullingMode;
 
 		[NonSerialized] private float speedValue = 1f;
 		[NonSerialized] private bool fireEventsValue = true;
@@ -71,12 +61,6 @@ namespace UnityEngine
 			set { speedValue = value; }
 		}
 
-		public bool applyRootMotion
-		{
-			get { return m_ApplyRootMotion; }
-			set { m_ApplyRootMotion = value; }
-		}
-
 		/// <summary>Whether animation events are sent (kept only: the stand-in plays no clips).</summary>
 		public bool fireEvents
 		{
@@ -88,12 +72,6 @@ namespace UnityEngine
 		{
 			get { return m_UpdateMode; }
 			set { m_UpdateMode = value; }
-		}
-
-		public AnimatorCullingMode cullingMode
-		{
-			get { return m_CullingMode; }
-			set { m_CullingMode = value; }
 		}
 
 		// ----- Parameters -----
@@ -227,19 +205,6 @@ namespace UnityEngine
 		{
 			AnimatorLayerPlayback layer = Layer(layerIndex, false);
 			return layer == null ? new AnimatorStateInfo() : AnimatorLayerPlayback.Info(layer.current, layer.currentTime);
-		}
-
-		/// <summary>The state the layer crossfades to; an empty info when it is not in a transition.</summary>
-		public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex)
-		{
-			AnimatorLayerPlayback layer = Layer(layerIndex, false);
-			return layer == null ? new AnimatorStateInfo() : AnimatorLayerPlayback.Info(layer.next, layer.nextTime);
-		}
-
-		public bool IsInTransition(int layerIndex)
-		{
-			AnimatorLayerPlayback layer = Layer(layerIndex, false);
-			return layer != null && layer.InTransition;
 		}
 
 		/// <summary>

@@ -49,11 +49,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		internal bool InTransition
-		{
-			get { return next != null; }
-		}
-
 		internal static AnimatorStateInfo Info(AnimatorControllerState state, float normalizedTime)
 		{
 			if (state == null)

@@ -91,18 +91,6 @@ namespace UnityEngine.Audio
 			return true;
 		}
 
-		/// <summary>Hands an exposed parameter back to the snapshots.</summary>
-		public bool ClearFloat(string name)
-		{
-			if (name == null || m_ParameterNames.IndexOf(name) < 0)
-			{
-				return false;
-			}
-
-			overrides.Remove(name);
-			return true;
-		}
-
 		/// <summary>The snapshot the mixer is at or moving to.</summary>
 		internal AudioMixerSnapshot CurrentSnapshot
 		{

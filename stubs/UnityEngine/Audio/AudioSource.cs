@@ -8,14 +8,6 @@ using UnityEngine.Audio;
 
 namespace UnityEngine
 {
-	/// <summary>How a source's volume falls off with distance.</summary>
-	public enum AudioRolloffMode
-	{
-		Logarithmic = 0,
-		Linear = 1,
-		Custom = 2
-	}
-
 	/// <summary>The curves a source can be given over distance.</summary>
 	public enum AudioSourceCurveType
 	{
@@ -39,21 +31,17 @@ namespace UnityEngine
 		private bool m_Loop;
 		private bool m_Mute;
 		private bool m_PlayOnAwake = true;
-		private float m_SpatialBlend;
 		private float m_MinDistance = 1f;
 		private float m_MaxDistance = 500f;
-		private AudioRolloffMode m_RolloffMode = AudioRolloffMode.Logarithmic;
 		private AudioMixerGroup m_OutputAudioMixerGroup;
 		private int m_Priority = 128;
 		private AnimationCurve m_CustomRolloffCurve = AnimationCurve.Linear(0f, 1f, 1f, 0f);
-		private AnimationCurve m_SpatialBlendCurve;
 		private AnimationCurve m_ReverbZoneMixCurve = AnimationCurve.Constant(0f, 1f, 1f);
 		private AnimationCurve m_SpreadCurve = AnimationCurve.Constant(0f, 1f, 0f);
 
 		[NonSerialized] private bool playing;
 		[NonSerialized] private bool paused;
 		[NonSerialized] private float position;
-		[NonSerialized] private float delay;
 		[NonSerialized] private float lastSync;
 		[NonSerialized] private float oneShotsEnd;
 
@@ -102,12 +90,6 @@ namespace UnityEngine
 			set { m_PlayOnAwake = value; }
 		}
 
-		public float spatialBlend
-		{
-			get { return m_SpatialBlend; }
-			set { m_SpatialBlend = Mathf.Clamp01(value); }
-		}
-
 		public float minDistance
 		{
 			get { return m_MinDistance; }
@@ -118,12 +100,6 @@ namespace UnityEngine
 		{
 			get { return m_MaxDistance; }
 			set { m_MaxDistance = Mathf.Max(0.01f, value); }
-		}
-
-		public AudioRolloffMode rolloffMode
-		{
-			get { return m_RolloffMode; }
-			set { m_RolloffMode = value; }
 		}
 
 		public AudioMixerGroup outputAudioMixerGroup
@@ -184,21 +160,8 @@ namespace UnityEngine
 				position = 0f;
 			}
 
-			delay = 0f;
 			paused = false;
 			playing = m_Clip != null;
-		}
-
-		/// <summary>Plays the clip after <paramref name="delay"/> seconds; the source counts as playing meanwhile.</summary>
-		public void PlayDelayed(float delay)
-		{
-			if (!CanPlay())
-			{
-				return;
-			}
-
-			Play();
-			this.delay = Mathf.Max(0f, delay);
 		}
 
 		/// <summary>Plays a clip over whatever the source plays, without changing its clip.</summary>
@@ -241,7 +204,6 @@ namespace UnityEngine
 			playing = false;
 			paused = false;
 			position = 0f;
-			delay = 0f;
 			oneShotsEnd = 0f;
 		}
 
@@ -267,7 +229,7 @@ namespace UnityEngine
 					curve = m_CustomRolloffCurve;
 					break;
 				case AudioSourceCurveType.SpatialBlend:
-					curve = m_SpatialBlendCurve ?? AnimationCurve.Constant(0f, 1f, m_SpatialBlend);
+					curve = AnimationCurve.Constant(0f, 1f, 0f);
 					break;
 				case AudioSourceCurveType.ReverbZoneMix:
 					curve = m_ReverbZoneMixCurve;
@@ -278,26 +240,6 @@ namespace UnityEngine
 			}
 
 			return Copy(curve);
-		}
-
-		public void SetCustomCurve(AudioSourceCurveType type, AnimationCurve curve)
-		{
-			AnimationCurve copy = Copy(curve);
-			switch (type)
-			{
-				case AudioSourceCurveType.CustomRolloff:
-					m_CustomRolloffCurve = copy;
-					break;
-				case AudioSourceCurveType.SpatialBlend:
-					m_SpatialBlendCurve = copy;
-					break;
-				case AudioSourceCurveType.ReverbZoneMix:
-					m_ReverbZoneMixCurve = copy;
-					break;
-				default:
-					m_SpreadCurve = copy;
-					break;
-			}
 		}
 
 		private static AnimationCurve Copy(AnimationCurve curve)
@@ -322,13 +264,6 @@ namespace UnityEngine
 			if (!playing || paused || AudioListener.pause || elapsed <= 0f)
 			{
 				return;
-			}
-
-			if (delay > 0f)
-			{
-				float waited = Mathf.Min(delay, elapsed);
-				delay -= waited;
-				elapsed -= waited;
 			}
 
 			if (m_Clip == null)

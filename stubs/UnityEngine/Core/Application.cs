@@ -71,8 +71,6 @@ namespace UnityEngine
 
 		public static int targetFrameRate { get; set; } = -1;
 
-		public static bool runInBackground { get; set; }
-
 		public static bool isFocused { get; internal set; } = true;
 
 		public static string absoluteURL

@@ -252,8 +252,6 @@ namespace UnityEngine
 		[NonSerialized] internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 		[NonSerialized] internal readonly List<InvokeCall> invokes = new List<InvokeCall>();
 
-		public bool useGUILayout { get; set; }
-
 		public static void print(object message)
 		{
 			Debug.Log(message);
@@ -330,13 +328,7 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time)
 		{
-			invokes.Add(new InvokeCall(methodName, Time.time + time, -1f));
-			PlayerLoop.Track(this);
-		}
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			invokes.Add(new InvokeCall(methodName, Time.time + time, repeatRate));
+			invokes.Add(new InvokeCall(methodName, Time.time + time));
 			PlayerLoop.Track(this);
 		}
 
@@ -366,13 +358,11 @@ namespace UnityEngine
 	{
 		internal readonly string methodName;
 		internal float due;
-		internal readonly float repeat;
 
-		internal InvokeCall(string methodName, float due, float repeat)
+		internal InvokeCall(string methodName, float due)
 		{
 			this.methodName = methodName;
 			this.due = due;
-			this.repeat = repeat;
 		}
 	}
 }

@@ -20,11 +20,6 @@ namespace UnityEngine
 	{
 		private static readonly object logLock = new object();
 
-		public static bool isDebugBuild
-		{
-			get { return false; }
-		}
-
 		public static void Log(object message)
 		{
 			Write(LogType.Log, message);
@@ -33,11 +28,6 @@ namespace UnityEngine
 		public static void Log(object message, Object context)
 		{
 			Write(LogType.Log, message);
-		}
-
-		public static void LogFormat(string format, params object[] args)
-		{
-			Write(LogType.Log, string.Format(format, args));
 		}
 
 		public static void LogWarning(object message)
@@ -50,11 +40,6 @@ namespace UnityEngine
 			Write(LogType.Warning, message);
 		}
 
-		public static void LogWarningFormat(string format, params object[] args)
-		{
-			Write(LogType.Warning, string.Format(format, args));
-		}
-
 		public static void LogError(object message)
 		{
 			Write(LogType.Error, message);
@@ -63,11 +48,6 @@ namespace UnityEngine
 		public static void LogError(object message, Object context)
 		{
 			Write(LogType.Error, message);
-		}
-
-		public static void LogErrorFormat(string format, params object[] args)
-		{
-			Write(LogType.Error, string.Format(format, args));
 		}
 
 		public static void LogException(Exception exception)

@@ -25,16 +25,6 @@ namespace UnityEngine
 		/// <summary>The characters typed this frame.</summary>
 		public static string inputString { get; private set; } = string.Empty;
 
-		public static bool anyKey
-		{
-			get { return held.Count > 0; }
-		}
-
-		public static bool anyKeyDown
-		{
-			get { return down.Count > 0; }
-		}
-
 		public static bool GetKey(KeyCode key)
 		{
 			return held.Contains(key);
@@ -89,11 +79,6 @@ namespace UnityEngine
 		public static float GetAxisRaw(string axisName)
 		{
 			return GetAxis(axisName);
-		}
-
-		public static string[] GetJoystickNames()
-		{
-			return new string[0];
 		}
 
 		/// <summary>The key an input name means ("a", "4", "space", "left shift", "joystick button 1", ...).</summary>

@@ -172,15 +172,7 @@ namespace UnityEngine
 						continue;
 					}
 
-					if (call.repeat > 0f)
-					{
-						call.due += call.repeat;
-					}
-					else
-					{
-						script.invokes.Remove(call);
-					}
-
+					script.invokes.Remove(call);
 					Messages.Call(script, call.methodName);
 				}
 			}

@@ -48,11 +48,6 @@ namespace UnityEngine
 			return values.ContainsKey(key);
 		}
 
-		public static void DeleteKey(string key)
-		{
-			values.Remove(key);
-		}
-
 		public static void DeleteAll()
 		{
 			values.Clear();

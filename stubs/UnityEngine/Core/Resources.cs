@@ -126,11 +126,6 @@ namespace UnityEngine
 			this.scenePaths = scenePaths;
 		}
 
-		public bool isStreamedSceneAssetBundle
-		{
-			get { return scenePaths.Length > 0; }
-		}
-
 		public static AssetBundle LoadFromFile(string path)
 		{
 			AssetBundle bundle;
@@ -191,11 +186,6 @@ namespace UnityEngine
 			return (string[])scenePaths.Clone();
 		}
 
-		public string[] GetAllAssetNames()
-		{
-			return new List<string>(content.Keys).ToArray();
-		}
-
 		public void Unload(bool unloadAllLoadedObjects)
 		{
 			loaded = false;
@@ -242,11 +232,6 @@ namespace UnityEngine
 		internal AssetBundleManifest(Dictionary<string, string[]> dependencies)
 		{
 			this.dependencies = dependencies;
-		}
-
-		public string[] GetAllAssetBundles()
-		{
-			return new List<string>(dependencies.Keys).ToArray();
 		}
 
 		public string[] GetAllAssetBundlesWithVariant()

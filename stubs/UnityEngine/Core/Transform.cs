@@ -302,11 +302,6 @@ namespace UnityEngine
 			SetSiblingIndex(int.MaxValue);
 		}
 
-		public void SetAsFirstSibling()
-		{
-			SetSiblingIndex(0);
-		}
-
 		public void SetParent(Transform parent)
 		{
 			SetParent(parent, true);

@@ -17,11 +17,6 @@ namespace UnityEngine.EventSystems
 			get { return Input.mouseScrollDelta; }
 		}
 
-		public virtual bool mousePresent
-		{
-			get { return true; }
-		}
-
 		public virtual bool GetMouseButtonDown(int button)
 		{
 			return Input.GetMouseButtonDown(button);
@@ -40,11 +35,6 @@ namespace UnityEngine.EventSystems
 		public virtual float GetAxisRaw(string axisName)
 		{
 			return Input.GetAxisRaw(axisName);
-		}
-
-		public virtual bool GetButtonDown(string buttonName)
-		{
-			return Input.GetKeyDown(buttonName);
 		}
 	}
 }

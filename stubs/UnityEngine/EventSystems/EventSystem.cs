@@ -21,7 +21,6 @@ namespace UnityEngine.EventSystems
 
 		[SerializeField] private GameObject m_FirstSelected;
 		[SerializeField] private bool m_sendNavigationEvents = true;
-		[SerializeField] private int m_DragThreshold = 5;
 
 		protected EventSystem()
 		{
@@ -46,12 +45,6 @@ namespace UnityEngine.EventSystems
 		{
 			get { return m_sendNavigationEvents; }
 			set { m_sendNavigationEvents = value; }
-		}
-
-		public int pixelDragThreshold
-		{
-			get { return m_DragThreshold; }
-			set { m_DragThreshold = value; }
 		}
 
 		public BaseInputModule currentInputModule
@@ -142,12 +135,6 @@ namespace UnityEngine.EventSystems
 		public void SetSelectedGameObject(GameObject selected)
 		{
 			SetSelectedGameObject(selected, baseEventDataCache);
-		}
-
-		/// <summary>The UI's raycast. The stand-in draws nothing, so nothing is ever hit.</summary>
-		public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
-		{
-			raycastResults.Clear();
 		}
 
 		public bool IsPointerOverGameObject()

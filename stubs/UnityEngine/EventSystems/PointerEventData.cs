@@ -1,6 +1,5 @@
 // Part of the engine stand-in (UnityEngine.EventSystems): the data of a pointer (mouse or touch)
 // event.
-using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
 {
@@ -28,8 +27,6 @@ namespace UnityEngine.EventSystems
 
 		private GameObject m_PointerPress;
 
-		public List<GameObject> hovered = new List<GameObject>();
-
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem)
 		{
 			eligibleForClick = false;
@@ -49,13 +46,7 @@ namespace UnityEngine.EventSystems
 
 		public GameObject lastPress { get; private set; }
 
-		public GameObject rawPointerPress { get; set; }
-
 		public GameObject pointerDrag { get; set; }
-
-		public RaycastResult pointerCurrentRaycast { get; set; }
-
-		public RaycastResult pointerPressRaycast { get; set; }
 
 		public bool eligibleForClick { get; set; }
 
@@ -92,16 +83,6 @@ namespace UnityEngine.EventSystems
 				lastPress = m_PointerPress;
 				m_PointerPress = value;
 			}
-		}
-
-		public bool IsPointerMoving()
-		{
-			return delta.sqrMagnitude > 0f;
-		}
-
-		public bool IsScrolling()
-		{
-			return scrollDelta.sqrMagnitude > 0f;
 		}
 
 		public override string ToString()

@@ -27,11 +27,6 @@ namespace UnityEngine
 
 		public EventType type { get; set; }
 
-		public EventType rawType
-		{
-			get { return type; }
-		}
-
 		public Vector2 mousePosition { get; set; }
 
 		public Vector2 delta { get; set; }
@@ -43,16 +38,6 @@ namespace UnityEngine
 		public KeyCode keyCode { get; set; }
 
 		public char character { get; set; }
-
-		public bool isKey
-		{
-			get { return type == EventType.KeyDown || type == EventType.KeyUp; }
-		}
-
-		public bool isMouse
-		{
-			get { return type == EventType.MouseDown || type == EventType.MouseUp || type == EventType.MouseMove || type == EventType.MouseDrag; }
-		}
 
 		/// <summary>Marks the event handled.</summary>
 		public void Use()

@@ -39,22 +39,6 @@ namespace UnityEngine
 			return text;
 		}
 
-		public static void BeginHorizontal(params GUILayoutOption[] options)
-		{
-		}
-
-		public static void EndHorizontal()
-		{
-		}
-
-		public static void BeginVertical(params GUILayoutOption[] options)
-		{
-		}
-
-		public static void EndVertical()
-		{
-		}
-
 		public static GUILayoutOption Width(float width)
 		{
 			return new GUILayoutOption(GUILayoutOption.Kind.FixedWidth, width);
@@ -63,16 +47,6 @@ namespace UnityEngine
 		public static GUILayoutOption Height(float height)
 		{
 			return new GUILayoutOption(GUILayoutOption.Kind.FixedHeight, height);
-		}
-
-		public static GUILayoutOption ExpandWidth(bool expand)
-		{
-			return new GUILayoutOption(GUILayoutOption.Kind.StretchWidth, expand);
-		}
-
-		public static GUILayoutOption ExpandHeight(bool expand)
-		{
-			return new GUILayoutOption(GUILayoutOption.Kind.StretchHeight, expand);
 		}
 	}
 }

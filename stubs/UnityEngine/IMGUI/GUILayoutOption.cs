@@ -11,9 +11,7 @@ namespace UnityEngine
 		internal enum Kind
 		{
 			FixedWidth,
-			FixedHeight,
-			StretchWidth,
-			StretchHeight
+			FixedHeight
 		}
 
 		internal readonly Kind kind;

@@ -101,11 +101,6 @@ namespace UnityEngine
 			return new Vector2(width, height);
 		}
 
-		public float CalcHeight(GUIContent content, float width)
-		{
-			return CalcSize(content).y;
-		}
-
 		public void Draw(Rect position, bool isHover, bool isActive, bool on, bool hasKeyboardFocus)
 		{
 		}

@@ -115,30 +115,6 @@ namespace UnityEngine
 			return index;
 		}
 
-		/// <summary>
-		/// Replaces the key at index with key and returns its new index. When another key already has key's time,
-		/// the moved key keeps the old key's time instead.
-		/// </summary>
-		public int MoveKey(int index, Keyframe key)
-		{
-			if (index < 0 || index >= m_Keys.Length)
-			{
-				throw new ArgumentException("Index out of bounds.");
-			}
-			Keyframe old = m_Keys[index];
-			Keyframe[] newKeys = new Keyframe[m_Keys.Length - 1];
-			Array.Copy(m_Keys, 0, newKeys, 0, index);
-			Array.Copy(m_Keys, index + 1, newKeys, index, m_Keys.Length - index - 1);
-			m_Keys = newKeys;
-			int newIndex = AddKey(key);
-			if (newIndex == -1)
-			{
-				key.time = old.time;
-				newIndex = AddKey(key);
-			}
-			return newIndex;
-		}
-
 		/// <summary>A straight line from (timeStart, valueStart) to (timeEnd, valueEnd).</summary>
 		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
 		{

@@ -128,12 +128,6 @@ namespace UnityEngine
 		}
 
 		/// <summary>(0.5, 0.5, 0.5, 1).</summary>
-		public static Color gray
-		{
-			get { return new Color(0.5f, 0.5f, 0.5f, 1f); }
-		}
-
-		/// <summary>(0.5, 0.5, 0.5, 1).</summary>
 		public static Color grey
 		{
 			get { return new Color(0.5f, 0.5f, 0.5f, 1f); }
@@ -145,22 +139,10 @@ namespace UnityEngine
 			get { return new Color(0f, 0f, 0f, 0f); }
 		}
 
-		/// <summary>The colour's luminance, 0.299 r + 0.587 g + 0.114 b.</summary>
-		public float grayscale
-		{
-			get { return 0.299f * r + 0.587f * g + 0.114f * b; }
-		}
-
 		/// <summary>This colour converted from sRGB gamma space to linear space (alpha kept).</summary>
 		public Color linear
 		{
 			get { return new Color(Mathf.GammaToLinearSpace(r), Mathf.GammaToLinearSpace(g), Mathf.GammaToLinearSpace(b), a); }
-		}
-
-		/// <summary>This colour converted from linear space to sRGB gamma space (alpha kept).</summary>
-		public Color gamma
-		{
-			get { return new Color(Mathf.LinearToGammaSpace(r), Mathf.LinearToGammaSpace(g), Mathf.LinearToGammaSpace(b), a); }
 		}
 
 		/// <summary>Interpolates between two colours by t clamped to 0..1.</summary>

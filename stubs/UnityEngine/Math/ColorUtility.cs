@@ -34,24 +34,6 @@ namespace UnityEngine
 			{ "magenta", new Color32(255, 0, 255, 255) }
 		};
 
-		/// <summary>
-		/// Parses "#RGB", "#RRGGBB", "#RGBA", "#RRGGBBAA" (alpha 255 when left out) or one of the engine's colour
-		/// names. False, and a clear colour, when the string is neither.
-		/// </summary>
-		public static bool TryParseHtmlString(string htmlString, out Color color)
-		{
-			Color32 parsed;
-			bool ok = TryParse(htmlString, out parsed);
-			color = parsed;
-			return ok;
-		}
-
-		/// <summary>The colour as "RRGGBB" in upper-case hex.</summary>
-		public static string ToHtmlStringRGB(Color color)
-		{
-			return string.Format("{0:X2}{1:X2}{2:X2}", ToByte(color.r), ToByte(color.g), ToByte(color.b));
-		}
-
 		/// <summary>The colour as "RRGGBBAA" in upper-case hex.</summary>
 		public static string ToHtmlStringRGBA(Color color)
 		{

@@ -1,6 +1,5 @@
 // Part of the engine stand-in (UnityEngine): Gradient, the engine's colour ramp.
 using System;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -22,26 +21,6 @@ namespace UnityEngine
 			new GradientAlphaKey(1f, 0f),
 			new GradientAlphaKey(1f, 1f)
 		};
-
-		/// <summary>A copy of the colour keys; setting replaces them (sorted by time).</summary>
-		public GradientColorKey[] colorKeys
-		{
-			get { return (GradientColorKey[])m_ColorKeys.Clone(); }
-			set
-			{
-				m_ColorKeys = value == null ? new GradientColorKey[0] : value.OrderBy(key => key.time).ToArray();
-			}
-		}
-
-		/// <summary>A copy of the alpha keys; setting replaces them (sorted by time).</summary>
-		public GradientAlphaKey[] alphaKeys
-		{
-			get { return (GradientAlphaKey[])m_AlphaKeys.Clone(); }
-			set
-			{
-				m_AlphaKeys = value == null ? new GradientAlphaKey[0] : value.OrderBy(key => key.time).ToArray();
-			}
-		}
 
 		/// <summary>The colour at time (0..1).</summary>
 		public Color Evaluate(float time)

@@ -212,12 +212,6 @@ namespace UnityEngine
 			return (float)Math.Log10(f);
 		}
 
-		/// <summary>The smallest integer not below f.</summary>
-		public static float Ceil(float f)
-		{
-			return (float)Math.Ceiling(f);
-		}
-
 		/// <summary>The largest integer not above f.</summary>
 		public static float Floor(float f)
 		{
@@ -306,16 +300,6 @@ namespace UnityEngine
 		public static float LerpUnclamped(float a, float b, float t)
 		{
 			return a + (b - a) * t;
-		}
-
-		/// <summary>Where value lies between a and b, as 0..1; 0 when a equals b.</summary>
-		public static float InverseLerp(float a, float b, float value)
-		{
-			if (a != b)
-			{
-				return Clamp01((value - a) / (b - a));
-			}
-			return 0f;
 		}
 
 		/// <summary>Interpolates between two angles in degrees the short way round, t clamped to 0..1.</summary>
@@ -453,36 +437,6 @@ namespace UnityEngine
 			return Clamp01(value);
 		}
 
-		/// <summary>True when value is a power of two (and for 0, as in the engine).</summary>
-		public static bool IsPowerOfTwo(int value)
-		{
-			return (value & (value - 1)) == 0;
-		}
-
-		/// <summary>The smallest power of two not below value.</summary>
-		public static int NextPowerOfTwo(int value)
-		{
-			value -= 1;
-			value |= value >> 16;
-			value |= value >> 8;
-			value |= value >> 4;
-			value |= value >> 2;
-			value |= value >> 1;
-			return value + 1;
-		}
-
-		/// <summary>The power of two nearest to value.</summary>
-		public static int ClosestPowerOfTwo(int value)
-		{
-			int nextPower = NextPowerOfTwo(value);
-			int prevPower = nextPower >> 1;
-			if (value - prevPower < nextPower - value)
-			{
-				return prevPower;
-			}
-			return nextPower;
-		}
-
 		/// <summary>Converts a colour component from sRGB gamma space to linear space.</summary>
 		public static float GammaToLinearSpace(float value)
 		{
@@ -499,28 +453,6 @@ namespace UnityEngine
 				return 1f;
 			}
 			return (float)Math.Pow(value, 2.2f);
-		}
-
-		/// <summary>Converts a colour component from linear space to sRGB gamma space.</summary>
-		public static float LinearToGammaSpace(float value)
-		{
-			if (value <= 0f)
-			{
-				return 0f;
-			}
-			if (value <= 0.0031308f)
-			{
-				return 12.92f * value;
-			}
-			if (value < 1f)
-			{
-				return 1.055f * (float)Math.Pow(value, 0.4166667f) - 0.055f;
-			}
-			if (value == 1f)
-			{
-				return 1f;
-			}
-			return (float)Math.Pow(value, 0.45454545f);
 		}
 
 		private static readonly int[] Permutation =

@@ -129,12 +129,6 @@ namespace UnityEngine
 			get { return Inverse(this); }
 		}
 
-		/// <summary>The transpose of this matrix.</summary>
-		public Matrix4x4 transpose
-		{
-			get { return Transpose(this); }
-		}
-
 		/// <summary>The inverse of a matrix; the zero matrix when it cannot be inverted, as in the engine.</summary>
 		public static Matrix4x4 Inverse(Matrix4x4 m)
 		{
@@ -204,20 +198,6 @@ namespace UnityEngine
 			return result;
 		}
 
-		/// <summary>The transpose of a matrix.</summary>
-		public static Matrix4x4 Transpose(Matrix4x4 m)
-		{
-			Matrix4x4 result = new Matrix4x4();
-			for (int row = 0; row < 4; row++)
-			{
-				for (int col = 0; col < 4; col++)
-				{
-					result[row, col] = m[col, row];
-				}
-			}
-			return result;
-		}
-
 		/// <summary>A row as a vector.</summary>
 		public Vector4 GetRow(int index)
 		{
@@ -232,20 +212,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>A column as a vector.</summary>
-		public Vector4 GetColumn(int index)
-		{
-			switch (index)
-			{
-				case 0: return new Vector4(m00, m10, m20, m30);
-				case 1: return new Vector4(m01, m11, m21, m31);
-				case 2: return new Vector4(m02, m12, m22, m32);
-				case 3: return new Vector4(m03, m13, m23, m33);
-				default:
-					throw new IndexOutOfRangeException("Invalid column index!");
-			}
-		}
-
 		/// <summary>Sets a row.</summary>
 		public void SetRow(int index, Vector4 row)
 		{
@@ -253,15 +219,6 @@ namespace UnityEngine
 			this[index, 1] = row.y;
 			this[index, 2] = row.z;
 			this[index, 3] = row.w;
-		}
-
-		/// <summary>Sets a column.</summary>
-		public void SetColumn(int index, Vector4 column)
-		{
-			this[0, index] = column.x;
-			this[1, index] = column.y;
-			this[2, index] = column.z;
-			this[3, index] = column.w;
 		}
 
 		/// <summary>Transforms a point, with the perspective divide.</summary>
@@ -357,22 +314,6 @@ namespace UnityEngine
 			m.m22 = (zFar + zNear) / deltaZ;
 			m.m23 = 2f * zNear * zFar / deltaZ;
 			m.m32 = -1f;
-			return m;
-		}
-
-		/// <summary>An orthographic projection matrix (OpenGL convention).</summary>
-		public static Matrix4x4 Ortho(float left, float right, float bottom, float top, float zNear, float zFar)
-		{
-			float deltaX = right - left;
-			float deltaY = top - bottom;
-			float deltaZ = zFar - zNear;
-			Matrix4x4 m = identity;
-			m.m00 = 2f / deltaX;
-			m.m03 = -(right + left) / deltaX;
-			m.m11 = 2f / deltaY;
-			m.m13 = -(top + bottom) / deltaY;
-			m.m22 = -2f / deltaZ;
-			m.m23 = -(zFar + zNear) / deltaZ;
 			return m;
 		}
 

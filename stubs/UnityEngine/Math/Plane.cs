@@ -48,33 +48,6 @@ namespace UnityEngine
 			set { m_Distance = value; }
 		}
 
-		/// <summary>The point on the plane nearest to point.</summary>
-		public Vector3 ClosestPointOnPlane(Vector3 point)
-		{
-			float pointToPlaneDistance = Vector3.Dot(m_Normal, point) + m_Distance;
-			return point - m_Normal * pointToPlaneDistance;
-		}
-
-		/// <summary>The signed distance from the plane to a point (positive on the normal's side).</summary>
-		public float GetDistanceToPoint(Vector3 point)
-		{
-			return Vector3.Dot(m_Normal, point) + m_Distance;
-		}
-
-		/// <summary>True when the point is on the positive side.</summary>
-		public bool GetSide(Vector3 point)
-		{
-			return Vector3.Dot(m_Normal, point) + m_Distance > 0f;
-		}
-
-		/// <summary>True when both points are on the same side.</summary>
-		public bool SameSide(Vector3 inPt0, Vector3 inPt1)
-		{
-			float d0 = GetDistanceToPoint(inPt0);
-			float d1 = GetDistanceToPoint(inPt1);
-			return (d0 > 0f && d1 > 0f) || (d0 <= 0f && d1 <= 0f);
-		}
-
 		/// <summary>
 		/// True when the ray hits the plane ahead of its origin; enter is the distance along the ray (negative when the
 		/// plane lies behind, 0 when the ray is parallel).

@@ -94,23 +94,6 @@ namespace UnityEngine
 			return identity;
 		}
 
-		/// <summary>Converts this rotation to an angle in degrees and an axis.</summary>
-		public void ToAngleAxis(out float angle, out Vector3 axis)
-		{
-			Quaternion q = Normalize(this);
-			float radians = 2f * (float)Math.Acos(Mathf.Clamp(q.w, -1f, 1f));
-			if (Math.Abs(radians) <= 0.000001f)
-			{
-				axis = Vector3.right;
-			}
-			else
-			{
-				float div = 1f / (float)Math.Sqrt(1f - q.w * q.w);
-				axis = new Vector3(q.x * div, q.y * div, q.z * div);
-			}
-			angle = radians * Mathf.Rad2Deg;
-		}
-
 		/// <summary>The rotation whose forward is forward and whose up is as close to Vector3.up as it can be.</summary>
 		public static Quaternion LookRotation(Vector3 forward)
 		{

@@ -97,17 +97,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>An opaque colour with random hue, saturation and value.</summary>
-		public static Color ColorHSV()
-		{
-			float h = NextFloat();
-			float s = NextFloat();
-			float v = NextFloat();
-			Color color = HsvToRgb(h, s, v);
-			color.a = 1f;
-			return color;
-		}
-
 		private static float NextFloat()
 		{
 			lock (Gate)
@@ -122,35 +111,6 @@ namespace UnityEngine
 			float a = Range(0f, 2f * Mathf.PI);
 			float r = (float)Math.Sqrt(1f - z * z);
 			return new Vector3(r * (float)Math.Cos(a), r * (float)Math.Sin(a), z);
-		}
-
-		private static Color HsvToRgb(float h, float s, float v)
-		{
-			if (s == 0f)
-			{
-				return new Color(v, v, v, 1f);
-			}
-			float sector = h * 6f;
-			int i = (int)Math.Floor(sector);
-			float f = sector - i;
-			float p = v * (1f - s);
-			float q = v * (1f - s * f);
-			float t = v * (1f - s * (1f - f));
-			switch (((i % 6) + 6) % 6)
-			{
-				case 0:
-					return new Color(v, t, p, 1f);
-				case 1:
-					return new Color(q, v, p, 1f);
-				case 2:
-					return new Color(p, v, t, 1f);
-				case 3:
-					return new Color(p, q, v, 1f);
-				case 4:
-					return new Color(t, p, v, 1f);
-				default:
-					return new Color(v, p, q, 1f);
-			}
 		}
 	}
 }

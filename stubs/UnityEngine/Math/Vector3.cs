@@ -323,12 +323,6 @@ namespace UnityEngine
 			return onNormal * Dot(vector, onNormal) / sqrMag;
 		}
 
-		/// <summary>Projects a vector onto the plane through the origin with the given normal.</summary>
-		public static Vector3 ProjectOnPlane(Vector3 vector, Vector3 planeNormal)
-		{
-			return vector - Project(vector, planeNormal);
-		}
-
 		/// <summary>The unsigned angle in degrees between two vectors (0..180).</summary>
 		public static float Angle(Vector3 from, Vector3 to)
 		{

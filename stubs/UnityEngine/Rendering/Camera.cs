@@ -1,5 +1,5 @@
 // Part of the engine stand-in (UnityEngine): Camera — its settings, and the real maths of its view and
-// projection (matrices, screen/viewport/world conversions, rays); it draws nothing.
+// projection (matrices, screen to viewport, rays); it draws nothing.
 using System;
 using System.Collections.Generic;
 
@@ -39,15 +39,12 @@ namespace UnityEngine
 		[SerializeField] private float m_FieldOfView = 60f;
 		[SerializeField] private float m_NearClipPlane = 0.3f;
 		[SerializeField] private float m_FarClipPlane = 1000f;
-		[SerializeField] private bool m_Orthographic;
-		[SerializeField] private float m_OrthographicSize = 5f;
 		[SerializeField] private float m_Depth;
 		[SerializeField] private DepthTextureMode m_DepthTextureMode;
 		[SerializeField] private CameraClearFlags m_ClearFlags = CameraClearFlags.Skybox;
 		[SerializeField] private Color m_BackgroundColor = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0.019607844f);
 		[SerializeField] private int m_CullingMask = -1;
 		[SerializeField] private bool m_OcclusionCulling = true;
-		[SerializeField] private RenderTexture m_TargetTexture;
 		[SerializeField] private Rect m_NormalizedViewPortRect = new Rect(0f, 0f, 1f, 1f);
 		[SerializeField] private bool m_AspectSet;
 		[SerializeField] private float m_Aspect;
@@ -139,25 +136,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Goes back to the aspect of the pixel rect.</summary>
-		public void ResetAspect()
-		{
-			m_AspectSet = false;
-		}
-
-		public bool orthographic
-		{
-			get { return m_Orthographic; }
-			set { m_Orthographic = value; }
-		}
-
-		/// <summary>Half the height of the view, in world units, when orthographic.</summary>
-		public float orthographicSize
-		{
-			get { return m_OrthographicSize; }
-			set { m_OrthographicSize = value; }
-		}
-
 		public float depth
 		{
 			get { return m_Depth; }
@@ -194,12 +172,6 @@ namespace UnityEngine
 			set { m_OcclusionCulling = value; }
 		}
 
-		public RenderTexture targetTexture
-		{
-			get { return m_TargetTexture; }
-			set { m_TargetTexture = value; }
-		}
-
 		/// <summary>Where on its target the camera draws, 0..1.</summary>
 		public Rect rect
 		{
@@ -212,8 +184,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				float w = TargetWidth;
-				float h = TargetHeight;
+				float w = Screen.width;
+				float h = Screen.height;
 				Rect r = m_NormalizedViewPortRect;
 				float xMin = Mathf.Clamp01(r.xMin) * w;
 				float xMax = Mathf.Clamp01(r.xMax) * w;
@@ -223,30 +195,10 @@ namespace UnityEngine
 			}
 			set
 			{
-				float w = TargetWidth;
-				float h = TargetHeight;
+				float w = Screen.width;
+				float h = Screen.height;
 				m_NormalizedViewPortRect = new Rect(value.x / w, value.y / h, value.width / w, value.height / h);
 			}
-		}
-
-		public int pixelWidth
-		{
-			get { return (int)pixelRect.width; }
-		}
-
-		public int pixelHeight
-		{
-			get { return (int)pixelRect.height; }
-		}
-
-		private float TargetWidth
-		{
-			get { return m_TargetTexture != null ? m_TargetTexture.width : Screen.width; }
-		}
-
-		private float TargetHeight
-		{
-			get { return m_TargetTexture != null ? m_TargetTexture.height : Screen.height; }
 		}
 
 		// ----- Matrices -----
@@ -261,13 +213,6 @@ namespace UnityEngine
 					return m_Projection;
 				}
 
-				if (m_Orthographic)
-				{
-					float halfHeight = m_OrthographicSize;
-					float halfWidth = halfHeight * aspect;
-					return Matrix4x4.Ortho(-halfWidth, halfWidth, -halfHeight, halfHeight, m_NearClipPlane, m_FarClipPlane);
-				}
-
 				return Matrix4x4.Perspective(m_FieldOfView, aspect, m_NearClipPlane, m_FarClipPlane);
 			}
 			set
@@ -275,12 +220,6 @@ namespace UnityEngine
 				m_Projection = value;
 				m_ProjectionSet = true;
 			}
-		}
-
-		/// <summary>Goes back to the projection made from the settings.</summary>
-		public void ResetProjectionMatrix()
-		{
-			m_ProjectionSet = false;
 		}
 
 		/// <summary>From world space to camera space (which looks down -z): from the transform unless set.</summary>
@@ -304,12 +243,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Goes back to the view made from the transform.</summary>
-		public void ResetWorldToCameraMatrix()
-		{
-			m_WorldToCameraSet = false;
-		}
-
 		/// <summary>From camera space to world space.</summary>
 		public Matrix4x4 cameraToWorldMatrix
 		{
@@ -317,60 +250,6 @@ namespace UnityEngine
 		}
 
 		// ----- Conversions -----
-
-		/// <summary>A world point in viewport space: x, y 0..1 over the view, z its distance along the view.</summary>
-		public Vector3 WorldToViewportPoint(Vector3 position)
-		{
-			Vector3 view = worldToCameraMatrix.MultiplyPoint(position);
-			Vector4 clip = projectionMatrix * new Vector4(view.x, view.y, view.z, 1f);
-			if (Mathf.Abs(clip.w) < 1e-20f)
-			{
-				return new Vector3(0.5f, 0.5f, -view.z);
-			}
-
-			float x = clip.x / clip.w;
-			float y = clip.y / clip.w;
-			return new Vector3((x + 1f) * 0.5f, (y + 1f) * 0.5f, -view.z);
-		}
-
-		/// <summary>A world point in screen space: x, y in pixels, z its distance along the view.</summary>
-		public Vector3 WorldToScreenPoint(Vector3 position)
-		{
-			return ViewportToScreenPoint(WorldToViewportPoint(position));
-		}
-
-		/// <summary>The world point at viewport x, y and distance z along the view.</summary>
-		public Vector3 ViewportToWorldPoint(Vector3 position)
-		{
-			Vector3 near;
-			Vector3 far;
-			ViewSegment(position.x, position.y, out near, out far);
-			Vector3 view;
-			float dz = far.z - near.z;
-			if (Mathf.Abs(dz) < 1e-20f)
-			{
-				view = new Vector3(near.x, near.y, -position.z);
-			}
-			else
-			{
-				float t = (-position.z - near.z) / dz;
-				view = near + (far - near) * t;
-			}
-
-			return cameraToWorldMatrix.MultiplyPoint(view);
-		}
-
-		/// <summary>The world point at screen x, y (pixels) and distance z along the view.</summary>
-		public Vector3 ScreenToWorldPoint(Vector3 position)
-		{
-			return ViewportToWorldPoint(ScreenToViewportPoint(position));
-		}
-
-		public Vector3 ViewportToScreenPoint(Vector3 position)
-		{
-			Rect r = pixelRect;
-			return new Vector3(r.x + position.x * r.width, r.y + position.y * r.height, position.z);
-		}
 
 		public Vector3 ScreenToViewportPoint(Vector3 position)
 		{

@@ -19,12 +19,6 @@ namespace UnityEngine
 			get { return mainDisplay; }
 		}
 
-		/// <summary>Every monitor: one.</summary>
-		public static Display[] displays
-		{
-			get { return (Display[])all.Clone(); }
-		}
-
 		/// <summary>The monitor's own width in pixels.</summary>
 		public int systemWidth
 		{
@@ -35,18 +29,6 @@ namespace UnityEngine
 		public int systemHeight
 		{
 			get { return Screen.Desktop.height; }
-		}
-
-		/// <summary>The width the game renders at.</summary>
-		public int renderingWidth
-		{
-			get { return Screen.width; }
-		}
-
-		/// <summary>The height the game renders at.</summary>
-		public int renderingHeight
-		{
-			get { return Screen.height; }
 		}
 	}
 }

@@ -27,9 +27,7 @@ namespace UnityEngine
 		[SerializeField] private Color m_Color = new Color(1f, 1f, 1f, 1f);
 		[SerializeField] private float m_Intensity = 1f;
 		[SerializeField] private float m_Range = 10f;
-		[SerializeField] private float m_SpotAngle = 30f;
 		[SerializeField] private LightShadows m_Shadows = LightShadows.None;
-		[SerializeField] private float m_ShadowStrength = 1f;
 		[SerializeField] private int m_CullingMask = -1;
 		[SerializeField] private Texture m_Cookie;
 
@@ -57,23 +55,10 @@ namespace UnityEngine
 			set { m_Range = value; }
 		}
 
-		/// <summary>The spot's full cone angle in degrees.</summary>
-		public float spotAngle
-		{
-			get { return m_SpotAngle; }
-			set { m_SpotAngle = value; }
-		}
-
 		public LightShadows shadows
 		{
 			get { return m_Shadows; }
 			set { m_Shadows = value; }
-		}
-
-		public float shadowStrength
-		{
-			get { return m_ShadowStrength; }
-			set { m_ShadowStrength = value; }
 		}
 
 		public int cullingMask

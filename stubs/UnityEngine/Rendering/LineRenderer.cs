@@ -55,17 +55,6 @@ namespace UnityEngine
 			return m_Positions[index];
 		}
 
-		/// <summary>Sets the first points from the array (the line keeps its point count).</summary>
-		public void SetPositions(Vector3[] positions)
-		{
-			if (positions == null)
-			{
-				throw new ArgumentNullException("positions");
-			}
-
-			Array.Copy(positions, m_Positions, Math.Min(positions.Length, m_Positions.Length));
-		}
-
 		public float startWidth
 		{
 			get { return m_StartWidth; }

@@ -69,13 +69,6 @@ namespace UnityEngine
 			set { SetColor("_Color", value); }
 		}
 
-		/// <summary>The "_MainTex" property.</summary>
-		public Texture mainTexture
-		{
-			get { return GetTexture("_MainTex"); }
-			set { SetTexture("_MainTex", value); }
-		}
-
 		public bool HasProperty(string propertyName)
 		{
 			return HasProperty(Shader.PropertyToID(propertyName));
@@ -94,16 +87,6 @@ namespace UnityEngine
 			{
 				keywords.Add(keyword);
 			}
-		}
-
-		public void DisableKeyword(string keyword)
-		{
-			keywords.Remove(keyword);
-		}
-
-		public bool IsKeywordEnabled(string keyword)
-		{
-			return keywords.Contains(keyword);
 		}
 
 		/// <summary>Makes the pass current for drawing by hand: nothing is drawn; true as the pass exists.</summary>

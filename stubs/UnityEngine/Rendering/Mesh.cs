@@ -1,16 +1,15 @@
 // Part of the engine stand-in (UnityEngine): Mesh — vertices, triangles and per-vertex data (kept as set;
-// bounds and normals recalculated from them on request).
+// bounds recalculated from them on request).
 
 namespace UnityEngine
 {
 	/// <summary>
-	/// A mesh: vertex positions with optional normals, texture coordinates and colours, and the triangles
+	/// A mesh: vertex positions with optional texture coordinates and colours, and the triangles
 	/// as vertex indices, three a triangle. The arrays are copies both ways, as in the engine.
 	/// </summary>
 	public sealed class Mesh : Object
 	{
 		private Vector3[] m_Vertices = new Vector3[0];
-		private Vector3[] m_Normals = new Vector3[0];
 		private Vector2[] m_UV = new Vector2[0];
 		private Color[] m_Colors = new Color[0];
 		private int[] m_Triangles = new int[0];
@@ -26,17 +25,11 @@ namespace UnityEngine
 			Mesh copy = new Mesh();
 			copy.name = source.name + " Instance";
 			copy.m_Vertices = (Vector3[])source.m_Vertices.Clone();
-			copy.m_Normals = (Vector3[])source.m_Normals.Clone();
 			copy.m_UV = (Vector2[])source.m_UV.Clone();
 			copy.m_Colors = (Color[])source.m_Colors.Clone();
 			copy.m_Triangles = (int[])source.m_Triangles.Clone();
 			copy.m_Bounds = source.m_Bounds;
 			return copy;
-		}
-
-		public int vertexCount
-		{
-			get { return m_Vertices.Length; }
 		}
 
 		/// <summary>The vertex positions. Setting them recalculates the bounds, as the engine does.</summary>
@@ -48,12 +41,6 @@ namespace UnityEngine
 				m_Vertices = value == null ? new Vector3[0] : (Vector3[])value.Clone();
 				RecalculateBounds();
 			}
-		}
-
-		public Vector3[] normals
-		{
-			get { return (Vector3[])m_Normals.Clone(); }
-			set { m_Normals = value == null ? new Vector3[0] : (Vector3[])value.Clone(); }
 		}
 
 		public Vector2[] uv
@@ -134,7 +121,6 @@ namespace UnityEngine
 		public void Clear()
 		{
 			m_Vertices = new Vector3[0];
-			m_Normals = new Vector3[0];
 			m_UV = new Vector2[0];
 			m_Colors = new Color[0];
 			m_Triangles = new int[0];
@@ -157,29 +143,6 @@ namespace UnityEngine
 			}
 
 			m_Bounds = b;
-		}
-
-		/// <summary>Sets each vertex normal to the normalised sum of the normals of the triangles that use it.</summary>
-		public void RecalculateNormals()
-		{
-			Vector3[] sum = new Vector3[m_Vertices.Length];
-			for (int i = 0; i + 2 < m_Triangles.Length; i += 3)
-			{
-				int a = m_Triangles[i];
-				int b = m_Triangles[i + 1];
-				int c = m_Triangles[i + 2];
-				Vector3 n = Vector3.Cross(m_Vertices[b] - m_Vertices[a], m_Vertices[c] - m_Vertices[a]);
-				sum[a] += n;
-				sum[b] += n;
-				sum[c] += n;
-			}
-
-			for (int i = 0; i < sum.Length; i++)
-			{
-				sum[i] = sum[i].normalized;
-			}
-
-			m_Normals = sum;
 		}
 	}
 }

@@ -65,18 +65,6 @@ namespace UnityEngine
 				set { system.m_StartColor = value; }
 			}
 
-			public ParticleSystemSimulationSpace simulationSpace
-			{
-				get { return system.m_SimulationSpace; }
-				set { system.m_SimulationSpace = value; }
-			}
-
-			public float simulationSpeed
-			{
-				get { return system.m_SimulationSpeed; }
-				set { system.m_SimulationSpeed = value; }
-			}
-
 			public int maxParticles
 			{
 				get { return system.m_MaxParticles; }

@@ -87,41 +87,17 @@ namespace UnityEngine
 				set { m_ConstantMax = value; }
 			}
 
-			public float constantMin
-			{
-				get { return m_ConstantMin; }
-				set { m_ConstantMin = value; }
-			}
-
 			public float constantMax
 			{
 				get { return m_ConstantMax; }
 				set { m_ConstantMax = value; }
 			}
 
-			/// <summary>The curve (the same as <see cref="curveMax"/>).</summary>
+			/// <summary>The curve (the maximum curve of the random modes).</summary>
 			public AnimationCurve curve
 			{
 				get { return m_CurveMax; }
 				set { m_CurveMax = value; }
-			}
-
-			public AnimationCurve curveMin
-			{
-				get { return m_CurveMin; }
-				set { m_CurveMin = value; }
-			}
-
-			public AnimationCurve curveMax
-			{
-				get { return m_CurveMax; }
-				set { m_CurveMax = value; }
-			}
-
-			public float curveMultiplier
-			{
-				get { return m_CurveMultiplier; }
-				set { m_CurveMultiplier = value; }
 			}
 
 			/// <summary>The value at normalised time (0..1 over the duration), halfway between min and max for the random modes.</summary>

@@ -81,39 +81,15 @@ namespace UnityEngine
 				set { m_Mode = value; }
 			}
 
-			/// <summary>The colour (the same value as <see cref="colorMax"/>).</summary>
+			/// <summary>The colour (the maximum colour of the random modes).</summary>
 			public Color color
 			{
 				get { return m_ColorMax; }
 				set { m_ColorMax = value; }
 			}
 
-			public Color colorMin
-			{
-				get { return m_ColorMin; }
-				set { m_ColorMin = value; }
-			}
-
-			public Color colorMax
-			{
-				get { return m_ColorMax; }
-				set { m_ColorMax = value; }
-			}
-
-			/// <summary>The gradient (the same as <see cref="gradientMax"/>).</summary>
+			/// <summary>The gradient (the maximum gradient of the random modes).</summary>
 			public Gradient gradient
-			{
-				get { return m_GradientMax; }
-				set { m_GradientMax = value; }
-			}
-
-			public Gradient gradientMin
-			{
-				get { return m_GradientMin; }
-				set { m_GradientMin = value; }
-			}
-
-			public Gradient gradientMax
 			{
 				get { return m_GradientMax; }
 				set { m_GradientMax = value; }

@@ -33,7 +33,6 @@ namespace UnityEngine
 		[SerializeField] private bool m_StartRotation3D;
 		[SerializeField] private MinMaxGradient m_StartColor = new MinMaxGradient(new Color(1f, 1f, 1f, 1f));
 		[SerializeField] private ParticleSystemSimulationSpace m_SimulationSpace = ParticleSystemSimulationSpace.Local;
-		[SerializeField] private float m_SimulationSpeed = 1f;
 		[SerializeField] private int m_MaxParticles = 1000;
 		[SerializeField] private bool m_EmissionEnabled = true;
 		[SerializeField] private MinMaxCurve m_RateOverTime = new MinMaxCurve(10f);
@@ -166,24 +165,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isStopped
-		{
-			get
-			{
-				Settle();
-				return !playing && !paused;
-			}
-		}
-
-		public bool isEmitting
-		{
-			get
-			{
-				Settle();
-				return playing;
-			}
-		}
-
 		/// <summary>The playback position in seconds.</summary>
 		public float time
 		{
@@ -192,11 +173,6 @@ namespace UnityEngine
 		}
 
 		// ----- Particles -----
-
-		public int particleCount
-		{
-			get { return particles.Count; }
-		}
 
 		public void Emit(int count)
 		{
@@ -396,24 +372,11 @@ namespace UnityEngine
 			set { m_MaxParticles = Math.Max(0, value); }
 		}
 
-		/// <summary>The simulation speed.</summary>
-		public float playbackSpeed
-		{
-			get { return m_SimulationSpeed; }
-			set { m_SimulationSpeed = value; }
-		}
-
 		/// <summary>The emission rate over time (the constant of the emission module's rate).</summary>
 		public float emissionRate
 		{
 			get { return m_RateOverTime.constantMax; }
 			set { m_RateOverTime = new MinMaxCurve(value); }
-		}
-
-		public bool enableEmission
-		{
-			get { return m_EmissionEnabled; }
-			set { m_EmissionEnabled = value; }
 		}
 	}
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
 		private static int level;
 		private static int vSync;
 		private static float shadowRange;
-		private static int msaa;
 
 		static QualitySettings()
 		{
@@ -29,7 +28,6 @@ namespace UnityEngine
 			level = levelNames.Length - 1;
 			vSync = 1;
 			shadowRange = 150f;
-			msaa = 2;
 		}
 
 		/// <summary>Frames per screen refresh to wait for (0: don't wait).</summary>
@@ -43,18 +41,6 @@ namespace UnityEngine
 		{
 			get { return shadowRange; }
 			set { shadowRange = Math.Max(0f, value); }
-		}
-
-		/// <summary>Multisampling samples: 0, 2, 4 or 8.</summary>
-		public static int antiAliasing
-		{
-			get { return msaa; }
-			set { msaa = value; }
-		}
-
-		public static int GetQualityLevel()
-		{
-			return level;
 		}
 
 		public static void SetQualityLevel(int index)

@@ -36,8 +36,6 @@ namespace UnityEngine
 
 		private int m_Depth;
 		private RenderTextureFormat m_Format;
-		[NonSerialized] private bool created;
-		[NonSerialized] private bool temporary;
 		[NonSerialized] private bool inUse;
 
 		private RenderTexture()
@@ -93,21 +91,14 @@ namespace UnityEngine
 			set { m_Format = value; }
 		}
 
-		/// <summary>Makes the texture on the graphics card: here, marks it made.</summary>
+		/// <summary>Makes the texture on the graphics card: here, there is nothing to make.</summary>
 		public bool Create()
 		{
-			created = true;
 			return true;
 		}
 
 		public void Release()
 		{
-			created = false;
-		}
-
-		public bool IsCreated()
-		{
-			return created;
 		}
 
 		public static RenderTexture GetTemporary(int width, int height)
@@ -134,20 +125,9 @@ namespace UnityEngine
 
 			RenderTexture made = new RenderTexture(width, height, depthBuffer, format);
 			made.name = "TempBuffer " + pool.Count;
-			made.temporary = true;
 			made.inUse = true;
-			made.created = true;
 			pool.Add(made);
 			return made;
-		}
-
-		/// <summary>Gives a temporary render texture back to the pool.</summary>
-		public static void ReleaseTemporary(RenderTexture temp)
-		{
-			if (temp != null && temp.temporary)
-			{
-				temp.inUse = false;
-			}
 		}
 	}
 }

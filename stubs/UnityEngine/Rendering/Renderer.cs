@@ -22,12 +22,6 @@ namespace UnityEngine
 			set { m_Enabled = value; }
 		}
 
-		/// <summary>Whether the renderer is drawn: enabled and its object active (no camera test).</summary>
-		public bool isVisible
-		{
-			get { return m_Enabled && gameObject != null && gameObject.activeInHierarchy; }
-		}
-
 		// ----- Materials -----
 
 		public Material sharedMaterial

@@ -6,22 +6,13 @@ namespace UnityEngine
 	/// </summary>
 	public sealed class ShaderVariantCollection : Object
 	{
-		private bool warmedUp;
-
 		public ShaderVariantCollection()
 		{
 		}
 
-		/// <summary>Whether <see cref="WarmUp"/> has run.</summary>
-		public bool isWarmedUp
-		{
-			get { return warmedUp; }
-		}
-
-		/// <summary>Compiles the variants: here, marks them compiled.</summary>
+		/// <summary>Compiles the variants: the stand-in draws nothing, so there is nothing to compile.</summary>
 		public void WarmUp()
 		{
-			warmedUp = true;
 		}
 	}
 }

@@ -12,14 +12,6 @@ namespace UnityEngine
 		MirrorOnce = 3
 	}
 
-	/// <summary>How a texture is filtered when sampled.</summary>
-	public enum FilterMode
-	{
-		Point = 0,
-		Bilinear = 1,
-		Trilinear = 2
-	}
-
 	/// <summary>
 	/// A texture: its size and how it is sampled.
 	/// </summary>
@@ -28,7 +20,6 @@ namespace UnityEngine
 		private int m_Width;
 		private int m_Height;
 		private TextureWrapMode m_WrapMode = TextureWrapMode.Repeat;
-		private FilterMode m_FilterMode = FilterMode.Bilinear;
 
 		protected Texture()
 		{
@@ -58,12 +49,6 @@ namespace UnityEngine
 		{
 			get { return m_WrapMode; }
 			set { m_WrapMode = value; }
-		}
-
-		public FilterMode filterMode
-		{
-			get { return m_FilterMode; }
-			set { m_FilterMode = value; }
 		}
 
 		/// <summary>The texel index for coordinate <paramref name="i"/> along a side of <paramref name="size"/> under the wrap mode.</summary>

@@ -11,7 +11,6 @@ namespace UnityEngine
 		[SerializeField] private float m_Time = 5f;
 		[SerializeField] private float m_StartWidth = 1f;
 		[SerializeField] private float m_EndWidth = 1f;
-		[SerializeField] private bool m_Emitting = true;
 
 		/// <summary>Seconds a point of the trail lives.</summary>
 		public float time
@@ -30,13 +29,6 @@ namespace UnityEngine
 		{
 			get { return m_EndWidth; }
 			set { m_EndWidth = value; }
-		}
-
-		/// <summary>Whether the trail adds new points as the object moves.</summary>
-		public bool emitting
-		{
-			get { return m_Emitting; }
-			set { m_Emitting = value; }
 		}
 
 		/// <summary>Removes every point of the trail (there are none to remove here).</summary>

@@ -124,14 +124,6 @@ namespace UnityEngine.SceneManagement
 			SceneRegistry.Unload(source, false);
 		}
 
-		public static void MoveGameObjectToScene(GameObject go, Scene scene)
-		{
-			if (scene.Data != null)
-			{
-				go.MoveToScene(scene.Data);
-			}
-		}
-
 		internal static void RaiseLoaded(Scene scene, LoadSceneMode mode)
 		{
 			if (sceneLoaded != null)

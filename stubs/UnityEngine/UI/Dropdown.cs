@@ -133,9 +133,6 @@ namespace UnityEngine.UI
 
 		[SerializeField] private RectTransform m_Template;
 		[SerializeField] private Text m_CaptionText;
-		[SerializeField] private Image m_CaptionImage;
-		[SerializeField] private Text m_ItemText;
-		[SerializeField] private Image m_ItemImage;
 		[SerializeField] private int m_Value;
 		[SerializeField] private OptionDataList m_Options = new OptionDataList();
 		[SerializeField] private DropdownEvent m_OnValueChanged = new DropdownEvent();
@@ -162,28 +159,6 @@ namespace UnityEngine.UI
 				m_CaptionText = value;
 				RefreshShownValue();
 			}
-		}
-
-		public Image captionImage
-		{
-			get { return m_CaptionImage; }
-			set
-			{
-				m_CaptionImage = value;
-				RefreshShownValue();
-			}
-		}
-
-		public Text itemText
-		{
-			get { return m_ItemText; }
-			set { m_ItemText = value; }
-		}
-
-		public Image itemImage
-		{
-			get { return m_ItemImage; }
-			set { m_ItemImage = value; }
 		}
 
 		public List<OptionData> options
@@ -225,11 +200,6 @@ namespace UnityEngine.UI
 		protected override void Awake()
 		{
 			base.Awake();
-			if (m_CaptionImage != null)
-			{
-				m_CaptionImage.enabled = m_CaptionImage.sprite != null;
-			}
-
 			if (m_Template != null)
 			{
 				m_Template.gameObject.SetActive(false);
@@ -254,19 +224,13 @@ namespace UnityEngine.UI
 			base.OnDisable();
 		}
 
-		/// <summary>Shows the chosen option's text and image in the caption.</summary>
+		/// <summary>Shows the chosen option's text in the caption.</summary>
 		public void RefreshShownValue()
 		{
 			OptionData data = options.Count > 0 ? options[Mathf.Clamp(m_Value, 0, options.Count - 1)] : new OptionData();
 			if (m_CaptionText != null)
 			{
 				m_CaptionText.text = data.text ?? "";
-			}
-
-			if (m_CaptionImage != null)
-			{
-				m_CaptionImage.sprite = data.image;
-				m_CaptionImage.enabled = m_CaptionImage.sprite != null;
 			}
 		}
 
@@ -293,12 +257,6 @@ namespace UnityEngine.UI
 				this.options.Add(new OptionData(image));
 			}
 
-			RefreshShownValue();
-		}
-
-		public void ClearOptions()
-		{
-			options.Clear();
 			RefreshShownValue();
 		}
 

@@ -14,7 +14,6 @@ namespace UnityEngine.UI
 	public abstract class Graphic : UIBehaviour, ICanvasElement
 	{
 		[SerializeField] private Color m_Color = Color.white;
-		[SerializeField] private bool m_RaycastTarget = true;
 
 		[NonSerialized] private RectTransform m_RectTransform;
 		[NonSerialized] private CanvasRenderer m_CanvasRenderer;
@@ -37,12 +36,6 @@ namespace UnityEngine.UI
 				m_Color = value;
 				SetVerticesDirty();
 			}
-		}
-
-		public virtual bool raycastTarget
-		{
-			get { return m_RaycastTarget; }
-			set { m_RaycastTarget = value; }
 		}
 
 		public RectTransform rectTransform

@@ -9,22 +9,6 @@ namespace UnityEngine.UI
 	/// </summary>
 	public class GridLayoutGroup : LayoutGroup
 	{
-		/// <summary>The corner the first cell is in.</summary>
-		public enum Corner
-		{
-			UpperLeft = 0,
-			UpperRight = 1,
-			LowerLeft = 2,
-			LowerRight = 3
-		}
-
-		/// <summary>The axis cells are filled along first.</summary>
-		public enum Axis
-		{
-			Horizontal = 0,
-			Vertical = 1
-		}
-
 		/// <summary>What fixes the number of columns or rows.</summary>
 		public enum Constraint
 		{
@@ -33,8 +17,6 @@ namespace UnityEngine.UI
 			FixedRowCount = 2
 		}
 
-		[SerializeField] protected Corner m_StartCorner = Corner.UpperLeft;
-		[SerializeField] protected Axis m_StartAxis = Axis.Horizontal;
 		[SerializeField] protected Vector2 m_CellSize = new Vector2(100f, 100f);
 		[SerializeField] protected Vector2 m_Spacing = Vector2.zero;
 		[SerializeField] protected Constraint m_Constraint = Constraint.Flexible;
@@ -42,18 +24,6 @@ namespace UnityEngine.UI
 
 		protected GridLayoutGroup()
 		{
-		}
-
-		public Corner startCorner
-		{
-			get { return m_StartCorner; }
-			set { SetProperty(ref m_StartCorner, value); }
-		}
-
-		public Axis startAxis
-		{
-			get { return m_StartAxis; }
-			set { SetProperty(ref m_StartAxis, value); }
 		}
 
 		public Vector2 cellSize
@@ -66,18 +36,6 @@ namespace UnityEngine.UI
 		{
 			get { return m_Spacing; }
 			set { SetProperty(ref m_Spacing, value); }
-		}
-
-		public Constraint constraint
-		{
-			get { return m_Constraint; }
-			set { SetProperty(ref m_Constraint, value); }
-		}
-
-		public int constraintCount
-		{
-			get { return m_ConstraintCount; }
-			set { SetProperty(ref m_ConstraintCount, Mathf.Max(1, value)); }
 		}
 
 		/// <summary>The width of the columns: as many as fixed, else one at least and a square's worth preferred.</summary>

@@ -9,8 +9,6 @@ namespace UnityEngine.UI
 	public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
 	{
 		[SerializeField] protected float m_Spacing;
-		[SerializeField] protected bool m_ChildForceExpandWidth = true;
-		[SerializeField] protected bool m_ChildForceExpandHeight = true;
 		[SerializeField] protected bool m_ChildControlWidth = true;
 		[SerializeField] protected bool m_ChildControlHeight = true;
 
@@ -22,30 +20,6 @@ namespace UnityEngine.UI
 		{
 			get { return m_Spacing; }
 			set { SetProperty(ref m_Spacing, value); }
-		}
-
-		public bool childForceExpandWidth
-		{
-			get { return m_ChildForceExpandWidth; }
-			set { SetProperty(ref m_ChildForceExpandWidth, value); }
-		}
-
-		public bool childForceExpandHeight
-		{
-			get { return m_ChildForceExpandHeight; }
-			set { SetProperty(ref m_ChildForceExpandHeight, value); }
-		}
-
-		public bool childControlWidth
-		{
-			get { return m_ChildControlWidth; }
-			set { SetProperty(ref m_ChildControlWidth, value); }
-		}
-
-		public bool childControlHeight
-		{
-			get { return m_ChildControlHeight; }
-			set { SetProperty(ref m_ChildControlHeight, value); }
 		}
 
 		/// <summary>Works out the group's sizes on an axis from its children's.</summary>

@@ -1,4 +1,4 @@
-// Part of the engine stand-in (UnityEngine.UI): a UI image. It keeps its sprite and fill settings
+// Part of the engine stand-in (UnityEngine.UI): a UI image. It keeps its sprite and type
 // and draws nothing; its preferred size is its sprite's size.
 using System;
 
@@ -18,25 +18,9 @@ namespace UnityEngine.UI
 			Filled = 3
 		}
 
-		/// <summary>How a filled image fills.</summary>
-		public enum FillMethod
-		{
-			Horizontal = 0,
-			Vertical = 1,
-			Radial90 = 2,
-			Radial180 = 3,
-			Radial360 = 4
-		}
-
 		[SerializeField] private Sprite m_Sprite;
 		[NonSerialized] private Sprite m_OverrideSprite;
 		[SerializeField] private Type m_Type = Type.Simple;
-		[SerializeField] private bool m_PreserveAspect;
-		[SerializeField] private bool m_FillCenter = true;
-		[SerializeField] private FillMethod m_FillMethod = FillMethod.Radial360;
-		[SerializeField] private float m_FillAmount = 1f;
-		[SerializeField] private bool m_FillClockwise = true;
-		[SerializeField] private int m_FillOrigin;
 
 		protected Image()
 		{
@@ -77,47 +61,6 @@ namespace UnityEngine.UI
 		{
 			get { return m_Type; }
 			set { m_Type = value; }
-		}
-
-		public bool preserveAspect
-		{
-			get { return m_PreserveAspect; }
-			set { m_PreserveAspect = value; }
-		}
-
-		public bool fillCenter
-		{
-			get { return m_FillCenter; }
-			set { m_FillCenter = value; }
-		}
-
-		public FillMethod fillMethod
-		{
-			get { return m_FillMethod; }
-			set { m_FillMethod = value; }
-		}
-
-		public float fillAmount
-		{
-			get { return m_FillAmount; }
-			set { m_FillAmount = Mathf.Clamp01(value); }
-		}
-
-		public bool fillClockwise
-		{
-			get { return m_FillClockwise; }
-			set { m_FillClockwise = value; }
-		}
-
-		public int fillOrigin
-		{
-			get { return m_FillOrigin; }
-			set { m_FillOrigin = value; }
-		}
-
-		public bool hasBorder
-		{
-			get { return false; }
 		}
 
 		public override void SetNativeSize()

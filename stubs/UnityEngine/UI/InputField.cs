@@ -14,21 +14,6 @@ namespace UnityEngine.UI
 	/// </summary>
 	public class InputField : Selectable, IUpdateSelectedHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IPointerClickHandler, ISubmitHandler, ICanvasElement, ILayoutElement
 	{
-		/// <summary>What kind of text the field takes.</summary>
-		public enum ContentType
-		{
-			Standard = 0,
-			Autocorrected = 1,
-			IntegerNumber = 2,
-			DecimalNumber = 3,
-			Alphanumeric = 4,
-			Name = 5,
-			EmailAddress = 6,
-			Password = 7,
-			Pin = 8,
-			Custom = 9
-		}
-
 		/// <summary>What Return does.</summary>
 		public enum LineType
 		{
@@ -36,20 +21,6 @@ namespace UnityEngine.UI
 			MultiLineSubmit = 1,
 			MultiLineNewline = 2
 		}
-
-		/// <summary>Which characters the field accepts.</summary>
-		public enum CharacterValidation
-		{
-			None = 0,
-			Integer = 1,
-			Decimal = 2,
-			Alphanumeric = 3,
-			Name = 4,
-			EmailAddress = 5
-		}
-
-		/// <summary>Checks a typed character; answers the character to insert (or 0 for none).</summary>
-		public delegate char OnValidateInput(string text, int charIndex, char addedChar);
 
 		/// <summary>The event raised with the text when the edit ends.</summary>
 		[Serializable]
@@ -65,16 +36,9 @@ namespace UnityEngine.UI
 
 		[SerializeField] protected Text m_TextComponent;
 		[SerializeField] protected Graphic m_Placeholder;
-		[SerializeField] private ContentType m_ContentType = ContentType.Standard;
 		[SerializeField] private LineType m_LineType = LineType.SingleLine;
-		[SerializeField] private CharacterValidation m_CharacterValidation = CharacterValidation.None;
-		[SerializeField] private int m_CharacterLimit;
 		[SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
 		[SerializeField] private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
-		[NonSerialized] private OnValidateInput m_OnValidateInput;
-		[SerializeField] private Color m_CaretColor = new Color(50f / 255f, 50f / 255f, 50f / 255f, 1f);
-		[SerializeField] private Color m_SelectionColor = new Color(168f / 255f, 206f / 255f, 255f / 255f, 192f / 255f);
-		[SerializeField] private bool m_ReadOnly;
 		[SerializeField] protected string m_Text = string.Empty;
 
 		[NonSerialized] private bool m_AllowInput;
@@ -101,11 +65,6 @@ namespace UnityEngine.UI
 					newText = newText.Replace("\n", "").Replace("\t", "");
 				}
 
-				if (m_CharacterLimit > 0 && newText.Length > m_CharacterLimit)
-				{
-					newText = newText.Substring(0, m_CharacterLimit);
-				}
-
 				if (m_Text == newText)
 				{
 					return;
@@ -124,11 +83,6 @@ namespace UnityEngine.UI
 			get { return m_AllowInput; }
 		}
 
-		public bool wasCanceled
-		{
-			get { return m_WasCanceled; }
-		}
-
 		public Text textComponent
 		{
 			get { return m_TextComponent; }
@@ -137,59 +91,6 @@ namespace UnityEngine.UI
 				m_TextComponent = value;
 				UpdateLabel();
 			}
-		}
-
-		public Graphic placeholder
-		{
-			get { return m_Placeholder; }
-			set { m_Placeholder = value; }
-		}
-
-		public ContentType contentType
-		{
-			get { return m_ContentType; }
-			set { m_ContentType = value; }
-		}
-
-		public LineType lineType
-		{
-			get { return m_LineType; }
-			set { m_LineType = value; }
-		}
-
-		public bool multiLine
-		{
-			get { return m_LineType != LineType.SingleLine; }
-		}
-
-		public CharacterValidation characterValidation
-		{
-			get { return m_CharacterValidation; }
-			set { m_CharacterValidation = value; }
-		}
-
-		public int characterLimit
-		{
-			get { return m_CharacterLimit; }
-			set { m_CharacterLimit = Math.Max(0, value); }
-		}
-
-		public bool readOnly
-		{
-			get { return m_ReadOnly; }
-			set { m_ReadOnly = value; }
-		}
-
-		public Color caretColor
-		{
-			get { return m_CaretColor; }
-			set { m_CaretColor = value; }
-		}
-
-		public Color selectionColor
-		{
-			get { return m_SelectionColor; }
-			set { m_SelectionColor = value; }
 		}
 
 		public SubmitEvent onEndEdit
@@ -202,12 +103,6 @@ namespace UnityEngine.UI
 		{
 			get { return m_OnValueChanged; }
 			set { m_OnValueChanged = value; }
-		}
-
-		public OnValidateInput onValidateInput
-		{
-			get { return m_OnValidateInput; }
-			set { m_OnValidateInput = value; }
 		}
 
 		public int caretPosition
@@ -243,29 +138,6 @@ namespace UnityEngine.UI
 			if (m_Placeholder != null)
 			{
 				m_Placeholder.enabled = string.IsNullOrEmpty(m_Text);
-			}
-		}
-
-		public void ForceLabelUpdate()
-		{
-			UpdateLabel();
-		}
-
-		public void MoveTextEnd(bool shift)
-		{
-			m_CaretSelectPosition = m_Text.Length;
-			if (!shift)
-			{
-				m_CaretPosition = m_CaretSelectPosition;
-			}
-		}
-
-		public void MoveTextStart(bool shift)
-		{
-			m_CaretSelectPosition = 0;
-			if (!shift)
-			{
-				m_CaretPosition = 0;
 			}
 		}
 
@@ -401,7 +273,7 @@ namespace UnityEngine.UI
 				return;
 			}
 
-			if (!m_ReadOnly && Input.inputString.Length > 0)
+			if (Input.inputString.Length > 0)
 			{
 				Insert(Input.inputString);
 			}

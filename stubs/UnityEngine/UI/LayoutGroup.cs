@@ -15,7 +15,6 @@ namespace UnityEngine.UI
 	public abstract class LayoutGroup : UIBehaviour, ILayoutElement, ILayoutGroup
 	{
 		[SerializeField] protected RectOffset m_Padding = new RectOffset();
-		[SerializeField] protected TextAnchor m_ChildAlignment = TextAnchor.UpperLeft;
 
 		protected DrivenRectTransformTracker m_Tracker;
 
@@ -33,12 +32,6 @@ namespace UnityEngine.UI
 		{
 			get { return m_Padding; }
 			set { SetProperty(ref m_Padding, value); }
-		}
-
-		public TextAnchor childAlignment
-		{
-			get { return m_ChildAlignment; }
-			set { SetProperty(ref m_ChildAlignment, value); }
 		}
 
 		protected RectTransform rectTransform
@@ -139,11 +132,6 @@ namespace UnityEngine.UI
 		protected override void OnRectTransformDimensionsChange()
 		{
 			base.OnRectTransformDimensionsChange();
-			SetDirty();
-		}
-
-		protected virtual void OnTransformChildrenChanged()
-		{
 			SetDirty();
 		}
 

@@ -1,6 +1,6 @@
 // Part of the engine stand-in (UnityEngine.UI): a scroll view. The normalized positions are worked
 // out from where the content's rectangle lies in the viewport's, and setting them (or scrolling)
-// moves the content; a change updates the scrollbars and raises onValueChanged at once. There is no
+// moves the content; a change updates the scrollbar and raises onValueChanged at once. There is no
 // inertia or elastic motion: content that may not overshoot is clamped.
 using System;
 using UnityEngine.Events;
@@ -24,14 +24,6 @@ namespace UnityEngine.UI
 			Clamped = 2
 		}
 
-		/// <summary>When a scrollbar shows.</summary>
-		public enum ScrollbarVisibility
-		{
-			Permanent = 0,
-			AutoHide = 1,
-			AutoHideAndExpandViewport = 2
-		}
-
 		/// <summary>The event raised with the normalized position when the content moves.</summary>
 		[Serializable]
 		public class ScrollRectEvent : UnityEvent<Vector2>
@@ -42,17 +34,9 @@ namespace UnityEngine.UI
 		[SerializeField] private bool m_Horizontal = true;
 		[SerializeField] private bool m_Vertical = true;
 		[SerializeField] private MovementType m_MovementType = MovementType.Elastic;
-		[SerializeField] private float m_Elasticity = 0.1f;
-		[SerializeField] private bool m_Inertia = true;
-		[SerializeField] private float m_DecelerationRate = 0.135f;
 		[SerializeField] private float m_ScrollSensitivity = 1f;
 		[SerializeField] private RectTransform m_Viewport;
-		[SerializeField] private Scrollbar m_HorizontalScrollbar;
 		[SerializeField] private Scrollbar m_VerticalScrollbar;
-		[SerializeField] private ScrollbarVisibility m_HorizontalScrollbarVisibility;
-		[SerializeField] private ScrollbarVisibility m_VerticalScrollbarVisibility;
-		[SerializeField] private float m_HorizontalScrollbarSpacing;
-		[SerializeField] private float m_VerticalScrollbarSpacing;
 		[SerializeField] private ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
 
 		[NonSerialized] private Vector2 m_Velocity;
@@ -82,30 +66,6 @@ namespace UnityEngine.UI
 			set { m_Vertical = value; }
 		}
 
-		public MovementType movementType
-		{
-			get { return m_MovementType; }
-			set { m_MovementType = value; }
-		}
-
-		public float elasticity
-		{
-			get { return m_Elasticity; }
-			set { m_Elasticity = value; }
-		}
-
-		public bool inertia
-		{
-			get { return m_Inertia; }
-			set { m_Inertia = value; }
-		}
-
-		public float decelerationRate
-		{
-			get { return m_DecelerationRate; }
-			set { m_DecelerationRate = value; }
-		}
-
 		public float scrollSensitivity
 		{
 			get { return m_ScrollSensitivity; }
@@ -118,17 +78,6 @@ namespace UnityEngine.UI
 			set { m_Viewport = value; }
 		}
 
-		public Scrollbar horizontalScrollbar
-		{
-			get { return m_HorizontalScrollbar; }
-			set
-			{
-				StopListening();
-				m_HorizontalScrollbar = value;
-				StartListening();
-			}
-		}
-
 		public Scrollbar verticalScrollbar
 		{
 			get { return m_VerticalScrollbar; }
@@ -138,30 +87,6 @@ namespace UnityEngine.UI
 				m_VerticalScrollbar = value;
 				StartListening();
 			}
-		}
-
-		public ScrollbarVisibility horizontalScrollbarVisibility
-		{
-			get { return m_HorizontalScrollbarVisibility; }
-			set { m_HorizontalScrollbarVisibility = value; }
-		}
-
-		public ScrollbarVisibility verticalScrollbarVisibility
-		{
-			get { return m_VerticalScrollbarVisibility; }
-			set { m_VerticalScrollbarVisibility = value; }
-		}
-
-		public float horizontalScrollbarSpacing
-		{
-			get { return m_HorizontalScrollbarSpacing; }
-			set { m_HorizontalScrollbarSpacing = value; }
-		}
-
-		public float verticalScrollbarSpacing
-		{
-			get { return m_VerticalScrollbarSpacing; }
-			set { m_VerticalScrollbarSpacing = value; }
 		}
 
 		public ScrollRectEvent onValueChanged
@@ -222,11 +147,6 @@ namespace UnityEngine.UI
 		public override bool IsActive()
 		{
 			return base.IsActive() && m_Content != null;
-		}
-
-		public virtual void StopMovement()
-		{
-			m_Velocity = Vector2.zero;
 		}
 
 		// ----- Events -----
@@ -450,11 +370,6 @@ namespace UnityEngine.UI
 			ContentMoved();
 		}
 
-		private void SetHorizontalNormalizedPosition(float value)
-		{
-			SetNormalizedPosition(value, 0);
-		}
-
 		private void SetVerticalNormalizedPosition(float value)
 		{
 			SetNormalizedPosition(value, 1);
@@ -495,17 +410,11 @@ namespace UnityEngine.UI
 			return offset;
 		}
 
-		/// <summary>After the content moved: the scrollbars follow, and onValueChanged is raised if it did move.</summary>
+		/// <summary>After the content moved: the scrollbar follows, and onValueChanged is raised if it did move.</summary>
 		private void ContentMoved()
 		{
 			Bounds2 view = ViewBounds();
 			Bounds2 contentBounds = ContentBounds();
-			if (m_HorizontalScrollbar != null)
-			{
-				m_HorizontalScrollbar.size = contentBounds.size.x > 0f ? Mathf.Clamp01(view.size.x / contentBounds.size.x) : 1f;
-				m_HorizontalScrollbar.Set(horizontalNormalizedPosition, false);
-			}
-
 			if (m_VerticalScrollbar != null)
 			{
 				m_VerticalScrollbar.size = contentBounds.size.y > 0f ? Mathf.Clamp01(view.size.y / contentBounds.size.y) : 1f;
@@ -527,11 +436,6 @@ namespace UnityEngine.UI
 				return;
 			}
 
-			if (m_HorizontalScrollbar != null)
-			{
-				m_HorizontalScrollbar.onValueChanged.AddListener(SetHorizontalNormalizedPosition);
-			}
-
 			if (m_VerticalScrollbar != null)
 			{
 				m_VerticalScrollbar.onValueChanged.AddListener(SetVerticalNormalizedPosition);
@@ -545,11 +449,6 @@ namespace UnityEngine.UI
 			if (!m_Listening)
 			{
 				return;
-			}
-
-			if (m_HorizontalScrollbar != null)
-			{
-				m_HorizontalScrollbar.onValueChanged.RemoveListener(SetHorizontalNormalizedPosition);
 			}
 
 			if (m_VerticalScrollbar != null)

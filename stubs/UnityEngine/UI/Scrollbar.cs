@@ -1,5 +1,5 @@
 // Part of the engine stand-in (UnityEngine.UI): a scrollbar. Its value and handle size stay within
-// 0..1 (in steps if it has them); a change raises onValueChanged; a move along its axis steps it.
+// 0..1; a change raises onValueChanged; a move along its axis steps it.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -38,7 +38,6 @@ namespace UnityEngine.UI
 		[SerializeField] private Direction m_Direction = Direction.LeftToRight;
 		[SerializeField] private float m_Value;
 		[SerializeField] private float m_Size = 0.2f;
-		[SerializeField] private int m_NumberOfSteps;
 		[SerializeField] private ScrollEvent m_OnValueChanged = new ScrollEvent();
 
 		protected Scrollbar()
@@ -57,19 +56,9 @@ namespace UnityEngine.UI
 			set { m_Direction = value; }
 		}
 
-		/// <summary>The value, on a step if the scrollbar has steps.</summary>
 		public float value
 		{
-			get
-			{
-				float stepped = m_Value;
-				if (m_NumberOfSteps > 1)
-				{
-					stepped = Mathf.Round(stepped * (m_NumberOfSteps - 1)) / (m_NumberOfSteps - 1);
-				}
-
-				return stepped;
-			}
+			get { return m_Value; }
 			set { Set(value); }
 		}
 
@@ -77,16 +66,6 @@ namespace UnityEngine.UI
 		{
 			get { return m_Size; }
 			set { m_Size = Mathf.Clamp01(value); }
-		}
-
-		public int numberOfSteps
-		{
-			get { return m_NumberOfSteps; }
-			set
-			{
-				m_NumberOfSteps = value;
-				Set(m_Value);
-			}
 		}
 
 		public ScrollEvent onValueChanged
@@ -97,7 +76,7 @@ namespace UnityEngine.UI
 
 		private float stepSize
 		{
-			get { return m_NumberOfSteps > 1 ? 1f / (m_NumberOfSteps - 1) : 0.1f; }
+			get { return 0.1f; }
 		}
 
 		private Axis axis

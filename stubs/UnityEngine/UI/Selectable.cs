@@ -83,16 +83,6 @@ namespace UnityEngine.UI
 			}
 		}
 
-		public SpriteState spriteState
-		{
-			get { return m_SpriteState; }
-			set
-			{
-				m_SpriteState = value;
-				OnSetProperty();
-			}
-		}
-
 		public Graphic targetGraphic
 		{
 			get { return m_TargetGraphic; }

@@ -1,5 +1,5 @@
-// Part of the engine stand-in (UnityEngine.UI): a slider. Its value stays within min and max
-// (whole numbers if asked); a change raises onValueChanged; a move along its axis steps the value
+// Part of the engine stand-in (UnityEngine.UI): a slider. Its value stays within min and max;
+// a change raises onValueChanged; a move along its axis steps the value
 // when there is no neighbour that way.
 using System;
 using UnityEngine.Events;
@@ -35,23 +35,15 @@ namespace UnityEngine.UI
 			Vertical = 1
 		}
 
-		[SerializeField] private RectTransform m_FillRect;
 		[SerializeField] private RectTransform m_HandleRect;
 		[SerializeField] private Direction m_Direction = Direction.LeftToRight;
 		[SerializeField] private float m_MinValue;
 		[SerializeField] private float m_MaxValue = 1f;
-		[SerializeField] private bool m_WholeNumbers;
 		[SerializeField] protected float m_Value;
 		[SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
 
 		protected Slider()
 		{
-		}
-
-		public RectTransform fillRect
-		{
-			get { return m_FillRect; }
-			set { m_FillRect = value; }
 		}
 
 		public RectTransform handleRect
@@ -96,32 +88,10 @@ namespace UnityEngine.UI
 			}
 		}
 
-		public bool wholeNumbers
-		{
-			get { return m_WholeNumbers; }
-			set
-			{
-				if (m_WholeNumbers == value)
-				{
-					return;
-				}
-
-				m_WholeNumbers = value;
-				Set(m_Value);
-			}
-		}
-
 		public virtual float value
 		{
-			get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; }
+			get { return m_Value; }
 			set { Set(value); }
-		}
-
-		/// <summary>The value as a fraction of the range (0 when the range is empty).</summary>
-		public float normalizedValue
-		{
-			get { return Mathf.Approximately(minValue, maxValue) ? 0f : Mathf.InverseLerp(minValue, maxValue, value); }
-			set { this.value = Mathf.Lerp(minValue, maxValue, value); }
 		}
 
 		public SliderEvent onValueChanged
@@ -132,7 +102,7 @@ namespace UnityEngine.UI
 
 		private float stepSize
 		{
-			get { return m_WholeNumbers ? 1f : (maxValue - minValue) * 0.1f; }
+			get { return (maxValue - minValue) * 0.1f; }
 		}
 
 		private Axis axis
@@ -165,13 +135,7 @@ namespace UnityEngine.UI
 
 		private float ClampValue(float input)
 		{
-			float clamped = Mathf.Clamp(input, minValue, maxValue);
-			if (m_WholeNumbers)
-			{
-				clamped = Mathf.Round(clamped);
-			}
-
-			return clamped;
+			return Mathf.Clamp(input, minValue, maxValue);
 		}
 
 		protected virtual void Set(float input)

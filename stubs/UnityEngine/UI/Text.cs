@@ -14,14 +14,7 @@ namespace UnityEngine.UI
 		[SerializeField] private int m_FontSize = 14;
 		[SerializeField] private FontStyle m_FontStyle = FontStyle.Normal;
 		[SerializeField] private TextAnchor m_Alignment = TextAnchor.UpperLeft;
-		[SerializeField] private bool m_RichText = true;
-		[SerializeField] private bool m_BestFit;
-		[SerializeField] private int m_MinSize = 10;
-		[SerializeField] private int m_MaxSize = 40;
 		[SerializeField] private float m_LineSpacing = 1f;
-		[SerializeField] private HorizontalWrapMode m_HorizontalOverflow = HorizontalWrapMode.Wrap;
-		[SerializeField] private VerticalWrapMode m_VerticalOverflow = VerticalWrapMode.Truncate;
-		[SerializeField] private bool m_AlignByGeometry;
 
 		protected Text()
 		{
@@ -66,54 +59,6 @@ namespace UnityEngine.UI
 		{
 			get { return m_Alignment; }
 			set { m_Alignment = value; }
-		}
-
-		public bool supportRichText
-		{
-			get { return m_RichText; }
-			set { m_RichText = value; }
-		}
-
-		public bool resizeTextForBestFit
-		{
-			get { return m_BestFit; }
-			set { m_BestFit = value; }
-		}
-
-		public int resizeTextMinSize
-		{
-			get { return m_MinSize; }
-			set { m_MinSize = value; }
-		}
-
-		public int resizeTextMaxSize
-		{
-			get { return m_MaxSize; }
-			set { m_MaxSize = value; }
-		}
-
-		public float lineSpacing
-		{
-			get { return m_LineSpacing; }
-			set { m_LineSpacing = value; }
-		}
-
-		public HorizontalWrapMode horizontalOverflow
-		{
-			get { return m_HorizontalOverflow; }
-			set { m_HorizontalOverflow = value; }
-		}
-
-		public VerticalWrapMode verticalOverflow
-		{
-			get { return m_VerticalOverflow; }
-			set { m_VerticalOverflow = value; }
-		}
-
-		public bool alignByGeometry
-		{
-			get { return m_AlignByGeometry; }
-			set { m_AlignByGeometry = value; }
 		}
 
 		public virtual void CalculateLayoutInputHorizontal()

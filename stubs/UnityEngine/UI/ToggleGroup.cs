@@ -61,22 +61,5 @@ namespace UnityEngine.UI
 		{
 			return m_Toggles.Find(t => t.isOn) != null;
 		}
-
-		public IEnumerable<Toggle> ActiveToggles()
-		{
-			return m_Toggles.FindAll(t => t.isOn);
-		}
-
-		public void SetAllTogglesOff()
-		{
-			bool oldAllowSwitchOff = m_AllowSwitchOff;
-			m_AllowSwitchOff = true;
-			foreach (Toggle toggle in m_Toggles.ToArray())
-			{
-				toggle.isOn = false;
-			}
-
-			m_AllowSwitchOff = oldAllowSwitchOff;
-		}
 	}
 }

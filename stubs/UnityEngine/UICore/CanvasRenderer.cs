@@ -8,20 +8,6 @@ namespace UnityEngine
 	public sealed class CanvasRenderer : Component
 	{
 		[SerializeField] private Color m_Color = Color.white;
-		[SerializeField] private bool m_CullTransparentMesh;
-
-		public bool cull { get; set; }
-
-		public bool hasMoved
-		{
-			get { return false; }
-		}
-
-		public bool cullTransparentMesh
-		{
-			get { return m_CullTransparentMesh; }
-			set { m_CullTransparentMesh = value; }
-		}
 
 		public void SetColor(Color color)
 		{
@@ -36,11 +22,6 @@ namespace UnityEngine
 		public void SetAlpha(float alpha)
 		{
 			m_Color.a = alpha;
-		}
-
-		public float GetAlpha()
-		{
-			return m_Color.a;
 		}
 
 		public void Clear()

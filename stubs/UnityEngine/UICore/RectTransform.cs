@@ -17,15 +17,6 @@ namespace UnityEngine
 			Vertical = 1
 		}
 
-		/// <summary>An edge of the rectangle.</summary>
-		public enum Edge
-		{
-			Left = 0,
-			Right = 1,
-			Top = 2,
-			Bottom = 3
-		}
-
 		[SerializeField] private Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
 		[SerializeField] private Vector2 m_AnchorMax = new Vector2(0.5f, 0.5f);
 		[SerializeField] private Vector2 m_SizeDelta = new Vector2(100f, 100f);
@@ -89,21 +80,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Vector3 anchoredPosition3D
-		{
-			get
-			{
-				Vector2 position = anchoredPosition;
-				return new Vector3(position.x, position.y, localPosition.z);
-			}
-			set
-			{
-				anchoredPosition = new Vector2(value.x, value.y);
-				Vector3 local = localPosition;
-				localPosition = new Vector3(local.x, local.y, value.z);
-			}
-		}
-
 		/// <summary>The lower left corner's offset from the lower left anchor.</summary>
 		public Vector2 offsetMin
 		{
@@ -137,28 +113,6 @@ namespace UnityEngine
 			sizeDelta = delta;
 		}
 
-		/// <summary>Places the rectangle <paramref name="inset"/> from a parent edge, <paramref name="size"/> long.</summary>
-		public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-		{
-			int axis = edge == Edge.Top || edge == Edge.Bottom ? 1 : 0;
-			bool fromEnd = edge == Edge.Top || edge == Edge.Right;
-			float anchor = fromEnd ? 1f : 0f;
-			Vector2 min = m_AnchorMin;
-			Vector2 max = m_AnchorMax;
-			min[axis] = anchor;
-			max[axis] = anchor;
-			m_AnchorMin = min;
-			m_AnchorMax = max;
-
-			Vector2 delta = m_SizeDelta;
-			delta[axis] = size;
-			m_SizeDelta = delta;
-
-			Vector2 position = anchoredPosition;
-			position[axis] = fromEnd ? -inset - size * (1f - m_Pivot[axis]) : inset + size * m_Pivot[axis];
-			anchoredPosition = position;
-		}
-
 		/// <summary>The corners in local space: lower left, upper left, upper right, lower right.</summary>
 		public void GetLocalCorners(Vector3[] fourCornersArray)
 		{
@@ -190,10 +144,6 @@ namespace UnityEngine
 			{
 				fourCornersArray[i] = toWorld.MultiplyPoint(fourCornersArray[i]);
 			}
-		}
-
-		public void ForceUpdateRectTransforms()
-		{
 		}
 
 		private Vector2 ParentSize
