@@ -18,7 +18,7 @@ namespace Pathfinding
 		/// <summary>The points of the path, start first.</summary>
 		public List<Vector3> vectorPath = new List<Vector3>();
 
-		/// <summary>True if the path failed; <see cref="errorLog"/> says why.</summary>
+		/// <summary>True if the path failed.</summary>
 		public bool error;
 
 		internal OnPathDelegate callback;
