@@ -1,6 +1,6 @@
 // Stand-in for the Galaxy SDK: THE HOST'S CONTROLS. The members only the host (host/) and tests
-// touch: where the storage files go, the signed-in user's ID, a sign-in failure to answer with, and a
-// reset. The game's own code never uses these.
+// touch: where the storage files go, the signed-in user's ID and a reset. The game's own code never
+// uses these.
 using System;
 using System.IO;
 
@@ -23,9 +23,6 @@ namespace Galaxy.Api
 			set { storageFolder = value; }
 		}
 
-		/// <summary>When set, sign-in answers OnAuthFailure with this reason instead of success.</summary>
-		public static IAuthListener.FailureReason? SignInFailure { get; set; }
-
 		/// <summary>The ID the signed-in user gets; by default one derived from the OS user name.</summary>
 		public static ulong UserId { get; set; } = IdOf(Environment.UserName);
 
@@ -34,7 +31,6 @@ namespace Galaxy.Api
 		{
 			GalaxyState.Reset();
 			storageFolder = null;
-			SignInFailure = null;
 			UserId = IdOf(Environment.UserName);
 		}
 

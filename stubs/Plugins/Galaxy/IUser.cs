@@ -3,7 +3,7 @@ namespace Galaxy.Api
 {
 	/// <summary>
 	/// Signs the user in; the result reaches the auth and operational-state listeners on the next
-	/// ProcessData (a failure if the host asked for one).
+	/// ProcessData.
 	/// </summary>
 	public class IUser
 	{
@@ -14,17 +14,6 @@ namespace Galaxy.Api
 		public void SignIn()
 		{
 			GalaxyState.RequireInitialized();
-			IAuthListener.FailureReason? failure = GalaxyHost.SignInFailure;
-			if (failure.HasValue)
-			{
-				GalaxyState.Post(() =>
-				{
-					GalaxyState.signedIn = false;
-					GalaxyState.Notify<IAuthListener>(ListenerType.AUTH, l => l.OnAuthFailure(failure.Value));
-				});
-				return;
-			}
-
 			GalaxyState.Post(() =>
 			{
 				GalaxyState.signedIn = true;

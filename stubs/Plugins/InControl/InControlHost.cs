@@ -15,11 +15,6 @@ namespace InControl
 			return pad;
 		}
 
-		public static void DetachPad(HostPadDevice pad)
-		{
-			InputManager.DetachDevice(pad);
-		}
-
 		/// <summary>
 		/// Forgets every device, device manager, attached action set and change handler; the
 		/// keyboard profiles are attached again on next use.

@@ -29,7 +29,6 @@ namespace DarkTonic.MasterAudio
 		internal static readonly HashSet<string> groupNames = new HashSet<string>();
 		internal static readonly Dictionary<string, Playlist> playlists = new Dictionary<string, Playlist>();
 		internal static readonly List<string> playedSounds = new List<string>();
-		internal static readonly List<string> firedCustomEvents = new List<string>();
 		internal static readonly HashSet<string> warned = new HashSet<string>();
 
 		/// <summary>How many names <see cref="MasterAudioHost.PlayedSounds"/> keeps (the oldest go first).</summary>
@@ -112,15 +111,9 @@ namespace DarkTonic.MasterAudio
 			return Succeeded(Play(sType, null, sourcePosition, volumePercentage, pitch, delaySoundTime));
 		}
 
-		/// <summary>Fires a custom event (kept in <see cref="MasterAudioHost.FiredCustomEvents"/>).</summary>
+		/// <summary>Fires a custom event; no receiver of custom events stands in the scenes here.</summary>
 		public static void FireCustomEvent(string customEventName, Transform eventOrigin, bool logDupe = true)
 		{
-			if (string.IsNullOrEmpty(customEventName))
-			{
-				return;
-			}
-
-			firedCustomEvents.Add(customEventName);
 		}
 
 		internal static void ResetState()
@@ -128,7 +121,6 @@ namespace DarkTonic.MasterAudio
 			groupNames.Clear();
 			playlists.Clear();
 			playedSounds.Clear();
-			firedCustomEvents.Clear();
 			warned.Clear();
 			instance = null;
 			masterVolumeLevel = 1f;

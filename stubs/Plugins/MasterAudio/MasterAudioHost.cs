@@ -16,12 +16,6 @@ namespace DarkTonic.MasterAudio
 			get { return MasterAudio.playedSounds.AsReadOnly(); }
 		}
 
-		/// <summary>The custom events fired this run, oldest first.</summary>
-		public static IList<string> FiredCustomEvents
-		{
-			get { return MasterAudio.firedCustomEvents.AsReadOnly(); }
-		}
-
 		/// <summary>Registers sound groups by name (as the Master Audio object in the scene holds them).</summary>
 		public static void RegisterSoundGroups(params string[] groupNames)
 		{

@@ -147,22 +147,6 @@ namespace UnityEngine
 			return states;
 		}
 
-		/// <summary>Adds a clip under a name (the host's side: the engine's animations are assets).</summary>
-		internal void AddClipData(AnimationClip clip, string name)
-		{
-			m_Animations.Add(clip);
-			m_Names.Add(name);
-			if (states.Count > 0)
-			{
-				states.Add(new AnimationState(clip, name));
-			}
-
-			if (m_Animation == null)
-			{
-				m_Animation = clip;
-			}
-		}
-
 		internal void Advance(float deltaTime)
 		{
 			foreach (AnimationState state in states)

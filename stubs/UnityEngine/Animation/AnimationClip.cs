@@ -1,5 +1,5 @@
 // Part of the engine stand-in (UnityEngine): AnimationClip, an animation asset. It holds no curves,
-// only its name, length and wrap mode (the host makes clips through EngineHost.CreateAnimationClip).
+// only its name, length and wrap mode.
 namespace UnityEngine
 {
 	/// <summary>

@@ -174,13 +174,6 @@ namespace UnityEngine
 			data.states.Add(new AnimatorControllerState(data.name, stateName, length));
 		}
 
-		/// <summary>Adds a layer with its name and default weight; returns its index.</summary>
-		public static int AddAnimatorLayer(RuntimeAnimatorController controller, string layerName, float defaultWeight)
-		{
-			controller.layers.Add(new AnimatorControllerLayer(layerName, defaultWeight));
-			return controller.layers.Count - 1;
-		}
-
 		/// <summary>Attaches a behaviour to a controller's state, or to the layer's state machine when <paramref name="stateName"/> is null.</summary>
 		public static void AddStateMachineBehaviour(RuntimeAnimatorController controller, int layer, string stateName, StateMachineBehaviour behaviour)
 		{
@@ -198,47 +191,6 @@ namespace UnityEngine
 			}
 
 			state.behaviours.Add(behaviour);
-		}
-
-		/// <summary>An animation clip asset of <paramref name="length"/> seconds (Loop or ClampForever keep a legacy animation playing).</summary>
-		public static AnimationClip CreateAnimationClip(string name, float length, WrapMode wrapMode = WrapMode.Default)
-		{
-			return new AnimationClip(name, length, wrapMode);
-		}
-
-		/// <summary>Gives a legacy Animation a clip under a name (its clip's name by default); the first becomes its default clip.</summary>
-		public static void AddAnimationClip(Animation animation, AnimationClip clip, string name = null)
-		{
-			animation.AddClipData(clip, name ?? clip.name);
-		}
-
-		// ----- Shaders -----
-
-		/// <summary>
-		/// Registers a shader under its name (Shader.Find finds it) declaring the given properties, which
-		/// materials made with it then have (Material.HasProperty).
-		/// </summary>
-		public static Shader RegisterShader(string name, params string[] properties)
-		{
-			return Shader.Register(name, 2000, properties);
-		}
-
-		/// <summary>A shader as <see cref="RegisterShader(string, string[])"/>, drawn in the given render queue.</summary>
-		public static Shader RegisterShader(string name, int renderQueue, params string[] properties)
-		{
-			return Shader.Register(name, renderQueue, properties);
-		}
-
-		// ----- The display -----
-
-		/// <summary>
-		/// Sets the display: its own size and refresh rate and the full-screen modes it offers (none given:
-		/// its own size only). The game window then fills it, full screen. Default: 1920x1080 at 60 Hz with
-		/// 1280x720, 1366x768, 1600x900 and 1920x1080.
-		/// </summary>
-		public static void SetDisplay(int width, int height, int refreshRate, params Resolution[] resolutions)
-		{
-			Screen.SetDisplay(width, height, refreshRate, resolutions);
 		}
 
 		// ----- Running -----
@@ -302,16 +254,6 @@ namespace UnityEngine
 		public static void ReleaseKey(KeyCode key)
 		{
 			Input.Release(key);
-		}
-
-		public static void SetAxis(string axisName, float value)
-		{
-			Input.SetAxis(axisName, value);
-		}
-
-		public static void SetMousePosition(Vector3 position)
-		{
-			Input.mousePosition = position;
 		}
 
 		/// <summary>The game window gains or loses focus.</summary>

@@ -1,5 +1,5 @@
-// Part of the engine stand-in (UnityEngine): the legacy input: keys, mouse buttons, axes and typed
-// text as the host or a test sets them (see EngineHost).
+// Part of the engine stand-in (UnityEngine): the legacy input: keys, mouse buttons and typed text
+// as the host or a test sets them (see EngineHost).
 using System;
 using System.Collections.Generic;
 
@@ -154,11 +154,6 @@ namespace UnityEngine
 		internal static void Type(string text)
 		{
 			typeNext += text;
-		}
-
-		internal static void SetAxis(string name, float value)
-		{
-			axes[name] = value;
 		}
 
 		/// <summary>Applies the presses and releases the host asked for since the last frame.</summary>

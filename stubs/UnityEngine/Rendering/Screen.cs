@@ -1,5 +1,5 @@
 // Part of the engine stand-in (UnityEngine): Screen — the game window's size and mode and the display's
-// resolutions; the host sets the display (EngineHost.SetDisplay).
+// resolutions (a 1920x1080 display at 60 Hz).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -33,7 +33,7 @@ namespace UnityEngine
 			});
 		}
 
-		/// <summary>The host's display: its desktop mode and the modes it offers (smallest first).</summary>
+		/// <summary>The display: its desktop mode and the modes it offers (smallest first).</summary>
 		internal static void SetDisplay(int width, int height, int refreshRate, Resolution[] resolutions)
 		{
 			desktop = Make(width, height, refreshRate);

@@ -1,5 +1,5 @@
-// Part of the engine stand-in (UnityEngine): Shader — a named shader with the properties it declares
-// (the host registers them), property ids, and the global shader property table.
+// Part of the engine stand-in (UnityEngine): Shader — a named shader with the properties it declares,
+// property ids, and the global shader property table.
 using System;
 using System.Collections.Generic;
 
@@ -26,24 +26,6 @@ namespace UnityEngine
 		{
 			registered.Clear();
 			globals = new PropertySheet();
-		}
-
-		/// <summary>A shader the host made: findable by name, declaring the given properties.</summary>
-		internal static Shader Register(string name, int renderQueue, string[] properties)
-		{
-			Shader shader = new Shader();
-			shader.name = name;
-			shader.queue = renderQueue;
-			if (properties != null)
-			{
-				foreach (string p in properties)
-				{
-					shader.declared.Add(PropertyToID(p));
-				}
-			}
-
-			registered[name] = shader;
-			return shader;
 		}
 
 		/// <summary>Whether the shader declares the property.</summary>
