@@ -18,11 +18,8 @@ namespace Pathfinding
 		/// <summary>The points of the path, start first.</summary>
 		public List<Vector3> vectorPath = new List<Vector3>();
 
-		/// <summary>True if the path failed; <see cref="errorLog"/> says why.</summary>
+		/// <summary>True if the path failed.</summary>
 		public bool error;
-
-		/// <summary>Why the path failed (empty when it did not).</summary>
-		public string errorLog = string.Empty;
 
 		internal OnPathDelegate callback;
 	}

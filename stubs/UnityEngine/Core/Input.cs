@@ -1,5 +1,5 @@
-// Part of the engine stand-in (UnityEngine): the legacy input: keys, mouse buttons, axes and typed
-// text as the host or a test sets them (see EngineHost).
+// Part of the engine stand-in (UnityEngine): the legacy input: keys, mouse buttons and typed text
+// as the host or a test sets them (see EngineHost).
 using System;
 using System.Collections.Generic;
 
@@ -24,16 +24,6 @@ namespace UnityEngine
 
 		/// <summary>The characters typed this frame.</summary>
 		public static string inputString { get; private set; } = string.Empty;
-
-		public static bool anyKey
-		{
-			get { return held.Count > 0; }
-		}
-
-		public static bool anyKeyDown
-		{
-			get { return down.Count > 0; }
-		}
 
 		public static bool GetKey(KeyCode key)
 		{
@@ -89,11 +79,6 @@ namespace UnityEngine
 		public static float GetAxisRaw(string axisName)
 		{
 			return GetAxis(axisName);
-		}
-
-		public static string[] GetJoystickNames()
-		{
-			return new string[0];
 		}
 
 		/// <summary>The key an input name means ("a", "4", "space", "left shift", "joystick button 1", ...).</summary>
@@ -169,11 +154,6 @@ namespace UnityEngine
 		internal static void Type(string text)
 		{
 			typeNext += text;
-		}
-
-		internal static void SetAxis(string name, float value)
-		{
-			axes[name] = value;
 		}
 
 		/// <summary>Applies the presses and releases the host asked for since the last frame.</summary>
