@@ -9,8 +9,8 @@ namespace Host
 	/// the stand-in player loop from the game's first scene, printing the game's log. Standard input
 	/// is the keyboard and the window, read from the first frame on: each line names a key pressed
 	/// for one frame (the engine's key names, such as Return, Escape, DownArrow), "type TEXT" types
-	/// TEXT, "unfocus" and "focus" take the window's focus away and give it back, "wait S" lets S
-	/// game seconds pass (the boot too).
+	/// TEXT, "mouse DX DY" moves the mouse by DX, DY pixels for one frame, "unfocus" and "focus" take
+	/// the window's focus away and give it back, "wait S" lets S game seconds pass (the boot too).
 	/// </summary>
 	public static class Program
 	{
@@ -46,6 +46,14 @@ namespace Host
 			if (line.StartsWith("type ", StringComparison.Ordinal))
 			{
 				EngineHost.TypeText(line.Substring(5));
+				EngineHost.Step(2);
+				return;
+			}
+
+			if (line.StartsWith("mouse ", StringComparison.Ordinal))
+			{
+				string[] move = line.Substring(6).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				EngineHost.MoveMouse(new Vector2(float.Parse(move[0], CultureInfo.InvariantCulture), float.Parse(move[1], CultureInfo.InvariantCulture)));
 				EngineHost.Step(2);
 				return;
 			}

@@ -1,7 +1,7 @@
 // Part of the engine stand-in (UnityEngine): THE HOST'S CONTROLS. The members that only the host
 // (host/) and tests call: reset the engine, register what the built game would hold (scenes,
-// Resources, asset bundles, prefabs), run frames, press keys, type text. The game's own code never
-// calls these.
+// Resources, asset bundles, prefabs), run frames, press keys, move the mouse, type text. The game's
+// own code never calls these.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -244,6 +244,15 @@ namespace UnityEngine
 		public static void TypeText(string text)
 		{
 			Input.Type(text);
+		}
+
+		/// <summary>
+		/// Moves the mouse by <paramref name="delta"/> pixels on the next frame: Input.mousePosition
+		/// moves, the axes "Mouse X" and "Mouse Y" read the move that frame.
+		/// </summary>
+		public static void MoveMouse(Vector2 delta)
+		{
+			Input.MoveMouse(delta);
 		}
 
 		public static void HoldKey(KeyCode key)

@@ -1,5 +1,5 @@
-// Part of the engine stand-in (UnityEngine): the legacy input: keys, mouse buttons and typed text
-// as the host or a test sets them (see EngineHost).
+// Part of the engine stand-in (UnityEngine): the legacy input: keys, mouse buttons, mouse moves and
+// typed text as the host or a test sets them (see EngineHost).
 using System;
 using System.Collections.Generic;
 
@@ -17,6 +17,10 @@ namespace UnityEngine
 		private static readonly HashSet<KeyCode> releaseNext = new HashSet<KeyCode>();
 		private static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		private static string typeNext = string.Empty;
+		private static Vector2 mouseNext;
+
+		/// <summary>What "Mouse X" and "Mouse Y" read for a pixel moved (the engine's default input settings).</summary>
+		private const float MouseSensitivity = 0.1f;
 
 		public static Vector3 mousePosition { get; internal set; }
 
@@ -144,6 +148,7 @@ namespace UnityEngine
 		internal static void Hold(KeyCode key)
 		{
 			pressNext.Add(key);
+			releaseNext.Remove(key);
 		}
 
 		internal static void Release(KeyCode key)
@@ -156,7 +161,12 @@ namespace UnityEngine
 			typeNext += text;
 		}
 
-		/// <summary>Applies the presses and releases the host asked for since the last frame.</summary>
+		internal static void MoveMouse(Vector2 delta)
+		{
+			mouseNext += delta;
+		}
+
+		/// <summary>Applies the presses, releases and mouse moves the host asked for since the last frame.</summary>
 		internal static void BeginFrame()
 		{
 			down.Clear();
@@ -183,6 +193,10 @@ namespace UnityEngine
 			inputString = typeNext;
 			typeNext = string.Empty;
 			mouseScrollDelta = Vector2.zero;
+			mousePosition += (Vector3)mouseNext;
+			axes["Mouse X"] = mouseNext.x * MouseSensitivity;
+			axes["Mouse Y"] = mouseNext.y * MouseSensitivity;
+			mouseNext = Vector2.zero;
 		}
 
 		internal static void Reset()
@@ -194,6 +208,7 @@ namespace UnityEngine
 			releaseNext.Clear();
 			axes.Clear();
 			typeNext = string.Empty;
+			mouseNext = Vector2.zero;
 			inputString = string.Empty;
 			mousePosition = Vector3.zero;
 			mouseScrollDelta = Vector2.zero;

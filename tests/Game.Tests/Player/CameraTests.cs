@@ -58,6 +58,24 @@ namespace Game.Tests.Players
 		}
 
 		[Fact]
+		public void InANewGameFromTheHostsStartTheMouseTurnsTheCamera()
+		{
+			using (MenusRig.StartSession())
+			{
+				CameraController hostCamera = Object.FindObjectOfType<CameraController>();
+				Vector3 before = hostCamera.Anchor.Rotation.eulerAngles;
+
+				// 100 pixels right and 50 up, for one frame: the axes read 10 and 5 that frame, 0 the next.
+				EngineHost.MoveMouse(new Vector2(100f, 50f));
+				EngineHost.Step(2);
+				Vector3 after = hostCamera.Anchor.Rotation.eulerAngles;
+
+				Assert.InRange(Mathf.DeltaAngle(before.y, after.y), 17.9f, 18.1f);
+				Assert.InRange(Mathf.DeltaAngle(before.x, after.x), -9.1f, -8.9f);
+			}
+		}
+
+		[Fact]
 		public void LookingUpOrDownStopsAtSixtyDegrees()
 		{
 			Scene();
