@@ -195,7 +195,7 @@ namespace Host
 			model.transform.SetParent(root.transform, false);
 			Animator animator = model.AddComponent<Animator>();
 			SkinnedMeshRenderer body = model.AddComponent<SkinnedMeshRenderer>();
-			body.sharedMaterial = new Material(Shader.Find("Standard"));
+			body.sharedMaterial = new Material((Shader)null);
 			RendererMaterial bodyMaterial = new RendererMaterial();
 			Fields.Set(bodyMaterial, "renderer", body);
 			PlayerStateSettings form = new PlayerStateSettings { ModelReference = model, AnimatorReference = animator };

@@ -40,13 +40,10 @@ namespace InControl
 		/// <summary>While false, every action reads 0.</summary>
 		public bool Enabled { get; set; }
 
-		/// <summary>The device the actions' device bindings read; null means the active device.</summary>
-		public InputDevice Device { get; set; }
-
-		/// <summary>The device the device bindings read now.</summary>
+		/// <summary>The device the device bindings read now: the active device.</summary>
 		public InputDevice ActiveDevice
 		{
-			get { return Device ?? InputManager.ActiveDevice; }
+			get { return InputManager.ActiveDevice; }
 		}
 
 		/// <summary>The listen options of actions that have none of their own.</summary>

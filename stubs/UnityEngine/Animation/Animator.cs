@@ -235,17 +235,6 @@ namespace UnityEngine
 			CrossFade(stateNameHash, null, normalizedTransitionDuration, layer, normalizedTimeOffset);
 		}
 
-		/// <summary>Crossfades to the state over <paramref name="fixedTransitionDuration"/> seconds.</summary>
-		public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration, int layer = -1, float fixedTimeOffset = 0f)
-		{
-			CrossFadeInFixedTime(StringToHash(stateName), stateName, fixedTransitionDuration, layer, fixedTimeOffset);
-		}
-
-		public void CrossFadeInFixedTime(int stateNameHash, float fixedTransitionDuration, int layer = -1, float fixedTimeOffset = 0f)
-		{
-			CrossFadeInFixedTime(stateNameHash, null, fixedTransitionDuration, layer, fixedTimeOffset);
-		}
-
 		private void Play(int hash, string name, int layerIndex, float normalizedTime)
 		{
 			AnimatorControllerState state = Resolve(ref layerIndex, hash, name);
@@ -266,15 +255,6 @@ namespace UnityEngine
 			}
 
 			SwitchTo(layerIndex, layer, state, normalizedTime);
-		}
-
-		private void CrossFadeInFixedTime(int hash, string name, float duration, int layerIndex, float timeOffset)
-		{
-			AnimatorControllerState state = Resolve(ref layerIndex, hash, name);
-			if (state != null)
-			{
-				StartTransition(layerIndex, state, duration, timeOffset / Length(state));
-			}
 		}
 
 		private void CrossFade(int hash, string name, float duration, int layerIndex, float normalizedOffset)

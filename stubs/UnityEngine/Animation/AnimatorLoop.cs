@@ -1,16 +1,15 @@
-// Part of the engine stand-in (UnityEngine): advances the live animators and legacy animations each
-// frame (or each physics step, or on unscaled time, as their update mode says).
+// Part of the engine stand-in (UnityEngine): advances the live animators each frame (or each physics
+// step, or on unscaled time, as their update mode says).
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	/// <summary>
-	/// The engine's animation update: the live animators and animations, advanced from the player loop.
+	/// The engine's animation update: the live animators, advanced from the player loop.
 	/// </summary>
 	internal static class AnimatorLoop
 	{
 		private static readonly List<Animator> animators = new List<Animator>();
-		private static readonly List<Animation> animations = new List<Animation>();
 
 		static AnimatorLoop()
 		{
@@ -31,23 +30,9 @@ namespace UnityEngine
 			animators.Remove(animator);
 		}
 
-		internal static void Add(Animation animation)
-		{
-			if (!animations.Contains(animation))
-			{
-				animations.Add(animation);
-			}
-		}
-
-		internal static void Remove(Animation animation)
-		{
-			animations.Remove(animation);
-		}
-
 		internal static void Reset()
 		{
 			animators.Clear();
-			animations.Clear();
 		}
 
 		private static void Frame()
@@ -57,14 +42,6 @@ namespace UnityEngine
 				if (animator.liveEnabled && animator.updateMode != AnimatorUpdateMode.AnimatePhysics)
 				{
 					animator.Advance(animator.updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime);
-				}
-			}
-
-			foreach (Animation animation in animations.ToArray())
-			{
-				if (animation.liveEnabled)
-				{
-					animation.Advance(Time.deltaTime);
 				}
 			}
 		}

@@ -29,7 +29,6 @@ namespace UnityEngine
 		private float m_Volume = 1f;
 		private float m_Pitch = 1f;
 		private bool m_Loop;
-		private bool m_Mute;
 		private bool m_PlayOnAwake = true;
 		private float m_MinDistance = 1f;
 		private float m_MaxDistance = 500f;
@@ -43,7 +42,6 @@ namespace UnityEngine
 		[NonSerialized] private bool paused;
 		[NonSerialized] private float position;
 		[NonSerialized] private float lastSync;
-		[NonSerialized] private float oneShotsEnd;
 
 		public AudioClip clip
 		{
@@ -75,12 +73,6 @@ namespace UnityEngine
 				Sync();
 				m_Loop = value;
 			}
-		}
-
-		public bool mute
-		{
-			get { return m_Mute; }
-			set { m_Mute = value; }
 		}
 
 		/// <summary>Whether the source plays its clip as soon as it becomes live.</summary>
@@ -120,7 +112,7 @@ namespace UnityEngine
 			get
 			{
 				Sync();
-				return playing && !paused || (!paused && Clock < oneShotsEnd);
+				return playing && !paused;
 			}
 		}
 
@@ -164,26 +156,6 @@ namespace UnityEngine
 			playing = m_Clip != null;
 		}
 
-		/// <summary>Plays a clip over whatever the source plays, without changing its clip.</summary>
-		public void PlayOneShot(AudioClip clip)
-		{
-			PlayOneShot(clip, 1f);
-		}
-
-		public void PlayOneShot(AudioClip clip, float volumeScale)
-		{
-			if (clip == null || !CanPlay())
-			{
-				return;
-			}
-
-			float speed = Mathf.Abs(m_Pitch);
-			if (speed > 0f)
-			{
-				oneShotsEnd = Mathf.Max(oneShotsEnd, Clock + clip.length / speed);
-			}
-		}
-
 		public void Pause()
 		{
 			Sync();
@@ -204,7 +176,6 @@ namespace UnityEngine
 			playing = false;
 			paused = false;
 			position = 0f;
-			oneShotsEnd = 0f;
 		}
 
 		/// <summary>Only a live source plays, as in the engine.</summary>

@@ -336,21 +336,6 @@ namespace UnityEngine
 		{
 			invokes.Clear();
 		}
-
-		public void CancelInvoke(string methodName)
-		{
-			invokes.RemoveAll(i => i.methodName == methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return invokes.Count > 0;
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return invokes.Exists(i => i.methodName == methodName);
-		}
 	}
 
 	/// <summary>A pending <see cref="MonoBehaviour.Invoke"/>.</summary>

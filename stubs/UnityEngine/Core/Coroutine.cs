@@ -69,38 +69,6 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Waits until the predicate is true.</summary>
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		private readonly Func<bool> predicate;
-
-		public WaitUntil(Func<bool> predicate)
-		{
-			this.predicate = predicate;
-		}
-
-		public override bool keepWaiting
-		{
-			get { return !predicate(); }
-		}
-	}
-
-	/// <summary>Waits while the predicate is true.</summary>
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		private readonly Func<bool> predicate;
-
-		public WaitWhile(Func<bool> predicate)
-		{
-			this.predicate = predicate;
-		}
-
-		public override bool keepWaiting
-		{
-			get { return predicate(); }
-		}
-	}
-
 	/// <summary>
 	/// A running coroutine: a stack of routines (a yielded routine runs nested) and what it waits on.
 	/// </summary>

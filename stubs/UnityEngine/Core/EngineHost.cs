@@ -71,7 +71,6 @@ namespace UnityEngine
 			Camera.Reset();
 			Screen.Reset();
 			Cursor.Reset();
-			Shader.Reset();
 			RenderTexture.Reset();
 			RenderSettings.Reset();
 			QualitySettings.Reset();

@@ -106,31 +106,6 @@ namespace UnityEngine.EventSystems
 			return null;
 		}
 
-		/// <summary>Whether a live component of the object implements <typeparamref name="T"/>.</summary>
-		public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler
-		{
-			return Handlers<T>(go).Count > 0;
-		}
-
-		/// <summary>The first object from <paramref name="root"/> up its parents that can handle the event.</summary>
-		public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
-		{
-			if (root == null)
-			{
-				return null;
-			}
-
-			for (Transform t = root.transform; t != null; t = t.parent)
-			{
-				if (CanHandleEvent<T>(t.gameObject))
-				{
-					return t.gameObject;
-				}
-			}
-
-			return null;
-		}
-
 		private static List<T> Handlers<T>(GameObject go) where T : IEventSystemHandler
 		{
 			List<T> found = new List<T>();

@@ -16,15 +16,6 @@ namespace UnityEngine.EventSystems
 			Middle = 2
 		}
 
-		/// <summary>How the pointer's button changed this frame.</summary>
-		public enum FramePressState
-		{
-			Pressed,
-			Released,
-			PressedAndReleased,
-			NotChanged
-		}
-
 		private GameObject m_PointerPress;
 
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem)

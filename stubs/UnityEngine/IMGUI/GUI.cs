@@ -56,10 +56,6 @@ namespace UnityEngine
 		{
 		}
 
-		public static void Box(Rect position, string text)
-		{
-		}
-
 		public static bool Button(Rect position, string text)
 		{
 			return false;

@@ -143,60 +143,6 @@ namespace UnityEngine
 				Mathf.Clamp(point.z, aMin.z, aMax.z));
 		}
 
-		/// <summary>True when the ray hits the box.</summary>
-		public bool IntersectRay(Ray ray)
-		{
-			float distance;
-			return IntersectRay(ray, out distance);
-		}
-
-		/// <summary>
-		/// True when the ray hits the box; distance is where it enters (negative when the ray starts inside, as in
-		/// the engine).
-		/// </summary>
-		public bool IntersectRay(Ray ray, out float distance)
-		{
-			float tMin = float.NegativeInfinity;
-			float tMax = float.PositiveInfinity;
-			Vector3 p = m_Center - ray.origin;
-			Vector3 direction = ray.direction;
-			distance = 0f;
-			for (int i = 0; i < 3; i++)
-			{
-				float f = 1f / direction[i];
-				float t0 = (p[i] + m_Extents[i]) * f;
-				float t1 = (p[i] - m_Extents[i]) * f;
-				if (t0 < t1)
-				{
-					if (t0 > tMin)
-					{
-						tMin = t0;
-					}
-					if (t1 < tMax)
-					{
-						tMax = t1;
-					}
-				}
-				else
-				{
-					if (t1 > tMin)
-					{
-						tMin = t1;
-					}
-					if (t0 < tMax)
-					{
-						tMax = t0;
-					}
-				}
-				if (tMin > tMax || tMax < 0f)
-				{
-					return false;
-				}
-			}
-			distance = tMin;
-			return true;
-		}
-
 		/// <summary>True when centre and extents are approximately equal.</summary>
 		public static bool operator ==(Bounds lhs, Bounds rhs)
 		{

@@ -121,12 +121,6 @@ namespace UnityEngine
 			get { return new Color(0f, 1f, 1f, 1f); }
 		}
 
-		/// <summary>(1, 0, 1, 1).</summary>
-		public static Color magenta
-		{
-			get { return new Color(1f, 0f, 1f, 1f); }
-		}
-
 		/// <summary>(0.5, 0.5, 0.5, 1).</summary>
 		public static Color grey
 		{

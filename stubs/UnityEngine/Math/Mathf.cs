@@ -52,12 +52,6 @@ namespace UnityEngine
 			return (float)Math.Acos(f);
 		}
 
-		/// <summary>Arc-tangent in radians.</summary>
-		public static float Atan(float f)
-		{
-			return (float)Math.Atan(f);
-		}
-
 		/// <summary>The angle in radians whose tangent is y/x.</summary>
 		public static float Atan2(float y, float x)
 		{
@@ -376,25 +370,6 @@ namespace UnityEngine
 				currentVelocity = (output - originalTo) / deltaTime;
 			}
 			return output;
-		}
-
-		/// <summary>SmoothDamp for an angle in degrees, the short way round, using the frame's delta time.</summary>
-		public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime)
-		{
-			return SmoothDampAngle(current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime);
-		}
-
-		/// <summary>SmoothDamp for an angle in degrees, at most maxSpeed, using the frame's delta time.</summary>
-		public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed)
-		{
-			return SmoothDampAngle(current, target, ref currentVelocity, smoothTime, maxSpeed, Time.deltaTime);
-		}
-
-		/// <summary>SmoothDamp for an angle in degrees, the short way round.</summary>
-		public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
-		{
-			target = current + DeltaAngle(current, target);
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, deltaTime);
 		}
 
 		/// <summary>t wrapped into 0..length.</summary>

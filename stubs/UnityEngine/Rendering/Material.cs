@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	/// <summary>
 	/// A material: its shader, property values, keywords and render queue. A property counts as present
-	/// when it was set on the material or its shader declares it.
+	/// when it was set on the material.
 	/// </summary>
 	public class Material : Object
 	{
@@ -23,7 +23,7 @@ namespace UnityEngine
 		public Material(Shader shader)
 		{
 			m_Shader = shader;
-			name = shader != null ? shader.name : "";
+			name = "";
 		}
 
 		/// <summary>A copy of the source material: its shader, values, keywords and queue.</summary>
@@ -47,7 +47,7 @@ namespace UnityEngine
 			set { m_Shader = value; }
 		}
 
-		/// <summary>The queue set on the material, or else its shader's.</summary>
+		/// <summary>The queue set on the material, or else the engine's default (2000).</summary>
 		public int renderQueue
 		{
 			get
@@ -57,7 +57,7 @@ namespace UnityEngine
 					return m_CustomRenderQueue;
 				}
 
-				return m_Shader != null ? m_Shader.renderQueue : 2000;
+				return 2000;
 			}
 			set { m_CustomRenderQueue = value; }
 		}
@@ -76,7 +76,7 @@ namespace UnityEngine
 
 		public bool HasProperty(int nameID)
 		{
-			return properties.Has(nameID) || (m_Shader != null && m_Shader.Declares(nameID));
+			return properties.Has(nameID);
 		}
 
 		// ----- Keywords -----

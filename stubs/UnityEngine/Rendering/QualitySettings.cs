@@ -1,15 +1,13 @@
-// Part of the engine stand-in (UnityEngine): QualitySettings — the quality level and its settings (kept).
+// Part of the engine stand-in (UnityEngine): QualitySettings — the quality settings the game changes (kept).
 using System;
 
 namespace UnityEngine
 {
 	/// <summary>
-	/// The graphics quality: the current level of the project's levels and the settings the game changes.
+	/// The graphics quality: the settings the game changes.
 	/// </summary>
 	public sealed class QualitySettings
 	{
-		private static readonly string[] levelNames = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
-		private static int level;
 		private static int vSync;
 		private static float shadowRange;
 
@@ -22,10 +20,9 @@ namespace UnityEngine
 		{
 		}
 
-		/// <summary>Back to the project's default level (the highest).</summary>
+		/// <summary>Back to the project's defaults.</summary>
 		internal static void Reset()
 		{
-			level = levelNames.Length - 1;
 			vSync = 1;
 			shadowRange = 150f;
 		}
@@ -41,16 +38,6 @@ namespace UnityEngine
 		{
 			get { return shadowRange; }
 			set { shadowRange = Math.Max(0f, value); }
-		}
-
-		public static void SetQualityLevel(int index)
-		{
-			SetQualityLevel(index, true);
-		}
-
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges)
-		{
-			level = Mathf.Clamp(index, 0, levelNames.Length - 1);
 		}
 	}
 }

@@ -1,7 +1,5 @@
 // Part of the engine stand-in (UnityEngine): RenderTexture — a render target (size, format and state kept;
-// nothing is rendered into it), the active target, and the pool of temporary ones.
-using System;
-using System.Collections.Generic;
+// nothing is rendered into it) and the active target.
 
 namespace UnityEngine
 {
@@ -32,11 +30,9 @@ namespace UnityEngine
 	public class RenderTexture : Texture
 	{
 		private static RenderTexture activeTarget;
-		private static readonly List<RenderTexture> pool = new List<RenderTexture>();
 
 		private int m_Depth;
 		private RenderTextureFormat m_Format;
-		[NonSerialized] private bool inUse;
 
 		private RenderTexture()
 		{
@@ -56,7 +52,6 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			activeTarget = null;
-			pool.Clear();
 		}
 
 		/// <summary>The target drawing by hand goes to (null: the screen).</summary>
@@ -99,35 +94,6 @@ namespace UnityEngine
 
 		public void Release()
 		{
-		}
-
-		public static RenderTexture GetTemporary(int width, int height)
-		{
-			return GetTemporary(width, height, 0, RenderTextureFormat.Default);
-		}
-
-		public static RenderTexture GetTemporary(int width, int height, int depthBuffer)
-		{
-			return GetTemporary(width, height, depthBuffer, RenderTextureFormat.Default);
-		}
-
-		/// <summary>A render texture from the pool (a free one of the same kind, else a new one).</summary>
-		public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format)
-		{
-			foreach (RenderTexture rt in pool)
-			{
-				if (!rt.inUse && !rt.destroyed && rt.width == width && rt.height == height && rt.m_Depth == depthBuffer && rt.m_Format == format)
-				{
-					rt.inUse = true;
-					return rt;
-				}
-			}
-
-			RenderTexture made = new RenderTexture(width, height, depthBuffer, format);
-			made.name = "TempBuffer " + pool.Count;
-			made.inUse = true;
-			pool.Add(made);
-			return made;
 		}
 	}
 }

@@ -63,11 +63,6 @@ namespace UnityEngine
 			get { return m_Pivot; }
 		}
 
-		public float pixelsPerUnit
-		{
-			get { return m_PixelsPerUnit; }
-		}
-
 		/// <summary>The sprite's extent in its own space (world units), around its pivot.</summary>
 		public Bounds bounds
 		{

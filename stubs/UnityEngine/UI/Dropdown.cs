@@ -83,11 +83,6 @@ namespace UnityEngine.UI
 				this.text = text;
 			}
 
-			public OptionData(Sprite image)
-			{
-				this.image = image;
-			}
-
 			public OptionData(string text, Sprite image)
 			{
 				this.text = text;
@@ -232,32 +227,6 @@ namespace UnityEngine.UI
 			{
 				m_CaptionText.text = data.text ?? "";
 			}
-		}
-
-		public void AddOptions(List<OptionData> options)
-		{
-			this.options.AddRange(options);
-			RefreshShownValue();
-		}
-
-		public void AddOptions(List<string> options)
-		{
-			foreach (string text in options)
-			{
-				this.options.Add(new OptionData(text));
-			}
-
-			RefreshShownValue();
-		}
-
-		public void AddOptions(List<Sprite> options)
-		{
-			foreach (Sprite image in options)
-			{
-				this.options.Add(new OptionData(image));
-			}
-
-			RefreshShownValue();
 		}
 
 		public virtual void OnPointerClick(PointerEventData eventData)

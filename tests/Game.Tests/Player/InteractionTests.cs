@@ -122,7 +122,7 @@ namespace Game.Tests.Players
 
 		private static Material Material()
 		{
-			return new Material(Shader.Find("Standard"));
+			return new Material((Shader)null);
 		}
 	}
 }

@@ -33,7 +33,7 @@ namespace Game.Tests
 
 		protected static Material Glow()
 		{
-			return new Material(Shader.Find("Standard"));
+			return new Material((Shader)null);
 		}
 
 		/// <summary>A renderer's material slot as the puzzle pieces hold it.</summary>

@@ -118,7 +118,7 @@ namespace Game.Tests.Worlds
 		{
 			var shrinePoint = new SpawnPoint("eastShrine", new Vector3(0f, 2f, 8f), Quaternion.identity, "overworld") { Available = false };
 			var start = new SpawnPoint("start", new Vector3(-150f, 2f, 0f), Quaternion.identity, "overworld");
-			Material glow = new Material(Shader.Find("Standard"));
+			Material glow = new Material((Shader)null);
 			Scene(() => PlayerRig.Levels(shrinePoint, start), () =>
 			{
 				GameObject shrine = PlayerRig.TriggerBox("Shrine", new Vector3(0f, 1f, 8f), new Vector3(2f, 3f, 2f));
