@@ -13,7 +13,8 @@ namespace Host
 	/// in-game screenshotter (kept across scenes, F5 or the d-pad down), the mixer manager (the main
 	/// mixer, for the volume sliders), the debug console, the preload screen (Preloader,
 	/// PreloadScreen and the loading bar), and the music and ambience handlers (enabled with the
-	/// Master Audio objects).
+	/// Master Audio objects). The singletons among what lasts the whole run (the pool, the
+	/// screenshotter, the handlers) are named "__…", so the clean-up that ends a session keeps them.
 	/// </summary>
 	public static class PreloadScene
 	{
@@ -26,8 +27,8 @@ namespace Host
 			List<GameObject> masterAudioObjects = BuildMasterAudio(out masterAudio);
 			masterAudioObjects.AddRange(BuildAudioHandlers());
 
-			ObjectPool objectPool = new GameObject("ObjectPool").AddComponent<ObjectPool>();
-			new GameObject("IngameScreenshotter").AddComponent<IngameScreenshotter>();
+			ObjectPool objectPool = new GameObject("__ObjectPool").AddComponent<ObjectPool>();
+			new GameObject("__IngameScreenshotter").AddComponent<IngameScreenshotter>();
 			Fields.Set(new GameObject("MixerManager").AddComponent<MixerManager>(), "mixer", AudioContent.MainMixer);
 			ConsolePrefab.Build();
 
@@ -100,7 +101,7 @@ namespace Host
 		/// </summary>
 		private static GameObject[] BuildAudioHandlers()
 		{
-			GameObject musicObject = new GameObject("MusicHandler");
+			GameObject musicObject = new GameObject("__MusicHandler");
 			musicObject.SetActive(false);
 			MusicHandler music = musicObject.AddComponent<MusicHandler>();
 			foreach (KeyValuePair<string, string> playlist in AudioContent.MusicPlaylists)
@@ -112,7 +113,7 @@ namespace Host
 			Fields.Set(music, "fadeInCurve", AnimationCurve.Linear(0f, 0f, 1f, 1f));
 			Object.DontDestroyOnLoad(musicObject);
 
-			GameObject ambienceObject = new GameObject("AmbienceHandler");
+			GameObject ambienceObject = new GameObject("__AmbienceHandler");
 			ambienceObject.SetActive(false);
 			AmbienceHandler ambience = ambienceObject.AddComponent<AmbienceHandler>();
 			foreach (KeyValuePair<string, string> clip in AudioContent.Ambiences)

@@ -78,10 +78,11 @@ namespace Game.Tests.Menus
 		}
 
 		[Fact]
-		public void ReturningToTheMainMenuFromThePauseMenuEndsTheSession()
+		public void ReturningToTheMainMenuFromThePauseMenuEndsTheSessionAndANewGameStartsAgain()
 		{
 			using (MenusRig.StartSession())
 			{
+				Object[] lasting = { ObjectPool.Instance, MusicHandler.Instance, AmbienceHandler.Instance, IngameScreenshotter.Instance };
 				Assert.True(MenusRig.SessionStarted);
 				MenusRig.Press(KeyCode.Escape);
 				for (int i = 0; i < 3; i++)
@@ -101,6 +102,12 @@ namespace Game.Tests.Menus
 				Assert.Equal(1f, Time.timeScale);
 				Engine.Run(1f);
 				Assert.True(MenusRig.Screen("MainPanel").IsShowing);
+
+				// What the preload made outlasts the clean-up, and a second new game plays its intro.
+				Assert.Equal(lasting, new Object[] { ObjectPool.Instance, MusicHandler.Instance, AmbienceHandler.Instance, IngameScreenshotter.Instance });
+				SaveRun.Choose("NewGame");
+				MenusRig.PastIntro();
+				Assert.Equal(IntroCaveScene.Name, Teleporter.CurrentLevel);
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}

@@ -43,8 +43,9 @@ namespace Game.Tests.Players
 			player.OnTransform += e => forms.Add(e.State);
 			player.OnFlap += e => flaps++;
 			Assert.True(player.IsInState("Bird"));
-			// The transformation's trails and particles, from the pool; the particles follow the player.
-			Assert.Equal(1, ObjectPool.Instance.Entries[global::Player.EFFECT_TRANSFORM_TRAILS].UnpooledCount);
+			// The transformation's trails and particles, from the pool (the human form it starts in took
+			// trails too); the particles follow the player.
+			Assert.Equal(2, ObjectPool.Instance.Entries[global::Player.EFFECT_TRANSFORM_TRAILS].UnpooledCount);
 			GameObject particles = ObjectPool.Instance.Entries[global::Player.EFFECT_TRANSFORM_PARTICLE].UnpooledObjects[0];
 			Engine.Run(1f);
 			Assert.Equal(player.transform.position, particles.transform.position);
@@ -61,6 +62,23 @@ namespace Game.Tests.Players
 			Engine.RunUntil(() => player.IsInState("Human"), 0.5f, "human again");
 			Assert.Equal("Freefalling", player.GetCurrentState());
 			Assert.Equal(new[] { global::Player.PlayerState.Human }, forms);
+		}
+
+		[Fact]
+		public void EachTransformationSpawnsItsTrailsAndTheFirstGoBackToThePoolAfterTheirLife()
+		{
+			TakeOff();
+			List<GameObject> trails = ObjectPool.Instance.Entries[global::Player.EFFECT_TRANSFORM_TRAILS].UnpooledObjects;
+			GameObject first = trails[trails.Count - 1];
+			Engine.Run(1f);
+			int before = trails.Count;
+			EngineHost.PressKey(KeyCode.E);
+			Engine.RunUntil(() => player.IsInState("Human"), 0.5f, "human again");
+			Assert.Equal(before + 1, trails.Count);
+			Assert.Contains(first, trails);
+
+			Engine.RunUntil(() => !trails.Contains(first), 2f, "the first trails back in the pool");
+			Assert.False(first.activeSelf);
 		}
 
 		[Fact]
