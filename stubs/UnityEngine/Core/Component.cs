@@ -275,17 +275,6 @@ namespace UnityEngine
 			return Coroutine.Start(this, routine);
 		}
 
-		public Coroutine StartCoroutine(string methodName)
-		{
-			return StartCoroutine(methodName, null);
-		}
-
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			IEnumerator routine = Messages.CallForRoutine(this, methodName, value);
-			return routine == null ? null : StartCoroutine(routine);
-		}
-
 		public void StopCoroutine(IEnumerator routine)
 		{
 			foreach (Coroutine c in coroutines.ToArray())
@@ -302,17 +291,6 @@ namespace UnityEngine
 			if (routine != null)
 			{
 				routine.Stop();
-			}
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine c in coroutines.ToArray())
-			{
-				if (c.methodName == methodName)
-				{
-					c.Stop();
-				}
 			}
 		}
 

@@ -87,7 +87,6 @@ namespace UnityEngine
 		}
 
 		internal readonly MonoBehaviour owner;
-		internal string methodName;
 		private readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		private readonly IEnumerator root;
 		internal Wait wait;

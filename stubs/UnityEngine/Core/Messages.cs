@@ -103,20 +103,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Calls a method for <see cref="MonoBehaviour.StartCoroutine(string)"/>.</summary>
-		internal static IEnumerator CallForRoutine(MonoBehaviour target, string name, object argument)
-		{
-			MethodInfo method = Find(target.GetType(), name, argument != null);
-			if (method == null)
-			{
-				Debug.LogError("Coroutine '" + name + "' couldn't be started!");
-				return null;
-			}
-
-			ParameterInfo[] parameters = method.GetParameters();
-			return method.Invoke(target, parameters.Length == 0 ? null : new[] { argument }) as IEnumerator;
-		}
-
 		/// <summary>Sends a message to every script on the game object; answers whether one took it.</summary>
 		internal static bool Send(GameObject go, string name, object argument, bool includeDisabled)
 		{

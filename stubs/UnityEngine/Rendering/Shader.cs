@@ -43,15 +43,7 @@ namespace UnityEngine
 		{
 		}
 
-		public static void SetGlobalFloat(int nameID, float value)
-		{
-		}
-
 		public static void SetGlobalInt(string name, int value)
-		{
-		}
-
-		public static void SetGlobalInt(int nameID, int value)
 		{
 		}
 
@@ -59,15 +51,7 @@ namespace UnityEngine
 		{
 		}
 
-		public static void SetGlobalColor(int nameID, Color value)
-		{
-		}
-
 		public static void SetGlobalVector(string name, Vector4 value)
-		{
-		}
-
-		public static void SetGlobalVector(int nameID, Vector4 value)
 		{
 		}
 
@@ -75,15 +59,7 @@ namespace UnityEngine
 		{
 		}
 
-		public static void SetGlobalMatrix(int nameID, Matrix4x4 value)
-		{
-		}
-
 		public static void SetGlobalTexture(string name, Texture value)
-		{
-		}
-
-		public static void SetGlobalTexture(int nameID, Texture value)
 		{
 		}
 	}

@@ -83,12 +83,6 @@ namespace UnityEngine.UI
 				this.text = text;
 			}
 
-			public OptionData(string text, Sprite image)
-			{
-				this.text = text;
-				this.image = image;
-			}
-
 			public string text
 			{
 				get { return m_Text; }
