@@ -68,7 +68,7 @@ namespace Game.Tests.Rest
 				EngineHost.PressKey(KeyCode.F5);
 				EngineHost.Step();
 				string path = Assert.Single(EngineHost.Screenshots);
-				string folder = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), "Aer", "Screenshots");
+				string folder = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), Path.GetFileName(Paths.ConfigFolder), "Screenshots");
 				Assert.Equal(folder, Path.GetDirectoryName(path));
 				Assert.StartsWith(folders.Root, folder);
 				Assert.True(Directory.Exists(folder));

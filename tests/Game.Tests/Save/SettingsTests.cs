@@ -10,11 +10,6 @@ namespace Game.Tests.Save
 {
 	public class SettingsTests
 	{
-		private static string ConfigFile
-		{
-			get { return Path.Combine(StartRun.DataHome, Application.companyName, "Aer", "config.ini"); }
-		}
-
 		private static float MasterVolume
 		{
 			get
@@ -86,7 +81,7 @@ namespace Game.Tests.Save
 				EngineHost.Step(3);
 				stack.Show(options);
 				Engine.RunUntil(() => SaveRun.Selected == "Slider", 1, "the options");
-				string before = File.ReadAllText(ConfigFile);
+				string before = MenusRig.ConfigText;
 
 				Press(KeyCode.LeftArrow);
 				Press(KeyCode.LeftArrow);
@@ -101,12 +96,12 @@ namespace Game.Tests.Save
 				Press(KeyCode.Return);
 				Assert.Equal(1600, Screen.width);
 				Assert.Equal(900, Screen.height);
-				Assert.Equal(before, File.ReadAllText(ConfigFile));
+				Assert.Equal(before, MenusRig.ConfigText);
 
 				Press(KeyCode.DownArrow);
 				Assert.Equal("Back", SaveRun.Selected);
 				Press(KeyCode.Return);
-				string config = File.ReadAllText(ConfigFile);
+				string config = MenusRig.ConfigText;
 				Assert.Contains("vsync = False", config);
 				Assert.Contains("resolution = 1600x900", config);
 				IGameSettingStorage settings = ServiceLocator.Resolve<IGameSettingStorage>();
@@ -122,8 +117,8 @@ namespace Game.Tests.Save
 			string older = "[Graphics]\nresolution = 1280x720\nfullscreen = False\nvsync = False\n\n[Audio]\nmaster = 0.25\nmusic = 1\nsfx = 1\n\n[Gameplay]\nlanguage = en\ninvertY = True\n";
 			using (new StartRun(() =>
 			{
-				Directory.CreateDirectory(Path.GetDirectoryName(ConfigFile));
-				File.WriteAllText(ConfigFile, older);
+				Directory.CreateDirectory(Path.GetDirectoryName(MenusRig.ConfigPath));
+				File.WriteAllText(MenusRig.ConfigPath, older);
 			}))
 			{
 				SaveRun.ToMainMenu();
@@ -132,7 +127,7 @@ namespace Game.Tests.Save
 				Assert.Equal(0, QualitySettings.vSyncCount);
 				Assert.Equal(1280, Screen.width);
 				Assert.False(Screen.fullScreen);
-				string config = File.ReadAllText(ConfigFile);
+				string config = MenusRig.ConfigText;
 				Assert.Contains("master = 0.25", config);
 				Assert.Contains("invertY = True", config);
 				Assert.Contains("zTilt = True", config);

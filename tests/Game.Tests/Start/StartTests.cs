@@ -1,4 +1,3 @@
-using System.IO;
 using Host;
 using InControl;
 using Quests;
@@ -25,8 +24,7 @@ namespace Game.Tests.Start
 				Assert.True((MonoBehaviour)platform != null && platform.Initialized);
 				Assert.True(ServiceLocator.Resolve<IUserHandle>().Initialized);
 				Assert.True(ServiceLocator.Resolve<IStorage>().Initialized);
-				string config = Path.Combine(StartRun.DataHome, Application.companyName, "Aer", "config.ini");
-				Assert.Contains("language = en", File.ReadAllText(config));
+				Assert.Contains("language = en", MenusRig.ConfigText);
 				Assert.True(QuestManager.QuestExists("tutorialFinish"));
 				Assert.True(Dialoguer.ready);
 				Assert.Equal(MainMenuScene.Name, Teleporter.CurrentLevel);

@@ -120,7 +120,7 @@ namespace Game.Tests
 		/// <summary>The settings file the game writes.</summary>
 		public static string ConfigPath
 		{
-			get { return Path.Combine(StartRun.DataHome, Application.companyName, "Aer", "config.ini"); }
+			get { return Path.Combine(Paths.ConfigFolder, "config.ini"); }
 		}
 
 		/// <summary>The settings file's text.</summary>
