@@ -45,7 +45,7 @@ namespace Host
 		{
 			DialogueEditorDialogueObject dialogue = new DialogueEditorDialogueObject { name = name };
 			dialogue.phases.Add(Text(name, 1));
-			dialogue.phases.Add(new DialogueEditorPhaseObject { type = DialogueEditorPhaseTypes.EndPhase });
+			dialogue.phases.Add(End());
 			return dialogue;
 		}
 
@@ -78,13 +78,20 @@ namespace Host
 				outs = new List<int> { 4 }
 			});
 			dialogue.phases.Add(Text(DoneLine, 4));
-			dialogue.phases.Add(new DialogueEditorPhaseObject { type = DialogueEditorPhaseTypes.EndPhase });
+			dialogue.phases.Add(End());
 			return dialogue;
 		}
 
-		private static DialogueEditorPhaseObject Text(string text, int next)
+		/// <summary>A line of text, going on to phase <paramref name="next"/>.</summary>
+		public static DialogueEditorPhaseObject Text(string text, int next)
 		{
 			return new DialogueEditorPhaseObject { type = DialogueEditorPhaseTypes.TextPhase, text = text, outs = new List<int> { next } };
+		}
+
+		/// <summary>The end of a dialogue.</summary>
+		public static DialogueEditorPhaseObject End()
+		{
+			return new DialogueEditorPhaseObject { type = DialogueEditorPhaseTypes.EndPhase };
 		}
 	}
 }

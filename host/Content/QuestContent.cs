@@ -44,19 +44,29 @@ namespace Host
 			GraphCollection graphs = new GraphCollection();
 			foreach (KeyValuePair<string, string[]> graph in Graphs)
 			{
-				List<QuestGraphContainer> steps = new List<QuestGraphContainer>();
-				for (int i = 0; i < graph.Value.Length; i++)
+				foreach (string name in graph.Value)
 				{
-					quests.Add(graph.Value[i], new Quest(graph.Value[i]));
-					steps.Add(new QuestGraphContainer(graph.Value[i], i + 1 < graph.Value.Length ? new List<int> { i + 1 } : new List<int>()));
+					quests.Add(name, new Quest(name));
 				}
 
-				graphs.Add(graph.Key, new QuestGraph(graph.Key, steps, 0, -1));
+				graphs.Add(graph.Key, Chain(graph.Key, graph.Value));
 			}
 
 			QuestData data = QuestData.Create(quests, graphs);
 			data.name = "QuestData";
 			return data;
+		}
+
+		/// <summary>A quest graph that goes through <paramref name="quests"/> in order, standing on the first.</summary>
+		public static QuestGraph Chain(string name, params string[] quests)
+		{
+			List<QuestGraphContainer> steps = new List<QuestGraphContainer>();
+			for (int i = 0; i < quests.Length; i++)
+			{
+				steps.Add(new QuestGraphContainer(quests[i], i + 1 < quests.Length ? new List<int> { i + 1 } : new List<int>()));
+			}
+
+			return new QuestGraph(name, steps, 0, -1);
 		}
 	}
 }

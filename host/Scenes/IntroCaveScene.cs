@@ -85,7 +85,7 @@ namespace Host
 		}
 
 		/// <summary>A trigger volume of <paramref name="size"/> around <paramref name="center"/>.</summary>
-		private static GameObject TriggerVolume(Transform parent, string name, Vector3 center, Vector3 size)
+		public static GameObject TriggerVolume(Transform parent, string name, Vector3 center, Vector3 size)
 		{
 			GameObject trigger = new GameObject(name);
 			trigger.transform.SetParent(parent, false);

@@ -24,13 +24,7 @@ namespace Host
 		/// <summary>The volume of <paramref name="area"/>, 80 units wide around <paramref name="center"/>.</summary>
 		private static void AreaVolume(Transform parent, Area area, Vector3 center)
 		{
-			GameObject volume = new GameObject(area.Name);
-			volume.transform.SetParent(parent, false);
-			volume.transform.position = center;
-			BoxCollider box = volume.AddComponent<BoxCollider>();
-			box.size = new Vector3(80f, 10f, 80f);
-			box.isTrigger = true;
-			Fields.Set(volume.AddComponent<AreaRepresentation>(), "area", area);
+			Fields.Set(IntroCaveScene.TriggerVolume(parent, area.Name, center, new Vector3(80f, 10f, 80f)).AddComponent<AreaRepresentation>(), "area", area);
 		}
 	}
 }

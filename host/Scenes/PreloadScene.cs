@@ -28,7 +28,7 @@ namespace Host
 
 			ObjectPool objectPool = new GameObject("ObjectPool").AddComponent<ObjectPool>();
 			new GameObject("IngameScreenshotter").AddComponent<IngameScreenshotter>();
-			Fields.Set(new GameObject("MixerManager").AddComponent<MixerManager>(), "mixer", AudioContent.MainMixer);
+			BuildMixerManager();
 			ConsolePrefab.Build();
 
 			// Holds the animated objects to wake once during the boot; the scene holds none.
@@ -65,6 +65,12 @@ namespace Host
 			return setting;
 		}
 
+		/// <summary>The mixer manager, holding the main mixer (for the volume sliders).</summary>
+		public static MixerManager BuildMixerManager()
+		{
+			return Fields.Set(new GameObject("MixerManager").AddComponent<MixerManager>(), "mixer", AudioContent.MainMixer);
+		}
+
 		/// <summary>
 		/// The Master Audio object (with the zone-sound map) and the playlist controllers
 		/// SetupPlaylists hands out, all kept across scenes and inactive until the boot enables them;
@@ -72,14 +78,9 @@ namespace Host
 		/// </summary>
 		private static List<GameObject> BuildMasterAudio(out MasterAudio masterAudio)
 		{
-			GameObject masterAudioObject = new GameObject("MasterAudio");
-			masterAudioObject.SetActive(false);
-			masterAudio = masterAudioObject.AddComponent<MasterAudio>();
-			BuildZoneSounds(masterAudioObject);
-			Object.DontDestroyOnLoad(masterAudioObject);
-
+			masterAudio = BuildMasterAudioObject();
 			List<GameObject> controllers = new List<GameObject>();
-			SetupPlaylists setup = masterAudioObject.AddComponent<SetupPlaylists>();
+			SetupPlaylists setup = masterAudio.gameObject.AddComponent<SetupPlaylists>();
 			foreach (string field in new[] { "musicController", "ambienceController", "flyFastWindController" })
 			{
 				GameObject controllerObject = new GameObject(field.Substring(0, 1).ToUpperInvariant() + field.Substring(1));
@@ -127,12 +128,23 @@ namespace Host
 			return new[] { musicObject, ambienceObject };
 		}
 
+		/// <summary>The Master Audio object with the zone-sound map, kept across scenes and inactive until enabled.</summary>
+		public static MasterAudio BuildMasterAudioObject()
+		{
+			GameObject masterAudioObject = new GameObject("MasterAudio");
+			masterAudioObject.SetActive(false);
+			MasterAudio masterAudio = masterAudioObject.AddComponent<MasterAudio>();
+			BuildZoneSounds(masterAudioObject);
+			Object.DontDestroyOnLoad(masterAudioObject);
+			return masterAudio;
+		}
+
 		/// <summary>
 		/// The zone-sound map on <paramref name="masterAudioObject"/>: each of
 		/// <see cref="AudioContent.ZoneSoundFamilies"/> plays the sound group of its name in every
 		/// music zone.
 		/// </summary>
-		public static MasterAudioExtensions BuildZoneSounds(GameObject masterAudioObject)
+		private static MasterAudioExtensions BuildZoneSounds(GameObject masterAudioObject)
 		{
 			MasterAudioExtensions.ZoneMappedSound[] mapped = new MasterAudioExtensions.ZoneMappedSound[AudioContent.ZoneSoundFamilies.Length];
 			for (int i = 0; i < mapped.Length; i++)

@@ -13,8 +13,6 @@ namespace Game.Tests.Cinematics
 		public void EnteringTheTriggerPlaysTheSequenceFiresItsEventsAndSetsTheQuestAtItsEnd()
 		{
 			Engine.Fresh();
-			AudioMixer mixer = NpcRig.Mixer(new[] { "Standard" }, "DroneVolume");
-			mixer.SetFloat("DroneVolume", -80f);
 			NpcRig.Quests("ShrineSeen");
 
 			CameraController camera = null;
@@ -24,8 +22,11 @@ namespace Game.Tests.Cinematics
 			CinematicTrigger trigger = null;
 			Engine.Build(() =>
 			{
-				camera = NpcRig.CinemaScene(mixer);
 				player = NpcRig.Player(Vector3.zero);
+				camera = NpcRig.Camera(player.transform);
+				// The session's interface asks the game for its pause handler, which a cinema pauses through.
+				IPausable lite;
+				PauseHandler.Instance.GetPausable(PauseHandler.PauseType.Lite, out lite);
 
 				Door door = new GameObject("Door").AddComponent<Door>();
 				doorAnimator = door.gameObject.AddComponent<Animator>();
@@ -35,7 +36,7 @@ namespace Game.Tests.Cinematics
 				Engine.Set(openDoor, "door", door);
 				Engine.Set(openDoor, "open", true);
 				USFadeMixerParam fade = NpcRig.Event<USFadeMixerParam>(1f, 1f);
-				Engine.Set(fade, "parameterName", "DroneVolume");
+				Engine.Set(fade, "parameterName", AudioContent.FadableVolume);
 				Engine.Set(fade, "start", -80f);
 				Engine.Set(fade, "end", 0f);
 				sequence = NpcRig.Sequence("ShrineSequence", 3f, openDoor, fade);
@@ -50,6 +51,8 @@ namespace Game.Tests.Cinematics
 				Engine.Set(trigger, "cinemaPlayer", cinemaPlayer);
 				Engine.Set(trigger, "disableOnPlay", true);
 			});
+			AudioMixer mixer = AudioContent.MainMixer;
+			mixer.SetFloat(AudioContent.FadableVolume, -80f);
 			Engine.Run(0.1f);
 			Assert.True(QuestManager.IsQuest("ShrineSeen", Quest.QuestStatus.Undiscovered));
 
@@ -81,7 +84,7 @@ namespace Game.Tests.Cinematics
 		private static float Volume(AudioMixer mixer)
 		{
 			float value;
-			mixer.GetFloat("DroneVolume", out value);
+			mixer.GetFloat(AudioContent.FadableVolume, out value);
 			return value;
 		}
 	}

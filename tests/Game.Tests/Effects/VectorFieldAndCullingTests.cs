@@ -102,7 +102,6 @@ namespace Game.Tests.Effects
 			CameraController camera = null;
 			Engine.Build(() =>
 			{
-				camera = NpcRig.CinemaScene(NpcRig.Mixer(new[] { "Standard" }));
 				hidden = new GameObject("Village").AddComponent<MeshRenderer>();
 				NpcRig.TriggerBox<BulkCullerTrigger>("Cave", new Vector3(5, 0, 0), new Vector3(4, 4, 4)).AddRenderer(hidden);
 				GameObject dust = new GameObject("Dust");
@@ -110,6 +109,7 @@ namespace Game.Tests.Effects
 				motes = dust.AddComponent<MeshRenderer>();
 				Engine.Set(dust.AddComponent<RangeCullParticles>(), "particleRange", 20f);
 				player = NpcRig.Player(Vector3.zero);
+				camera = NpcRig.Camera(player.transform);
 			});
 			EngineHost.Step();
 			Assert.True(motes.enabled);

@@ -77,9 +77,9 @@ namespace Game.Tests.Npc
 			CameraController camera = null;
 			Engine.Build(() =>
 			{
-				camera = NpcRig.CinemaScene(NpcRig.Mixer(new[] { "Standard" }));
 				NpcRig.Sounds("sfx_WAV_creature_frogs_splash");
 				GameObject go = new GameObject("Fish");
+				camera = NpcRig.Camera(go.transform);
 				go.transform.position = new Vector3(0, 0, 20);
 				go.AddComponent<Animator>();
 				joint = new GameObject("FishJoint").transform;

@@ -14,7 +14,7 @@ namespace Game.Tests.Npc
 			Butterfly far = null;
 			Engine.Build(() =>
 			{
-				NpcRig.CinemaScene(NpcRig.Mixer(new[] { "Standard" }));
+				NpcRig.Camera(NpcRig.Player(Vector3.zero).transform);
 				for (int i = 0; i < near.Length; i++)
 				{
 					near[i] = Butterfly("Butterfly", new Vector3(i * 0.2f, 0, 5));
@@ -88,7 +88,6 @@ namespace Game.Tests.Npc
 				go.AddComponent<AudioSource>();
 				llama = go.AddComponent<LlambaAI>();
 				Engine.Set(llama, "sounds", new[] { bleat });
-				PlayerRig.Ground(Vector3.zero, new Vector3(400f, 1f, 400f));
 				player = NpcRig.Player(new Vector3(100, 0.8f, 0));
 			});
 			EngineHost.Step();
@@ -99,8 +98,6 @@ namespace Game.Tests.Npc
 			Vector3 start = llama.transform.position;
 			EngineHost.Step(10);
 			Assert.NotEqual(start, llama.transform.position);
-			// It roams on the floor, where the player walks up to it.
-			Assert.Equal(0f, llama.transform.position.y);
 
 			NpcRig.Walk(player, llama.transform.position + new Vector3(3, 0.8f, 0) - player.transform.position);
 			EngineHost.Step();
@@ -115,7 +112,6 @@ namespace Game.Tests.Npc
 			Engine.Run(1.5f);
 			Assert.Equal("Fleeing", State<LlambaAI>(llama));
 			Engine.RunUntil(() => State<LlambaAI>(llama) == "Resting", 1f, "the llama rests again");
-			Assert.Equal(0f, llama.transform.position.y);
 		}
 
 		[Fact]

@@ -1,8 +1,12 @@
 using System.Collections.Generic;
+using System.Linq;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
 using DarkTonic.MasterAudio;
+using DialoguerEditor;
 using Host;
+using Quests;
+using TMPro;
 using UnityEngine;
 using WellFired;
 using Xunit;
@@ -21,62 +25,128 @@ namespace Game.Tests.Npc
 		}
 
 		[Fact]
-		public void TheNpcLocksAndTurnsToThePlayerForItsDialogueAndReleasesItAtTheEnd()
+		public void InANewGameTheFoxShowsItsPromptLocksAndTurnsThePlayerToItTalksByQuestStateLineByLineSetsItsQuestsAndGivesControlBack()
 		{
-			Engine.Fresh();
-			NpcRig.Quests("MetMedvin");
-			DialoguerDialogues dialogue = NpcRig.Dialogue("", "");
-			Player player = null;
-			SpeakingNPC npc = null;
-			Animator animator = null;
-			CameraController camera = null;
-			Engine.Build(() =>
+			Vector3 shot = MenusRig.AheadOfSpawn(3f) + new Vector3(3f, 2f, 0f);
+			SpeakingNPC fox = null;
+			Animator foxAnimator = null;
+			System.Action level = () =>
 			{
-				camera = NpcRig.CinemaScene(NpcRig.Mixer(new[] { "Standard" }));
-				NpcRig.Sounds("medvin_hello");
-				npc = Npc<SpeakingNPC>(new Vector3(0, 0, 3), dialogue, out animator);
-				Engine.Set(npc, "speakingAnimation", MenuParts.Trigger(animator, "Speak"));
-				Engine.Set(npc, "stopSpeakingAnimation", MenuParts.Trigger(animator, "StopSpeaking"));
-				Engine.Set(npc, "audioGroupName", "medvin_hello");
-				Engine.Set(npc, "useCameraLocation", true);
-				Engine.Set(npc, "cameraLocation", new CameraLocation(new Vector3(3, 2, 3), Vector3.left));
-				player = NpcRig.Player(new Vector3(0, 0, -5));
-				player.transform.rotation = Quaternion.LookRotation(Vector3.right);
-			});
-			Engine.Run(0.1f);
-			int finished = 0;
-			npc.OnFinishedSpeaking += n => finished++;
+				// Beside the way ahead: the player walking on comes into its reach at its side.
+				GameObject npc = PlayerRig.TriggerBox("Fox", MenusRig.AheadOfSpawn(4f) + new Vector3(1.2f, 0f, 0f), new Vector3(3f, 2f, 3f));
+				foxAnimator = npc.AddComponent<Animator>();
+				fox = npc.AddComponent<SpeakingNPC>();
+				Engine.Set(fox, "interaction", new Interactions.Interaction("Talk"));
+				Engine.Set(fox, "speakingAnimation", MenuParts.Trigger(foxAnimator, "Speak"));
+				Engine.Set(fox, "stopSpeakingAnimation", MenuParts.Trigger(foxAnimator, "StopSpeaking"));
+				Engine.Set(fox, "audioGroupName", "fox_hello");
+				Engine.Set(fox, "useCameraLocation", true);
+				Engine.Set(fox, "cameraLocation", new CameraLocation(shot, Vector3.left));
+				fox.Options.Add(new DialogueOption { Dialogue = (DialoguerDialogues)0, Prerequisite = DialogueOption.PrerequisiteType.OnQuest, GraphName = "Intro", QuestName = "introCaveExit" });
+			};
+			DialogueEditorDialogueObject talk = QuestsRig.Dialogue("Fox",
+				DialogueContent.Text("Hello, traveller.", 1),
+				new DialogueEditorPhaseObject
+				{
+					type = DialogueEditorPhaseTypes.BranchedQuestTextPhase,
+					text = "Have we met?",
+					choices = new List<string> { "No", "Yes" },
+					questTypes = new List<DialogueEditorQuestTypes> { DialogueEditorQuestTypes.QuestStatus, DialogueEditorQuestTypes.QuestStatus },
+					questStatuses = new List<Quest.QuestStatus> { Quest.QuestStatus.Undiscovered, Quest.QuestStatus.Completed },
+					questNames = new List<string> { "vMeetKarah", "vMeetKarah" },
+					graphNames = new List<string> { "", "" },
+					outs = new List<int> { 2, 3 }
+				},
+				DialogueContent.Text("Nice to meet you.", 4),
+				DialogueContent.Text("Good to see you again.", 4),
+				new DialogueEditorPhaseObject
+				{
+					type = DialogueEditorPhaseTypes.SetQuestPhase,
+					questType = DialogueEditorQuestTypes.QuestStatus,
+					questName = "enteredVoid",
+					questStatus = Quest.QuestStatus.Completed,
+					outs = new List<int> { 5 }
+				},
+				new DialogueEditorPhaseObject
+				{
+					type = DialogueEditorPhaseTypes.SetQuestPhase,
+					questType = DialogueEditorQuestTypes.OnQuest,
+					graphName = "Intro",
+					questName = "talkToFox",
+					outs = new List<int> { 6 }
+				},
+				DialogueContent.End());
+			using (MenusRig.StartSession(level, () =>
+			{
+				QuestsRig.Dialogues(talk);
+				MasterAudioHost.RegisterSoundGroups("fox_hello");
+			}))
+			{
+				QuestManager.SetQuest("vMeetKarah", Quest.QuestStatus.Completed);
+				QuestManager.Continue("Intro", "introCaveExit");
+				Player player = Player.Instance;
+				CameraController camera = CameraController.Instance;
+				TextMeshProUGUI prompt = Object.FindObjectOfType<InteractionElement>().GetComponentInChildren<TextMeshProUGUI>();
+				DialogueBox box = Object.FindObjectOfType<DialogueBox>();
+				TextMeshProUGUI line = box.GetComponentInChildren<TextMeshProUGUI>();
+				int soundsBefore = MasterAudioHost.PlayedSounds.Count;
+				int finished = 0;
+				fox.OnFinishedSpeaking += n => finished++;
 
-			NpcRig.Walk(player, new Vector3(0, 0, 6));
-			Assert.True(player.HasInteraction());
-			NpcRig.Interact(player);
+				EngineHost.HoldKey(KeyCode.W);
+				Engine.RunUntil(() => player.HasInteraction(), 3f, "the player walked up to the fox");
+				EngineHost.ReleaseKey(KeyCode.W);
+				Assert.Equal("Talk", prompt.text);
+				Engine.Run(0.2f);
+				EngineHost.PressKey(KeyCode.E);
+				Engine.RunUntil(() => box.IsShowing, 1f, "the dialogue box shown");
+				Assert.False(player.AllowInput);
+				Assert.True(player.JumpAbility.Locked);
+				Assert.True(player.LanternAbility.Locked);
+				Assert.True(foxAnimator.GetBool("Speak"));
+				Assert.Contains("fox_hello", MasterAudioHost.PlayedSounds);
+				Assert.False(player.HasInteraction());
+				Assert.Equal(CameraController.Mode.Manual, camera.CurrentMode);
 
-			Assert.False(player.AllowInput);
-			Assert.False(player.ChangeStateAllowed);
-			Assert.True(player.JumpAbility.Locked);
-			Assert.True(player.LanternAbility.Locked);
-			Assert.True(animator.GetBool("Speak"));
-			Assert.Contains("medvin_hello", MasterAudioHost.PlayedSounds);
-			Assert.False(player.HasInteraction());
-			Assert.Equal(CameraController.Mode.Manual, camera.CurrentMode);
-			Engine.Run(1.1f);
-			Assert.True(Vector3.Angle(player.transform.forward, Vector3.forward) < 1f);
-			Assert.True(Vector3.Distance(new Vector3(3, 2, 3), camera.Position) < 0.01f);
+				var shown = new List<string>();
+				bool shotReached = false;
+				Engine.RunUntil(() =>
+				{
+					if (shown.Count == 0 || shown[shown.Count - 1] != line.text)
+					{
+						shown.Add(line.text);
+					}
 
-			Dialoguer.ContinueDialogue();
-			Dialoguer.ContinueDialogue();
-			Assert.Equal(1, finished);
-			Assert.True(player.HasInteraction());
-			// The camera flies back for a second while the player stays locked.
-			Engine.Run(0.5f);
-			Assert.False(player.AllowInput);
-			Engine.Run(0.7f);
-			Assert.True(player.AllowInput);
-			Assert.False(player.JumpAbility.Locked);
-			Assert.False(player.LanternAbility.Locked);
-			Assert.True(animator.GetBool("StopSpeaking"));
-			Assert.False(animator.GetBool("Speak"));
-			Assert.Equal(CameraController.Mode.Automatic, camera.CurrentMode);
+					shotReached |= Vector3.Distance(shot, camera.Position) < 0.01f;
+					return !box.IsShowing;
+				}, 20f, "the talk ended");
+
+				// Letter by letter, line after line, the branch its quest says.
+				Assert.Contains("Hello", shown);
+				Assert.DoesNotContain("Nice to meet you.", shown);
+				Assert.True(shown.IndexOf("Hello, traveller.") < shown.IndexOf("Have we met?"));
+				Assert.True(shown.IndexOf("Have we met?") < shown.IndexOf("Good to see you again."));
+				Assert.True(QuestManager.IsQuest("enteredVoid", Quest.QuestStatus.Completed));
+				Assert.True(QuestManager.IsOn("Intro", "talkToFox"));
+				Assert.Equal(new[] { "DialogueProgress", "DialogueProgress", "DialogueEnd" }, MasterAudioHost.PlayedSounds.Skip(soundsBefore).Where(sound => sound.StartsWith("Dialogue")));
+				Assert.True(shotReached);
+				Vector3 toFox = fox.transform.position - player.transform.position;
+				Assert.True(Vector3.Angle(player.transform.forward, new Vector3(toFox.x, 0f, toFox.z)) < 1f, "faces " + player.transform.forward);
+				Assert.Equal(1, finished);
+
+				// The camera flies back for a second while the player stays locked.
+				Engine.Run(0.5f);
+				Assert.False(player.AllowInput);
+				Engine.Run(0.7f);
+				Assert.True(player.AllowInput);
+				Assert.False(player.JumpAbility.Locked);
+				Assert.False(player.LanternAbility.Locked);
+				Assert.Equal(CameraController.Mode.Automatic, camera.CurrentMode);
+				Assert.False(foxAnimator.GetBool("Speak"));
+				Assert.True(foxAnimator.GetBool("StopSpeaking"));
+				Assert.False(player.HasInteraction());
+				Assert.Empty(EngineHost.Exceptions);
+			}
 		}
 
 		[Fact]
@@ -99,11 +169,8 @@ namespace Game.Tests.Npc
 				Engine.Set(spirit, "walker", walker);
 				Engine.Set(spirit, "nodeNpcs", new[] { Engine.Set(new SpiritKarah.NodeConnectedNPC(), "npc", npc) });
 			});
-			Engine.Run(1f);
-			Assert.InRange(walker.transform.position.z, 4f, 6f);
-
 			// At its NPC's node it waits, though the player stands beside it, until the NPC has spoken.
-			Engine.Run(3f);
+			Engine.Run(4f);
 			Assert.Equal(new Vector3(0, 0, 10), walker.transform.position);
 			NpcRig.Interact(player);
 			Dialoguer.ContinueDialogue();

@@ -47,6 +47,12 @@ namespace Game.Tests.Players
 				activator.OnFailure.AddListener(e => events.Add("failure"));
 				activator.OnTrigger.AddListener(e => events.Add("trigger"));
 			}, "lightBubble");
+			// Before the lantern is claimed, the lantern key does nothing (pressed after the lantern's
+			// first second, in which it takes no key).
+			Engine.Run(1f);
+			EngineHost.PressKey(KeyCode.F);
+			Engine.Run(1.1f);
+			Assert.False(player.LanternWrapper.IsShowing);
 			Assert.False(player.HasInteraction());
 			PlayerRig.RaiseLantern(player);
 			Assert.True(player.HasInteraction());

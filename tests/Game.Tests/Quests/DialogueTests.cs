@@ -23,19 +23,16 @@ namespace Game.Tests.Quests
 				new Dictionary<string, string> { { "TEST_LINE", "Das ist ein Test." }, { "QUEST_TEST_LINE", "Ein Questtest." } });
 			ServiceLocator.Resolve<IGameSettingStorage>().SetSetting("de", GameSettingsMap.Get(GameSettingSection.Gameplay), GameSettingsMap.Get(GameSettingKey.Language));
 			QuestsRig.Load(QuestsRig.Quests(new string[0]),
-				QuestsRig.Dialogue("Test", QuestsRig.Line("TEST_LINE", 1), QuestsRig.End()),
+				QuestsRig.Dialogue("Test", QuestsRig.Line("TEST_LINE", 1), DialogueContent.End()),
 				QuestsRig.Dialogue("QuestTest", QuestsRig.Line("QUEST_TEST_LINE", 1),
 					new DialogueEditorPhaseObject { type = DialogueEditorPhaseTypes.StartDialoguePhase, dialogue = (int)DialoguerDialogues.Test }));
 
 			Dropdown list = null;
 			TestDialogue tester = null;
 			DialogueBox box = null;
-			TextMeshProUGUI line = null;
 			Engine.Build(() =>
 			{
-				QuestsRig.ZoneSounds();
-				box = InGameUi.BuildDialogueBox(null);
-				line = box.GetComponentInChildren<TextMeshProUGUI>();
+				box = QuestsRig.DialogueBox();
 				GameObject debug = new GameObject("Dialogue Tester");
 				list = debug.AddComponent<Dropdown>();
 				debug.AddComponent<ListAllDialogues>();
@@ -47,6 +44,7 @@ namespace Game.Tests.Quests
 				Engine.Set(tester, "languageSetting", language);
 			});
 			Engine.Run(0.1f);
+			TextMeshProUGUI line = box.GetComponentInChildren<TextMeshProUGUI>();
 
 			Assert.Equal(new[] { "Test", "QuestTest", "Intro" }, list.options.ConvertAll(option => option.text));
 			list.value = 1;
@@ -69,16 +67,11 @@ namespace Game.Tests.Quests
 		{
 			QuestsRig.Fresh();
 			QuestsRig.Load(QuestsRig.Quests(new string[0]),
-				QuestsRig.Dialogue("Test", QuestsRig.Text("A rather long first line, shown a letter at a time.", 1), QuestsRig.Text("Second.", 2), QuestsRig.End()));
+				QuestsRig.Dialogue("Test", DialogueContent.Text("A rather long first line, shown a letter at a time.", 1), DialogueContent.Text("Second.", 2), DialogueContent.End()));
 			DialogueBox box = null;
-			TextMeshProUGUI line = null;
-			Engine.Build(() =>
-			{
-				QuestsRig.ZoneSounds();
-				box = InGameUi.BuildDialogueBox(null);
-				line = box.GetComponentInChildren<TextMeshProUGUI>();
-			});
+			Engine.Build(() => box = QuestsRig.DialogueBox());
 			Engine.Run(0.1f);
+			TextMeshProUGUI line = box.GetComponentInChildren<TextMeshProUGUI>();
 
 			Dialoguer.StartDialogue(DialoguerDialogues.Test);
 			Engine.Run(0.2f);

@@ -48,35 +48,6 @@ namespace Game.Tests.Quests
 		}
 
 		[Fact]
-		public void WithTheLanternClaimedItRisesAndALanternGatedActivatorAnswers()
-		{
-			int triggered = 0;
-			using (MenusRig.StartSession(() =>
-			{
-				Trigger activator = PlayerRig.TriggerBox("Activator", MenusRig.AheadOfSpawn(1f), new Vector3(3f, 3f, 3f)).AddComponent<Trigger>();
-				activator.OnTrigger.AddListener(e => triggered++);
-			}))
-			{
-				Player player = Player.Instance;
-				EngineHost.PressKey(KeyCode.F);
-				Engine.Run(1.1f);
-				Assert.False(player.LanternWrapper.IsShowing);
-				Assert.False(player.HasInteraction());
-
-				// The intro's graph moves on from its first step: the lantern is claimed.
-				Assert.True(QuestManager.Continue("Intro", "introCaveExit"));
-				Assert.True(QuestManager.IsQuest("claimLantern", Quest.QuestStatus.Completed));
-				EngineHost.PressKey(KeyCode.F);
-				Engine.RunUntil(() => player.LanternWrapper.IsShowing && !player.LanternWrapper.IsTransitioning, 2f, "lantern raised");
-				Assert.True(player.HasInteraction());
-
-				EngineHost.PressKey(KeyCode.E);
-				Engine.RunUntil(() => triggered > 0, 2f, "the activator answered");
-				Assert.Empty(EngineHost.Exceptions);
-			}
-		}
-
-		[Fact]
 		public void APuzzlesCompletionSetsItsQuestAndTheCinematicItPlaysAdvancesTheGraphAtItsEnd()
 		{
 			QuestsRig.Fresh();
@@ -142,7 +113,7 @@ namespace Game.Tests.Quests
 		{
 			QuestsRig.Fresh();
 			QuestsRig.Load(QuestsRig.Quests(new[] { "tabletDelivered", "actOne", "actTwo" },
-				QuestsRig.Chain("Acts", "actOne", "actTwo")));
+				QuestContent.Chain("Acts", "actOne", "actTwo")));
 			GalaxyHost.StorageFolder = Path.Combine(StartRun.Home, "saves-" + Guid.NewGuid().ToString("N"));
 			GalaxyInstance.Init("client", "secret");
 			QuestManager.SetQuest("tabletDelivered", Quest.QuestStatus.Completed);

@@ -49,12 +49,11 @@ namespace Game.Tests.Rest
 		public void SpinBridgeTurnsBetweenItsModesWithTheirTriggersAndSound()
 		{
 			Engine.Fresh();
-			MasterAudioHost.RegisterSoundGroups("sfx_WAV_westTemple_bridgeTurn");
 			DayNightSpinBridge bridge = null;
 			Animator animator = null;
 			Engine.Build(() =>
 			{
-				new GameObject("MasterAudio").AddComponent<MasterAudio>();
+				NpcRig.Sounds("sfx_WAV_westTemple_bridgeTurn");
 				GameObject go = new GameObject("SpinBridge");
 				animator = go.AddComponent<Animator>();
 				bridge = go.AddComponent<DayNightSpinBridge>();

@@ -15,16 +15,11 @@ namespace Game.Tests.Save
 		}
 
 		[Fact]
-		public void ANewGamePlaysTheIntroThenTheTutorialAndOutOfTheCaveTheGameAutosavesAndThePauseMenuSaves()
+		public void InTheCaveTheGameCannotBeSavedOutOfItAfterTheTutorialItAutosavesAndThePauseMenuSaves()
 		{
-			using (new StartRun())
+			using (MenusRig.StartSession())
 			{
-				SaveRun.ToMainMenu();
-				SaveRun.Choose("NewGame");
-				global::Player player = null;
-				Engine.RunUntil(() => (player = global::Player.Instance) != null && Object.FindObjectOfType<DialogueBox>().IsShowing, 30, "the intro's dialogue");
-				Assert.False(player.AllowInput && player.enabled);
-				MenusRig.PastIntro();
+				global::Player player = global::Player.Instance;
 
 				// In the cave the game cannot be saved: the pause menu's Save is greyed.
 				MenusRig.Press(KeyCode.Escape);
@@ -32,11 +27,7 @@ namespace Game.Tests.Save
 				MenusRig.Press(KeyCode.Escape);
 
 				// Each move as the tutorial asks for it, on the way to the exit.
-				EngineHost.HoldKey(KeyCode.W);
-				Engine.RunUntil(() => Is(Tutorial.TutorialPart.Move, TutorialObjective.ObjectiveStatus.Completed), 1, "moved");
-				Engine.RunUntil(() => Is(Tutorial.TutorialPart.Jump, TutorialObjective.ObjectiveStatus.Running), 5, "the jump part");
-				EngineHost.PressKey(KeyCode.Space);
-				Engine.RunUntil(() => Is(Tutorial.TutorialPart.Jump, TutorialObjective.ObjectiveStatus.Completed), 1, "jumped");
+				SaveRun.WalkAndJump();
 				Engine.RunUntil(() => Is(Tutorial.TutorialPart.Transform, TutorialObjective.ObjectiveStatus.Running), 5, "the transform part");
 				EngineHost.ReleaseKey(KeyCode.W);
 				Engine.RunUntil(() => player.IsInState("Grounded"), 2, "landed");

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using Host;
 using UnityEngine;
 
@@ -41,16 +40,7 @@ namespace Game.Tests
 		/// <summary>Reads the field named <paramref name="field"/> on the object or one of its bases.</summary>
 		public static T Get<T>(object target, string field)
 		{
-			for (Type type = target.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (info != null)
-				{
-					return (T)info.GetValue(target);
-				}
-			}
-
-			throw new MissingFieldException(target.GetType().FullName, field);
+			return Fields.Get<T>(target, field);
 		}
 
 		/// <summary>Runs frames for the given game seconds.</summary>

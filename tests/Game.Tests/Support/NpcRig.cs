@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Audio;
 using DarkTonic.MasterAudio;
 using DialoguerEditor;
 using Host;
@@ -31,40 +29,22 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The persistent objects a cutscene works with, as the boot makes them: the main camera with its
-		/// controller, the main audio listener, the pause handler and the mixer manager with its mixer.
-		/// Call it inside Engine.Build.
+		/// The session's camera, following <paramref name="target"/>, and the preload's mixer manager with the
+		/// main mixer, as the host builds them (the game makes its main audio listener and pause handler when
+		/// first asked). Call it inside Engine.Build.
 		/// </summary>
-		public static CameraController CinemaScene(AudioMixer mixer)
+		public static CameraController Camera(Transform target)
 		{
-			GameObject camera = new GameObject("_Main Camera");
-			camera.AddComponent<Camera>();
-			CameraController controller = camera.AddComponent<CameraController>();
-			GameObject listener = new GameObject("_MainAudioListener");
-			listener.AddComponent<AudioListener>();
-			listener.AddComponent<MainAudioListener>();
-			new GameObject("_PauseHandler").AddComponent<PauseHandler>();
-			Engine.Set(new GameObject("MixerManager").AddComponent<MixerManager>(), "mixer", mixer);
-			return controller;
+			AudioContent.Register();
+			PreloadScene.BuildMixerManager();
+			return PlayerPrefab.BuildCamera(target);
 		}
 
-		/// <summary>The scene's Master Audio object with its sound groups; call it inside Engine.Build.</summary>
-		public static GameObject Sounds(params string[] groups)
+		/// <summary>The preload's Master Audio object, enabled, and the sound groups named; call it inside Engine.Build.</summary>
+		public static void Sounds(params string[] groups)
 		{
 			MasterAudioHost.RegisterSoundGroups(groups);
-			return new GameObject("MasterAudio", typeof(MasterAudio));
-		}
-
-		/// <summary>A mixer with the snapshots and exposed parameters named.</summary>
-		public static AudioMixer Mixer(string[] snapshots, params string[] parameters)
-		{
-			Dictionary<string, float> values = new Dictionary<string, float>();
-			foreach (string parameter in parameters)
-			{
-				values[parameter] = 0f;
-			}
-
-			return EngineHost.CreateAudioMixer("Master", snapshots, new[] { "Master" }, values);
+			PreloadScene.BuildMasterAudioObject().gameObject.SetActive(true);
 		}
 
 		/// <summary>
@@ -123,17 +103,12 @@ namespace Game.Tests
 			DialogueEditorDialogueObject dialogue = new DialogueEditorDialogueObject();
 			for (int i = 0; i < lineMetadata.Length; i++)
 			{
-				DialogueEditorPhaseObject line = new DialogueEditorPhaseObject();
-				line.type = DialogueEditorPhaseTypes.TextPhase;
-				line.text = "Line " + i;
+				DialogueEditorPhaseObject line = DialogueContent.Text("Line " + i, i + 1);
 				line.metadata = lineMetadata[i];
-				line.outs.Add(i + 1);
 				dialogue.phases.Add(line);
 			}
 
-			DialogueEditorPhaseObject end = new DialogueEditorPhaseObject();
-			end.type = DialogueEditorPhaseTypes.EndPhase;
-			dialogue.phases.Add(end);
+			dialogue.phases.Add(DialogueContent.End());
 
 			QuestsRig.Dialogues(dialogue);
 			Dialoguer.Initialize();

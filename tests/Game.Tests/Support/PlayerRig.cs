@@ -49,7 +49,7 @@ namespace Game.Tests
 		{
 			PoolContent.Register();
 			AudioContent.Register();
-			Engine.Build(() => Engine.Set(new GameObject("MixerManager").AddComponent<MixerManager>(), "mixer", AudioContent.MainMixer));
+			Engine.Build(() => PreloadScene.BuildMixerManager());
 			return Resources.Load<ObjectPoolData>(PoolContent.Path);
 		}
 
@@ -109,15 +109,10 @@ namespace Game.Tests
 			return Engine.Set(new T(), "ObjectField", value);
 		}
 
-		/// <summary>A trigger box around <paramref name="center"/>.</summary>
+		/// <summary>A trigger box around <paramref name="center"/>, as the host's levels make them.</summary>
 		public static GameObject TriggerBox(string name, Vector3 center, Vector3 size)
 		{
-			GameObject volume = new GameObject(name);
-			volume.transform.position = center;
-			BoxCollider box = volume.AddComponent<BoxCollider>();
-			box.size = size;
-			box.isTrigger = true;
-			return volume;
+			return IntroCaveScene.TriggerVolume(null, name, center, size);
 		}
 	}
 }

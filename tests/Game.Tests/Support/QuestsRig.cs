@@ -67,18 +67,6 @@ namespace Game.Tests
 			return data;
 		}
 
-		/// <summary>A quest graph that goes through its quests in order, starting at the first.</summary>
-		public static QuestGraph Chain(string name, params string[] quests)
-		{
-			List<QuestGraphContainer> nodes = new List<QuestGraphContainer>();
-			for (int i = 0; i < quests.Length; i++)
-			{
-				nodes.Add(new QuestGraphContainer(quests[i], i + 1 < quests.Length ? new List<int> { i + 1 } : new List<int>()));
-			}
-
-			return new QuestGraph(name, nodes, 0, -1);
-		}
-
 		/// <summary>A reference to a step of a quest graph.</summary>
 		public static QuestReference OnGraph(string graph, string quest)
 		{
@@ -106,31 +94,22 @@ namespace Game.Tests
 			return new DialogueEditorDialogueObject { name = name, phases = new List<DialogueEditorPhaseObject>(phases) };
 		}
 
-		public static DialogueEditorPhaseObject Text(string text, int next)
-		{
-			return new DialogueEditorPhaseObject { type = DialogueEditorPhaseTypes.TextPhase, text = text, outs = new List<int> { next } };
-		}
-
 		/// <summary>A text phase whose text is a localization key.</summary>
 		public static DialogueEditorPhaseObject Line(string key, int next)
 		{
-			DialogueEditorPhaseObject phase = Text(key, next);
+			DialogueEditorPhaseObject phase = DialogueContent.Text(key, next);
 			phase.isLocalized = true;
 			return phase;
 		}
 
-		public static DialogueEditorPhaseObject End()
-		{
-			return new DialogueEditorPhaseObject { type = DialogueEditorPhaseTypes.EndPhase };
-		}
-
 		/// <summary>
-		/// The preload's Master Audio object with the host's zone-sound map, and the groups it plays;
-		/// call it inside Engine.Build.
+		/// The in-game interface's dialogue box, and the preload's Master Audio object, whose zone-sound map
+		/// plays its sounds; call it inside Engine.Build.
 		/// </summary>
-		public static void ZoneSounds()
+		public static DialogueBox DialogueBox()
 		{
-			PreloadScene.BuildZoneSounds(NpcRig.Sounds(AudioContent.ZoneSoundFamilies));
+			NpcRig.Sounds();
+			return InGameUi.BuildDialogueBox(null);
 		}
 	}
 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using Galaxy.Api;
 using Host;
-using Quests;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -91,12 +90,21 @@ namespace Game.Tests
 		{
 			Choose("NewGame");
 			MenusRig.PastIntro();
-			EngineHost.HoldKey(KeyCode.W);
-			Engine.RunUntil(() => Tutorial.TutorialIs(Tutorial.TutorialPart.Jump, TutorialObjective.ObjectiveStatus.Running), 10, "the tutorial's jump part");
-			EngineHost.PressKey(KeyCode.Space);
+			WalkAndJump();
 			Engine.RunUntil(() => StartRun.ActiveScene == OverworldScene.Name, 10, "the overworld");
 			EngineHost.ReleaseKey(KeyCode.W);
 			Engine.RunUntil(() => Playing, 30, "placed in the overworld");
+		}
+
+		/// <summary>
+		/// In the intro cave past the intro: walks ahead (W held on) until the tutorial asks for the
+		/// jump, and jumps.
+		/// </summary>
+		public static void WalkAndJump()
+		{
+			EngineHost.HoldKey(KeyCode.W);
+			Engine.RunUntil(() => Tutorial.TutorialIs(Tutorial.TutorialPart.Jump, TutorialObjective.ObjectiveStatus.Running), 10, "the tutorial's jump part");
+			EngineHost.PressKey(KeyCode.Space);
 		}
 
 		/// <summary>
@@ -105,21 +113,7 @@ namespace Game.Tests
 		/// </summary>
 		public static System.Action WithQuests(params string[] more)
 		{
-			return () =>
-			{
-				QuestData data = QuestContent.Create();
-				foreach (string name in new List<string>(more) { "actOne", "actTwo" })
-				{
-					data.QuestCollection.Add(name, new Quest(name));
-				}
-
-				data.GraphCollection.Add("Acts", new QuestGraph("Acts", new List<QuestGraphContainer>
-				{
-					new QuestGraphContainer("actOne", new List<int> { 1 }),
-					new QuestGraphContainer("actTwo", new List<int>()),
-				}, 0, -1));
-				EngineHost.RegisterResource(QuestContent.Path, data);
-			};
+			return () => EngineHost.RegisterResource(QuestContent.Path, QuestsRig.Quests(new List<string>(more) { "actOne", "actTwo" }.ToArray(), QuestContent.Chain("Acts", "actOne", "actTwo")));
 		}
 
 		/// <summary>
