@@ -23,7 +23,7 @@ namespace Game.Tests.Menus
 
 		private static void Level()
 		{
-			Engine.Set(PlayerRig.TriggerBox("Center", MenusRig.AheadOfSpawn(3f), new Vector3(10f, 4f, 2f)).AddComponent<AreaRepresentation>(), "area", Center);
+			Engine.Set(IntroCaveScene.TriggerVolume(null, "Center", MenusRig.AheadOfSpawn(3f), new Vector3(10f, 4f, 2f)).AddComponent<AreaRepresentation>(), "area", Center);
 		}
 
 		private static Color Piece(Area area)

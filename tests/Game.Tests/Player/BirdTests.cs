@@ -97,7 +97,7 @@ namespace Game.Tests.Players
 		{
 			TakeOff(() =>
 			{
-				GameObject current = PlayerRig.TriggerBox("Updraft", new Vector3(0f, 200f, 40f), new Vector3(60f, 60f, 40f));
+				GameObject current = IntroCaveScene.TriggerVolume(null, "Updraft", new Vector3(0f, 200f, 40f), new Vector3(60f, 60f, 40f));
 				current.transform.rotation = Quaternion.LookRotation(Vector3.up);
 				current.AddComponent<WindTunnel>();
 			});
@@ -117,7 +117,7 @@ namespace Game.Tests.Players
 			DashWind ring = null;
 			TakeOff(() =>
 			{
-				ring = PlayerRig.TriggerBox("Wind ring", new Vector3(0f, 195f, 40f), new Vector3(30f, 30f, 10f)).AddComponent<DashWind>();
+				ring = IntroCaveScene.TriggerVolume(null, "Wind ring", new Vector3(0f, 195f, 40f), new Vector3(30f, 30f, 10f)).AddComponent<DashWind>();
 				Engine.Set(ring, "pooledTrail", EngineHost.CreatePrefab("windTrail"));
 			});
 

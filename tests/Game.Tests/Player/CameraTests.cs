@@ -119,7 +119,7 @@ namespace Game.Tests.Players
 			Vector3 view = new Vector3(10f, 6f, 10f);
 			Scene(() =>
 			{
-				shot = PlayerRig.TriggerBox("Activator", new Vector3(0f, 1f, 0f), new Vector3(3f, 3f, 3f)).AddComponent<Trigger>();
+				shot = IntroCaveScene.TriggerVolume(null, "Activator", new Vector3(0f, 1f, 0f), new Vector3(3f, 3f, 3f)).AddComponent<Trigger>();
 				shot.UseCameraLocation = true;
 				Engine.Set(shot, "cameraLocation", new CameraLocation(view, Vector3.back));
 			});
@@ -142,7 +142,7 @@ namespace Game.Tests.Players
 		{
 			Scene(() =>
 			{
-				GameObject volume = PlayerRig.TriggerBox("Rumble", new Vector3(0f, 1f, 6f), new Vector3(4f, 4f, 2f));
+				GameObject volume = IntroCaveScene.TriggerVolume(null, "Rumble", new Vector3(0f, 1f, 6f), new Vector3(4f, 4f, 2f));
 				ScreenShakeOnTrigger shake = volume.AddComponent<ScreenShakeOnTrigger>();
 				Engine.Set(shake, "tagFilter", "Player");
 				Engine.Set(shake, "decayRate", 2f);

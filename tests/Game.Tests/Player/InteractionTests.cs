@@ -41,12 +41,18 @@ namespace Game.Tests.Players
 				Engine.Set(source, "branches", new[] { gate });
 				source.gameObject.AddComponent<AutoFire>();
 
-				activator = PlayerRig.TriggerBox("Activator", new Vector3(0f, 1f, 1f), new Vector3(3f, 3f, 3f)).AddComponent<Trigger>();
+				activator = IntroCaveScene.TriggerVolume(null, "Activator", new Vector3(0f, 1f, 1f), new Vector3(3f, 3f, 3f)).AddComponent<Trigger>();
 				Engine.Set(activator, "predicates", new List<ITriggerPredicateContainer> { PlayerRig.Container<ITriggerPredicateContainer>(gate) });
 				activator.OnSuccess.AddListener(e => events.Add("success"));
 				activator.OnFailure.AddListener(e => events.Add("failure"));
 				activator.OnTrigger.AddListener(e => events.Add("trigger"));
 			}, "lightBubble");
+			// Before the lantern is claimed, the lantern key does nothing (pressed after the lantern's
+			// first second, in which it takes no key).
+			Engine.Run(1f);
+			EngineHost.PressKey(KeyCode.F);
+			Engine.Run(1.1f);
+			Assert.False(player.LanternWrapper.IsShowing);
 			Assert.False(player.HasInteraction());
 			PlayerRig.RaiseLantern(player);
 			Assert.True(player.HasInteraction());
@@ -74,7 +80,7 @@ namespace Game.Tests.Players
 			LanternActivatorTrigger pedestal = null;
 			Scene(() =>
 			{
-				GameObject stand = PlayerRig.TriggerBox("Pedestal", new Vector3(0f, 0f, 3f), new Vector3(6f, 4f, 6f));
+				GameObject stand = IntroCaveScene.TriggerVolume(null, "Pedestal", new Vector3(0f, 0f, 3f), new Vector3(6f, 4f, 6f));
 				GameObject model = new GameObject("Pedestal model");
 				model.transform.SetParent(stand.transform, false);
 				model.AddComponent<MeshRenderer>().sharedMaterials = new[] { Material(), Material(), Material() };
@@ -102,7 +108,7 @@ namespace Game.Tests.Players
 			var shown = new List<string>();
 			Scene(() =>
 			{
-				Trigger activator = PlayerRig.TriggerBox("Activator", new Vector3(0f, 1f, 1f), new Vector3(3f, 3f, 3f)).AddComponent<Trigger>();
+				Trigger activator = IntroCaveScene.TriggerVolume(null, "Activator", new Vector3(0f, 1f, 1f), new Vector3(3f, 3f, 3f)).AddComponent<Trigger>();
 				Interactions.Interaction interaction = activator.Interaction;
 				interaction.Act = "Activate";
 				Engine.Set(activator, "interaction", interaction);

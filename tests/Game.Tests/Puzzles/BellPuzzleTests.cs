@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Quests;
 using UnityEngine;
 using Xunit;
+using Host;
 
 namespace Game.Tests.Puzzles
 {
@@ -28,7 +29,7 @@ namespace Game.Tests.Puzzles
 				foreach (KeyValuePair<string, Vector3> spot in spots)
 				{
 					ids[spot.Key] = ScriptableObject.CreateInstance<LightSequenceIdentifier>();
-					GameObject bell = PlayerRig.TriggerBox("Bell " + spot.Key, spot.Value + Vector3.up, new Vector3(3f, 2f, 3f));
+					GameObject bell = IntroCaveScene.TriggerVolume(null, "Bell " + spot.Key, spot.Value + Vector3.up, new Vector3(3f, 2f, 3f));
 					GameObject button = new GameObject("Button");
 					button.transform.SetParent(bell.transform, false);
 					Engine.Set(bell.AddComponent<BaseBell>(), "buttonGameObject", button);
@@ -115,7 +116,7 @@ namespace Game.Tests.Puzzles
 
 		private static NorthernKey.Bell Bell(string name, Vector3 at)
 		{
-			GameObject bellObject = PlayerRig.TriggerBox(name, at + Vector3.up, new Vector3(3f, 2f, 3f));
+			GameObject bellObject = IntroCaveScene.TriggerVolume(null, name, at + Vector3.up, new Vector3(3f, 2f, 3f));
 			NorthernKey.Bell bell = bellObject.AddComponent<KeyBell>();
 			Engine.Set(bell, "activeTimer", new Timer(2.5f));
 			Engine.Set(bell, "shakeIntensity", 0.2f);

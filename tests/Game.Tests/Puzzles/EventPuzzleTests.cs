@@ -1,6 +1,7 @@
 using Quests;
 using UnityEngine;
 using Xunit;
+using Host;
 
 namespace Game.Tests.Puzzles
 {
@@ -38,7 +39,7 @@ namespace Game.Tests.Puzzles
 				Engine.Set(stone, "glowMaterial", Slot(stone.gameObject, stoneGlow));
 				puzzle.OnCompletion.AddListener(stone.Activate);
 
-				Trigger activator = PlayerRig.TriggerBox("Activator", new Vector3(0f, 1f, 1f), new Vector3(3f, 3f, 3f)).AddComponent<Trigger>();
+				Trigger activator = IntroCaveScene.TriggerVolume(null, "Activator", new Vector3(0f, 1f, 1f), new Vector3(3f, 3f, 3f)).AddComponent<Trigger>();
 				activator.OnTrigger.AddListener(e => tomb.Activate());
 				activator.OnTrigger.AddListener(e => treeRoom.Activate());
 				activator.OnTrigger.AddListener(e => symbol.Activate());
@@ -72,7 +73,7 @@ namespace Game.Tests.Puzzles
 				objective = new GameObject("Seal").AddComponent<VoidRealmDoorObjective>();
 				VoidRealmDoorPuzzle puzzle = PuzzleRig.Puzzle<VoidRealmDoorPuzzle>("voidDoor", objective);
 				puzzle.OnCompletion.AddListener(door.Activate);
-				Trigger handle = PlayerRig.TriggerBox("Door handle", new Vector3(0f, 1f, 1f), new Vector3(3f, 3f, 3f)).AddComponent<Trigger>();
+				Trigger handle = IntroCaveScene.TriggerVolume(null, "Door handle", new Vector3(0f, 1f, 1f), new Vector3(3f, 3f, 3f)).AddComponent<Trigger>();
 				handle.Mode = Trigger.TriggerMode.Toggle;
 				handle.OnTrigger.AddListener(e => door.Open());
 			});
@@ -100,7 +101,7 @@ namespace Game.Tests.Puzzles
 				elevator.highStop = new Vector3(0f, 10f, 6f);
 				elevator.transform.position = elevator.lowStop;
 				Engine.Set(elevator, "currentMode", Elevator.Mode.Low);
-				GameObject lever = PlayerRig.TriggerBox("Elevator lever", new Vector3(0f, 1f, 1f), new Vector3(3f, 3f, 3f));
+				GameObject lever = IntroCaveScene.TriggerVolume(null, "Elevator lever", new Vector3(0f, 1f, 1f), new Vector3(3f, 3f, 3f));
 				call = lever.AddComponent<Trigger>();
 				call.Mode = Trigger.TriggerMode.Toggle;
 				Engine.Set(lever.AddComponent<ElevatorCompound>(), "elevator", elevator);

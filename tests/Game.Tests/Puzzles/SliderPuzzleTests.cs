@@ -1,6 +1,7 @@
 using Quests;
 using UnityEngine;
 using Xunit;
+using Host;
 
 namespace Game.Tests.Puzzles
 {
@@ -116,7 +117,7 @@ namespace Game.Tests.Puzzles
 
 		private static IndexSliderUnityEvent OnChanged(IndexSlider slider)
 		{
-			return Engine.Get<IndexSliderUnityEvent>(slider, "onChanged");
+			return Fields.Get<IndexSliderUnityEvent>(slider, "onChanged");
 		}
 
 		/// <summary>A spinner's faces a quarter turn apart (its serialized private State structs).</summary>

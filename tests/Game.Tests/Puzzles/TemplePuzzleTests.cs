@@ -35,7 +35,7 @@ namespace Game.Tests.Puzzles
 				timeline.AddComponent<USTimelineEvent>();
 				foreach (float z in new[] { 35f, 70f })
 				{
-					SiphonActivator ring = PlayerRig.TriggerBox("Siphon ring", new Vector3(0f, 195f, z), new Vector3(30f, 30f, 4f)).AddComponent<SiphonActivator>();
+					SiphonActivator ring = IntroCaveScene.TriggerVolume(null, "Siphon ring", new Vector3(0f, 195f, z), new Vector3(30f, 30f, 4f)).AddComponent<SiphonActivator>();
 					Engine.Set(ring, "beam", new GameObject("Beam"));
 					rings.Add(ring);
 					GameObject open = new GameObject("Open");
@@ -82,7 +82,7 @@ namespace Game.Tests.Puzzles
 
 				IndexSlider slider = PuzzleRig.Slider<IndexSlider>(new Vector3(0f, 1f, 1f));
 				Engine.Set(slider, "output", IndexSlider.OutputMode.Delta);
-				Engine.Get<IndexSliderUnityEvent>(slider, "onChanged").AddListener(selector.Input);
+				Fields.Get<IndexSliderUnityEvent>(slider, "onChanged").AddListener(selector.Input);
 
 				GameObject bridgeObject = new GameObject("Bridge");
 				bridgeWalk = new GameObject("Walkway");
@@ -91,7 +91,7 @@ namespace Game.Tests.Puzzles
 				Engine.Set(bridge, "openTrigger", MenuParts.Trigger(bridgeAnimator, "Open"));
 				Engine.Set(bridge, "closeTrigger", MenuParts.Trigger(bridgeAnimator, "Close"));
 				Engine.Set(bridge, "collider", bridgeWalk);
-				Trigger gate = PlayerRig.TriggerBox("Bridge activator", new Vector3(0f, 1f, -20f), new Vector3(3f, 3f, 3f)).AddComponent<Trigger>();
+				Trigger gate = IntroCaveScene.TriggerVolume(null, "Bridge activator", new Vector3(0f, 1f, -20f), new Vector3(3f, 3f, 3f)).AddComponent<Trigger>();
 				gate.AddPredicate(right);
 				gate.OnSuccess.AddListener(e => bridge.Open());
 			}, "lightBubble", "lightBubble", "lightBubble", "lightBubble", "lightBubble", "lightBubble");

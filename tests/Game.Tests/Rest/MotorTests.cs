@@ -117,8 +117,8 @@ namespace Game.Tests.Rest
 		{
 			Scene(new Vector3(0f, 0.85f, 0f), () =>
 			{
-				PlayerRig.TriggerBox("Slide zone", new Vector3(0f, 1f, 6f), new Vector3(4f, 2f, 4f)).AddComponent<SlideAngleChange>().newSlopeLimit = 20f;
-				SlopeLimitChanger changer = PlayerRig.TriggerBox("Slope zone", new Vector3(0f, 1f, 14f), new Vector3(4f, 2f, 4f)).AddComponent<SlopeLimitChanger>();
+				IntroCaveScene.TriggerVolume(null, "Slide zone", new Vector3(0f, 1f, 6f), new Vector3(4f, 2f, 4f)).AddComponent<SlideAngleChange>().newSlopeLimit = 20f;
+				SlopeLimitChanger changer = IntroCaveScene.TriggerVolume(null, "Slope zone", new Vector3(0f, 1f, 14f), new Vector3(4f, 2f, 4f)).AddComponent<SlopeLimitChanger>();
 				changer.player = player.gameObject;
 				changer.newSlopeLimit = 60f;
 			});

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using Host;
 
 namespace Game.Tests.Rest
 {
@@ -70,7 +71,7 @@ namespace Game.Tests.Rest
 				mover = new GameObject("Mover").AddComponent<Rigidbody>();
 				mover.isKinematic = true;
 
-				GameObject zone = PlayerRig.TriggerBox("Zone", new Vector3(0f, 0f, 5f), new Vector3(4f, 4f, 2f));
+				GameObject zone = IntroCaveScene.TriggerVolume(null, "Zone", new Vector3(0f, 0f, 5f), new Vector3(4f, 4f, 2f));
 				zone.AddComponent<triggerToggleActivity>().objectList = new[] { flipped };
 				zone.AddComponent<ToggleEnable>().Targets.Add(once);
 				toggleKinematic kinematic = zone.AddComponent<toggleKinematic>();

@@ -33,8 +33,8 @@ namespace Game.Tests.Save
 				SaveRun.ToOverworld();
 				Engine.Build(() =>
 				{
-					Engine.Set(PlayerRig.TriggerBox("Fox statue", new Vector3(20f, 1f, -20f), new Vector3(4f, 4f, 8f)).AddComponent<RewardAchievementTrigger>(), "achievementName", "FOUND_FOX_STATUE");
-					Engine.Set(PlayerRig.TriggerBox("South", new Vector3(45f, 1f, -20f), new Vector3(4f, 4f, 8f)).AddComponent<AreaRepresentation>(), "area", AreaContent.Areas[3]);
+					Engine.Set(IntroCaveScene.TriggerVolume(null, "Fox statue", new Vector3(20f, 1f, -20f), new Vector3(4f, 4f, 8f)).AddComponent<RewardAchievementTrigger>(), "achievementName", "FOUND_FOX_STATUE");
+					Engine.Set(IntroCaveScene.TriggerVolume(null, "South", new Vector3(45f, 1f, -20f), new Vector3(4f, 4f, 8f)).AddComponent<AreaRepresentation>(), "area", AreaContent.Areas[3]);
 					Engine.Set(new GameObject("Cartographer").AddComponent<CartographerAchievement>(), "areas", new[] { AreaContent.Areas[0], AreaContent.Areas[3], AreaContent.Areas[2] });
 					Engine.Set(new GameObject("Spirits").AddComponent<AttunedWithSpiritsAchievement>(), "quests", new[]
 					{

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Quests;
 using UnityEngine;
+using Host;
 
 namespace Game.Tests
 {
@@ -26,7 +27,7 @@ namespace Game.Tests
 		/// <summary>A slider of type <typeparamref name="T"/> the player works standing at <paramref name="at"/>.</summary>
 		public static T Slider<T>(Vector3 at, Puzzle connected = null) where T : BaseSlider
 		{
-			GameObject volume = PlayerRig.TriggerBox(typeof(T).Name, at, new Vector3(3f, 3f, 3f));
+			GameObject volume = IntroCaveScene.TriggerVolume(null, typeof(T).Name, at, new Vector3(3f, 3f, 3f));
 			GameObject stand = new GameObject("Player position");
 			stand.transform.SetParent(volume.transform, false);
 			T slider = volume.AddComponent<T>();

@@ -71,7 +71,7 @@ namespace Game.Tests.Worlds
 				Level("cave", 0f);
 			}, () =>
 			{
-				GameObject portal = PlayerRig.TriggerBox("Portal", new Vector3(0f, 1f, 6f), new Vector3(4f, 4f, 1f));
+				GameObject portal = IntroCaveScene.TriggerVolume(null, "Portal", new Vector3(0f, 1f, 6f), new Vector3(4f, 4f, 1f));
 				portal.AddComponent<SceneSwitcher>();
 			});
 
@@ -121,7 +121,7 @@ namespace Game.Tests.Worlds
 			Material glow = new Material((Shader)null);
 			Scene(() => PlayerRig.Levels(shrinePoint, start), () =>
 			{
-				GameObject shrine = PlayerRig.TriggerBox("Shrine", new Vector3(0f, 1f, 8f), new Vector3(2f, 3f, 2f));
+				GameObject shrine = IntroCaveScene.TriggerVolume(null, "Shrine", new Vector3(0f, 1f, 8f), new Vector3(2f, 3f, 2f));
 				shrine.AddComponent<MeshRenderer>().sharedMaterial = glow;
 				RendererMaterial baseGlow = new RendererMaterial();
 				Engine.Set(baseGlow, "renderer", shrine.GetComponent<MeshRenderer>());
@@ -129,7 +129,7 @@ namespace Game.Tests.Worlds
 				Engine.Set(shrine.AddComponent<Shrine>(), "baseGlow", baseGlow);
 				Engine.Set(shrine.GetComponent<Shrine>(), "respawnIdentifier", "eastShrine");
 
-				PlayerRig.TriggerBox("Chasm", new Vector3(0f, 1f, 20f), new Vector3(10f, 4f, 2f)).AddComponent<RespawnTrigger>();
+				IntroCaveScene.TriggerVolume(null, "Chasm", new Vector3(0f, 1f, 20f), new Vector3(10f, 4f, 2f)).AddComponent<RespawnTrigger>();
 			});
 
 			EngineHost.HoldKey(KeyCode.W);

@@ -48,7 +48,7 @@ namespace Game.Tests.Worlds
 				pillar.transform.SetParent(ruins.transform, false);
 				lamp = new GameObject("Lamp");
 				lamp.transform.SetParent(pillar.transform, false);
-				gate = PlayerRig.TriggerBox("Gate", new Vector3(250f, 1f, 0f), Vector3.one * 2f).AddComponent<Trigger>();
+				gate = IntroCaveScene.TriggerVolume(null, "Gate", new Vector3(250f, 1f, 0f), Vector3.one * 2f).AddComponent<Trigger>();
 				gate.transform.SetParent(ruins.transform, false);
 				WorldTriggerQuestDisabler disabler = ruins.AddComponent<WorldTriggerQuestDisabler>();
 				Engine.Set(disabler, "trigger", gate);
@@ -132,7 +132,7 @@ namespace Game.Tests.Worlds
 				SmartLocalizationHost.RegisterLanguage(new SmartCultureInfo { languageCode = "en", englishName = "English" },
 					new Dictionary<string, string> { { "forestOfWinds", "Forest of Winds" }, { "discovered", "Discovered" }, { "map", "Map updated" } });
 				Engine.Set(new GameObject("World data").AddComponent<ResetWorldData>(), "areas", new[] { forest });
-				Engine.Set(PlayerRig.TriggerBox("Forest", new Vector3(0f, 1f, 10f), new Vector3(10f, 4f, 4f)).AddComponent<AreaRepresentation>(), "area", forest);
+				Engine.Set(IntroCaveScene.TriggerVolume(null, "Forest", new Vector3(0f, 1f, 10f), new Vector3(10f, 4f, 4f)).AddComponent<AreaRepresentation>(), "area", forest);
 				GameObject hud = new GameObject("Area banner");
 				AreaText text = hud.AddComponent<AreaText>();
 				banner = Text(hud, "Area", "");
