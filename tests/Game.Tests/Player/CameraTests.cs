@@ -15,17 +15,7 @@ namespace Game.Tests.Players
 		private void Scene(System.Action more = null)
 		{
 			PlayerRig.Fresh();
-			Engine.Build(() =>
-			{
-				PlayerRig.Ground(Vector3.zero, new Vector3(400f, 1f, 400f));
-				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f));
-				camera = PlayerPrefab.BuildCamera(player.transform);
-				if (more != null)
-				{
-					more();
-				}
-			});
-			Engine.RunUntil(() => player.IsInState("Grounded") && player.IsGrounded(), 2f, "player grounded");
+			player = PlayerRig.Standing(400f, more, out camera);
 		}
 
 		private static float Yaw(CameraController camera)

@@ -14,14 +14,7 @@ namespace Game.Tests.Players
 		private void Scene(System.Action more, params string[] pooled)
 		{
 			PlayerRig.Fresh(pooled);
-			Engine.Build(() =>
-			{
-				PlayerRig.Ground(Vector3.zero, new Vector3(400f, 1f, 400f));
-				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f));
-				PlayerPrefab.BuildCamera(player.transform);
-				more();
-			});
-			Engine.RunUntil(() => player.IsInState("Grounded") && player.IsGrounded(), 2f, "player grounded");
+			player = PlayerRig.Standing(400f, more, out _);
 		}
 
 		[Fact]

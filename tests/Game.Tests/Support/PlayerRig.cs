@@ -103,6 +103,29 @@ namespace Game.Tests
 			return ground;
 		}
 
+		/// <summary>
+		/// The host's player at the origin and its camera on square ground <paramref name="groundSize"/>
+		/// wide, with <paramref name="more"/> built beside them; runs until the player stands.
+		/// </summary>
+		public static global::Player Standing(float groundSize, System.Action more, out CameraController camera)
+		{
+			global::Player player = null;
+			CameraController built = null;
+			Engine.Build(() =>
+			{
+				Ground(Vector3.zero, new Vector3(groundSize, 1f, groundSize));
+				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f));
+				built = PlayerPrefab.BuildCamera(player.transform);
+				if (more != null)
+				{
+					more();
+				}
+			});
+			Engine.RunUntil(() => player.IsInState("Grounded") && player.IsGrounded(), 2f, "player grounded");
+			camera = built;
+			return player;
+		}
+
 		/// <summary>An interaction's serialized container holding <paramref name="value"/>.</summary>
 		public static T Container<T>(object value) where T : new()
 		{

@@ -18,14 +18,7 @@ namespace Game.Tests.Worlds
 		private void Scene(System.Action more, params string[] pooled)
 		{
 			PlayerRig.Fresh(pooled);
-			Engine.Build(() =>
-			{
-				PlayerRig.Ground(Vector3.zero, new Vector3(600f, 1f, 600f));
-				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f));
-				PlayerPrefab.BuildCamera(player.transform);
-				more();
-			});
-			Engine.RunUntil(() => player.IsInState("Grounded") && player.IsGrounded(), 2f, "player grounded");
+			player = PlayerRig.Standing(600f, more, out _);
 		}
 
 		private void MoveTo(float x)
