@@ -37,9 +37,14 @@ namespace Host
 				return;
 			}
 
+			float[] numbers;
 			if (line.StartsWith("wait ", StringComparison.Ordinal))
 			{
-				EngineHost.Run(float.Parse(line.Substring(5), CultureInfo.InvariantCulture));
+				if (Numbers(line, 5, 1, out numbers))
+				{
+					EngineHost.Run(numbers[0]);
+				}
+
 				return;
 			}
 
@@ -52,9 +57,12 @@ namespace Host
 
 			if (line.StartsWith("mouse ", StringComparison.Ordinal))
 			{
-				string[] move = line.Substring(6).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-				EngineHost.MoveMouse(new Vector2(float.Parse(move[0], CultureInfo.InvariantCulture), float.Parse(move[1], CultureInfo.InvariantCulture)));
-				EngineHost.Step(2);
+				if (Numbers(line, 6, 2, out numbers))
+				{
+					EngineHost.MoveMouse(new Vector2(numbers[0], numbers[1]));
+					EngineHost.Step(2);
+				}
+
 				return;
 			}
 
@@ -74,6 +82,28 @@ namespace Host
 
 			EngineHost.PressKey(key);
 			EngineHost.Step(2);
+		}
+
+		/// <summary>
+		/// Reads the <paramref name="count"/> numbers after the line's first <paramref name="start"/>
+		/// characters; prints that the host cannot read the line when they are not there.
+		/// </summary>
+		private static bool Numbers(string line, int start, int count, out float[] numbers)
+		{
+			string[] words = line.Substring(start).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			numbers = new float[count];
+			bool read = words.Length == count;
+			for (int i = 0; read && i < count; i++)
+			{
+				read = float.TryParse(words[i], NumberStyles.Float, CultureInfo.InvariantCulture, out numbers[i]);
+			}
+
+			if (!read)
+			{
+				Console.WriteLine("host: cannot read " + line);
+			}
+
+			return read;
 		}
 	}
 }

@@ -82,7 +82,7 @@ public class CinematicAwareIndexSlider : IndexSlider
                 MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, 1, 1.0f, 0.0f, 0.4f, 0.5f);
                 MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, 4, 0.0f, 1.0f, 0.4f, 0.5f);
                 IKUtility.BlendEffectorWeightLocked(
-                    gameObject, player.IkContainer.Ik.solver.rightHandEffector, 0f, 0.6f, 0.4f, 0.5f, true, 1.5f
+                    gameObject, player.IkContainer.Ik.solver.rightHandEffector, 0f, 0.6f, 0.4f, 0.5f
                 );
                 IKUtility.BlendChainWeightLocked(
                     gameObject, player.IkContainer.Ik.solver.rightArmChain, 0f, 1f, 0.4f, 0.5f

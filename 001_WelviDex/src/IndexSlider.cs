@@ -196,7 +196,7 @@ public class IndexSlider : BaseSlider
         MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, 1, 1.0f, 0.0f, 0.4f, 0.5f);
         MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, 4, 0.0f, 1.0f, 0.4f, 0.5f);
         IKUtility.BlendEffectorWeightLocked(
-            gameObject, Player.Instance.IkContainer.Ik.solver.rightHandEffector, 0f, 0.6f, 0.4f, 0.5f, true, 1.5f
+            gameObject, Player.Instance.IkContainer.Ik.solver.rightHandEffector, 0f, 0.6f, 0.4f, 0.5f
         );
         IKUtility.BlendChainWeightLocked(
             gameObject, Player.Instance.IkContainer.Ik.solver.rightArmChain, 0f, 1f, 0.4f, 0.5f
@@ -406,7 +406,7 @@ public class IndexSlider : BaseSlider
         MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, 1, 0.0f, 1.0f, 0.4f, 0.0f);
         MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, 4, 1.0f, 0.0f, 0.4f, 0.0f);
         IKUtility.BlendEffectorWeightLocked(
-            gameObject, Player.Instance.IkContainer.Ik.solver.rightHandEffector, 0.6f, 0f, 0.5f, 0f, true, 1.5f
+            gameObject, Player.Instance.IkContainer.Ik.solver.rightHandEffector, 0.6f, 0f, 0.5f, 0f
         );
         IKUtility.BlendChainWeightLocked(
             gameObject, Player.Instance.IkContainer.Ik.solver.rightArmChain, 1f, 0f, 0.5f, 0f

@@ -6,8 +6,7 @@ namespace Host
 	/// <summary>
 	/// "gameBootstrap": loaded once before the first level of a session; it holds what the whole
 	/// session keeps: the player, the camera following it, the in-game interface (pause menu, map
-	/// of the world's areas, HUD and the saving pop-up, see <see cref="InGameUi"/>) and the autosave
-	/// (kept across levels).
+	/// of the world's areas, HUD and the saving pop-up, see <see cref="InGameUi"/>).
 	/// </summary>
 	public static class GameBootstrapScene
 	{
@@ -18,7 +17,6 @@ namespace Host
 			Player player = PlayerPrefab.BuildPlayer(new Vector3(0f, PlayerPrefab.StandingHeight, 0f));
 			CameraController camera = PlayerPrefab.BuildCamera(player.transform);
 			InGameUi.Build(camera.transform, AreaContent.Areas);
-			new GameObject("AutoSave").AddComponent<AutoSave>();
 		}
 	}
 }

@@ -14,8 +14,8 @@ namespace Host
 	/// options screen leads to the gameplay (language, compass, invert), graphics (resolution,
 	/// fullscreen, vsync, shadow distance), audio (volumes) and controls (bindings) screens. Cancel
 	/// goes back a screen, and each options screen's Back button saves what changed, as does cancel
-	/// on its slider or toggle. The canvas also holds the modal box, the loading icon, and the reset
-	/// of the world's areas a new or continued game starts from.
+	/// on its slider or toggle. The canvas also holds the modal box, the loading icon, and the resets
+	/// of the world's areas and of the quests a new or continued game starts from.
 	/// </summary>
 	public static class MainMenuScene
 	{
@@ -27,8 +27,9 @@ namespace Host
 
 			GameObject canvas = MenuParts.Rect("MainMenuCanvas", null, 0f, 0f, 1920f, 1080f);
 			canvas.AddComponent<Canvas>();
-			// The world's areas as a new or continued game starts from them.
+			// The world's areas and the quests as a new or continued game starts from them.
 			Fields.Set(canvas.AddComponent<ResetWorldData>(), "areas", AreaContent.Areas);
+			canvas.AddComponent<ResetQuestManager>();
 			ScreenStack stack = canvas.AddComponent<ScreenStack>();
 			Fields.Set(stack, "inputModule", module);
 

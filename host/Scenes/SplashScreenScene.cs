@@ -6,7 +6,8 @@ namespace Host
 {
 	/// <summary>
 	/// "splashScreen": the splash images (blank placeholders) shown one after another on a
-	/// full-screen image, then the main menu.
+	/// full-screen image, then the main menu. Loaded once a run, after the preload registered the
+	/// storage, it also holds the autosave, which keeps itself for the whole run.
 	/// </summary>
 	public static class SplashScreenScene
 	{
@@ -29,6 +30,8 @@ namespace Host
 			{
 				splash.splashSprites[i] = UiContent.BlankSprite("Splash" + (i + 1));
 			}
+
+			new GameObject("AutoSave").AddComponent<AutoSave>();
 		}
 	}
 }

@@ -1,6 +1,8 @@
+using System.IO;
 using Host;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using WelviDex.Storage;
 using Xunit;
 
 namespace Game.Tests.Menus
@@ -78,10 +80,12 @@ namespace Game.Tests.Menus
 		}
 
 		[Fact]
-		public void ReturningToTheMainMenuFromThePauseMenuEndsTheSessionAndANewGameStartsAgain()
+		public void ReturningToTheMainMenuFromThePauseMenuEndsTheSessionAndANewGameStartsAfresh()
 		{
-			using (MenusRig.StartSession())
+			using (MenusRig.BootToMainMenu())
 			{
+				SaveRun.ToOverworld();
+				Engine.RunUntil(() => File.Exists(SaveRun.SaveFile), 15, "the autosave");
 				Object[] lasting = { ObjectPool.Instance, MusicHandler.Instance, AmbienceHandler.Instance, IngameScreenshotter.Instance };
 				Assert.True(MenusRig.SessionStarted);
 				MenusRig.Press(KeyCode.Escape);
@@ -103,11 +107,27 @@ namespace Game.Tests.Menus
 				Engine.Run(1f);
 				Assert.True(MenusRig.Screen("MainPanel").IsShowing);
 
-				// What the preload made outlasts the clean-up, and a second new game plays its intro.
+				// What the preload made outlasts the clean-up, and a second new game (over the save)
+				// starts from the default quests and plays the intro and the tutorial again.
 				Assert.Equal(lasting, new Object[] { ObjectPool.Instance, MusicHandler.Instance, AmbienceHandler.Instance, IngameScreenshotter.Instance });
 				SaveRun.Choose("NewGame");
+				Engine.RunUntil(() => ModalBox.Current.IsShowing, 1, "the overwrite question");
+				Engine.Run(0.5f);
+				MenusRig.Press(KeyCode.Return);
 				MenusRig.PastIntro();
 				Assert.Equal(IntroCaveScene.Name, Teleporter.CurrentLevel);
+				Assert.False(Tutorial.IsFinished());
+
+				// Out of the cave again, the autosave writes once.
+				int saves = 0;
+				ServiceLocator.Resolve<IStorage>().OnStartedSaving += promise => saves++;
+				SaveRun.WalkAndJump();
+				Engine.RunUntil(() => StartRun.ActiveScene == OverworldScene.Name, 10, "the overworld");
+				EngineHost.ReleaseKey(KeyCode.W);
+				Engine.RunUntil(() => saves > 0, 15, "the autosave");
+				Engine.Run(1f);
+				Assert.Equal(1, saves);
+				Assert.True(Tutorial.IsFinished());
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}
