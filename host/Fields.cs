@@ -5,7 +5,7 @@ namespace Host
 {
 	/// <summary>
 	/// Sets the serialized values a scene or prefab holds (private [SerializeField] fields
-	/// included), as the engine does when it loads one, and reads them back.
+	/// included), as the engine does when it loads one.
 	/// </summary>
 	public static class Fields
 	{
@@ -17,12 +17,6 @@ namespace Host
 			FieldInfo field = Find(target.GetType(), name);
 			field.SetValue(target, value);
 			return target;
-		}
-
-		/// <summary>Reads the field named <paramref name="name"/> on the object or one of its bases.</summary>
-		public static T Get<T>(object target, string name)
-		{
-			return (T)Find(target.GetType(), name).GetValue(target);
 		}
 
 		private static FieldInfo Find(Type type, string name)

@@ -70,7 +70,7 @@ namespace Game.Tests.Npc
 
 		private static string State<T>(MonoBehaviour animal) where T : MonoBehaviour
 		{
-			return Fields.Get<FSMManager<T>>(animal, "stateManager").CurrentStateName;
+			return Engine.Get<FSMManager<T>>(animal, "stateManager").CurrentStateName;
 		}
 
 		[Fact]

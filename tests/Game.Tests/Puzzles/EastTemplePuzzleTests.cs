@@ -26,7 +26,7 @@ namespace Game.Tests.Puzzles
 				ValueSlider slider = PuzzleRig.Slider<ValueSlider>(Stand, puzzle);
 				Engine.Set(slider, "value", 0f);
 				Engine.Set(slider, "sensitivity", 0.5f);
-				Fields.Get<ValueSliderUnityEvent>(slider, "onChanged").AddListener(bar.Input);
+				Engine.Get<ValueSliderUnityEvent>(slider, "onChanged").AddListener(bar.Input);
 				Engine.Set(slider, "input", BaseSlider.InputDirection.Vertical);
 			});
 			PuzzleRig.TakeSlider(player);
@@ -53,7 +53,7 @@ namespace Game.Tests.Puzzles
 				midSection = new GameObject("Mid-section").AddComponent<RotatingMidSection>();
 				IndexSlider slider = PuzzleRig.Slider<IndexSlider>(Stand);
 				Engine.Set(slider, "output", IndexSlider.OutputMode.Delta);
-				IndexSliderUnityEvent changed = Fields.Get<IndexSliderUnityEvent>(slider, "onChanged");
+				IndexSliderUnityEvent changed = Engine.Get<IndexSliderUnityEvent>(slider, "onChanged");
 				changed.AddListener(stair.Input);
 				changed.AddListener(midSection.Input);
 			});
@@ -79,7 +79,7 @@ namespace Game.Tests.Puzzles
 				platform.ranges = new[] { Range(0f, 0f, true, false), Range(1f, 4f, false, true) };
 				ValueSlider slider = PuzzleRig.Slider<ValueSlider>(Stand);
 				Engine.Set(slider, "input", BaseSlider.InputDirection.Both);
-				Fields.Get<ValueSliderUnityEvent>(slider, "onChanged").AddListener(platform.Input);
+				Engine.Get<ValueSliderUnityEvent>(slider, "onChanged").AddListener(platform.Input);
 			});
 			PuzzleRig.TakeSlider(player);
 

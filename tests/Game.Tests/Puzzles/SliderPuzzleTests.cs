@@ -117,7 +117,7 @@ namespace Game.Tests.Puzzles
 
 		private static IndexSliderUnityEvent OnChanged(IndexSlider slider)
 		{
-			return Fields.Get<IndexSliderUnityEvent>(slider, "onChanged");
+			return Engine.Get<IndexSliderUnityEvent>(slider, "onChanged");
 		}
 
 		/// <summary>A spinner's faces a quarter turn apart (its serialized private State structs).</summary>

@@ -82,7 +82,7 @@ namespace Game.Tests.Puzzles
 
 				IndexSlider slider = PuzzleRig.Slider<IndexSlider>(new Vector3(0f, 1f, 1f));
 				Engine.Set(slider, "output", IndexSlider.OutputMode.Delta);
-				Fields.Get<IndexSliderUnityEvent>(slider, "onChanged").AddListener(selector.Input);
+				Engine.Get<IndexSliderUnityEvent>(slider, "onChanged").AddListener(selector.Input);
 
 				GameObject bridgeObject = new GameObject("Bridge");
 				bridgeWalk = new GameObject("Walkway");

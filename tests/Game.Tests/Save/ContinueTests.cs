@@ -51,7 +51,7 @@ namespace Game.Tests.Save
 				SaveRun.Choose("Continue");
 				Engine.RunUntil(() => modal.IsShowing && SaveRun.Selected == SaveRun.ModalButton(modal, true), 2, "the error");
 				Assert.StartsWith("Identifier test failed", modal.GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
-				Assert.True(Fields.Get<CanvasGroup>(Object.FindObjectOfType<ContinueButton>(), "mainCanvasGroup").interactable);
+				Assert.True(Engine.Get<CanvasGroup>(Object.FindObjectOfType<ContinueButton>(), "mainCanvasGroup").interactable);
 
 				Engine.Run(0.5f);
 				EngineHost.PressKey(KeyCode.Return);

@@ -51,7 +51,7 @@ namespace Game.Tests.Start
 					EngineHost.Step();
 					Assert.True(bar.Value == sysInit.Progress || bar.Value == previous, bar.Value + " shown, boot at " + sysInit.Progress);
 					Assert.Equal(bar.Value == 1f, animator.GetBool(UiContent.StopTrigger));
-					Assert.False(Fields.Get<bool>(preloader, "isTransitioning"));
+					Assert.False(Engine.Get<bool>(preloader, "isTransitioning"));
 					previous = sysInit.Progress;
 					lowest = Mathf.Min(lowest, bar.Value);
 					between |= bar.Value > 0f && bar.Value < 1f;

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using Host;
 using UnityEngine;
 
@@ -35,6 +36,21 @@ namespace Game.Tests
 		public static T Set<T>(T target, string field, object value)
 		{
 			return Fields.Set(target, field, value);
+		}
+
+		/// <summary>Reads the field named <paramref name="field"/> (private ones included) on the object or one of its bases.</summary>
+		public static T Get<T>(object target, string field)
+		{
+			for (Type type = target.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo found = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (found != null)
+				{
+					return (T)found.GetValue(target);
+				}
+			}
+
+			throw new MissingFieldException(target.GetType().FullName, field);
 		}
 
 		/// <summary>Runs frames for the given game seconds.</summary>

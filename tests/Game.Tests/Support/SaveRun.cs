@@ -78,7 +78,7 @@ namespace Game.Tests
 		/// <summary>The name of the modal box's first (Yes, OK) or second (No) button.</summary>
 		public static string ModalButton(ModalBox modal, bool first)
 		{
-			return Fields.Get<Component>(modal, first ? "successfulButton" : "unsuccessfulButton").gameObject.name;
+			return Engine.Get<Component>(modal, first ? "successfulButton" : "unsuccessfulButton").gameObject.name;
 		}
 
 		/// <summary>
