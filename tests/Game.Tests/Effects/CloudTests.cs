@@ -18,7 +18,7 @@ namespace Game.Tests.Effects
 			Engine.Build(() =>
 			{
 				NpcRig.Sounds();
-				PlayerRig.Ground(Vector3.zero, new Vector3(100f, 1f, 100f));
+				IntroCaveScene.Floor(null, 0f, 100f);
 				camera = PlayerPrefab.BuildCamera(PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f)).transform);
 				// A small cloud, high above: a volume on the clouds' layer, which the bird flies through.
 				cloud = IntroCaveScene.TriggerVolume(null, "Cloud", new Vector3(0, 50, 0), new Vector3(4, 2, 4));

@@ -28,7 +28,7 @@ namespace Game.Tests.Npc
 			ParticleSystem hearts = null;
 			Engine.Build(() =>
 			{
-				PlayerRig.Ground(Vector3.zero, new Vector3(200f, 1f, 200f));
+				IntroCaveScene.Floor(null, 0f, 200f);
 				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f));
 				PlayerPrefab.BuildCamera(player.transform);
 				NpcRig.Sounds("llama_baby_happy");

@@ -19,7 +19,7 @@ namespace Game.Tests.Players
 			PlayerRig.Fresh("windTrail");
 			Engine.Build(() =>
 			{
-				PlayerRig.Ground(Vector3.zero, new Vector3(2000f, 1f, 2000f));
+				IntroCaveScene.Floor(null, 0f, 2000f);
 				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 200f, 0f));
 				camera = PlayerPrefab.BuildCamera(player.transform);
 				if (more != null)
@@ -84,7 +84,12 @@ namespace Game.Tests.Players
 		[Fact]
 		public void TurnsBackIntoHumanOnTouchingAWall()
 		{
-			TakeOff(() => PlayerRig.Ground(new Vector3(0f, 400f, 40f), new Vector3(100f, 400f, 2f)));
+			TakeOff(() =>
+			{
+				GameObject wall = new GameObject("Wall");
+				wall.transform.position = new Vector3(0f, 200f, 40f);
+				wall.AddComponent<BoxCollider>().size = new Vector3(100f, 400f, 2f);
+			});
 
 			Engine.RunUntil(() => player.IsInState("Human"), 5f, "human again");
 

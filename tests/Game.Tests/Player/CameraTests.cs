@@ -152,7 +152,7 @@ namespace Game.Tests.Players
 			PlayerRig.Fresh();
 			Engine.Build(() =>
 			{
-				PlayerRig.Ground(Vector3.zero, new Vector3(2000f, 1f, 2000f));
+				IntroCaveScene.Floor(null, 0f, 2000f);
 				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 200f, 0f));
 				camera = PlayerPrefab.BuildCamera(player.transform);
 			});

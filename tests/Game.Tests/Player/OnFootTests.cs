@@ -20,7 +20,7 @@ namespace Game.Tests.Players
 			PlayerRig.Fresh();
 			Engine.Build(() =>
 			{
-				PlayerRig.Ground(Vector3.zero, new Vector3(400f, 1f, 400f));
+				IntroCaveScene.Floor(null, 0f, 400f);
 				player = PlayerPrefab.BuildPlayer(start);
 				camera = PlayerPrefab.BuildCamera(player.transform);
 				if (more != null)

@@ -22,7 +22,7 @@ namespace Game.Tests.Puzzles
 			PuzzleRig.Quests("eastKey");
 			Engine.Build(() =>
 			{
-				PlayerRig.Ground(Vector3.zero, new Vector3(2000f, 1f, 2000f));
+				IntroCaveScene.Floor(null, 0f, 2000f);
 				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 200f, 0f));
 				PlayerPrefab.BuildCamera(player.transform);
 				cinematic = new GameObject("Opening cinematic").AddComponent<USSequencer>();

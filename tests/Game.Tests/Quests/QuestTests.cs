@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using Galaxy.Api;
 using Host;
 using Quests;
 using UnityEngine;
@@ -21,7 +18,7 @@ namespace Game.Tests.Quests
 			Player player = null;
 			Engine.Build(() =>
 			{
-				PlayerRig.Ground(Vector3.zero, new Vector3(100f, 1f, 100f));
+				IntroCaveScene.Floor(null, 0f, 100f);
 				GameObject step = IntroCaveScene.TriggerVolume(null, "Cave Exit Trigger", new Vector3(0f, 1f, 4f), new Vector3(3f, 2f, 1f));
 				Engine.Set(step.AddComponent<SetQuestOnTrigger>(), "questReference", QuestsRig.OnGraph("Intro", "introCaveExit"));
 
@@ -58,7 +55,7 @@ namespace Game.Tests.Quests
 			Engine.Build(() =>
 			{
 				Player player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.8f, 0f));
-				PlayerRig.Ground(Vector3.zero, new Vector3(100f, 1f, 100f));
+				IntroCaveScene.Floor(null, 0f, 100f);
 				PlayerPrefab.BuildCamera(player.transform);
 
 				GameObject cinematic = new GameObject("Temple Cinematic");
@@ -108,45 +105,6 @@ namespace Game.Tests.Quests
 			Assert.Empty(EngineHost.Exceptions);
 		}
 	
-		[Fact]
-		public void AtTheEndOfAnActItIsResolvedAndSavedAndItsQuestStateComesBackOnLoad()
-		{
-			QuestsRig.Fresh();
-			QuestsRig.Load(QuestsRig.Quests(new[] { "tabletDelivered", "actOne", "actTwo" },
-				QuestContent.Chain("Acts", "actOne", "actTwo")));
-			GalaxyHost.StorageFolder = Path.Combine(StartRun.Home, "saves-" + Guid.NewGuid().ToString("N"));
-			GalaxyInstance.Init("client", "secret");
-			QuestManager.SetQuest("tabletDelivered", Quest.QuestStatus.Completed);
-
-			TeleporterData teleports = ScriptableObject.CreateInstance<TeleporterData>();
-			teleports.startPoints.Add(new SpawnPoint("actTwoStart", Vector3.zero, Quaternion.identity, "overworld"));
-			EngineHost.RegisterResource("Teleporter/TeleporterData", teleports);
-			Engine.Build(() =>
-			{
-				PlayerRig.Ground(Vector3.zero, new Vector3(100f, 1f, 100f));
-				GameObject end = IntroCaveScene.TriggerVolume(null, "End Of Act One", new Vector3(0f, 1f, 4f), new Vector3(3f, 2f, 1f));
-				Engine.Set(end.AddComponent<EndingSceneSwitcher>(), "questReference", QuestsRig.OnGraph("Acts", "actTwo"));
-				Player player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.8f, 0f));
-				PlayerPrefab.BuildCamera(player.transform);
-			});
-			Engine.Run(0.2f);
-
-			EngineHost.HoldKey(KeyCode.W);
-			Engine.RunUntil(() => QuestManager.IsOn("Acts", "actTwo"), 3f, "the act resolved");
-			EngineHost.ReleaseKey(KeyCode.W);
-			Assert.True(File.Exists(Path.Combine(GalaxyHost.StorageFolder, "aersave.fks")));
-
-			QuestManager.LoadDefaultAsync();
-			Assert.True(QuestManager.IsOn("Acts", "actOne"));
-			Assert.True(QuestManager.IsQuest("tabletDelivered", Quest.QuestStatus.Undiscovered));
-
-			ServiceLocator.Resolve<WelviDex.Storage.IStorage>().Load();
-			Assert.True(QuestManager.IsOn("Acts", "actTwo"));
-			Assert.True(QuestManager.IsQuest("actOne", Quest.QuestStatus.Completed));
-			Assert.True(QuestManager.IsQuest("tabletDelivered", Quest.QuestStatus.Completed));
-			Assert.Empty(EngineHost.Exceptions);
-		}
-
 		[Fact]
 		public void SettingAQuestTheDataDoesNotHoldOrAStepTheGraphCannotTakeAnswersFalseAndChangesNothing()
 		{

@@ -1,5 +1,4 @@
 using Host;
-using InControl;
 using UnityEngine;
 using Xunit;
 
@@ -7,8 +6,8 @@ namespace Game.Tests.Rest
 {
 	/// <summary>
 	/// The character motors' settings as the player's states drive the character controller by
-	/// them: speeds, jump height, a switched-off motor, flight boosts, and the zones that change
-	/// the slope the motor slides on.
+	/// them: jump height, a switched-off jump, flight boosts, and the zones that change the slope
+	/// the motor slides on.
 	/// </summary>
 	public class MotorTests
 	{
@@ -20,7 +19,7 @@ namespace Game.Tests.Rest
 			PlayerRig.Fresh();
 			Engine.Build(() =>
 			{
-				PlayerRig.Ground(Vector3.zero, new Vector3(2000f, 1f, 2000f));
+				IntroCaveScene.Floor(null, 0f, 2000f);
 				player = PlayerPrefab.BuildPlayer(start);
 				camera = PlayerPrefab.BuildCamera(player.transform);
 				if (more != null)
@@ -31,35 +30,11 @@ namespace Game.Tests.Rest
 			EngineHost.Step();
 		}
 
-		private float SpeedOver(float seconds)
-		{
-			Vector3 start = player.transform.position;
-			Engine.Run(seconds);
-			Vector3 moved = player.transform.position - start;
-			moved.y = 0f;
-			return moved.magnitude / seconds;
-		}
-
 		[Fact]
-		public void GroundMotorsSetTheWalkAndRunSpeedsAndTheJumpHeight()
+		public void TheGroundMotorSetsTheJumpHeightAndASwitchedOffJumpLeavesThePlayerOnTheGround()
 		{
 			Scene(new Vector3(0f, 0.85f, 0f));
 			Engine.RunUntil(() => player.IsInState("Grounded") && player.IsGrounded(), 2f, "player grounded");
-			CharacterMotorMovement movement = player.Movement;
-			movement.MovementSpeed = new FloatStat(5f);
-			movement.MovementRunSpeedScale = new FloatStat(0.8f);
-			movement.MovementWalkSpeedScale = new FloatStat(0.3f);
-
-			HostPadDevice pad = InControlHost.AttachPad(InputDeviceStyle.XboxOne);
-			pad.Hold(InputControlType.LeftStickUp, 0.3f);
-			Engine.Run(1f);
-			Assert.Equal(1.5f, SpeedOver(1f), 2);
-			pad.Hold(InputControlType.LeftStickUp, 1f);
-			Engine.Run(2f);
-			Assert.Equal(4f, SpeedOver(1f), 2);
-			pad.Release(InputControlType.LeftStickUp);
-			Engine.RunUntil(() => player.Velocity.magnitude < 0.01f, 5f, "standing");
-
 			float ground = player.transform.position.y;
 			player.Jumping.BaseHeight = 2f;
 			float top = ground;

@@ -13,19 +13,29 @@ namespace Game.Tests.Save
 			using (new StartRun())
 			{
 				SaveRun.ToMainMenu();
-				bool sawLoadingScreen = false;
+				bool sawLoadingScreen = false, sawFrozenInTheDark = false;
+				int placed = 0;
+				Teleporter.Instance.OnPlayerWasPlaced += scene => placed++;
+				// The menu's own fade-in over, so that the screen faded after New Game is the load's.
+				Engine.RunUntil(() => !ScreenFade.MainFadeIsFaded(), 5, "the menu faded in");
 				SaveRun.Choose("NewGame");
 				Engine.RunUntil(() =>
 				{
 					sawLoadingScreen |= LoadingScreen.IsOnLoadingScreen;
+					sawFrozenInTheDark |= ScreenFade.MainFadeIsFaded() && global::Player.Instance != null && !global::Player.Instance.enabled;
 					return SaveRun.Playing;
 				}, 30, "the first level");
 
 				Assert.True(sawLoadingScreen);
+				Assert.True(sawFrozenInTheDark);
 				Assert.Equal(IntroCaveScene.Name, StartRun.ActiveScene);
+				Assert.Equal(1, placed);
 				global::Player player = global::Player.Instance;
 				Assert.True(Vector3.Distance(IntroCaveScene.SpawnPosition, player.transform.position) < 0.1f, "at " + player.transform.position);
+				Assert.True(Vector3.Angle(IntroCaveScene.SpawnRotation * Vector3.forward, player.transform.forward) < 1f, "faces " + player.transform.forward);
 				Assert.True(player.AllowInput);
+				CameraController camera = Object.FindObjectOfType<CameraController>();
+				Assert.True(camera.enabled && camera.TakesInput);
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}

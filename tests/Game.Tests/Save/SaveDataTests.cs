@@ -43,6 +43,10 @@ namespace Game.Tests.Save
 				Engine.RunUntil(() => Teleporter.Instance.IsTransitioning, 5, "the act's end");
 				EngineHost.ReleaseKey(KeyCode.W);
 
+				// Back to the defaults: the load puts the saved quest state over them.
+				QuestManager.LoadDefaultAsync();
+				Assert.True(QuestManager.IsOn("Acts", "actOne"));
+				Assert.False(QuestManager.IsQuest("noTemplesFinished", Quest.QuestStatus.Failed));
 				global::Save save = SaveRun.Load();
 				Assert.InRange(save.Date, saved.AddSeconds(-5), saved);
 				Assert.Equal(OverworldScene.Name, save.Scene);

@@ -94,15 +94,6 @@ namespace Game.Tests
 			return data;
 		}
 
-		/// <summary>Ground: a solid box whose top face is at <paramref name="top"/>.</summary>
-		public static GameObject Ground(Vector3 top, Vector3 size)
-		{
-			GameObject ground = new GameObject("Ground");
-			ground.transform.position = top - new Vector3(0f, size.y * 0.5f, 0f);
-			ground.AddComponent<BoxCollider>().size = size;
-			return ground;
-		}
-
 		/// <summary>
 		/// The host's player at the origin and its camera on square ground <paramref name="groundSize"/>
 		/// wide, with <paramref name="more"/> built beside them; runs until the player stands.
@@ -113,7 +104,7 @@ namespace Game.Tests
 			CameraController built = null;
 			Engine.Build(() =>
 			{
-				Ground(Vector3.zero, new Vector3(groundSize, 1f, groundSize));
+				IntroCaveScene.Floor(null, 0f, groundSize);
 				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f));
 				built = PlayerPrefab.BuildCamera(player.transform);
 				if (more != null)

@@ -1,5 +1,4 @@
 using Host;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -22,36 +21,9 @@ namespace Game.Tests.Worlds
 
 		private static void Level(string name, float groundHeight)
 		{
-			EngineHost.RegisterScene(name, scene => PlayerRig.Ground(new Vector3(0f, groundHeight, 0f), new Vector3(400f, 1f, 400f)));
+			EngineHost.RegisterScene(name, scene => IntroCaveScene.Floor(null, groundHeight, 400f));
 		}
 
-		[Fact]
-		public void LoadingALevelFadesShowsTheLoadingScreenAndPlacesThePlayerAtItsSpawn()
-		{
-			Scene(() =>
-			{
-				PlayerRig.Levels();
-				Level("temple", 10f);
-			});
-			var seen = new List<string>();
-			Teleporter teleporter = Teleporter.Instance;
-			teleporter.OnPlayerWasPlaced += s => seen.Add("placed in " + s.name);
-
-			teleporter.SetSpawnPoint(new SpawnPoint("templeGate", new Vector3(20f, 13f, 5f), Quaternion.Euler(0f, 90f, 0f), "temple"));
-			teleporter.LoadLevel(true, 0.5f);
-			Engine.RunUntil(() => ScreenFade.MainFadeIsFaded() && !player.enabled, 2f, "faded out, player frozen");
-			Engine.RunUntil(() => LoadingScreen.IsOnLoadingScreen, 2f, "loading screen");
-			Engine.RunUntil(() => !teleporter.IsLoading && !LoadingScreen.IsOnLoadingScreen && !ScreenFade.MainFadeIsFaded(), 10f, "level loaded");
-
-			Assert.Equal("temple", SceneManager.GetActiveScene().name);
-			Assert.Equal("temple", Teleporter.CurrentLevel);
-			Assert.Equal(new[] { "placed in temple" }, seen);
-			Assert.True(player.enabled && player.IsInState("Grounded"), player.GetCurrentState());
-			Assert.True(Vector3.Distance(player.transform.position, new Vector3(20f, 10.8f, 5f)) < 0.1f, "at " + player.transform.position);
-			Assert.True(Vector3.Angle(player.transform.forward, Vector3.right) < 1f);
-			Assert.True(camera.enabled && camera.TakesInput);
-		}
-	
 		[Fact]
 		public void WalkingThroughAPortalSwitchesScene()
 		{

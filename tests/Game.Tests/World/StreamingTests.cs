@@ -49,7 +49,7 @@ namespace Game.Tests.Worlds
 			});
 			Engine.Build(() =>
 			{
-				PlayerRig.Ground(Vector3.zero, new Vector3(600f, 1f, 600f));
+				IntroCaveScene.Floor(null, 0f, 600f);
 				player = PlayerPrefab.BuildPlayer(new Vector3(0f, 0.85f, 0f));
 				PlayerPrefab.BuildCamera(player.transform);
 				piece = new GameObject("Ruins piece").AddComponent<WorldPiece>();
