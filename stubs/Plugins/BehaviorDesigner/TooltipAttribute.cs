@@ -18,10 +18,5 @@ namespace BehaviorDesigner
 		{
 			this.tooltip = tooltip;
 		}
-
-		public string Tooltip
-		{
-			get { return tooltip; }
-		}
 	}
 }

@@ -41,18 +41,6 @@ namespace Galaxy.Api
 			}
 		}
 
-		internal static void Unregister(ListenerType type, IGalaxyListener listener)
-		{
-			lock (listeners)
-			{
-				List<IGalaxyListener> list;
-				if (listeners.TryGetValue(type, out list))
-				{
-					list.Remove(listener);
-				}
-			}
-		}
-
 		/// <summary>Queues a notification for the next ProcessData.</summary>
 		internal static void Post(System.Action notification)
 		{

@@ -14,10 +14,5 @@ namespace Galaxy.Api
 		{
 			GalaxyState.Register(listenerType, listener);
 		}
-
-		public void Unregister(ListenerType listenerType, IGalaxyListener listener)
-		{
-			GalaxyState.Unregister(listenerType, listener);
-		}
 	}
 }

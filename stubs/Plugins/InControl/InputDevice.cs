@@ -70,11 +70,6 @@ namespace InControl
 		{
 		}
 
-		public InputControl Action1
-		{
-			get { return GetControl(InputControlType.Action1); }
-		}
-
 		public InputControl Action2
 		{
 			get { return GetControl(InputControlType.Action2); }
@@ -83,31 +78,6 @@ namespace InControl
 		public InputControl Action3
 		{
 			get { return GetControl(InputControlType.Action3); }
-		}
-
-		public InputControl Action4
-		{
-			get { return GetControl(InputControlType.Action4); }
-		}
-
-		public InputControl DPadUp
-		{
-			get { return GetControl(InputControlType.DPadUp); }
-		}
-
-		public InputControl DPadDown
-		{
-			get { return GetControl(InputControlType.DPadDown); }
-		}
-
-		public InputControl DPadLeft
-		{
-			get { return GetControl(InputControlType.DPadLeft); }
-		}
-
-		public InputControl DPadRight
-		{
-			get { return GetControl(InputControlType.DPadRight); }
 		}
 
 		public override string ToString()

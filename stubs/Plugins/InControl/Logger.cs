@@ -10,11 +10,6 @@ namespace InControl
 	{
 		public static event Action<LogMessage> OnLogMessage;
 
-		public static void LogWarning(string text)
-		{
-			Send(text, LogMessageType.Warning);
-		}
-
 		public static void LogError(string text)
 		{
 			Send(text, LogMessageType.Error);

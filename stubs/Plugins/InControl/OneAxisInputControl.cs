@@ -81,15 +81,5 @@ namespace InControl
 		{
 			get { return thisState; }
 		}
-
-		public static implicit operator bool(OneAxisInputControl control)
-		{
-			return control != null && control.IsPressed;
-		}
-
-		public static implicit operator float(OneAxisInputControl control)
-		{
-			return control == null ? 0f : control.Value;
-		}
 	}
 }

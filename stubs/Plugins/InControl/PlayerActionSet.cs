@@ -49,11 +49,6 @@ namespace InControl
 		/// <summary>The listen options of actions that have none of their own.</summary>
 		public BindingListenOptions ListenOptions { get; set; }
 
-		public bool IsListeningForBinding
-		{
-			get { return listenWithAction != null; }
-		}
-
 		protected PlayerAction CreatePlayerAction(string name)
 		{
 			return new PlayerAction(name, this);

@@ -68,33 +68,6 @@ namespace InControl
 			}
 		}
 
-		public bool IsPressed
-		{
-			get
-			{
-				InputManager.UpdateIfNeeded();
-				return thisState;
-			}
-		}
-
-		public bool WasPressed
-		{
-			get
-			{
-				InputManager.UpdateIfNeeded();
-				return thisState && !lastState;
-			}
-		}
-
-		public bool WasReleased
-		{
-			get
-			{
-				InputManager.UpdateIfNeeded();
-				return !thisState && lastState;
-			}
-		}
-
 		public void ClearInputState()
 		{
 			thisValue = Vector2.zero;
@@ -119,11 +92,6 @@ namespace InControl
 			Up.Commit(Mathf.Max(0f, y), updateTick);
 			thisState = Left.RawState || Right.RawState || Up.RawState || Down.RawState;
 			return thisValue != lastValue || thisState != lastState;
-		}
-
-		public static implicit operator bool(TwoAxisInputControl control)
-		{
-			return control != null && control.IsPressed;
 		}
 
 		public static implicit operator Vector2(TwoAxisInputControl control)

@@ -6,8 +6,8 @@ using System.Threading;
 namespace UnityThreading
 {
 	/// <summary>
-	/// Passes values between threads through a buffer of a fixed number of places: Set waits
-	/// while it is full, Get waits while it is empty.
+	/// A channel between threads with a buffer of a fixed number of places; disposing it empties it
+	/// and releases the threads waiting on it.
 	/// </summary>
 	public class Channel<T> : IDisposable
 	{
@@ -28,47 +28,6 @@ namespace UnityThreading
 			}
 
 			this.bufferSize = bufferSize;
-		}
-
-		/// <summary>Puts a value in, waiting while the buffer is full.</summary>
-		public void Set(T value)
-		{
-			lock (buffer)
-			{
-				while (buffer.Count >= bufferSize && !disposed)
-				{
-					Monitor.Wait(buffer);
-				}
-
-				if (disposed)
-				{
-					return;
-				}
-
-				buffer.Enqueue(value);
-				Monitor.PulseAll(buffer);
-			}
-		}
-
-		/// <summary>Takes the oldest value out, waiting while the buffer is empty (default once disposed).</summary>
-		public T Get()
-		{
-			lock (buffer)
-			{
-				while (buffer.Count == 0 && !disposed)
-				{
-					Monitor.Wait(buffer);
-				}
-
-				if (buffer.Count == 0)
-				{
-					return default(T);
-				}
-
-				T value = buffer.Dequeue();
-				Monitor.PulseAll(buffer);
-				return value;
-			}
 		}
 
 		/// <summary>Empties the channel and releases the threads waiting on it.</summary>

@@ -31,18 +31,6 @@ namespace UnityThreading
 			return new Task(action);
 		}
 
-		/// <summary>What the task threw, if it failed.</summary>
-		public Exception Exception
-		{
-			get { return exception; }
-		}
-
-		/// <summary>Blocks until the task has run.</summary>
-		public void Wait()
-		{
-			endedEvent.WaitOne();
-		}
-
 		internal WaitHandle EndedHandle
 		{
 			get { return endedEvent; }

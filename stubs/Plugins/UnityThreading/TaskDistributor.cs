@@ -37,21 +37,6 @@ namespace UnityThreading
 			}
 		}
 
-		/// <summary>The main distributor; throws if there is none.</summary>
-		public static TaskDistributor Main
-		{
-			get
-			{
-				TaskDistributor main = mainTaskDistributor;
-				if (main == null)
-				{
-					throw new InvalidOperationException("No main TaskDistributor found, please create a new TaskDistributor instance.");
-				}
-
-				return main;
-			}
-		}
-
 		/// <summary>The main distributor, or null.</summary>
 		public static TaskDistributor MainNoThrow
 		{

@@ -4,7 +4,7 @@ using System;
 namespace UnityThreading
 {
 	/// <summary>
-	/// A task that runs a function; <see cref="Result"/> waits for it and gives its value.
+	/// A task that runs a function.
 	/// </summary>
 	public class Task<T> : Task
 	{
@@ -14,16 +14,6 @@ namespace UnityThreading
 		public Task(Func<T> function)
 		{
 			this.function = function;
-		}
-
-		/// <summary>The function's value, once the task has run (waits for it).</summary>
-		public T Result
-		{
-			get
-			{
-				Wait();
-				return result;
-			}
 		}
 
 		protected override void Do()

@@ -70,12 +70,6 @@ namespace UnityThreading
 			exitEvent.Set();
 		}
 
-		/// <summary>Asks the thread to stop, without waiting (it is never aborted).</summary>
-		public void Abort()
-		{
-			Exit();
-		}
-
 		/// <summary>Asks the thread to stop and waits up to <paramref name="seconds"/> for it to end.</summary>
 		public void AbortWaitForSeconds(float seconds)
 		{

@@ -35,11 +35,5 @@ namespace XInputDotNetPure
 		{
 			this.isConnected = isConnected;
 		}
-
-		/// <summary>True if the pad answered.</summary>
-		public bool IsConnected
-		{
-			get { return isConnected; }
-		}
 	}
 }

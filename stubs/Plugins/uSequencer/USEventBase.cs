@@ -67,16 +67,6 @@ namespace WellFired
 			}
 		}
 
-		/// <summary>The sequence the event belongs to.</summary>
-		public USSequencer Sequence
-		{
-			get
-			{
-				USTimelineContainer container = TimelineContainer;
-				return container != null ? container.Sequence : null;
-			}
-		}
-
 		private USTimelineContainer TimelineContainer
 		{
 			get

@@ -51,11 +51,6 @@ namespace WellFired
 			get { return playing; }
 		}
 
-		public bool IsPaused
-		{
-			get { return paused; }
-		}
-
 		/// <summary>The timeline containers on the child objects, in child order.</summary>
 		public USTimelineContainer[] TimelineContainers
 		{

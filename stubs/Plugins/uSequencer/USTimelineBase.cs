@@ -17,15 +17,5 @@ namespace WellFired
 				return parent != null ? parent.GetComponent<USTimelineContainer>() : null;
 			}
 		}
-
-		/// <summary>The object the timeline works on.</summary>
-		public Transform AffectedObject
-		{
-			get
-			{
-				USTimelineContainer container = TimelineContainer;
-				return container != null ? container.AffectedObject : null;
-			}
-		}
 	}
 }

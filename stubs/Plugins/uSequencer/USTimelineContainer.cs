@@ -19,16 +19,6 @@ namespace WellFired
 			set { affectedObject = value; }
 		}
 
-		/// <summary>The sequence this container belongs to (its parent object's).</summary>
-		public USSequencer Sequence
-		{
-			get
-			{
-				Transform parent = transform.parent;
-				return parent != null ? parent.GetComponent<USSequencer>() : null;
-			}
-		}
-
 		/// <summary>The timelines on the child objects, in child order.</summary>
 		public USTimelineBase[] Timelines
 		{

@@ -1,7 +1,7 @@
 // Part of the engine stand-in (UnityEngine): Animator, the component that plays an animator
 // controller. Nothing is posed: it keeps its parameters and layer weights, and each layer's current
 // state advances with game time (deltaTime × speed / the state's length), so code that waits for a
-// state to play out sees it do so. Play and CrossFade switch states by name or hash; states and
+// state to play out sees it do so. Play and CrossFade switch states by name; states and
 // their lengths come from the controller the host made (a state it does not define lasts 1 second).
 using System;
 using System.Collections.Generic;
@@ -52,13 +52,6 @@ namespace UnityEngine
 				m_Controller = value;
 				Rebuild();
 			}
-		}
-
-		/// <summary>The playback speed multiplier of every layer.</summary>
-		public float speed
-		{
-			get { return speedValue; }
-			set { speedValue = value; }
 		}
 
 		/// <summary>Whether animation events are sent (kept only: the stand-in plays no clips).</summary>
@@ -216,11 +209,6 @@ namespace UnityEngine
 			Play(StringToHash(stateName), stateName, layer, normalizedTime);
 		}
 
-		public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity)
-		{
-			Play(stateNameHash, null, layer, normalizedTime);
-		}
-
 		/// <summary>
 		/// Crossfades to the state over <paramref name="normalizedTransitionDuration"/> of the current
 		/// state's length.
@@ -228,11 +216,6 @@ namespace UnityEngine
 		public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity)
 		{
 			CrossFade(StringToHash(stateName), stateName, normalizedTransitionDuration, layer, normalizedTimeOffset);
-		}
-
-		public void CrossFade(int stateNameHash, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity)
-		{
-			CrossFade(stateNameHash, null, normalizedTransitionDuration, layer, normalizedTimeOffset);
 		}
 
 		private void Play(int hash, string name, int layerIndex, float normalizedTime)

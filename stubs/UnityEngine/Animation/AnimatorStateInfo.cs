@@ -3,7 +3,7 @@
 namespace UnityEngine
 {
 	/// <summary>
-	/// A snapshot of an animator layer's state: its name hashes, its length and how far it has played.
+	/// A snapshot of an animator layer's state: which state it is (by name) and how far it has played.
 	/// </summary>
 	public struct AnimatorStateInfo
 	{
@@ -20,28 +20,10 @@ namespace UnityEngine
 			m_NormalizedTime = normalizedTime;
 		}
 
-		/// <summary>The hash of "Layer.State".</summary>
-		public int fullPathHash
-		{
-			get { return m_FullPath; }
-		}
-
-		/// <summary>The hash of the state's own name.</summary>
-		public int shortNameHash
-		{
-			get { return m_Name; }
-		}
-
 		/// <summary>Plays done: the integer part counts the loops, the fraction the progress in the current one.</summary>
 		public float normalizedTime
 		{
 			get { return m_NormalizedTime; }
-		}
-
-		/// <summary>The state's duration in seconds.</summary>
-		public float length
-		{
-			get { return m_Length; }
 		}
 
 		/// <summary>Whether <paramref name="name"/> ("State" or "Layer.State") names this state.</summary>

@@ -1,22 +1,15 @@
 // Part of the engine stand-in (UnityEngine): AudioListener, the ears of the scene, with the global
-// volume and pause.
+// pause.
 namespace UnityEngine
 {
 	/// <summary>
-	/// The component that hears the scene; its statics are the global volume and pause (a paused
-	/// listener holds every source's playback where it is).
+	/// The component that hears the scene; its static is the global pause (a paused listener holds
+	/// every source's playback where it is).
 	/// </summary>
 	public sealed class AudioListener : Behaviour
 	{
 		private static float globalVolume = 1f;
 		private static bool globalPause;
-
-		/// <summary>The master volume, 0 to 1.</summary>
-		public static float volume
-		{
-			get { return globalVolume; }
-			set { globalVolume = Mathf.Clamp01(value); }
-		}
 
 		/// <summary>While true, no source advances.</summary>
 		public static bool pause

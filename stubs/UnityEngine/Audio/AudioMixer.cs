@@ -12,7 +12,6 @@ namespace UnityEngine.Audio
 	/// </summary>
 	public class AudioMixer : Object
 	{
-		private AudioMixerGroup m_OutputAudioMixerGroup;
 		private List<AudioMixerSnapshot> m_Snapshots = new List<AudioMixerSnapshot>();
 		private List<AudioMixerGroup> m_Groups = new List<AudioMixerGroup>();
 		private List<string> m_ParameterNames = new List<string>();
@@ -23,13 +22,6 @@ namespace UnityEngine.Audio
 
 		internal AudioMixer()
 		{
-		}
-
-		/// <summary>The group of another mixer that this mixer's output goes to.</summary>
-		public AudioMixerGroup outputAudioMixerGroup
-		{
-			get { return m_OutputAudioMixerGroup; }
-			set { m_OutputAudioMixerGroup = value; }
 		}
 
 		/// <summary>The snapshot with that name, or null.</summary>

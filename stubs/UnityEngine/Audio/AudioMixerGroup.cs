@@ -22,11 +22,6 @@ namespace UnityEngine.Audio
 			name = slash < 0 ? m_Path : m_Path.Substring(slash + 1);
 		}
 
-		public AudioMixer audioMixer
-		{
-			get { return m_AudioMixer; }
-		}
-
 		/// <summary>The path from the mixer's master group, e.g. "Master/Music".</summary>
 		internal string path
 		{

@@ -18,11 +18,6 @@ namespace UnityEngine.Audio
 			this.name = name;
 		}
 
-		public AudioMixer audioMixer
-		{
-			get { return m_AudioMixer; }
-		}
-
 		/// <summary>Makes this the mixer's current snapshot (the blend over <paramref name="timeToReach"/> is not computed).</summary>
 		public void TransitionTo(float timeToReach)
 		{

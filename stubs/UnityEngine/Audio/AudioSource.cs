@@ -33,7 +33,6 @@ namespace UnityEngine
 		private float m_MinDistance = 1f;
 		private float m_MaxDistance = 500f;
 		private AudioMixerGroup m_OutputAudioMixerGroup;
-		private int m_Priority = 128;
 		private AnimationCurve m_CustomRolloffCurve = AnimationCurve.Linear(0f, 1f, 1f, 0f);
 		private AnimationCurve m_ReverbZoneMixCurve = AnimationCurve.Constant(0f, 1f, 1f);
 		private AnimationCurve m_SpreadCurve = AnimationCurve.Constant(0f, 1f, 0f);
@@ -65,23 +64,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool loop
-		{
-			get { return m_Loop; }
-			set
-			{
-				Sync();
-				m_Loop = value;
-			}
-		}
-
-		/// <summary>Whether the source plays its clip as soon as it becomes live.</summary>
-		public bool playOnAwake
-		{
-			get { return m_PlayOnAwake; }
-			set { m_PlayOnAwake = value; }
-		}
-
 		public float minDistance
 		{
 			get { return m_MinDistance; }
@@ -98,12 +80,6 @@ namespace UnityEngine
 		{
 			get { return m_OutputAudioMixerGroup; }
 			set { m_OutputAudioMixerGroup = value; }
-		}
-
-		public int priority
-		{
-			get { return m_Priority; }
-			set { m_Priority = Mathf.Clamp(value, 0, 256); }
 		}
 
 		/// <summary>True from Play until Stop or Pause, or until a clip that does not loop has played to its end.</summary>

@@ -130,12 +130,6 @@ namespace UnityEngine
 			}
 		}
 
-		[Obsolete("Use ScreenCapture.CaptureScreenshot")]
-		public static void CaptureScreenshot(string filename)
-		{
-			CaptureScreenshot(filename, 1);
-		}
-
 		/// <summary>The stand-in draws nothing: it records the request for the host.</summary>
 		[Obsolete("Use ScreenCapture.CaptureScreenshot")]
 		public static void CaptureScreenshot(string filename, int superSize)

@@ -11,7 +11,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
 	public abstract class PropertyAttribute : Attribute
 	{
-		public int order { get; set; }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
@@ -75,11 +74,6 @@ namespace UnityEngine
 		public readonly bool showAlpha;
 		public readonly bool hdr;
 
-		public ColorUsageAttribute(bool showAlpha)
-		{
-			this.showAlpha = showAlpha;
-		}
-
 		public ColorUsageAttribute(bool showAlpha, bool hdr)
 		{
 			this.showAlpha = showAlpha;
@@ -109,13 +103,6 @@ namespace UnityEngine
 		{
 			m_Type0 = requiredComponent;
 			m_Type1 = requiredComponent2;
-		}
-
-		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
-		{
-			m_Type0 = requiredComponent;
-			m_Type1 = requiredComponent2;
-			m_Type2 = requiredComponent3;
 		}
 	}
 
@@ -154,10 +141,5 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class CreateAssetMenuAttribute : Attribute
 	{
-		public string menuName { get; set; }
-
-		public string fileName { get; set; }
-
-		public int order { get; set; }
 	}
 }

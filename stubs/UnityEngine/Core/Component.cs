@@ -45,19 +45,9 @@ namespace UnityEngine
 			set { owner.tag = value; }
 		}
 
-		public bool CompareTag(string tag)
-		{
-			return owner.CompareTag(tag);
-		}
-
 		public T GetComponent<T>()
 		{
 			return owner.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return owner.GetComponent(type);
 		}
 
 		public T[] GetComponents<T>()
@@ -68,11 +58,6 @@ namespace UnityEngine
 		public void GetComponents<T>(List<T> results)
 		{
 			owner.GetComponents(results);
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			return owner.GetComponents(type);
 		}
 
 		public T GetComponentInChildren<T>()
@@ -95,44 +80,9 @@ namespace UnityEngine
 			return owner.GetComponentsInChildren<T>(includeInactive);
 		}
 
-		public void GetComponentsInChildren<T>(List<T> results)
-		{
-			owner.GetComponentsInChildren(results);
-		}
-
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-		{
-			owner.GetComponentsInChildren(includeInactive, results);
-		}
-
 		public T GetComponentInParent<T>()
 		{
 			return owner.GetComponentInParent<T>();
-		}
-
-		public T[] GetComponentsInParent<T>()
-		{
-			return owner.GetComponentsInParent<T>();
-		}
-
-		public T[] GetComponentsInParent<T>(bool includeInactive)
-		{
-			return owner.GetComponentsInParent<T>(includeInactive);
-		}
-
-		public void SendMessage(string methodName)
-		{
-			owner.SendMessage(methodName);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			owner.SendMessage(methodName, value);
-		}
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			owner.SendMessage(methodName, value, options);
 		}
 
 		/// <summary>Called once the component sits on its game object, before it wakes.</summary>
@@ -275,17 +225,6 @@ namespace UnityEngine
 			return Coroutine.Start(this, routine);
 		}
 
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in coroutines.ToArray())
-			{
-				if (c.Runs(routine))
-				{
-					c.Stop();
-				}
-			}
-		}
-
 		public void StopCoroutine(Coroutine routine)
 		{
 			if (routine != null)
@@ -304,28 +243,16 @@ namespace UnityEngine
 
 		// ----- Delayed calls -----
 
-		public void Invoke(string methodName, float time)
-		{
-			invokes.Add(new InvokeCall(methodName, Time.time + time));
-			PlayerLoop.Track(this);
-		}
-
 		public void CancelInvoke()
 		{
 			invokes.Clear();
 		}
 	}
 
-	/// <summary>A pending <see cref="MonoBehaviour.Invoke"/>.</summary>
+	/// <summary>A pending delayed call of a script.</summary>
 	internal sealed class InvokeCall
 	{
 		internal readonly string methodName;
 		internal float due;
-
-		internal InvokeCall(string methodName, float due)
-		{
-			this.methodName = methodName;
-			this.due = due;
-		}
 	}
 }

@@ -114,11 +114,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		internal bool Runs(IEnumerator routine)
-		{
-			return ReferenceEquals(root, routine) || stack.Contains(routine);
-		}
-
 		internal void Stop()
 		{
 			Finish();

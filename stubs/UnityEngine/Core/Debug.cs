@@ -35,11 +35,6 @@ namespace UnityEngine
 			Write(LogType.Warning, message);
 		}
 
-		public static void LogWarning(object message, Object context)
-		{
-			Write(LogType.Warning, message);
-		}
-
 		public static void LogError(object message)
 		{
 			Write(LogType.Error, message);

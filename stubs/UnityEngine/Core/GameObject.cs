@@ -74,11 +74,6 @@ namespace UnityEngine
 
 		public bool isStatic { get; set; }
 
-		public Scene scene
-		{
-			get { return sceneData == null ? default(Scene) : sceneData.Handle; }
-		}
-
 		public bool activeSelf
 		{
 			get { return active; }
@@ -231,20 +226,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> found = new List<Component>();
-			foreach (Component c in components)
-			{
-				if (!c.destroyed && type.IsInstanceOfType(c))
-				{
-					found.Add(c);
-				}
-			}
-
-			return found.ToArray();
-		}
-
 		public T GetComponentInChildren<T>()
 		{
 			return GetComponentInChildren<T>(false);
@@ -253,11 +234,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive)
 		{
 			return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-		}
-
-		public Component GetComponentInChildren(Type type)
-		{
-			return GetComponentInChildren(type, false);
 		}
 
 		public Component GetComponentInChildren(Type type, bool includeInactive)
@@ -286,11 +262,6 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public void GetComponentsInChildren<T>(List<T> results)
-		{
-			GetComponentsInChildren(false, results);
-		}
-
 		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
 		{
 			results.Clear();
@@ -304,17 +275,6 @@ namespace UnityEngine
 					}
 				}
 			}
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-		{
-			List<Component> found = new List<Component>();
-			foreach (GameObject go in Hierarchy(includeInactive))
-			{
-				found.AddRange(go.GetComponents(type));
-			}
-
-			return found.ToArray();
 		}
 
 		public T GetComponentInParent<T>()
@@ -341,38 +301,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T[] GetComponentsInParent<T>()
-		{
-			return GetComponentsInParent<T>(false);
-		}
-
-		public T[] GetComponentsInParent<T>(bool includeInactive)
-		{
-			List<T> found = new List<T>();
-			GetComponentsInParent(includeInactive, found);
-			return found.ToArray();
-		}
-
-		public void GetComponentsInParent<T>(bool includeInactive, List<T> results)
-		{
-			results.Clear();
-			for (Transform t = ownTransform; t != null; t = t.parent)
-			{
-				if (!includeInactive && !t.gameObject.activeInHierarchy)
-				{
-					continue;
-				}
-
-				foreach (Component c in t.gameObject.components)
-				{
-					if (!c.destroyed && c is T)
-					{
-						results.Add((T)(object)c);
-					}
-				}
-			}
-		}
-
 		/// <summary>This object and its descendants, depth first, skipping inactive ones unless asked.</summary>
 		internal IEnumerable<GameObject> Hierarchy(bool includeInactive)
 		{
@@ -396,16 +324,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName)
 		{
 			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			SendMessage(methodName, null, options);
 		}
 
 		public void SendMessage(string methodName, object value, SendMessageOptions options)

@@ -44,19 +44,9 @@ namespace UnityEngine
 			return up.Contains(key);
 		}
 
-		public static bool GetKey(string name)
-		{
-			return GetKey(KeyFromName(name));
-		}
-
 		public static bool GetKeyDown(string name)
 		{
 			return GetKeyDown(KeyFromName(name));
-		}
-
-		public static bool GetKeyUp(string name)
-		{
-			return GetKeyUp(KeyFromName(name));
 		}
 
 		public static bool GetMouseButton(int button)
@@ -67,11 +57,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button)
 		{
 			return GetKeyDown(KeyCode.Mouse0 + button);
-		}
-
-		public static bool GetMouseButtonUp(int button)
-		{
-			return GetKeyUp(KeyCode.Mouse0 + button);
 		}
 
 		public static float GetAxis(string axisName)

@@ -58,11 +58,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static bool Has(Object target, string name)
-		{
-			return Find(target.GetType(), name) != null;
-		}
-
 		/// <summary>Calls the message if the script has it; an exception is logged, as the engine does.</summary>
 		internal static bool Call(Object target, string name, object argument = null)
 		{

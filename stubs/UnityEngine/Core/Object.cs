@@ -99,24 +99,9 @@ namespace UnityEngine
 			return Cloner.Instantiate(original, null, false, null, null);
 		}
 
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			return Cloner.Instantiate(original, parent, false, null, null);
-		}
-
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-		{
-			return Cloner.Instantiate(original, parent, instantiateInWorldSpace, null, null);
-		}
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			return Cloner.Instantiate(original, null, true, position, rotation);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-		{
-			return Cloner.Instantiate(original, parent, true, position, rotation);
 		}
 
 		public static T Instantiate<T>(T original) where T : Object
@@ -124,24 +109,9 @@ namespace UnityEngine
 			return (T)Instantiate((Object)original);
 		}
 
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			return (T)Instantiate((Object)original, parent);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-		{
-			return (T)Instantiate((Object)original, parent, worldPositionStays);
-		}
-
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			return (T)Instantiate((Object)original, position, rotation);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-		{
-			return (T)Instantiate((Object)original, position, rotation, parent);
 		}
 
 		// ----- Destruction -----
@@ -235,11 +205,6 @@ namespace UnityEngine
 			}
 
 			return found.ToArray();
-		}
-
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			return new List<Object>(Registry.FindAll(type, false)).ToArray();
 		}
 	}
 }

@@ -13,11 +13,6 @@ namespace UnityEngine
 	{
 		internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
 
-		public static Object Load(string path)
-		{
-			return Load(path, typeof(Object));
-		}
-
 		public static T Load<T>(string path) where T : Object
 		{
 			return (T)Load(path, typeof(T));
@@ -98,11 +93,6 @@ namespace UnityEngine
 			get { return content; }
 		}
 
-		public byte[] bytes
-		{
-			get { return System.Text.Encoding.UTF8.GetBytes(content); }
-		}
-
 		public override string ToString()
 		{
 			return content;
@@ -162,11 +152,6 @@ namespace UnityEngine
 			}
 
 			return null;
-		}
-
-		public T LoadAsset<T>(string name) where T : Object
-		{
-			return (T)LoadAsset(name, typeof(T));
 		}
 
 		public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object

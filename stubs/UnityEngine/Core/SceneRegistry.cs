@@ -145,11 +145,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static string NameOfBuildIndex(int index)
-		{
-			return index >= 0 && index < buildOrder.Count ? buildOrder[index] : "#" + index;
-		}
-
 		private static string Key(string nameOrPath)
 		{
 			return Path.GetFileNameWithoutExtension(nameOrPath);

@@ -138,20 +138,9 @@ namespace UnityEngine
 			}
 		}
 
-		public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-		{
-			Vector3 worldAxis = relativeTo == Space.Self ? TransformDirection(axis) : axis;
-			rotation = Quaternion.AngleAxis(angle, worldAxis) * rotation;
-		}
-
 		public void LookAt(Transform target)
 		{
 			LookAt(target.position, Vector3.up);
-		}
-
-		public void LookAt(Transform target, Vector3 worldUp)
-		{
-			LookAt(target.position, worldUp);
 		}
 
 		public void LookAt(Vector3 worldPosition)
@@ -254,12 +243,6 @@ namespace UnityEngine
 			}
 
 			return current;
-		}
-
-		[Obsolete("FindChild has been deprecated. Use Find instead")]
-		public Transform FindChild(string name)
-		{
-			return Find(name);
 		}
 
 		public bool IsChildOf(Transform parent)

@@ -14,11 +14,6 @@ namespace UnityEngine.EventSystems
 			m_EventSystem = eventSystem;
 		}
 
-		public BaseInputModule currentInputModule
-		{
-			get { return m_EventSystem == null ? null : m_EventSystem.currentInputModule; }
-		}
-
 		public GameObject selectedObject
 		{
 			get { return m_EventSystem == null ? null : m_EventSystem.currentSelectedGameObject; }

@@ -10,36 +10,11 @@ namespace UnityEngine.EventSystems
 	[RequireComponent(typeof(EventSystem))]
 	public abstract class BaseInputModule : UIBehaviour
 	{
-		[NonSerialized] protected BaseInput m_InputOverride;
 		[NonSerialized] private EventSystem m_EventSystem;
 		[NonSerialized] private BaseEventData m_BaseEventData;
-		[NonSerialized] private BaseInput m_DefaultInput;
 
 		protected BaseInputModule()
 		{
-		}
-
-		/// <summary>The input this module reads: the override if one is set, else one on this object.</summary>
-		public BaseInput input
-		{
-			get
-			{
-				if (m_InputOverride != null)
-				{
-					return m_InputOverride;
-				}
-
-				if (m_DefaultInput == null)
-				{
-					m_DefaultInput = GetComponent<BaseInput>();
-					if (m_DefaultInput == null)
-					{
-						m_DefaultInput = gameObject.AddComponent<BaseInput>();
-					}
-				}
-
-				return m_DefaultInput;
-			}
 		}
 
 		protected EventSystem eventSystem
@@ -80,11 +55,6 @@ namespace UnityEngine.EventSystems
 
 			m_BaseEventData.Reset();
 			return m_BaseEventData;
-		}
-
-		public virtual bool IsPointerOverGameObject(int pointerId)
-		{
-			return false;
 		}
 
 		/// <summary>Whether the module wants to become the current one this frame.</summary>

@@ -63,17 +63,6 @@ namespace UnityEngine.EventSystems
 			get { return m_CurrentSelected; }
 		}
 
-		[Obsolete("lastSelectedGameObject is no longer supported")]
-		public GameObject lastSelectedGameObject
-		{
-			get { return null; }
-		}
-
-		public bool isFocused
-		{
-			get { return Application.isFocused; }
-		}
-
 		/// <summary>Whether a selection change is under way (deselect and select being sent).</summary>
 		public bool alreadySelecting
 		{
@@ -135,16 +124,6 @@ namespace UnityEngine.EventSystems
 		public void SetSelectedGameObject(GameObject selected)
 		{
 			SetSelectedGameObject(selected, baseEventDataCache);
-		}
-
-		public bool IsPointerOverGameObject()
-		{
-			return IsPointerOverGameObject(-1);
-		}
-
-		public bool IsPointerOverGameObject(int pointerId)
-		{
-			return m_CurrentInputModule != null && m_CurrentInputModule.IsPointerOverGameObject(pointerId);
 		}
 
 		protected override void OnEnable()

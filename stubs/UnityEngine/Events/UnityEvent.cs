@@ -66,11 +66,6 @@ namespace UnityEngine.Events
 			Add(call);
 		}
 
-		public void RemoveListener(UnityAction call)
-		{
-			Remove(call);
-		}
-
 		public void Invoke()
 		{
 			Call();

@@ -11,38 +11,9 @@ namespace UnityEngine
 		{
 		}
 
-		public Event(Event other)
-		{
-			type = other.type;
-			mousePosition = other.mousePosition;
-			delta = other.delta;
-			button = other.button;
-			clickCount = other.clickCount;
-			keyCode = other.keyCode;
-			character = other.character;
-		}
-
 		/// <summary>The event being handled (null outside OnGUI).</summary>
 		public static Event current { get; set; }
 
 		public EventType type { get; set; }
-
-		public Vector2 mousePosition { get; set; }
-
-		public Vector2 delta { get; set; }
-
-		public int button { get; set; }
-
-		public int clickCount { get; set; }
-
-		public KeyCode keyCode { get; set; }
-
-		public char character { get; set; }
-
-		/// <summary>Marks the event handled.</summary>
-		public void Use()
-		{
-			type = EventType.Used;
-		}
 	}
 }

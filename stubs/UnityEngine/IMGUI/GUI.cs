@@ -40,32 +40,6 @@ namespace UnityEngine
 			set { s_Skin = value; }
 		}
 
-		public static void Label(Rect position, string text)
-		{
-		}
-
-		public static void Label(Rect position, GUIContent content)
-		{
-		}
-
-		public static void Label(Rect position, string text, GUIStyle style)
-		{
-		}
-
-		public static void Label(Rect position, GUIContent content, GUIStyle style)
-		{
-		}
-
-		public static bool Button(Rect position, string text)
-		{
-			return false;
-		}
-
-		public static string TextField(Rect position, string text)
-		{
-			return text;
-		}
-
 		/// <summary>The GUI's state as a new engine has it.</summary>
 		internal static void ForgetAll()
 		{

@@ -6,8 +6,6 @@ namespace UnityEngine
 	/// </summary>
 	public class GUIContent
 	{
-		public static readonly GUIContent none = new GUIContent("");
-
 		public GUIContent()
 		{
 			text = "";
@@ -22,12 +20,6 @@ namespace UnityEngine
 		{
 			this.text = text;
 			this.tooltip = tooltip;
-		}
-
-		public GUIContent(GUIContent src)
-		{
-			text = src.text;
-			tooltip = src.tooltip;
 		}
 
 		public string text { get; set; }

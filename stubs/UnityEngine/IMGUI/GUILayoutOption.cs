@@ -7,20 +7,6 @@ namespace UnityEngine
 	/// </summary>
 	public sealed class GUILayoutOption
 	{
-		/// <summary>What the option sets.</summary>
-		internal enum Kind
-		{
-			FixedWidth,
-			FixedHeight
-		}
-
-		internal readonly Kind kind;
 		internal readonly object value;
-
-		internal GUILayoutOption(Kind kind, object value)
-		{
-			this.kind = kind;
-			this.value = value;
-		}
 	}
 }

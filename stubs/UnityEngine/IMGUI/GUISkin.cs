@@ -24,8 +24,6 @@ namespace UnityEngine
 			window.name = "window";
 		}
 
-		public Font font { get; set; }
-
 		public GUIStyle box { get; set; }
 
 		public GUIStyle button { get; set; }

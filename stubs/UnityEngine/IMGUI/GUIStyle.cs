@@ -41,11 +41,6 @@ namespace UnityEngine
 			stretchHeight = other.stretchHeight;
 		}
 
-		public static GUIStyle none
-		{
-			get { return new GUIStyle(); }
-		}
-
 		public string name { get; set; }
 
 		public GUIStyleState normal { get; set; }
@@ -101,23 +96,8 @@ namespace UnityEngine
 			return new Vector2(width, height);
 		}
 
-		public void Draw(Rect position, bool isHover, bool isActive, bool on, bool hasKeyboardFocus)
-		{
-		}
-
-		public void Draw(Rect position, string text, bool isHover, bool isActive, bool on, bool hasKeyboardFocus)
-		{
-		}
-
 		public void Draw(Rect position, GUIContent content, bool isHover, bool isActive, bool on, bool hasKeyboardFocus)
 		{
-		}
-
-		public static implicit operator GUIStyle(string str)
-		{
-			GUIStyle style = new GUIStyle();
-			style.name = str;
-			return style;
 		}
 	}
 }

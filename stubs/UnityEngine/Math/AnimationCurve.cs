@@ -34,18 +34,6 @@ namespace UnityEngine
 			set { m_Keys = SortedCopy(value); }
 		}
 
-		/// <summary>The key at index.</summary>
-		public Keyframe this[int index]
-		{
-			get { return m_Keys[index]; }
-		}
-
-		/// <summary>The number of keys.</summary>
-		public int length
-		{
-			get { return m_Keys.Length; }
-		}
-
 		/// <summary>The behaviour before the first key (kept only; evaluation clamps).</summary>
 		public WrapMode preWrapMode
 		{
@@ -82,37 +70,6 @@ namespace UnityEngine
 				right++;
 			}
 			return Interpolate(time, m_Keys[right - 1], m_Keys[right]);
-		}
-
-		/// <summary>Adds a key with smooth tangents; its index, or -1 when a key already has that time.</summary>
-		public int AddKey(float time, float value)
-		{
-			int index = AddKey(new Keyframe(time, value));
-			if (index != -1)
-			{
-				SmoothKey(index);
-			}
-			return index;
-		}
-
-		/// <summary>Adds a key; its index, or -1 when a key already has that time.</summary>
-		public int AddKey(Keyframe key)
-		{
-			int index = 0;
-			while (index < m_Keys.Length && m_Keys[index].time < key.time)
-			{
-				index++;
-			}
-			if (index < m_Keys.Length && m_Keys[index].time == key.time)
-			{
-				return -1;
-			}
-			Keyframe[] newKeys = new Keyframe[m_Keys.Length + 1];
-			Array.Copy(m_Keys, 0, newKeys, 0, index);
-			newKeys[index] = key;
-			Array.Copy(m_Keys, index, newKeys, index + 1, m_Keys.Length - index);
-			m_Keys = newKeys;
-			return index;
 		}
 
 		/// <summary>A straight line from (timeStart, valueStart) to (timeEnd, valueEnd).</summary>
@@ -193,37 +150,6 @@ namespace UnityEngine
 			float c = t3 - t2;
 			float d = -2f * t3 + 3f * t2;
 			return a * lhs.value + b * m0 + c * m1 + d * rhs.value;
-		}
-
-		private void SmoothKey(int index)
-		{
-			int count = m_Keys.Length;
-			if (count < 2)
-			{
-				return;
-			}
-			float slope;
-			if (index == 0)
-			{
-				slope = SafeSlope(m_Keys[1].value - m_Keys[0].value, m_Keys[1].time - m_Keys[0].time);
-			}
-			else if (index == count - 1)
-			{
-				slope = SafeSlope(m_Keys[index].value - m_Keys[index - 1].value, m_Keys[index].time - m_Keys[index - 1].time);
-			}
-			else
-			{
-				float m1 = SafeSlope(m_Keys[index].value - m_Keys[index - 1].value, m_Keys[index].time - m_Keys[index - 1].time);
-				float m2 = SafeSlope(m_Keys[index + 1].value - m_Keys[index].value, m_Keys[index + 1].time - m_Keys[index].time);
-				slope = 0.5f * m1 + 0.5f * m2;
-			}
-			m_Keys[index].inTangent = slope;
-			m_Keys[index].outTangent = slope;
-		}
-
-		private static float SafeSlope(float dy, float dx)
-		{
-			return dx != 0f ? dy / dx : 0f;
 		}
 	}
 }

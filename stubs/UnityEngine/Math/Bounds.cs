@@ -143,18 +143,6 @@ namespace UnityEngine
 				Mathf.Clamp(point.z, aMin.z, aMax.z));
 		}
 
-		/// <summary>True when centre and extents are approximately equal.</summary>
-		public static bool operator ==(Bounds lhs, Bounds rhs)
-		{
-			return lhs.center == rhs.center && lhs.extents == rhs.extents;
-		}
-
-		/// <summary>True when centre or extents differ.</summary>
-		public static bool operator !=(Bounds lhs, Bounds rhs)
-		{
-			return !(lhs == rhs);
-		}
-
 		/// <summary>Exact equality of centre and extents.</summary>
 		public override bool Equals(object other)
 		{

@@ -38,47 +38,6 @@ namespace UnityEngine
 			this.a = 1f;
 		}
 
-		/// <summary>Component by index: 0 = r, 1 = g, 2 = b, 3 = a.</summary>
-		public float this[int index]
-		{
-			get
-			{
-				switch (index)
-				{
-					case 0:
-						return r;
-					case 1:
-						return g;
-					case 2:
-						return b;
-					case 3:
-						return a;
-					default:
-						throw new IndexOutOfRangeException("Invalid Vector3 index!");
-				}
-			}
-			set
-			{
-				switch (index)
-				{
-					case 0:
-						r = value;
-						break;
-					case 1:
-						g = value;
-						break;
-					case 2:
-						b = value;
-						break;
-					case 3:
-						a = value;
-						break;
-					default:
-						throw new IndexOutOfRangeException("Invalid Vector3 index!");
-				}
-			}
-		}
-
 		/// <summary>(1, 0, 0, 1).</summary>
 		public static Color red
 		{
@@ -133,12 +92,6 @@ namespace UnityEngine
 			get { return new Color(0f, 0f, 0f, 0f); }
 		}
 
-		/// <summary>This colour converted from sRGB gamma space to linear space (alpha kept).</summary>
-		public Color linear
-		{
-			get { return new Color(Mathf.GammaToLinearSpace(r), Mathf.GammaToLinearSpace(g), Mathf.GammaToLinearSpace(b), a); }
-		}
-
 		/// <summary>Interpolates between two colours by t clamped to 0..1.</summary>
 		public static Color Lerp(Color a, Color b, float t)
 		{
@@ -157,34 +110,10 @@ namespace UnityEngine
 			return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a);
 		}
 
-		/// <summary>Subtracts one colour from another component by component.</summary>
-		public static Color operator -(Color a, Color b)
-		{
-			return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a);
-		}
-
-		/// <summary>Multiplies two colours component by component.</summary>
-		public static Color operator *(Color a, Color b)
-		{
-			return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a);
-		}
-
 		/// <summary>Multiplies every component by a number.</summary>
 		public static Color operator *(Color a, float b)
 		{
 			return new Color(a.r * b, a.g * b, a.b * b, a.a * b);
-		}
-
-		/// <summary>Multiplies every component by a number.</summary>
-		public static Color operator *(float b, Color a)
-		{
-			return new Color(a.r * b, a.g * b, a.b * b, a.a * b);
-		}
-
-		/// <summary>Divides every component by a number.</summary>
-		public static Color operator /(Color a, float b)
-		{
-			return new Color(a.r / b, a.g / b, a.b / b, a.a / b);
 		}
 
 		/// <summary>True when the colours are approximately equal (as Vector4s).</summary>
@@ -203,12 +132,6 @@ namespace UnityEngine
 		public static implicit operator Vector4(Color c)
 		{
 			return new Vector4(c.r, c.g, c.b, c.a);
-		}
-
-		/// <summary>(x, y, z, w) as (r, g, b, a).</summary>
-		public static implicit operator Color(Vector4 v)
-		{
-			return new Color(v.x, v.y, v.z, v.w);
 		}
 
 		/// <summary>Exact equality of the components.</summary>

@@ -13,8 +13,6 @@ namespace UnityEngine
 		public const float PI = (float)Math.PI;
 		/// <summary>Positive infinity.</summary>
 		public const float Infinity = float.PositiveInfinity;
-		/// <summary>Negative infinity.</summary>
-		public const float NegativeInfinity = float.NegativeInfinity;
 		/// <summary>Degrees-to-radians factor.</summary>
 		public const float Deg2Rad = PI * 2f / 360f;
 		/// <summary>Radians-to-degrees factor.</summary>
@@ -40,24 +38,6 @@ namespace UnityEngine
 			return (float)Math.Tan(f);
 		}
 
-		/// <summary>Arc-sine in radians.</summary>
-		public static float Asin(float f)
-		{
-			return (float)Math.Asin(f);
-		}
-
-		/// <summary>Arc-cosine in radians.</summary>
-		public static float Acos(float f)
-		{
-			return (float)Math.Acos(f);
-		}
-
-		/// <summary>The angle in radians whose tangent is y/x.</summary>
-		public static float Atan2(float y, float x)
-		{
-			return (float)Math.Atan2(y, x);
-		}
-
 		/// <summary>Square root.</summary>
 		public static float Sqrt(float f)
 		{
@@ -70,60 +50,16 @@ namespace UnityEngine
 			return Math.Abs(f);
 		}
 
-		/// <summary>Absolute value.</summary>
-		public static int Abs(int value)
-		{
-			return Math.Abs(value);
-		}
-
 		/// <summary>The smaller of two values.</summary>
 		public static float Min(float a, float b)
 		{
 			return a < b ? a : b;
 		}
 
-		/// <summary>The smallest of the values; 0 when there are none.</summary>
-		public static float Min(params float[] values)
-		{
-			int len = values.Length;
-			if (len == 0)
-			{
-				return 0f;
-			}
-			float m = values[0];
-			for (int i = 1; i < len; i++)
-			{
-				if (values[i] < m)
-				{
-					m = values[i];
-				}
-			}
-			return m;
-		}
-
 		/// <summary>The smaller of two values.</summary>
 		public static int Min(int a, int b)
 		{
 			return a < b ? a : b;
-		}
-
-		/// <summary>The smallest of the values; 0 when there are none.</summary>
-		public static int Min(params int[] values)
-		{
-			int len = values.Length;
-			if (len == 0)
-			{
-				return 0;
-			}
-			int m = values[0];
-			for (int i = 1; i < len; i++)
-			{
-				if (values[i] < m)
-				{
-					m = values[i];
-				}
-			}
-			return m;
 		}
 
 		/// <summary>The larger of two values.</summary>
@@ -157,25 +93,6 @@ namespace UnityEngine
 			return a > b ? a : b;
 		}
 
-		/// <summary>The largest of the values; 0 when there are none.</summary>
-		public static int Max(params int[] values)
-		{
-			int len = values.Length;
-			if (len == 0)
-			{
-				return 0;
-			}
-			int m = values[0];
-			for (int i = 1; i < len; i++)
-			{
-				if (values[i] > m)
-				{
-					m = values[i];
-				}
-			}
-			return m;
-		}
-
 		/// <summary>f raised to the power p.</summary>
 		public static float Pow(float f, float p)
 		{
@@ -186,18 +103,6 @@ namespace UnityEngine
 		public static float Exp(float power)
 		{
 			return (float)Math.Exp(power);
-		}
-
-		/// <summary>Logarithm of f in base p.</summary>
-		public static float Log(float f, float p)
-		{
-			return (float)Math.Log(f, p);
-		}
-
-		/// <summary>Natural logarithm.</summary>
-		public static float Log(float f)
-		{
-			return (float)Math.Log(f);
 		}
 
 		/// <summary>Base-10 logarithm.</summary>
@@ -343,12 +248,6 @@ namespace UnityEngine
 			return SmoothDamp(current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime);
 		}
 
-		/// <summary>Smoothly moves current towards target, at most maxSpeed, using the frame's delta time.</summary>
-		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed)
-		{
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, Time.deltaTime);
-		}
-
 		/// <summary>Smoothly moves current towards target with the engine's critically damped spring.</summary>
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
 		{
@@ -410,24 +309,6 @@ namespace UnityEngine
 		{
 			float value = (PerlinNoiseRaw(x, y) + 0.69f) / (0.793f + 0.69f);
 			return Clamp01(value);
-		}
-
-		/// <summary>Converts a colour component from sRGB gamma space to linear space.</summary>
-		public static float GammaToLinearSpace(float value)
-		{
-			if (value <= 0.04045f)
-			{
-				return value / 12.92f;
-			}
-			if (value < 1f)
-			{
-				return (float)Math.Pow((value + 0.055f) / 1.055f, 2.4f);
-			}
-			if (value == 1f)
-			{
-				return 1f;
-			}
-			return (float)Math.Pow(value, 2.2f);
 		}
 
 		private static readonly int[] Permutation =

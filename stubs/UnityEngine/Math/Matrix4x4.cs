@@ -275,22 +275,6 @@ namespace UnityEngine
 			return m;
 		}
 
-		/// <summary>A translation matrix.</summary>
-		public static Matrix4x4 Translate(Vector3 vector)
-		{
-			Matrix4x4 m = identity;
-			m.m03 = vector.x;
-			m.m13 = vector.y;
-			m.m23 = vector.z;
-			return m;
-		}
-
-		/// <summary>A rotation matrix.</summary>
-		public static Matrix4x4 Rotate(Quaternion q)
-		{
-			return TRS(Vector3.zero, q, Vector3.one);
-		}
-
 		/// <summary>A scaling matrix.</summary>
 		public static Matrix4x4 Scale(Vector3 vector)
 		{

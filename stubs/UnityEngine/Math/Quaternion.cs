@@ -12,9 +12,6 @@ namespace UnityEngine
 	[Serializable]
 	public struct Quaternion
 	{
-		/// <summary>The tolerance the engine uses for comparing rotations.</summary>
-		public const float kEpsilon = 0.000001f;
-
 		/// <summary>X component (not an angle).</summary>
 		public float x;
 		/// <summary>Y component (not an angle).</summary>
@@ -44,18 +41,6 @@ namespace UnityEngine
 		{
 			get { return MakePositive(ToEulerRad(this) * Mathf.Rad2Deg); }
 			set { this = FromEulerRad(value * Mathf.Deg2Rad); }
-		}
-
-		/// <summary>This rotation with a magnitude of 1.</summary>
-		public Quaternion normalized
-		{
-			get { return Normalize(this); }
-		}
-
-		/// <summary>Makes this quaternion have a magnitude of 1.</summary>
-		public void Normalize()
-		{
-			this = Normalize(this);
 		}
 
 		/// <summary>The quaternion scaled to a magnitude of 1, or identity when it is too small.</summary>
@@ -241,18 +226,6 @@ namespace UnityEngine
 			res.y = (xy + wz) * point.x + (1f - (xx + zz)) * point.y + (yz - wx) * point.z;
 			res.z = (xz - wy) * point.x + (yz + wx) * point.y + (1f - (xx + yy)) * point.z;
 			return res;
-		}
-
-		/// <summary>True when the rotations are (nearly) the same: dot product above 0.999999.</summary>
-		public static bool operator ==(Quaternion lhs, Quaternion rhs)
-		{
-			return Dot(lhs, rhs) > 1f - kEpsilon;
-		}
-
-		/// <summary>True when the rotations differ.</summary>
-		public static bool operator !=(Quaternion lhs, Quaternion rhs)
-		{
-			return !(lhs == rhs);
 		}
 
 		/// <summary>Exact equality of the components.</summary>

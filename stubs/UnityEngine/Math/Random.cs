@@ -24,13 +24,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The last seed; setting it restarts the sequence (as <see cref="InitState"/>).</summary>
-		public static int seed
-		{
-			get { return s_Seed; }
-			set { InitState(value); }
-		}
-
 		/// <summary>A number in 0..1, both ends included.</summary>
 		public static float value
 		{
@@ -84,16 +77,6 @@ namespace UnityEngine
 				float theta = Range(0f, 2f * Mathf.PI);
 				float radius = (float)Math.Sqrt(NextFloat());
 				return new Vector2(radius * (float)Math.Cos(theta), radius * (float)Math.Sin(theta));
-			}
-		}
-
-		/// <summary>A random rotation (four components in -1..1, normalised, as the engine makes it).</summary>
-		public static Quaternion rotation
-		{
-			get
-			{
-				Quaternion q = new Quaternion(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-				return Quaternion.Normalize(q);
 			}
 		}
 

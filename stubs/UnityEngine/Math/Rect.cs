@@ -34,27 +34,6 @@ namespace UnityEngine
 			m_Height = size.y;
 		}
 
-		/// <summary>Copies a rectangle.</summary>
-		public Rect(Rect source)
-		{
-			m_XMin = source.m_XMin;
-			m_YMin = source.m_YMin;
-			m_Width = source.m_Width;
-			m_Height = source.m_Height;
-		}
-
-		/// <summary>The rectangle (0, 0, 0, 0).</summary>
-		public static Rect zero
-		{
-			get { return new Rect(0f, 0f, 0f, 0f); }
-		}
-
-		/// <summary>The rectangle with the given edges.</summary>
-		public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax)
-		{
-			return new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
-		}
-
 		/// <summary>X of the minimum corner.</summary>
 		public float x
 		{
@@ -180,30 +159,6 @@ namespace UnityEngine
 		public bool Contains(Vector2 point)
 		{
 			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-		}
-
-		/// <summary>True when the point's x and y lie inside (minimum edges included, maximum edges excluded).</summary>
-		public bool Contains(Vector3 point)
-		{
-			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-		}
-
-		/// <summary>True when the rectangles overlap.</summary>
-		public bool Overlaps(Rect other)
-		{
-			return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
-		}
-
-		/// <summary>True when the rectangles are exactly equal.</summary>
-		public static bool operator ==(Rect lhs, Rect rhs)
-		{
-			return lhs.x == rhs.x && lhs.y == rhs.y && lhs.width == rhs.width && lhs.height == rhs.height;
-		}
-
-		/// <summary>True when the rectangles differ.</summary>
-		public static bool operator !=(Rect lhs, Rect rhs)
-		{
-			return !(lhs == rhs);
 		}
 
 		/// <summary>Exact equality.</summary>

@@ -75,18 +75,6 @@ namespace UnityEngine
 			get { return new Vector2(0f, 1f); }
 		}
 
-		/// <summary>(0, -1).</summary>
-		public static Vector2 down
-		{
-			get { return new Vector2(0f, -1f); }
-		}
-
-		/// <summary>(-1, 0).</summary>
-		public static Vector2 left
-		{
-			get { return new Vector2(-1f, 0f); }
-		}
-
 		/// <summary>(1, 0).</summary>
 		public static Vector2 right
 		{
@@ -116,13 +104,6 @@ namespace UnityEngine
 			get { return x * x + y * y; }
 		}
 
-		/// <summary>Sets both components.</summary>
-		public void Set(float newX, float newY)
-		{
-			x = newX;
-			y = newY;
-		}
-
 		/// <summary>Makes this vector have a magnitude of 1 (zero when it is too small).</summary>
 		public void Normalize()
 		{
@@ -137,13 +118,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Multiplies this vector by another component by component.</summary>
-		public void Scale(Vector2 scale)
-		{
-			x *= scale.x;
-			y *= scale.y;
-		}
-
 		/// <summary>Interpolates between a and b by t clamped to 0..1.</summary>
 		public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
 		{
@@ -151,97 +125,10 @@ namespace UnityEngine
 			return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
 		}
 
-		/// <summary>Interpolates between a and b by t without clamping.</summary>
-		public static Vector2 LerpUnclamped(Vector2 a, Vector2 b, float t)
-		{
-			return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-		}
-
-		/// <summary>Moves current towards target by at most maxDistanceDelta.</summary>
-		public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
-		{
-			Vector2 toVector = target - current;
-			float dist = toVector.magnitude;
-			if (dist <= maxDistanceDelta || dist == 0f)
-			{
-				return target;
-			}
-			return current + toVector / dist * maxDistanceDelta;
-		}
-
-		/// <summary>Smoothly moves current towards target over about smoothTime seconds, using the frame's delta time.</summary>
-		public static Vector2 SmoothDamp(Vector2 current, Vector2 target, ref Vector2 currentVelocity, float smoothTime)
-		{
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, Mathf.Infinity, Time.deltaTime);
-		}
-
-		/// <summary>Smoothly moves current towards target, at most maxSpeed, using the frame's delta time.</summary>
-		public static Vector2 SmoothDamp(Vector2 current, Vector2 target, ref Vector2 currentVelocity, float smoothTime, float maxSpeed)
-		{
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, Time.deltaTime);
-		}
-
-		/// <summary>Smoothly moves current towards target with the engine's critically damped spring.</summary>
-		public static Vector2 SmoothDamp(Vector2 current, Vector2 target, ref Vector2 currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
-		{
-			smoothTime = Mathf.Max(0.0001f, smoothTime);
-			float omega = 2f / smoothTime;
-			float x = omega * deltaTime;
-			float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
-			Vector2 change = current - target;
-			Vector2 originalTo = target;
-			float maxChange = maxSpeed * smoothTime;
-			change = ClampMagnitude(change, maxChange);
-			target = current - change;
-			Vector2 temp = (currentVelocity + omega * change) * deltaTime;
-			currentVelocity = (currentVelocity - omega * temp) * exp;
-			Vector2 output = target + (change + temp) * exp;
-			if (Dot(originalTo - current, output - originalTo) > 0f)
-			{
-				output = originalTo;
-				currentVelocity = (output - originalTo) / deltaTime;
-			}
-			return output;
-		}
-
 		/// <summary>Multiplies two vectors component by component.</summary>
 		public static Vector2 Scale(Vector2 a, Vector2 b)
 		{
 			return new Vector2(a.x * b.x, a.y * b.y);
-		}
-
-		/// <summary>Reflects a direction off the line defined by a normal.</summary>
-		public static Vector2 Reflect(Vector2 inDirection, Vector2 inNormal)
-		{
-			return -2f * Dot(inNormal, inDirection) * inNormal + inDirection;
-		}
-
-		/// <summary>The dot product of two vectors.</summary>
-		public static float Dot(Vector2 lhs, Vector2 rhs)
-		{
-			return lhs.x * rhs.x + lhs.y * rhs.y;
-		}
-
-		/// <summary>The unsigned angle in degrees between two vectors (0..180).</summary>
-		public static float Angle(Vector2 from, Vector2 to)
-		{
-			return (float)Math.Acos(Mathf.Clamp(Dot(from.normalized, to.normalized), -1f, 1f)) * Mathf.Rad2Deg;
-		}
-
-		/// <summary>The distance between two points.</summary>
-		public static float Distance(Vector2 a, Vector2 b)
-		{
-			return (a - b).magnitude;
-		}
-
-		/// <summary>The vector with its magnitude clamped to maxLength.</summary>
-		public static Vector2 ClampMagnitude(Vector2 vector, float maxLength)
-		{
-			if (vector.sqrMagnitude > maxLength * maxLength)
-			{
-				return vector.normalized * maxLength;
-			}
-			return vector;
 		}
 
 		/// <summary>The squared length of a vector.</summary>

@@ -139,26 +139,10 @@ namespace UnityEngine
 			get { return x * x + y * y + z * z; }
 		}
 
-		/// <summary>Sets all three components.</summary>
-		public void Set(float newX, float newY, float newZ)
-		{
-			x = newX;
-			y = newY;
-			z = newZ;
-		}
-
 		/// <summary>Makes this vector have a magnitude of 1 (zero when it is too small).</summary>
 		public void Normalize()
 		{
 			this = Normalize(this);
-		}
-
-		/// <summary>Multiplies this vector by another component by component.</summary>
-		public void Scale(Vector3 scale)
-		{
-			x *= scale.x;
-			y *= scale.y;
-			z *= scale.z;
 		}
 
 		/// <summary>Interpolates between a and b by t clamped to 0..1.</summary>
@@ -213,45 +197,10 @@ namespace UnityEngine
 			return current + toVector / dist * maxDistanceDelta;
 		}
 
-		/// <summary>
-		/// Rotates current towards target by at most maxRadiansDelta radians, and moves its magnitude by at most
-		/// maxMagnitudeDelta.
-		/// </summary>
-		public static Vector3 RotateTowards(Vector3 current, Vector3 target, float maxRadiansDelta, float maxMagnitudeDelta)
-		{
-			float currentMag = current.magnitude;
-			float targetMag = target.magnitude;
-			if (currentMag > kEpsilon && targetMag > kEpsilon)
-			{
-				Vector3 currentNorm = current / currentMag;
-				Vector3 targetNorm = target / targetMag;
-				float dot = Dot(currentNorm, targetNorm);
-				if (dot > 1f - kEpsilon)
-				{
-					return MoveTowards(current, target, maxMagnitudeDelta);
-				}
-				if (dot < -1f + kEpsilon)
-				{
-					Vector3 axis = OrthoNormalVectorFast(currentNorm);
-					return RotateAroundAxis(currentNorm, axis, maxRadiansDelta) * ClampedMove(currentMag, targetMag, maxMagnitudeDelta);
-				}
-				float angle = (float)Math.Acos(dot);
-				Vector3 normalAxis = Normalize(Cross(currentNorm, targetNorm));
-				return RotateAroundAxis(currentNorm, normalAxis, Math.Min(maxRadiansDelta, angle)) * ClampedMove(currentMag, targetMag, maxMagnitudeDelta);
-			}
-			return MoveTowards(current, target, maxMagnitudeDelta);
-		}
-
 		/// <summary>Smoothly moves current towards target over about smoothTime seconds, using the frame's delta time.</summary>
 		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
 		{
 			return SmoothDamp(current, target, ref currentVelocity, smoothTime, Mathf.Infinity, Time.deltaTime);
-		}
-
-		/// <summary>Smoothly moves current towards target, at most maxSpeed, using the frame's delta time.</summary>
-		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed)
-		{
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, Time.deltaTime);
 		}
 
 		/// <summary>Smoothly moves current towards target with the engine's critically damped spring.</summary>
@@ -289,12 +238,6 @@ namespace UnityEngine
 			return new Vector3(lhs.y * rhs.z - lhs.z * rhs.y, lhs.z * rhs.x - lhs.x * rhs.z, lhs.x * rhs.y - lhs.y * rhs.x);
 		}
 
-		/// <summary>Reflects a direction off the plane defined by a normal.</summary>
-		public static Vector3 Reflect(Vector3 inDirection, Vector3 inNormal)
-		{
-			return -2f * Dot(inNormal, inDirection) * inNormal + inDirection;
-		}
-
 		/// <summary>The vector with a magnitude of 1, or zero when it is too small to normalise.</summary>
 		public static Vector3 Normalize(Vector3 value)
 		{
@@ -310,17 +253,6 @@ namespace UnityEngine
 		public static float Dot(Vector3 lhs, Vector3 rhs)
 		{
 			return lhs.x * rhs.x + lhs.y * rhs.y + lhs.z * rhs.z;
-		}
-
-		/// <summary>Projects a vector onto another vector.</summary>
-		public static Vector3 Project(Vector3 vector, Vector3 onNormal)
-		{
-			float sqrMag = Dot(onNormal, onNormal);
-			if (sqrMag < Mathf.Epsilon)
-			{
-				return zero;
-			}
-			return onNormal * Dot(vector, onNormal) / sqrMag;
 		}
 
 		/// <summary>The unsigned angle in degrees between two vectors (0..180).</summary>
@@ -465,16 +397,6 @@ namespace UnityEngine
 				float k = 1f / (float)Math.Sqrt(n.x * n.x + n.y * n.y);
 				return new Vector3(-n.y * k, n.x * k, 0f);
 			}
-		}
-
-		private static float ClampedMove(float lhs, float rhs, float clampedDelta)
-		{
-			float delta = rhs - lhs;
-			if (delta > 0f)
-			{
-				return lhs + Math.Min(delta, clampedDelta);
-			}
-			return lhs - Math.Min(-delta, clampedDelta);
 		}
 	}
 }

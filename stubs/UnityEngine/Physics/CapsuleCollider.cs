@@ -11,34 +11,6 @@ namespace UnityEngine
 		[SerializeField] private float m_Height = 2f;
 		[SerializeField] private int m_Direction = 1;
 
-		/// <summary>The capsule's centre in the object's local space.</summary>
-		public Vector3 center
-		{
-			get { return m_Center; }
-			set { m_Center = value; }
-		}
-
-		/// <summary>The radius of the capsule's ends.</summary>
-		public float radius
-		{
-			get { return m_Radius; }
-			set { m_Radius = value; }
-		}
-
-		/// <summary>The full height, end to end (never less than twice the radius in effect).</summary>
-		public float height
-		{
-			get { return m_Height; }
-			set { m_Height = value; }
-		}
-
-		/// <summary>The local axis the capsule runs along: 0 x, 1 y, 2 z.</summary>
-		public int direction
-		{
-			get { return m_Direction; }
-			set { m_Direction = value; }
-		}
-
 		internal override Bounds WorldBounds()
 		{
 			float r = Mathf.Abs(m_Radius);

@@ -7,7 +7,7 @@ namespace UnityEngine
 	/// <summary>
 	/// An upright capsule (tested as its box) that moves only through <see cref="Move"/>. A move climbs by
 	/// stepOffset, slides sideways, then comes down (the engine's up, side and down passes), each pass stopping at
-	/// the first solid collider; it sets <see cref="collisionFlags"/>, calls OnControllerColliderHit on the
+	/// the first solid collider; it records where it touched (for isGrounded), calls OnControllerColliderHit on the
 	/// controller's scripts for each collider met, and sends trigger enter and exit for the triggers it enters or
 	/// leaves. Colliders on the controller's own object and its children do not stop it.
 	/// </summary>
@@ -61,12 +61,6 @@ namespace UnityEngine
 		public Vector3 velocity
 		{
 			get { return m_Velocity; }
-		}
-
-		/// <summary>Where the last move touched something.</summary>
-		public CollisionFlags collisionFlags
-		{
-			get { return m_CollisionFlags; }
 		}
 
 		/// <summary>Whether the last move touched ground below.</summary>

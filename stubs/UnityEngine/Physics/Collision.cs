@@ -21,17 +21,5 @@ namespace UnityEngine
 		{
 			get { return m_RelativeVelocity; }
 		}
-
-		/// <summary>The other collider.</summary>
-		public Collider collider
-		{
-			get { return m_Collider; }
-		}
-
-		/// <summary>The other collider's object.</summary>
-		public GameObject gameObject
-		{
-			get { return m_Collider == null ? null : m_Collider.gameObject; }
-		}
 	}
 }

@@ -19,22 +19,10 @@ namespace UnityEngine
 			m_Normal = normal;
 		}
 
-		/// <summary>The controller that moved.</summary>
-		public CharacterController controller
-		{
-			get { return m_Controller; }
-		}
-
 		/// <summary>The collider it met.</summary>
 		public Collider collider
 		{
 			get { return m_Collider; }
-		}
-
-		/// <summary>The met collider's object.</summary>
-		public GameObject gameObject
-		{
-			get { return m_Collider == null ? null : m_Collider.gameObject; }
 		}
 
 		/// <summary>Where the controller touched the collider, in world space.</summary>

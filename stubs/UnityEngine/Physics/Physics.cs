@@ -29,11 +29,6 @@ namespace UnityEngine
 			return PhysicsWorld.CastFirst(origin, direction, maxDistance, Vector3.zero, layerMask, queryTriggerInteraction, out hitInfo);
 		}
 
-		public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-		{
-			return Raycast(ray.origin, ray.direction, maxDistance, layerMask, queryTriggerInteraction);
-		}
-
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
 		{
 			return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask, queryTriggerInteraction);

@@ -9,13 +9,6 @@ namespace UnityEngine
 		[SerializeField] private Vector3 m_Center = Vector3.zero;
 		[SerializeField] private float m_Radius = 0.5f;
 
-		/// <summary>The sphere's centre in the object's local space.</summary>
-		public Vector3 center
-		{
-			get { return m_Center; }
-			set { m_Center = value; }
-		}
-
 		/// <summary>The radius in the object's space; the largest axis of the object's scale scales it.</summary>
 		public float radius
 		{

@@ -39,10 +39,8 @@ namespace UnityEngine
 		[SerializeField] private float m_FieldOfView = 60f;
 		[SerializeField] private float m_NearClipPlane = 0.3f;
 		[SerializeField] private float m_FarClipPlane = 1000f;
-		[SerializeField] private float m_Depth;
 		[SerializeField] private DepthTextureMode m_DepthTextureMode;
 		[SerializeField] private CameraClearFlags m_ClearFlags = CameraClearFlags.Skybox;
-		[SerializeField] private Color m_BackgroundColor = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0.019607844f);
 		[SerializeField] private int m_CullingMask = -1;
 		[SerializeField] private bool m_OcclusionCulling = true;
 		[SerializeField] private Rect m_NormalizedViewPortRect = new Rect(0f, 0f, 1f, 1f);
@@ -68,12 +66,6 @@ namespace UnityEngine
 
 				return null;
 			}
-		}
-
-		/// <summary>The camera being rendered right now (only inside <see cref="Render"/>), else null.</summary>
-		public static Camera current
-		{
-			get { return rendering; }
 		}
 
 		internal static void Reset()
@@ -136,12 +128,6 @@ namespace UnityEngine
 			}
 		}
 
-		public float depth
-		{
-			get { return m_Depth; }
-			set { m_Depth = value; }
-		}
-
 		public DepthTextureMode depthTextureMode
 		{
 			get { return m_DepthTextureMode; }
@@ -154,12 +140,6 @@ namespace UnityEngine
 			set { m_ClearFlags = value; }
 		}
 
-		public Color backgroundColor
-		{
-			get { return m_BackgroundColor; }
-			set { m_BackgroundColor = value; }
-		}
-
 		public int cullingMask
 		{
 			get { return m_CullingMask; }
@@ -170,13 +150,6 @@ namespace UnityEngine
 		{
 			get { return m_OcclusionCulling; }
 			set { m_OcclusionCulling = value; }
-		}
-
-		/// <summary>Where on its target the camera draws, 0..1.</summary>
-		public Rect rect
-		{
-			get { return m_NormalizedViewPortRect; }
-			set { m_NormalizedViewPortRect = value; }
 		}
 
 		/// <summary>Where on its target the camera draws, in pixels.</summary>
@@ -295,13 +268,5 @@ namespace UnityEngine
 		}
 
 		// ----- Drawing -----
-
-		/// <summary>Renders the camera by hand: draws nothing (Camera.current is this camera meanwhile).</summary>
-		public void Render()
-		{
-			Camera previous = rendering;
-			rendering = this;
-			rendering = previous;
-		}
 	}
 }

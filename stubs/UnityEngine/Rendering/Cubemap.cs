@@ -1,4 +1,4 @@
-// Part of the engine stand-in (UnityEngine): Cubemap — a six-faced texture (size and format kept).
+// Part of the engine stand-in (UnityEngine): Cubemap — a six-faced texture.
 namespace UnityEngine
 {
 	/// <summary>
@@ -6,21 +6,8 @@ namespace UnityEngine
 	/// </summary>
 	public sealed class Cubemap : Texture
 	{
-		private TextureFormat m_Format;
-
 		private Cubemap()
 		{
-		}
-
-		public Cubemap(int size, TextureFormat format, bool mipmap)
-		{
-			SetSize(size, size);
-			m_Format = format;
-		}
-
-		public TextureFormat format
-		{
-			get { return m_Format; }
 		}
 	}
 }

@@ -11,11 +11,5 @@ namespace UnityEngine
 		{
 			return CalculateFrustumPlanes(camera.projectionMatrix * camera.worldToCameraMatrix);
 		}
-
-		/// <summary>Writes the camera's six frustum planes into planes.</summary>
-		public static void CalculateFrustumPlanes(Camera camera, Plane[] planes)
-		{
-			CalculateFrustumPlanes(camera.projectionMatrix * camera.worldToCameraMatrix, planes);
-		}
 	}
 }

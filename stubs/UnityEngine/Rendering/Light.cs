@@ -28,7 +28,6 @@ namespace UnityEngine
 		[SerializeField] private float m_Intensity = 1f;
 		[SerializeField] private float m_Range = 10f;
 		[SerializeField] private LightShadows m_Shadows = LightShadows.None;
-		[SerializeField] private int m_CullingMask = -1;
 		[SerializeField] private Texture m_Cookie;
 
 		public LightType type
@@ -59,12 +58,6 @@ namespace UnityEngine
 		{
 			get { return m_Shadows; }
 			set { m_Shadows = value; }
-		}
-
-		public int cullingMask
-		{
-			get { return m_CullingMask; }
-			set { m_CullingMask = value; }
 		}
 
 		/// <summary>The texture the light projects.</summary>

@@ -10,10 +10,6 @@ namespace UnityEngine
 	public sealed class LineRenderer : Renderer
 	{
 		[SerializeField] private Vector3[] m_Positions = new Vector3[] { new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 1f) };
-		[SerializeField] private float m_StartWidth = 1f;
-		[SerializeField] private float m_EndWidth = 1f;
-		[SerializeField] private Color m_StartColor = new Color(1f, 1f, 1f, 1f);
-		[SerializeField] private Color m_EndColor = new Color(1f, 1f, 1f, 1f);
 
 		/// <summary>How many points the line has; growing keeps the points there are and adds zero points.</summary>
 		public int positionCount
@@ -42,41 +38,6 @@ namespace UnityEngine
 			}
 
 			m_Positions[index] = position;
-		}
-
-		public Vector3 GetPosition(int index)
-		{
-			if (index < 0 || index >= m_Positions.Length)
-			{
-				Debug.LogError("LineRenderer.GetPosition index out of bounds!");
-				return new Vector3(0f, 0f, 0f);
-			}
-
-			return m_Positions[index];
-		}
-
-		public float startWidth
-		{
-			get { return m_StartWidth; }
-			set { m_StartWidth = value; }
-		}
-
-		public float endWidth
-		{
-			get { return m_EndWidth; }
-			set { m_EndWidth = value; }
-		}
-
-		public Color startColor
-		{
-			get { return m_StartColor; }
-			set { m_StartColor = value; }
-		}
-
-		public Color endColor
-		{
-			get { return m_EndColor; }
-			set { m_EndColor = value; }
 		}
 	}
 }

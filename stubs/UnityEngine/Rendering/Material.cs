@@ -41,27 +41,6 @@ namespace UnityEngine
 			name = source.name;
 		}
 
-		public Shader shader
-		{
-			get { return m_Shader; }
-			set { m_Shader = value; }
-		}
-
-		/// <summary>The queue set on the material, or else the engine's default (2000).</summary>
-		public int renderQueue
-		{
-			get
-			{
-				if (m_CustomRenderQueue >= 0)
-				{
-					return m_CustomRenderQueue;
-				}
-
-				return 2000;
-			}
-			set { m_CustomRenderQueue = value; }
-		}
-
 		/// <summary>The "_Color" property.</summary>
 		public Color color
 		{
@@ -102,19 +81,9 @@ namespace UnityEngine
 			properties.SetColor(Shader.PropertyToID(name), value);
 		}
 
-		public void SetColor(int nameID, Color value)
-		{
-			properties.SetColor(nameID, value);
-		}
-
 		public Color GetColor(string name)
 		{
 			return properties.GetColor(Shader.PropertyToID(name));
-		}
-
-		public Color GetColor(int nameID)
-		{
-			return properties.GetColor(nameID);
 		}
 
 		public void SetFloat(string name, float value)
@@ -122,39 +91,9 @@ namespace UnityEngine
 			properties.SetFloat(Shader.PropertyToID(name), value);
 		}
 
-		public void SetFloat(int nameID, float value)
-		{
-			properties.SetFloat(nameID, value);
-		}
-
 		public float GetFloat(string name)
 		{
 			return properties.GetFloat(Shader.PropertyToID(name));
-		}
-
-		public float GetFloat(int nameID)
-		{
-			return properties.GetFloat(nameID);
-		}
-
-		public void SetInt(string name, int value)
-		{
-			properties.SetFloat(Shader.PropertyToID(name), value);
-		}
-
-		public void SetInt(int nameID, int value)
-		{
-			properties.SetFloat(nameID, value);
-		}
-
-		public int GetInt(string name)
-		{
-			return (int)properties.GetFloat(Shader.PropertyToID(name));
-		}
-
-		public int GetInt(int nameID)
-		{
-			return (int)properties.GetFloat(nameID);
 		}
 
 		public void SetVector(string name, Vector4 value)
@@ -162,39 +101,9 @@ namespace UnityEngine
 			properties.SetVector(Shader.PropertyToID(name), value);
 		}
 
-		public void SetVector(int nameID, Vector4 value)
-		{
-			properties.SetVector(nameID, value);
-		}
-
-		public Vector4 GetVector(string name)
-		{
-			return properties.GetVector(Shader.PropertyToID(name));
-		}
-
-		public Vector4 GetVector(int nameID)
-		{
-			return properties.GetVector(nameID);
-		}
-
 		public void SetMatrix(string name, Matrix4x4 value)
 		{
 			properties.SetMatrix(Shader.PropertyToID(name), value);
-		}
-
-		public void SetMatrix(int nameID, Matrix4x4 value)
-		{
-			properties.SetMatrix(nameID, value);
-		}
-
-		public Matrix4x4 GetMatrix(string name)
-		{
-			return properties.GetMatrix(Shader.PropertyToID(name));
-		}
-
-		public Matrix4x4 GetMatrix(int nameID)
-		{
-			return properties.GetMatrix(nameID);
 		}
 
 		public void SetTexture(string name, Texture value)
@@ -202,59 +111,9 @@ namespace UnityEngine
 			properties.SetTexture(Shader.PropertyToID(name), value);
 		}
 
-		public void SetTexture(int nameID, Texture value)
-		{
-			properties.SetTexture(nameID, value);
-		}
-
-		public Texture GetTexture(string name)
-		{
-			return properties.GetTexture(Shader.PropertyToID(name));
-		}
-
-		public Texture GetTexture(int nameID)
-		{
-			return properties.GetTexture(nameID);
-		}
-
 		public void SetTextureScale(string name, Vector2 value)
 		{
 			properties.SetTextureScale(Shader.PropertyToID(name), value);
-		}
-
-		public void SetTextureScale(int nameID, Vector2 value)
-		{
-			properties.SetTextureScale(nameID, value);
-		}
-
-		public Vector2 GetTextureScale(string name)
-		{
-			return properties.GetTextureScale(Shader.PropertyToID(name));
-		}
-
-		public Vector2 GetTextureScale(int nameID)
-		{
-			return properties.GetTextureScale(nameID);
-		}
-
-		public void SetTextureOffset(string name, Vector2 value)
-		{
-			properties.SetTextureOffset(Shader.PropertyToID(name), value);
-		}
-
-		public void SetTextureOffset(int nameID, Vector2 value)
-		{
-			properties.SetTextureOffset(nameID, value);
-		}
-
-		public Vector2 GetTextureOffset(string name)
-		{
-			return properties.GetTextureOffset(Shader.PropertyToID(name));
-		}
-
-		public Vector2 GetTextureOffset(int nameID)
-		{
-			return properties.GetTextureOffset(nameID);
 		}
 	}
 }

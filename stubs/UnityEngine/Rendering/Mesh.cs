@@ -19,19 +19,6 @@ namespace UnityEngine
 		{
 		}
 
-		/// <summary>A copy of a mesh (what MeshFilter.mesh makes).</summary>
-		internal static Mesh Copy(Mesh source)
-		{
-			Mesh copy = new Mesh();
-			copy.name = source.name + " Instance";
-			copy.m_Vertices = (Vector3[])source.m_Vertices.Clone();
-			copy.m_UV = (Vector2[])source.m_UV.Clone();
-			copy.m_Colors = (Color[])source.m_Colors.Clone();
-			copy.m_Triangles = (int[])source.m_Triangles.Clone();
-			copy.m_Bounds = source.m_Bounds;
-			return copy;
-		}
-
 		/// <summary>The vertex positions. Setting them recalculates the bounds, as the engine does.</summary>
 		public Vector3[] vertices
 		{
@@ -49,13 +36,7 @@ namespace UnityEngine
 			set { m_UV = value == null ? new Vector2[0] : (Vector2[])value.Clone(); }
 		}
 
-		public Color[] colors
-		{
-			get { return (Color[])m_Colors.Clone(); }
-			set { m_Colors = value == null ? new Color[0] : (Color[])value.Clone(); }
-		}
-
-		/// <summary>The vertex colours as bytes (the same colours as <see cref="colors"/>).</summary>
+		/// <summary>The vertex colours as bytes.</summary>
 		public Color32[] colors32
 		{
 			get
@@ -115,16 +96,6 @@ namespace UnityEngine
 		{
 			get { return m_Bounds; }
 			set { m_Bounds = value; }
-		}
-
-		/// <summary>Empties the mesh.</summary>
-		public void Clear()
-		{
-			m_Vertices = new Vector3[0];
-			m_UV = new Vector2[0];
-			m_Colors = new Color[0];
-			m_Triangles = new int[0];
-			m_Bounds = new Bounds();
 		}
 
 		/// <summary>Sets the bounds to the box around the vertices.</summary>

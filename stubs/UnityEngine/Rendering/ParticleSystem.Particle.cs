@@ -13,8 +13,6 @@ namespace UnityEngine
 			private Vector3 m_Velocity;
 			private Vector3 m_Rotation;
 			private Vector3 m_AxisOfRotation;
-			private float m_StartSize;
-			private Color32 m_StartColor;
 			private float m_StartLifetime;
 			private float m_RemainingLifetime;
 
@@ -37,29 +35,10 @@ namespace UnityEngine
 				set { m_Rotation = new Vector3(0f, 0f, value); }
 			}
 
-			/// <summary>The rotation about each axis in degrees.</summary>
-			public Vector3 rotation3D
-			{
-				get { return m_Rotation; }
-				set { m_Rotation = value; }
-			}
-
 			public Vector3 axisOfRotation
 			{
 				get { return m_AxisOfRotation; }
 				set { m_AxisOfRotation = value; }
-			}
-
-			public float startSize
-			{
-				get { return m_StartSize; }
-				set { m_StartSize = value; }
-			}
-
-			public Color32 startColor
-			{
-				get { return m_StartColor; }
-				set { m_StartColor = value; }
 			}
 
 			/// <summary>The lifetime the particle was born with, in seconds.</summary>

@@ -34,11 +34,6 @@ namespace UnityEngine
 			internal Vector2 offset;
 		}
 
-		internal int Count
-		{
-			get { return entries.Count; }
-		}
-
 		internal Entry Find(int id)
 		{
 			for (int i = 0; i < entries.Count; i++)
@@ -138,12 +133,6 @@ namespace UnityEngine
 			e.matrix = value;
 		}
 
-		internal Matrix4x4 GetMatrix(int id)
-		{
-			Entry e = Find(id);
-			return e != null && e.hasMatrix ? e.matrix : Matrix4x4.identity;
-		}
-
 		internal void SetTexture(int id, Texture value)
 		{
 			Entry e = Get(id);
@@ -151,32 +140,9 @@ namespace UnityEngine
 			e.texture = value;
 		}
 
-		internal Texture GetTexture(int id)
-		{
-			Entry e = Find(id);
-			return e != null && e.hasTexture ? e.texture : null;
-		}
-
 		internal void SetTextureScale(int id, Vector2 value)
 		{
 			Get(id).scale = value;
-		}
-
-		internal Vector2 GetTextureScale(int id)
-		{
-			Entry e = Find(id);
-			return e != null ? e.scale : new Vector2(1f, 1f);
-		}
-
-		internal void SetTextureOffset(int id, Vector2 value)
-		{
-			Get(id).offset = value;
-		}
-
-		internal Vector2 GetTextureOffset(int id)
-		{
-			Entry e = Find(id);
-			return e != null ? e.offset : new Vector2(0f, 0f);
 		}
 	}
 }

@@ -1,11 +1,11 @@
-// Part of the engine stand-in (UnityEngine): RenderSettings — the scene's fog switch, ambient light and
-// sun (kept and returned).
+// Part of the engine stand-in (UnityEngine): RenderSettings — the scene's ambient light (kept and
+// returned).
 using UnityEngine.Rendering;
 
 namespace UnityEngine
 {
 	/// <summary>
-	/// The rendering settings of the scene: fog on or off, ambient light, sun. Ambient light in flat mode is
+	/// The rendering settings of the scene: its ambient light. Ambient light in flat mode is
 	/// the sky colour: <see cref="ambientLight"/> and <see cref="ambientSkyColor"/> are one value, as in the engine.
 	/// </summary>
 	public static class RenderSettings
@@ -31,12 +31,6 @@ namespace UnityEngine
 			equator = new Color(0.114f, 0.125f, 0.133f, 1f);
 			ground = new Color(0.047f, 0.043f, 0.035f, 1f);
 			sunLight = null;
-		}
-
-		public static bool fog
-		{
-			get { return useFog; }
-			set { useFog = value; }
 		}
 
 		public static AmbientMode ambientMode
@@ -68,12 +62,6 @@ namespace UnityEngine
 		{
 			get { return ground; }
 			set { ground = value; }
-		}
-
-		public static Light sun
-		{
-			get { return sunLight; }
-			set { sunLight = value; }
 		}
 	}
 }

@@ -11,12 +11,6 @@ namespace UnityEngine
 		[SerializeField] private Bounds m_AABB;
 		[SerializeField] private bool m_DirtyAABB = true;
 
-		public Mesh sharedMesh
-		{
-			get { return m_Mesh; }
-			set { m_Mesh = value; }
-		}
-
 		/// <summary>The box around the skinned mesh in the renderer's space (the mesh's until set).</summary>
 		public Bounds localBounds
 		{

@@ -46,33 +46,10 @@ namespace UnityEngine
 			return sprite;
 		}
 
-		public Texture2D texture
-		{
-			get { return m_Texture; }
-		}
-
 		/// <summary>The rectangle of the texture, in pixels.</summary>
 		public Rect rect
 		{
 			get { return m_Rect; }
-		}
-
-		/// <summary>The pivot in pixels from the rect's bottom-left corner.</summary>
-		public Vector2 pivot
-		{
-			get { return m_Pivot; }
-		}
-
-		/// <summary>The sprite's extent in its own space (world units), around its pivot.</summary>
-		public Bounds bounds
-		{
-			get
-			{
-				float ppu = m_PixelsPerUnit;
-				Vector3 size = new Vector3(m_Rect.width / ppu, m_Rect.height / ppu, 0f);
-				Vector3 center = new Vector3((m_Rect.width * 0.5f - m_Pivot.x) / ppu, (m_Rect.height * 0.5f - m_Pivot.y) / ppu, 0f);
-				return new Bounds(center, size);
-			}
 		}
 	}
 }

@@ -49,11 +49,6 @@ namespace UnityEngine
 			}
 		}
 
-		public TextureFormat format
-		{
-			get { return m_Format; }
-		}
-
 		// ----- Single pixels -----
 
 		public void SetPixel(int x, int y, Color color)
@@ -107,12 +102,6 @@ namespace UnityEngine
 		}
 
 		// ----- Blocks of pixels -----
-
-		/// <summary>Every pixel, row by row from the bottom.</summary>
-		public Color[] GetPixels()
-		{
-			return (Color[])pixels.Clone();
-		}
 
 		/// <summary>A block of pixels, row by row from its bottom; the block must lie inside the texture.</summary>
 		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
@@ -168,14 +157,6 @@ namespace UnityEngine
 
 		/// <summary>Uploads the pixels to the graphics card: nothing to do here, the pixels are already in place.</summary>
 		public void Apply()
-		{
-		}
-
-		public void Apply(bool updateMipmaps)
-		{
-		}
-
-		public void Apply(bool updateMipmaps, bool makeNoLongerReadable)
 		{
 		}
 	}

@@ -29,21 +29,6 @@ namespace UnityEngine
 			pixels = new Color[width * height * depth];
 		}
 
-		public int depth
-		{
-			get { return m_Depth; }
-		}
-
-		public TextureFormat format
-		{
-			get { return m_Format; }
-		}
-
-		public Color[] GetPixels()
-		{
-			return (Color[])pixels.Clone();
-		}
-
 		/// <summary>Sets every pixel; the array must hold width * height * depth colours.</summary>
 		public void SetPixels(Color[] colors)
 		{
@@ -65,10 +50,6 @@ namespace UnityEngine
 
 		/// <summary>Uploads the pixels: nothing to do here.</summary>
 		public void Apply()
-		{
-		}
-
-		public void Apply(bool updateMipmaps)
 		{
 		}
 	}

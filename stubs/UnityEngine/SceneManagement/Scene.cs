@@ -10,7 +10,7 @@ namespace UnityEngine.SceneManagement
 	}
 
 	/// <summary>
-	/// A scene: its name, path and root objects.
+	/// A scene: its name and root objects.
 	/// </summary>
 	public struct Scene
 	{
@@ -26,24 +26,9 @@ namespace UnityEngine.SceneManagement
 			get { return SceneRegistry.ByHandle(m_Handle); }
 		}
 
-		public int handle
-		{
-			get { return m_Handle; }
-		}
-
 		public string name
 		{
 			get { return Data == null ? null : Data.name; }
-		}
-
-		public string path
-		{
-			get { return Data == null ? null : Data.path; }
-		}
-
-		public int buildIndex
-		{
-			get { return Data == null ? -1 : Data.buildIndex; }
 		}
 
 		public bool isLoaded

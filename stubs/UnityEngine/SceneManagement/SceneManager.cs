@@ -77,11 +77,6 @@ namespace UnityEngine.SceneManagement
 			SceneRegistry.Request(sceneName, mode, false);
 		}
 
-		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single)
-		{
-			SceneRegistry.Request(SceneRegistry.NameOfBuildIndex(sceneBuildIndex), mode, false);
-		}
-
 		public static AsyncOperation LoadSceneAsync(string sceneName)
 		{
 			return LoadSceneAsync(sceneName, LoadSceneMode.Single);
@@ -90,16 +85,6 @@ namespace UnityEngine.SceneManagement
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
 		{
 			return SceneRegistry.Request(sceneName, mode, true);
-		}
-
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single)
-		{
-			return SceneRegistry.Request(SceneRegistry.NameOfBuildIndex(sceneBuildIndex), mode, true);
-		}
-
-		public static AsyncOperation UnloadSceneAsync(string sceneName)
-		{
-			return UnloadSceneAsync(GetSceneByName(sceneName));
 		}
 
 		public static AsyncOperation UnloadSceneAsync(Scene scene)

@@ -134,12 +134,6 @@ namespace UnityEngine.UI
 		{
 		}
 
-		public RectTransform template
-		{
-			get { return m_Template; }
-			set { m_Template = value; }
-		}
-
 		public Text captionText
 		{
 			get { return m_CaptionText; }

@@ -51,24 +51,6 @@ namespace UnityEngine.UI
 			}
 		}
 
-		/// <summary>The nearest live canvas at or above the graphic.</summary>
-		public Canvas canvas
-		{
-			get
-			{
-				for (Transform t = transform; t != null; t = t.parent)
-				{
-					Canvas found = t.GetComponent<Canvas>();
-					if (found != null && found.isActiveAndEnabled)
-					{
-						return found;
-					}
-				}
-
-				return null;
-			}
-		}
-
 		public CanvasRenderer canvasRenderer
 		{
 			get
@@ -80,11 +62,6 @@ namespace UnityEngine.UI
 
 				return m_CanvasRenderer;
 			}
-		}
-
-		public int depth
-		{
-			get { return -1; }
 		}
 
 		public virtual void SetAllDirty()

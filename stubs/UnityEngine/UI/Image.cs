@@ -1,4 +1,4 @@
-// Part of the engine stand-in (UnityEngine.UI): a UI image. It keeps its sprite and type
+// Part of the engine stand-in (UnityEngine.UI): a UI image. It keeps its sprite
 // and draws nothing; its preferred size is its sprite's size.
 using System;
 
@@ -9,18 +9,8 @@ namespace UnityEngine.UI
 	/// </summary>
 	public class Image : MaskableGraphic, ILayoutElement
 	{
-		/// <summary>How the sprite fills the rectangle.</summary>
-		public enum Type
-		{
-			Simple = 0,
-			Sliced = 1,
-			Tiled = 2,
-			Filled = 3
-		}
-
 		[SerializeField] private Sprite m_Sprite;
 		[NonSerialized] private Sprite m_OverrideSprite;
-		[SerializeField] private Type m_Type = Type.Simple;
 
 		protected Image()
 		{
@@ -55,12 +45,6 @@ namespace UnityEngine.UI
 				m_OverrideSprite = value;
 				SetAllDirty();
 			}
-		}
-
-		public Type type
-		{
-			get { return m_Type; }
-			set { m_Type = value; }
 		}
 
 		public override void SetNativeSize()

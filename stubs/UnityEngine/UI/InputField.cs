@@ -99,12 +99,6 @@ namespace UnityEngine.UI
 			set { m_OnEndEdit = value; }
 		}
 
-		public OnChangeEvent onValueChanged
-		{
-			get { return m_OnValueChanged; }
-			set { m_OnValueChanged = value; }
-		}
-
 		public int caretPosition
 		{
 			get { return m_CaretSelectPosition; }

@@ -5,7 +5,7 @@ using System;
 namespace UnityEngine.UI
 {
 	/// <summary>
-	/// The minimum, preferred and flexible sizes of a rectangle, from its layout elements.
+	/// The minimum and preferred sizes of a rectangle, from its layout elements.
 	/// </summary>
 	public static class LayoutUtility
 	{
@@ -19,11 +19,6 @@ namespace UnityEngine.UI
 			return axis == 0 ? GetPreferredWidth(rect) : GetPreferredHeight(rect);
 		}
 
-		public static float GetFlexibleSize(RectTransform rect, int axis)
-		{
-			return axis == 0 ? GetFlexibleWidth(rect) : GetFlexibleHeight(rect);
-		}
-
 		public static float GetMinWidth(RectTransform rect)
 		{
 			return GetLayoutProperty(rect, e => e.minWidth, 0f);
@@ -34,11 +29,6 @@ namespace UnityEngine.UI
 			return Mathf.Max(GetLayoutProperty(rect, e => e.minWidth, 0f), GetLayoutProperty(rect, e => e.preferredWidth, 0f));
 		}
 
-		public static float GetFlexibleWidth(RectTransform rect)
-		{
-			return GetLayoutProperty(rect, e => e.flexibleWidth, 0f);
-		}
-
 		public static float GetMinHeight(RectTransform rect)
 		{
 			return GetLayoutProperty(rect, e => e.minHeight, 0f);
@@ -47,11 +37,6 @@ namespace UnityEngine.UI
 		public static float GetPreferredHeight(RectTransform rect)
 		{
 			return Mathf.Max(GetLayoutProperty(rect, e => e.minHeight, 0f), GetLayoutProperty(rect, e => e.preferredHeight, 0f));
-		}
-
-		public static float GetFlexibleHeight(RectTransform rect)
-		{
-			return GetLayoutProperty(rect, e => e.flexibleHeight, 0f);
 		}
 
 		public static float GetLayoutProperty(RectTransform rect, Func<ILayoutElement, float> property, float defaultValue)

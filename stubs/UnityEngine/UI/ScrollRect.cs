@@ -89,18 +89,6 @@ namespace UnityEngine.UI
 			}
 		}
 
-		public ScrollRectEvent onValueChanged
-		{
-			get { return m_OnValueChanged; }
-			set { m_OnValueChanged = value; }
-		}
-
-		public Vector2 velocity
-		{
-			get { return m_Velocity; }
-			set { m_Velocity = value; }
-		}
-
 		/// <summary>The viewport's rectangle (this object's if no viewport is set).</summary>
 		protected RectTransform viewRect
 		{

@@ -34,7 +34,6 @@ namespace UnityEngine.UI
 			Vertical = 1
 		}
 
-		[SerializeField] private RectTransform m_HandleRect;
 		[SerializeField] private Direction m_Direction = Direction.LeftToRight;
 		[SerializeField] private float m_Value;
 		[SerializeField] private float m_Size = 0.2f;
@@ -42,12 +41,6 @@ namespace UnityEngine.UI
 
 		protected Scrollbar()
 		{
-		}
-
-		public RectTransform handleRect
-		{
-			get { return m_HandleRect; }
-			set { m_HandleRect = value; }
 		}
 
 		public Direction direction
@@ -120,11 +113,6 @@ namespace UnityEngine.UI
 			{
 				m_OnValueChanged.Invoke(value);
 			}
-		}
-
-		public void SetDirection(Direction direction, bool includeRectLayouts)
-		{
-			m_Direction = direction;
 		}
 
 		public virtual void OnBeginDrag(PointerEventData eventData)

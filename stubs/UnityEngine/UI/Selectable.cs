@@ -521,12 +521,6 @@ namespace UnityEngine.UI
 			return selected;
 		}
 
-		[Obsolete("Is Pressed no longer requires eventData", false)]
-		protected bool IsPressed(BaseEventData eventData)
-		{
-			return IsPressed();
-		}
-
 		protected bool IsPressed()
 		{
 			return IsActive() && isPointerInside && isPointerDown;

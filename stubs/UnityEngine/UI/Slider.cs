@@ -35,7 +35,6 @@ namespace UnityEngine.UI
 			Vertical = 1
 		}
 
-		[SerializeField] private RectTransform m_HandleRect;
 		[SerializeField] private Direction m_Direction = Direction.LeftToRight;
 		[SerializeField] private float m_MinValue;
 		[SerializeField] private float m_MaxValue = 1f;
@@ -44,18 +43,6 @@ namespace UnityEngine.UI
 
 		protected Slider()
 		{
-		}
-
-		public RectTransform handleRect
-		{
-			get { return m_HandleRect; }
-			set { m_HandleRect = value; }
-		}
-
-		public Direction direction
-		{
-			get { return m_Direction; }
-			set { m_Direction = value; }
 		}
 
 		public float minValue
@@ -157,11 +144,6 @@ namespace UnityEngine.UI
 			{
 				m_OnValueChanged.Invoke(newValue);
 			}
-		}
-
-		public void SetDirection(Direction direction, bool includeRectLayouts)
-		{
-			m_Direction = direction;
 		}
 
 		public virtual void OnDrag(PointerEventData eventData)

@@ -1,4 +1,4 @@
-// Part of the engine stand-in (UnityEngine.UI): a UI text. It keeps its string and font settings
+// Part of the engine stand-in (UnityEngine.UI): a UI text. It keeps its string
 // and draws nothing; its preferred size is a plain estimate from the characters and font size.
 using System;
 
@@ -10,10 +10,7 @@ namespace UnityEngine.UI
 	public class Text : MaskableGraphic, ILayoutElement
 	{
 		[SerializeField] protected string m_Text = string.Empty;
-		[SerializeField] private Font m_Font;
 		[SerializeField] private int m_FontSize = 14;
-		[SerializeField] private FontStyle m_FontStyle = FontStyle.Normal;
-		[SerializeField] private TextAnchor m_Alignment = TextAnchor.UpperLeft;
 		[SerializeField] private float m_LineSpacing = 1f;
 
 		protected Text()
@@ -35,30 +32,6 @@ namespace UnityEngine.UI
 				SetVerticesDirty();
 				SetLayoutDirty();
 			}
-		}
-
-		public Font font
-		{
-			get { return m_Font; }
-			set { m_Font = value; }
-		}
-
-		public int fontSize
-		{
-			get { return m_FontSize; }
-			set { m_FontSize = value; }
-		}
-
-		public FontStyle fontStyle
-		{
-			get { return m_FontStyle; }
-			set { m_FontStyle = value; }
-		}
-
-		public TextAnchor alignment
-		{
-			get { return m_Alignment; }
-			set { m_Alignment = value; }
 		}
 
 		public virtual void CalculateLayoutInputHorizontal()

@@ -34,17 +34,6 @@ namespace UnityEngine.UI
 		{
 		}
 
-		public ToggleGroup group
-		{
-			get { return m_Group; }
-			set
-			{
-				m_Group = value;
-				SetToggleGroup(m_Group, true);
-				PlayEffect(true);
-			}
-		}
-
 		public bool isOn
 		{
 			get { return m_IsOn; }

@@ -36,24 +36,5 @@ namespace UnityEngine
 			get { return m_SortingLayerID; }
 			set { m_SortingLayerID = value; }
 		}
-
-		/// <summary>The topmost live canvas at or above this one.</summary>
-		public Canvas rootCanvas
-		{
-			get
-			{
-				Canvas root = this;
-				for (Transform t = transform.parent; t != null; t = t.parent)
-				{
-					Canvas above = t.GetComponent<Canvas>();
-					if (above != null && above.isActiveAndEnabled)
-					{
-						root = above;
-					}
-				}
-
-				return root;
-			}
-		}
 	}
 }

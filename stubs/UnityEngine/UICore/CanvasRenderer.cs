@@ -18,14 +18,5 @@ namespace UnityEngine
 		{
 			return m_Color;
 		}
-
-		public void SetAlpha(float alpha)
-		{
-			m_Color.a = alpha;
-		}
-
-		public void Clear()
-		{
-		}
 	}
 }

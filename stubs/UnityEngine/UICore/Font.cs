@@ -9,10 +9,5 @@ namespace UnityEngine
 		public Font()
 		{
 		}
-
-		public Font(string name)
-		{
-			this.name = name;
-		}
 	}
 }

@@ -61,16 +61,6 @@ namespace UnityEngine
 			get { return m_Top + m_Bottom; }
 		}
 
-		public Rect Add(Rect rect)
-		{
-			return Rect.MinMaxRect(rect.xMin - m_Left, rect.yMin - m_Bottom, rect.xMax + m_Right, rect.yMax + m_Top);
-		}
-
-		public Rect Remove(Rect rect)
-		{
-			return Rect.MinMaxRect(rect.xMin + m_Left, rect.yMin + m_Bottom, rect.xMax - m_Right, rect.yMax - m_Top);
-		}
-
 		public override string ToString()
 		{
 			return string.Format("RectOffset (l:{0} r:{1} t:{2} b:{3})", m_Left, m_Right, m_Top, m_Bottom);

@@ -80,30 +80,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The lower left corner's offset from the lower left anchor.</summary>
-		public Vector2 offsetMin
-		{
-			get { return anchoredPosition - Vector2.Scale(m_SizeDelta, m_Pivot); }
-			set
-			{
-				Vector2 change = value - offsetMin;
-				sizeDelta = m_SizeDelta - change;
-				anchoredPosition = anchoredPosition + Vector2.Scale(change, Vector2.one - m_Pivot);
-			}
-		}
-
-		/// <summary>The upper right corner's offset from the upper right anchor.</summary>
-		public Vector2 offsetMax
-		{
-			get { return anchoredPosition + Vector2.Scale(m_SizeDelta, Vector2.one - m_Pivot); }
-			set
-			{
-				Vector2 change = value - offsetMax;
-				sizeDelta = m_SizeDelta + change;
-				anchoredPosition = anchoredPosition + Vector2.Scale(change, m_Pivot);
-			}
-		}
-
 		/// <summary>Makes the rectangle <paramref name="size"/> long on the axis, keeping its anchors.</summary>
 		public void SetSizeWithCurrentAnchors(Axis axis, float size)
 		{

@@ -9,11 +9,5 @@ namespace BehaviorDesigner.Runtime
 	[Serializable]
 	public class SharedBool : SharedVariable<bool>
 	{
-		public static implicit operator SharedBool(bool value)
-		{
-			SharedBool variable = new SharedBool();
-			variable.mValue = value;
-			return variable;
-		}
 	}
 }

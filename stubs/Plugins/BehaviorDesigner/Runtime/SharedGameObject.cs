@@ -10,11 +10,5 @@ namespace BehaviorDesigner.Runtime
 	[Serializable]
 	public class SharedGameObject : SharedVariable<GameObject>
 	{
-		public static implicit operator SharedGameObject(GameObject value)
-		{
-			SharedGameObject variable = new SharedGameObject();
-			variable.mValue = value;
-			return variable;
-		}
 	}
 }

@@ -11,11 +11,5 @@ namespace BehaviorDesigner.Runtime
 	[Serializable]
 	public class SharedGameObjectList : SharedVariable<List<GameObject>>
 	{
-		public static implicit operator SharedGameObjectList(List<GameObject> value)
-		{
-			SharedGameObjectList variable = new SharedGameObjectList();
-			variable.mValue = value;
-			return variable;
-		}
 	}
 }

@@ -10,11 +10,5 @@ namespace BehaviorDesigner.Runtime
 	[Serializable]
 	public class SharedMaterial : SharedVariable<Material>
 	{
-		public static implicit operator SharedMaterial(Material value)
-		{
-			SharedMaterial variable = new SharedMaterial();
-			variable.mValue = value;
-			return variable;
-		}
 	}
 }

@@ -74,11 +74,6 @@ namespace BehaviorDesigner.Runtime.Tasks
 			return owner.StartCoroutine(routine);
 		}
 
-		protected void StopCoroutine(IEnumerator routine)
-		{
-			owner.StopCoroutine(routine);
-		}
-
 		protected T GetComponent<T>() where T : Component
 		{
 			return gameObject.GetComponent<T>();

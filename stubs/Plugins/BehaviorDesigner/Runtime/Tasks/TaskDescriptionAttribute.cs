@@ -15,10 +15,5 @@ namespace BehaviorDesigner.Runtime.Tasks
 		{
 			this.description = description;
 		}
-
-		public string Description
-		{
-			get { return description; }
-		}
 	}
 }
