@@ -12,11 +12,8 @@ namespace BehaviorDesigner
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = false)]
 	public class TooltipAttribute : Attribute
 	{
-		private readonly string tooltip;
-
 		public TooltipAttribute(string tooltip)
 		{
-			this.tooltip = tooltip;
 		}
 	}
 }

@@ -12,8 +12,6 @@ namespace UnityThreading
 	public class Channel<T> : IDisposable
 	{
 		private readonly Queue<T> buffer = new Queue<T>();
-		private int bufferSize;
-		private bool disposed;
 
 		/// <summary>A channel with one place.</summary>
 		public Channel() : this(1)
@@ -26,8 +24,6 @@ namespace UnityThreading
 			{
 				throw new ArgumentOutOfRangeException("bufferSize", "Must be greater or equal to 1.");
 			}
-
-			this.bufferSize = bufferSize;
 		}
 
 		/// <summary>Empties the channel and releases the threads waiting on it.</summary>
@@ -35,7 +31,6 @@ namespace UnityThreading
 		{
 			lock (buffer)
 			{
-				disposed = true;
 				buffer.Clear();
 				Monitor.PulseAll(buffer);
 			}

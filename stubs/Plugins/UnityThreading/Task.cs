@@ -13,7 +13,6 @@ namespace UnityThreading
 		private readonly System.Action action;
 		private readonly ManualResetEvent endedEvent = new ManualResetEvent(false);
 		private int started;
-		private Exception exception;
 
 		/// <summary>A task whose work is its <see cref="Do"/>.</summary>
 		protected Task()
@@ -45,7 +44,7 @@ namespace UnityThreading
 			}
 		}
 
-		/// <summary>Runs the task on the calling thread, once; an exception is kept and logged.</summary>
+		/// <summary>Runs the task on the calling thread, once; an exception is logged.</summary>
 		internal void Run()
 		{
 			if (Interlocked.Exchange(ref started, 1) != 0)
@@ -59,7 +58,6 @@ namespace UnityThreading
 			}
 			catch (Exception e)
 			{
-				exception = e;
 				Debug.LogException(e);
 			}
 			finally

@@ -9,7 +9,6 @@ namespace UnityThreading
 	public class Task<T> : Task
 	{
 		private readonly Func<T> function;
-		private T result;
 
 		public Task(Func<T> function)
 		{
@@ -18,7 +17,7 @@ namespace UnityThreading
 
 		protected override void Do()
 		{
-			result = function();
+			function();
 		}
 	}
 }

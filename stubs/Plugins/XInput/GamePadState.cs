@@ -4,7 +4,8 @@ using System.Runtime.InteropServices;
 namespace XInputDotNetPure
 {
 	/// <summary>
-	/// A game pad's state: whether it is connected, made from the raw state the native call fills in.
+	/// A game pad's state, made from the raw state the native call fills in (nothing reads it, so none
+	/// of it is kept).
 	/// </summary>
 	public struct GamePadState
 	{
@@ -29,11 +30,8 @@ namespace XInputDotNetPure
 			}
 		}
 
-		private readonly bool isConnected;
-
 		public GamePadState(bool isConnected, RawState rawState)
 		{
-			this.isConnected = isConnected;
 		}
 	}
 }

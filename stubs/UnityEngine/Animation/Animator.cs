@@ -1,6 +1,6 @@
 // Part of the engine stand-in (UnityEngine): Animator, the component that plays an animator
 // controller. Nothing is posed: it keeps its parameters and layer weights, and each layer's current
-// state advances with game time (deltaTime × speed / the state's length), so code that waits for a
+// state advances with game time (deltaTime / the state's length), so code that waits for a
 // state to play out sees it do so. Play and CrossFade switch states by name; states and
 // their lengths come from the controller the host made (a state it does not define lasts 1 second).
 using System;
@@ -28,7 +28,6 @@ namespace UnityEngine
 		private RuntimeAnimatorController m_Controller;
 		private AnimatorUpdateMode m_UpdateMode;
 
-		[NonSerialized] private float speedValue = 1f;
 		[NonSerialized] private bool fireEventsValue = true;
 		[NonSerialized] private bool playing;
 		[NonSerialized] private readonly List<AnimatorLayerPlayback> layers = new List<AnimatorLayerPlayback>();
@@ -412,7 +411,7 @@ namespace UnityEngine
 			StateCall(StateCallback.Enter, state, normalizedOffset, layerIndex);
 		}
 
-		/// <summary>Advances every layer by <paramref name="deltaTime"/> seconds (times speed).</summary>
+		/// <summary>Advances every layer by <paramref name="deltaTime"/> seconds.</summary>
 		internal void Advance(float deltaTime)
 		{
 			if (!playing)
@@ -420,7 +419,7 @@ namespace UnityEngine
 				return;
 			}
 
-			float step = deltaTime * speedValue;
+			float step = deltaTime;
 			for (int i = 0; i < layers.Count; i++)
 			{
 				AnimatorLayerPlayback layer = layers[i];

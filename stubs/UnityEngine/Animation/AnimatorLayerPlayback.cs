@@ -56,7 +56,7 @@ namespace UnityEngine
 				return new AnimatorStateInfo();
 			}
 
-			return new AnimatorStateInfo(state.fullPathHash, state.shortNameHash, state.length, normalizedTime);
+			return new AnimatorStateInfo(state.fullPathHash, state.shortNameHash, normalizedTime);
 		}
 	}
 }

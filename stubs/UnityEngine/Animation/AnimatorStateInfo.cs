@@ -9,14 +9,12 @@ namespace UnityEngine
 	{
 		private int m_FullPath;
 		private int m_Name;
-		private float m_Length;
 		private float m_NormalizedTime;
 
-		internal AnimatorStateInfo(int fullPathHash, int shortNameHash, float length, float normalizedTime)
+		internal AnimatorStateInfo(int fullPathHash, int shortNameHash, float normalizedTime)
 		{
 			m_FullPath = fullPathHash;
 			m_Name = shortNameHash;
-			m_Length = length;
 			m_NormalizedTime = normalizedTime;
 		}
 

@@ -8,7 +8,6 @@ namespace UnityEngine
 	/// </summary>
 	public sealed class AudioListener : Behaviour
 	{
-		private static float globalVolume = 1f;
 		private static bool globalPause;
 
 		/// <summary>While true, no source advances.</summary>
@@ -29,7 +28,6 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			globalVolume = 1f;
 			globalPause = false;
 		}
 	}

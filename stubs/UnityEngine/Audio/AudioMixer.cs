@@ -104,7 +104,7 @@ namespace UnityEngine.Audio
 			{
 				foreach (string path in groupPaths)
 				{
-					m_Groups.Add(new AudioMixerGroup(this, path));
+					m_Groups.Add(new AudioMixerGroup(path));
 				}
 			}
 

@@ -7,16 +7,14 @@ namespace UnityEngine.Audio
 	/// </summary>
 	public class AudioMixerGroup : Object
 	{
-		private AudioMixer m_AudioMixer;
 		private string m_Path = "";
 
 		private AudioMixerGroup()
 		{
 		}
 
-		internal AudioMixerGroup(AudioMixer mixer, string path)
+		internal AudioMixerGroup(string path)
 		{
-			m_AudioMixer = mixer;
 			m_Path = path ?? "";
 			int slash = m_Path.LastIndexOf('/');
 			name = slash < 0 ? m_Path : m_Path.Substring(slash + 1);

@@ -18,8 +18,8 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Plays a clip (audibly nothing): playing, pausing, stopping, looping and the position in the clip
-	/// are kept, and a clip that is not looping stops once its length has played.
+	/// Plays a clip (audibly nothing): it starts once live, as the engine's play on awake does; playing,
+	/// pausing, stopping and the position in the clip are kept, and a clip stops once its length has played.
 	/// </summary>
 	public sealed class AudioSource : Behaviour
 	{
@@ -28,8 +28,6 @@ namespace UnityEngine
 		private AudioClip m_Clip;
 		private float m_Volume = 1f;
 		private float m_Pitch = 1f;
-		private bool m_Loop;
-		private bool m_PlayOnAwake = true;
 		private float m_MinDistance = 1f;
 		private float m_MaxDistance = 500f;
 		private AudioMixerGroup m_OutputAudioMixerGroup;
@@ -82,7 +80,7 @@ namespace UnityEngine
 			set { m_OutputAudioMixerGroup = value; }
 		}
 
-		/// <summary>True from Play until Stop or Pause, or until a clip that does not loop has played to its end.</summary>
+		/// <summary>True from Play until Stop or Pause, or until the clip has played to its end.</summary>
 		public bool isPlaying
 		{
 			get
@@ -227,15 +225,8 @@ namespace UnityEngine
 				return;
 			}
 
-			if (m_Loop && length > 0f)
-			{
-				position %= length;
-			}
-			else
-			{
-				playing = false;
-				position = 0f;
-			}
+			playing = false;
+			position = 0f;
 		}
 
 		/// <summary>Brings every live source up to the clock (before the listener pauses or resumes).</summary>
@@ -251,10 +242,7 @@ namespace UnityEngine
 		{
 			live.Add(this);
 			lastSync = Clock;
-			if (m_PlayOnAwake)
-			{
-				Play();
-			}
+			Play();
 		}
 
 		internal override void OnEngineDisable()

@@ -1,5 +1,5 @@
 // Part of the engine stand-in (UnityEngine): components, behaviours that can be enabled, and the
-// scripts (MonoBehaviour) with their coroutines and delayed calls.
+// scripts (MonoBehaviour) with their coroutines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -123,7 +123,6 @@ namespace UnityEngine
 			if (script != null)
 			{
 				script.StopAllCoroutines();
-				script.CancelInvoke();
 				if (script.awoken)
 				{
 					Messages.Call(script, "OnDestroy");
@@ -200,7 +199,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool awoken;
 		[NonSerialized] internal bool started;
 		[NonSerialized] internal readonly List<Coroutine> coroutines = new List<Coroutine>();
-		[NonSerialized] internal readonly List<InvokeCall> invokes = new List<InvokeCall>();
 
 		public static void print(object message)
 		{
@@ -240,19 +238,5 @@ namespace UnityEngine
 				c.Stop();
 			}
 		}
-
-		// ----- Delayed calls -----
-
-		public void CancelInvoke()
-		{
-			invokes.Clear();
-		}
-	}
-
-	/// <summary>A pending delayed call of a script.</summary>
-	internal sealed class InvokeCall
-	{
-		internal readonly string methodName;
-		internal float due;
 	}
 }

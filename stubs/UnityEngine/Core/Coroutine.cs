@@ -88,7 +88,6 @@ namespace UnityEngine
 
 		internal readonly MonoBehaviour owner;
 		private readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		private readonly IEnumerator root;
 		internal Wait wait;
 		private float until;
 		private int fromFrame;
@@ -101,7 +100,6 @@ namespace UnityEngine
 		private Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			root = routine;
 			stack.Push(routine);
 		}
 

@@ -1,5 +1,5 @@
 // Part of the engine stand-in (UnityEngine): the player loop. Each frame: FixedUpdate steps (with
-// the physics stand-in), Start for new scripts, Update, coroutines and delayed calls, LateUpdate,
+// the physics stand-in), Start for new scripts, Update, coroutines, LateUpdate,
 // scene loading, end-of-frame coroutines and the destruction of what was destroyed.
 using System;
 using System.Collections.Generic;
@@ -100,7 +100,6 @@ namespace UnityEngine
 			}
 
 			Send("Update");
-			RunInvokes();
 			Resume(Phase.Update);
 			RunStarts();
 			Send("LateUpdate");
@@ -152,28 +151,6 @@ namespace UnityEngine
 					{
 						c.Advance();
 					}
-				}
-			}
-		}
-
-		private static void RunInvokes()
-		{
-			foreach (MonoBehaviour script in scripts.ToArray())
-			{
-				if (script.invokes.Count == 0 || script.destroyed)
-				{
-					continue;
-				}
-
-				foreach (InvokeCall call in script.invokes.ToArray())
-				{
-					if (Time.time < call.due || !script.invokes.Contains(call))
-					{
-						continue;
-					}
-
-					script.invokes.Remove(call);
-					Messages.Call(script, call.methodName);
 				}
 			}
 		}

@@ -7,6 +7,5 @@ namespace UnityEngine
 	/// </summary>
 	public sealed class GUILayoutOption
 	{
-		internal readonly object value;
 	}
 }

@@ -191,7 +191,7 @@ namespace UnityEngine
 				}
 			}
 
-			return new ControllerColliderHit(this, obstacle.collider, point, normal);
+			return new ControllerColliderHit(obstacle.collider, point, normal);
 		}
 
 		internal override Bounds WorldBounds()

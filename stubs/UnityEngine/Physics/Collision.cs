@@ -2,17 +2,15 @@
 namespace UnityEngine
 {
 	/// <summary>
-	/// A contact between a rigidbody and another collider, as one side sees it: the other collider and the
-	/// bodies' relative velocity.
+	/// A contact between a rigidbody and another collider, as one side sees it: the bodies' relative
+	/// velocity.
 	/// </summary>
 	public class Collision
 	{
-		private readonly Collider m_Collider;
 		private readonly Vector3 m_RelativeVelocity;
 
-		internal Collision(Collider other, Vector3 relativeVelocity)
+		internal Collision(Vector3 relativeVelocity)
 		{
-			m_Collider = other;
 			m_RelativeVelocity = relativeVelocity;
 		}
 

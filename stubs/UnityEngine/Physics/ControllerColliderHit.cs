@@ -6,14 +6,12 @@ namespace UnityEngine
 	/// </summary>
 	public class ControllerColliderHit
 	{
-		private readonly CharacterController m_Controller;
 		private readonly Collider m_Collider;
 		private readonly Vector3 m_Point;
 		private readonly Vector3 m_Normal;
 
-		internal ControllerColliderHit(CharacterController controller, Collider collider, Vector3 point, Vector3 normal)
+		internal ControllerColliderHit(Collider collider, Vector3 point, Vector3 normal)
 		{
-			m_Controller = controller;
 			m_Collider = collider;
 			m_Point = point;
 			m_Normal = normal;

@@ -470,10 +470,10 @@ namespace UnityEngine
 					continue;
 				}
 
-				SendTo(a, message, new Collision(b, pair.Value));
+				SendTo(a, message, new Collision(pair.Value));
 				if (b.IsLive)
 				{
-					SendTo(b, message, new Collision(a, pair.Value));
+					SendTo(b, message, new Collision(pair.Value));
 				}
 			}
 		}

@@ -34,7 +34,6 @@ namespace UnityEngine
 	{
 		/// <summary>The live (enabled and active) cameras, in the order they became live.</summary>
 		private static readonly List<Camera> live = new List<Camera>();
-		private static Camera rendering;
 
 		[SerializeField] private float m_FieldOfView = 60f;
 		[SerializeField] private float m_NearClipPlane = 0.3f;
@@ -71,7 +70,6 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			live.Clear();
-			rendering = null;
 		}
 
 		internal override void OnEngineEnable()

@@ -4,15 +4,6 @@ using System;
 
 namespace UnityEngine
 {
-	/// <summary>How a <see cref="ParticleSystem.MinMaxCurve"/> gives its value.</summary>
-	public enum ParticleSystemCurveMode
-	{
-		Constant = 0,
-		Curve = 1,
-		TwoCurves = 2,
-		TwoConstants = 3
-	}
-
 	public partial class ParticleSystem
 	{
 		/// <summary>
@@ -21,20 +12,10 @@ namespace UnityEngine
 		[Serializable]
 		public struct MinMaxCurve
 		{
-			private ParticleSystemCurveMode m_Mode;
-			private float m_CurveMultiplier;
-			private AnimationCurve m_CurveMin;
-			private AnimationCurve m_CurveMax;
-			private float m_ConstantMin;
 			private float m_ConstantMax;
 
 			public MinMaxCurve(float constant)
 			{
-				m_Mode = ParticleSystemCurveMode.Constant;
-				m_CurveMultiplier = 0f;
-				m_CurveMin = null;
-				m_CurveMax = null;
-				m_ConstantMin = 0f;
 				m_ConstantMax = constant;
 			}
 

@@ -4,16 +4,6 @@ using System;
 
 namespace UnityEngine
 {
-	/// <summary>How a <see cref="ParticleSystem.MinMaxGradient"/> gives its colour.</summary>
-	public enum ParticleSystemGradientMode
-	{
-		Color = 0,
-		Gradient = 1,
-		TwoColors = 2,
-		TwoGradients = 3,
-		RandomColor = 4
-	}
-
 	public partial class ParticleSystem
 	{
 		/// <summary>
@@ -22,22 +12,14 @@ namespace UnityEngine
 		[Serializable]
 		public struct MinMaxGradient
 		{
-			private ParticleSystemGradientMode m_Mode;
-			private Gradient m_GradientMin;
-			private Gradient m_GradientMax;
-			private Color m_ColorMin;
 			private Color m_ColorMax;
 
 			public MinMaxGradient(Color color)
 			{
-				m_Mode = ParticleSystemGradientMode.Color;
-				m_GradientMin = null;
-				m_GradientMax = null;
-				m_ColorMin = new Color(0f, 0f, 0f, 0f);
 				m_ColorMax = color;
 			}
 
-			/// <summary>The colour (the maximum colour of the random modes).</summary>
+			/// <summary>The colour.</summary>
 			public Color color
 			{
 				get { return m_ColorMax; }

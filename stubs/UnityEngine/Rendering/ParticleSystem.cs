@@ -18,7 +18,6 @@ namespace UnityEngine
 		[SerializeField] private MinMaxCurve m_StartRotationX = new MinMaxCurve(0f);
 		[SerializeField] private MinMaxCurve m_StartRotationY = new MinMaxCurve(0f);
 		[SerializeField] private MinMaxCurve m_StartRotation = new MinMaxCurve(0f);
-		[SerializeField] private bool m_StartRotation3D;
 		[SerializeField] private MinMaxGradient m_StartColor = new MinMaxGradient(new Color(1f, 1f, 1f, 1f));
 		[SerializeField] private int m_MaxParticles = 1000;
 		[SerializeField] private bool m_EmissionEnabled = true;
@@ -26,8 +25,6 @@ namespace UnityEngine
 
 		[NonSerialized] private bool awakePending;
 		[NonSerialized] private bool playing;
-		[NonSerialized] private bool paused;
-		[NonSerialized] private float playTime;
 		[NonSerialized] private readonly List<Particle> particles = new List<Particle>();
 
 		internal override void OnAttached()
@@ -47,8 +44,6 @@ namespace UnityEngine
 			if (m_PlayOnAwake)
 			{
 				playing = true;
-				paused = false;
-				playTime = 0f;
 			}
 		}
 
@@ -69,19 +64,13 @@ namespace UnityEngine
 			Play(true);
 		}
 
-		/// <summary>Starts (or resumes) the system, and its child systems.</summary>
+		/// <summary>Starts the system, and its child systems.</summary>
 		public void Play(bool withChildren)
 		{
 			foreach (ParticleSystem ps in Family(withChildren))
 			{
 				ps.awakePending = false;
-				if (!ps.playing && !ps.paused)
-				{
-					ps.playTime = 0f;
-				}
-
 				ps.playing = true;
-				ps.paused = false;
 			}
 		}
 
@@ -90,14 +79,13 @@ namespace UnityEngine
 			Stop(true);
 		}
 
-		/// <summary>Stops emitting; the particles there are stay until cleared.</summary>
+		/// <summary>Stops emitting; the particles stay.</summary>
 		public void Stop(bool withChildren)
 		{
 			foreach (ParticleSystem ps in Family(withChildren))
 			{
 				ps.awakePending = false;
 				ps.playing = false;
-				ps.paused = false;
 			}
 		}
 
@@ -174,7 +162,6 @@ namespace UnityEngine
 			set
 			{
 				m_StartRotation = new MinMaxCurve(value);
-				m_StartRotation3D = false;
 			}
 		}
 
@@ -187,7 +174,6 @@ namespace UnityEngine
 				m_StartRotationX = new MinMaxCurve(value.x);
 				m_StartRotationY = new MinMaxCurve(value.y);
 				m_StartRotation = new MinMaxCurve(value.z);
-				m_StartRotation3D = true;
 			}
 		}
 

@@ -10,12 +10,10 @@ namespace UnityEngine
 	/// </summary>
 	public static class RenderSettings
 	{
-		private static bool useFog;
 		private static AmbientMode ambient;
 		private static Color sky;
 		private static Color equator;
 		private static Color ground;
-		private static Light sunLight;
 
 		static RenderSettings()
 		{
@@ -25,12 +23,10 @@ namespace UnityEngine
 		/// <summary>Back to the settings of a new scene.</summary>
 		internal static void Reset()
 		{
-			useFog = false;
 			ambient = AmbientMode.Skybox;
 			sky = new Color(0.212f, 0.227f, 0.259f, 1f);
 			equator = new Color(0.114f, 0.125f, 0.133f, 1f);
 			ground = new Color(0.047f, 0.043f, 0.035f, 1f);
-			sunLight = null;
 		}
 
 		public static AmbientMode ambientMode

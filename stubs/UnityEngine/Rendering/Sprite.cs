@@ -1,17 +1,14 @@
-// Part of the engine stand-in (UnityEngine): Sprite — a rectangle of a texture with a pivot.
+// Part of the engine stand-in (UnityEngine): Sprite — a rectangle of a texture (the rectangle kept).
 using System;
 
 namespace UnityEngine
 {
 	/// <summary>
-	/// A 2D graphic: a rectangle of a texture, its pivot and its size in world units.
+	/// A 2D graphic: a rectangle of a texture.
 	/// </summary>
 	public sealed class Sprite : Object
 	{
-		private Texture2D m_Texture;
 		private Rect m_Rect;
-		private Vector2 m_Pivot;
-		private float m_PixelsPerUnit = 100f;
 
 		private Sprite()
 		{
@@ -39,10 +36,7 @@ namespace UnityEngine
 			}
 
 			Sprite sprite = new Sprite();
-			sprite.m_Texture = texture;
 			sprite.m_Rect = rect;
-			sprite.m_Pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height);
-			sprite.m_PixelsPerUnit = pixelsPerUnit;
 			return sprite;
 		}
 

@@ -8,7 +8,6 @@ namespace UnityEngine
 	/// </summary>
 	public sealed class Texture3D : Texture
 	{
-		private int m_Depth;
 		private TextureFormat m_Format;
 		private Color[] pixels;
 
@@ -24,7 +23,6 @@ namespace UnityEngine
 			}
 
 			SetSize(width, height);
-			m_Depth = depth;
 			m_Format = format;
 			pixels = new Color[width * height * depth];
 		}

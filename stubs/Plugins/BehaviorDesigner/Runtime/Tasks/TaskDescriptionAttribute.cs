@@ -9,11 +9,8 @@ namespace BehaviorDesigner.Runtime.Tasks
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = true)]
 	public class TaskDescriptionAttribute : Attribute
 	{
-		private readonly string description;
-
 		public TaskDescriptionAttribute(string description)
 		{
-			this.description = description;
 		}
 	}
 }
