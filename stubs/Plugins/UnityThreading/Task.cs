@@ -13,7 +13,6 @@ namespace UnityThreading
 		private readonly System.Action action;
 		private readonly ManualResetEvent endedEvent = new ManualResetEvent(false);
 		private int started;
-		private Exception exception;
 
 		/// <summary>A task whose work is its <see cref="Do"/>.</summary>
 		protected Task()
@@ -31,18 +30,6 @@ namespace UnityThreading
 			return new Task(action);
 		}
 
-		/// <summary>What the task threw, if it failed.</summary>
-		public Exception Exception
-		{
-			get { return exception; }
-		}
-
-		/// <summary>Blocks until the task has run.</summary>
-		public void Wait()
-		{
-			endedEvent.WaitOne();
-		}
-
 		internal WaitHandle EndedHandle
 		{
 			get { return endedEvent; }
@@ -57,7 +44,7 @@ namespace UnityThreading
 			}
 		}
 
-		/// <summary>Runs the task on the calling thread, once; an exception is kept and logged.</summary>
+		/// <summary>Runs the task on the calling thread, once; an exception is logged.</summary>
 		internal void Run()
 		{
 			if (Interlocked.Exchange(ref started, 1) != 0)
@@ -71,7 +58,6 @@ namespace UnityThreading
 			}
 			catch (Exception e)
 			{
-				exception = e;
 				Debug.LogException(e);
 			}
 			finally

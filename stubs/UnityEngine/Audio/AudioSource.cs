@@ -18,8 +18,8 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Plays a clip (audibly nothing): playing, pausing, stopping, looping and the position in the clip
-	/// are kept, and a clip that is not looping stops once its length has played.
+	/// Plays a clip (audibly nothing): it starts once live, as the engine's play on awake does; playing,
+	/// pausing, stopping and the position in the clip are kept, and a clip stops once its length has played.
 	/// </summary>
 	public sealed class AudioSource : Behaviour
 	{
@@ -28,12 +28,9 @@ namespace UnityEngine
 		private AudioClip m_Clip;
 		private float m_Volume = 1f;
 		private float m_Pitch = 1f;
-		private bool m_Loop;
-		private bool m_PlayOnAwake = true;
 		private float m_MinDistance = 1f;
 		private float m_MaxDistance = 500f;
 		private AudioMixerGroup m_OutputAudioMixerGroup;
-		private int m_Priority = 128;
 		private AnimationCurve m_CustomRolloffCurve = AnimationCurve.Linear(0f, 1f, 1f, 0f);
 		private AnimationCurve m_ReverbZoneMixCurve = AnimationCurve.Constant(0f, 1f, 1f);
 		private AnimationCurve m_SpreadCurve = AnimationCurve.Constant(0f, 1f, 0f);
@@ -65,23 +62,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool loop
-		{
-			get { return m_Loop; }
-			set
-			{
-				Sync();
-				m_Loop = value;
-			}
-		}
-
-		/// <summary>Whether the source plays its clip as soon as it becomes live.</summary>
-		public bool playOnAwake
-		{
-			get { return m_PlayOnAwake; }
-			set { m_PlayOnAwake = value; }
-		}
-
 		public float minDistance
 		{
 			get { return m_MinDistance; }
@@ -100,13 +80,7 @@ namespace UnityEngine
 			set { m_OutputAudioMixerGroup = value; }
 		}
 
-		public int priority
-		{
-			get { return m_Priority; }
-			set { m_Priority = Mathf.Clamp(value, 0, 256); }
-		}
-
-		/// <summary>True from Play until Stop or Pause, or until a clip that does not loop has played to its end.</summary>
+		/// <summary>True from Play until Stop or Pause, or until the clip has played to its end.</summary>
 		public bool isPlaying
 		{
 			get
@@ -251,15 +225,8 @@ namespace UnityEngine
 				return;
 			}
 
-			if (m_Loop && length > 0f)
-			{
-				position %= length;
-			}
-			else
-			{
-				playing = false;
-				position = 0f;
-			}
+			playing = false;
+			position = 0f;
 		}
 
 		/// <summary>Brings every live source up to the clock (before the listener pauses or resumes).</summary>
@@ -275,10 +242,7 @@ namespace UnityEngine
 		{
 			live.Add(this);
 			lastSync = Clock;
-			if (m_PlayOnAwake)
-			{
-				Play();
-			}
+			Play();
 		}
 
 		internal override void OnEngineDisable()

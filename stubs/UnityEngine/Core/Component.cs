@@ -1,5 +1,5 @@
 // Part of the engine stand-in (UnityEngine): components, behaviours that can be enabled, and the
-// scripts (MonoBehaviour) with their coroutines and delayed calls.
+// scripts (MonoBehaviour) with their coroutines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -45,19 +45,9 @@ namespace UnityEngine
 			set { owner.tag = value; }
 		}
 
-		public bool CompareTag(string tag)
-		{
-			return owner.CompareTag(tag);
-		}
-
 		public T GetComponent<T>()
 		{
 			return owner.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return owner.GetComponent(type);
 		}
 
 		public T[] GetComponents<T>()
@@ -68,11 +58,6 @@ namespace UnityEngine
 		public void GetComponents<T>(List<T> results)
 		{
 			owner.GetComponents(results);
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			return owner.GetComponents(type);
 		}
 
 		public T GetComponentInChildren<T>()
@@ -95,44 +80,9 @@ namespace UnityEngine
 			return owner.GetComponentsInChildren<T>(includeInactive);
 		}
 
-		public void GetComponentsInChildren<T>(List<T> results)
-		{
-			owner.GetComponentsInChildren(results);
-		}
-
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-		{
-			owner.GetComponentsInChildren(includeInactive, results);
-		}
-
 		public T GetComponentInParent<T>()
 		{
 			return owner.GetComponentInParent<T>();
-		}
-
-		public T[] GetComponentsInParent<T>()
-		{
-			return owner.GetComponentsInParent<T>();
-		}
-
-		public T[] GetComponentsInParent<T>(bool includeInactive)
-		{
-			return owner.GetComponentsInParent<T>(includeInactive);
-		}
-
-		public void SendMessage(string methodName)
-		{
-			owner.SendMessage(methodName);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			owner.SendMessage(methodName, value);
-		}
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			owner.SendMessage(methodName, value, options);
 		}
 
 		/// <summary>Called once the component sits on its game object, before it wakes.</summary>
@@ -173,7 +123,6 @@ namespace UnityEngine
 			if (script != null)
 			{
 				script.StopAllCoroutines();
-				script.CancelInvoke();
 				if (script.awoken)
 				{
 					Messages.Call(script, "OnDestroy");
@@ -250,7 +199,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool awoken;
 		[NonSerialized] internal bool started;
 		[NonSerialized] internal readonly List<Coroutine> coroutines = new List<Coroutine>();
-		[NonSerialized] internal readonly List<InvokeCall> invokes = new List<InvokeCall>();
 
 		public static void print(object message)
 		{
@@ -275,17 +223,6 @@ namespace UnityEngine
 			return Coroutine.Start(this, routine);
 		}
 
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in coroutines.ToArray())
-			{
-				if (c.Runs(routine))
-				{
-					c.Stop();
-				}
-			}
-		}
-
 		public void StopCoroutine(Coroutine routine)
 		{
 			if (routine != null)
@@ -300,32 +237,6 @@ namespace UnityEngine
 			{
 				c.Stop();
 			}
-		}
-
-		// ----- Delayed calls -----
-
-		public void Invoke(string methodName, float time)
-		{
-			invokes.Add(new InvokeCall(methodName, Time.time + time));
-			PlayerLoop.Track(this);
-		}
-
-		public void CancelInvoke()
-		{
-			invokes.Clear();
-		}
-	}
-
-	/// <summary>A pending <see cref="MonoBehaviour.Invoke"/>.</summary>
-	internal sealed class InvokeCall
-	{
-		internal readonly string methodName;
-		internal float due;
-
-		internal InvokeCall(string methodName, float due)
-		{
-			this.methodName = methodName;
-			this.due = due;
 		}
 	}
 }

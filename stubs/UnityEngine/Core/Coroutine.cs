@@ -88,7 +88,6 @@ namespace UnityEngine
 
 		internal readonly MonoBehaviour owner;
 		private readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		private readonly IEnumerator root;
 		internal Wait wait;
 		private float until;
 		private int fromFrame;
@@ -101,7 +100,6 @@ namespace UnityEngine
 		private Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			root = routine;
 			stack.Push(routine);
 		}
 
@@ -112,11 +110,6 @@ namespace UnityEngine
 			PlayerLoop.Track(owner);
 			c.Advance();
 			return c;
-		}
-
-		internal bool Runs(IEnumerator routine)
-		{
-			return ReferenceEquals(root, routine) || stack.Contains(routine);
 		}
 
 		internal void Stop()

@@ -6,35 +6,21 @@ namespace UnityEngine
 	/// </summary>
 	public class ControllerColliderHit
 	{
-		private readonly CharacterController m_Controller;
 		private readonly Collider m_Collider;
 		private readonly Vector3 m_Point;
 		private readonly Vector3 m_Normal;
 
-		internal ControllerColliderHit(CharacterController controller, Collider collider, Vector3 point, Vector3 normal)
+		internal ControllerColliderHit(Collider collider, Vector3 point, Vector3 normal)
 		{
-			m_Controller = controller;
 			m_Collider = collider;
 			m_Point = point;
 			m_Normal = normal;
-		}
-
-		/// <summary>The controller that moved.</summary>
-		public CharacterController controller
-		{
-			get { return m_Controller; }
 		}
 
 		/// <summary>The collider it met.</summary>
 		public Collider collider
 		{
 			get { return m_Collider; }
-		}
-
-		/// <summary>The met collider's object.</summary>
-		public GameObject gameObject
-		{
-			get { return m_Collider == null ? null : m_Collider.gameObject; }
 		}
 
 		/// <summary>Where the controller touched the collider, in world space.</summary>

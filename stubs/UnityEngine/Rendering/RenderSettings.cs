@@ -1,21 +1,19 @@
-// Part of the engine stand-in (UnityEngine): RenderSettings — the scene's fog switch, ambient light and
-// sun (kept and returned).
+// Part of the engine stand-in (UnityEngine): RenderSettings — the scene's ambient light (kept and
+// returned).
 using UnityEngine.Rendering;
 
 namespace UnityEngine
 {
 	/// <summary>
-	/// The rendering settings of the scene: fog on or off, ambient light, sun. Ambient light in flat mode is
+	/// The rendering settings of the scene: its ambient light. Ambient light in flat mode is
 	/// the sky colour: <see cref="ambientLight"/> and <see cref="ambientSkyColor"/> are one value, as in the engine.
 	/// </summary>
 	public static class RenderSettings
 	{
-		private static bool useFog;
 		private static AmbientMode ambient;
 		private static Color sky;
 		private static Color equator;
 		private static Color ground;
-		private static Light sunLight;
 
 		static RenderSettings()
 		{
@@ -25,18 +23,10 @@ namespace UnityEngine
 		/// <summary>Back to the settings of a new scene.</summary>
 		internal static void Reset()
 		{
-			useFog = false;
 			ambient = AmbientMode.Skybox;
 			sky = new Color(0.212f, 0.227f, 0.259f, 1f);
 			equator = new Color(0.114f, 0.125f, 0.133f, 1f);
 			ground = new Color(0.047f, 0.043f, 0.035f, 1f);
-			sunLight = null;
-		}
-
-		public static bool fog
-		{
-			get { return useFog; }
-			set { useFog = value; }
 		}
 
 		public static AmbientMode ambientMode
@@ -68,12 +58,6 @@ namespace UnityEngine
 		{
 			get { return ground; }
 			set { ground = value; }
-		}
-
-		public static Light sun
-		{
-			get { return sunLight; }
-			set { sunLight = value; }
 		}
 	}
 }

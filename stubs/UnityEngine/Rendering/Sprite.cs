@@ -1,17 +1,14 @@
-// Part of the engine stand-in (UnityEngine): Sprite — a rectangle of a texture with a pivot.
+// Part of the engine stand-in (UnityEngine): Sprite — a rectangle of a texture (the rectangle kept).
 using System;
 
 namespace UnityEngine
 {
 	/// <summary>
-	/// A 2D graphic: a rectangle of a texture, its pivot and its size in world units.
+	/// A 2D graphic: a rectangle of a texture.
 	/// </summary>
 	public sealed class Sprite : Object
 	{
-		private Texture2D m_Texture;
 		private Rect m_Rect;
-		private Vector2 m_Pivot;
-		private float m_PixelsPerUnit = 100f;
 
 		private Sprite()
 		{
@@ -39,40 +36,14 @@ namespace UnityEngine
 			}
 
 			Sprite sprite = new Sprite();
-			sprite.m_Texture = texture;
 			sprite.m_Rect = rect;
-			sprite.m_Pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height);
-			sprite.m_PixelsPerUnit = pixelsPerUnit;
 			return sprite;
-		}
-
-		public Texture2D texture
-		{
-			get { return m_Texture; }
 		}
 
 		/// <summary>The rectangle of the texture, in pixels.</summary>
 		public Rect rect
 		{
 			get { return m_Rect; }
-		}
-
-		/// <summary>The pivot in pixels from the rect's bottom-left corner.</summary>
-		public Vector2 pivot
-		{
-			get { return m_Pivot; }
-		}
-
-		/// <summary>The sprite's extent in its own space (world units), around its pivot.</summary>
-		public Bounds bounds
-		{
-			get
-			{
-				float ppu = m_PixelsPerUnit;
-				Vector3 size = new Vector3(m_Rect.width / ppu, m_Rect.height / ppu, 0f);
-				Vector3 center = new Vector3((m_Rect.width * 0.5f - m_Pivot.x) / ppu, (m_Rect.height * 0.5f - m_Pivot.y) / ppu, 0f);
-				return new Bounds(center, size);
-			}
 		}
 	}
 }

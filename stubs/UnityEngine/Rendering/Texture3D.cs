@@ -8,7 +8,6 @@ namespace UnityEngine
 	/// </summary>
 	public sealed class Texture3D : Texture
 	{
-		private int m_Depth;
 		private TextureFormat m_Format;
 		private Color[] pixels;
 
@@ -24,24 +23,8 @@ namespace UnityEngine
 			}
 
 			SetSize(width, height);
-			m_Depth = depth;
 			m_Format = format;
 			pixels = new Color[width * height * depth];
-		}
-
-		public int depth
-		{
-			get { return m_Depth; }
-		}
-
-		public TextureFormat format
-		{
-			get { return m_Format; }
-		}
-
-		public Color[] GetPixels()
-		{
-			return (Color[])pixels.Clone();
 		}
 
 		/// <summary>Sets every pixel; the array must hold width * height * depth colours.</summary>
@@ -65,10 +48,6 @@ namespace UnityEngine
 
 		/// <summary>Uploads the pixels: nothing to do here.</summary>
 		public void Apply()
-		{
-		}
-
-		public void Apply(bool updateMipmaps)
 		{
 		}
 	}
