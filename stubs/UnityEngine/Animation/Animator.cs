@@ -97,13 +97,8 @@ namespace UnityEngine
 
 		public float GetFloat(string name)
 		{
-			return GetFloat(StringToHash(name));
-		}
-
-		public float GetFloat(int id)
-		{
 			float value;
-			return floats.TryGetValue(id, out value) ? value : 0f;
+			return floats.TryGetValue(StringToHash(name), out value) ? value : 0f;
 		}
 
 		public void SetBool(string name, bool value)
@@ -118,13 +113,8 @@ namespace UnityEngine
 
 		public bool GetBool(string name)
 		{
-			return GetBool(StringToHash(name));
-		}
-
-		public bool GetBool(int id)
-		{
 			bool value;
-			return bools.TryGetValue(id, out value) && value;
+			return bools.TryGetValue(StringToHash(name), out value) && value;
 		}
 
 		public void SetInteger(string name, int value)
@@ -139,13 +129,8 @@ namespace UnityEngine
 
 		public int GetInteger(string name)
 		{
-			return GetInteger(StringToHash(name));
-		}
-
-		public int GetInteger(int id)
-		{
 			int value;
-			return ints.TryGetValue(id, out value) ? value : 0;
+			return ints.TryGetValue(StringToHash(name), out value) ? value : 0;
 		}
 
 		/// <summary>Sets a trigger; with no transitions to consume it, it stays set until reset.</summary>

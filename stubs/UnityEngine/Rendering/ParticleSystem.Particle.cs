@@ -13,8 +13,6 @@ namespace UnityEngine
 			private Vector3 m_Velocity;
 			private Vector3 m_Rotation;
 			private Vector3 m_AxisOfRotation;
-			private float m_StartLifetime;
-			private float m_RemainingLifetime;
 
 			public Vector3 position
 			{
@@ -42,18 +40,10 @@ namespace UnityEngine
 			}
 
 			/// <summary>The lifetime the particle was born with, in seconds.</summary>
-			public float startLifetime
-			{
-				get { return m_StartLifetime; }
-				set { m_StartLifetime = value; }
-			}
+			public float startLifetime { get; set; }
 
 			/// <summary>Seconds before the particle dies.</summary>
-			public float remainingLifetime
-			{
-				get { return m_RemainingLifetime; }
-				set { m_RemainingLifetime = value; }
-			}
+			public float remainingLifetime { get; set; }
 		}
 	}
 }

@@ -119,29 +119,19 @@ namespace UnityEngine
 		/// <summary>Sets every pixel, row by row from the bottom.</summary>
 		public void SetPixels(Color[] colors)
 		{
-			SetPixels(0, 0, width, height, colors);
-		}
-
-		/// <summary>Sets a block of pixels, row by row from its bottom; the block must lie inside the texture.</summary>
-		public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
-		{
 			if (colors == null)
 			{
 				throw new ArgumentNullException("colors");
 			}
 
-			CheckBlock(x, y, blockWidth, blockHeight);
-			if (colors.Length < blockWidth * blockHeight)
+			if (colors.Length < width * height)
 			{
 				throw new ArgumentException("Array size must be at least width*height");
 			}
 
-			for (int row = 0; row < blockHeight; row++)
+			for (int i = 0; i < width * height; i++)
 			{
-				for (int col = 0; col < blockWidth; col++)
-				{
-					pixels[(y + row) * width + x + col] = PixelFormat.Store(colors[row * blockWidth + col], m_Format);
-				}
+				pixels[i] = PixelFormat.Store(colors[i], m_Format);
 			}
 		}
 
