@@ -19,7 +19,8 @@ namespace Host
 			return target;
 		}
 
-		private static FieldInfo Find(Type type, string name)
+		/// <summary>The field named <paramref name="name"/> on the type or one of its bases.</summary>
+		public static FieldInfo Find(Type type, string name)
 		{
 			for (Type t = type; t != null; t = t.BaseType)
 			{

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using Host;
 using UnityEngine;
 
@@ -41,16 +40,7 @@ namespace Game.Tests
 		/// <summary>Reads the field named <paramref name="field"/> (private ones included) on the object or one of its bases.</summary>
 		public static T Get<T>(object target, string field)
 		{
-			for (Type type = target.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo found = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (found != null)
-				{
-					return (T)found.GetValue(target);
-				}
-			}
-
-			throw new MissingFieldException(target.GetType().FullName, field);
+			return (T)Fields.Find(target.GetType(), field).GetValue(target);
 		}
 
 		/// <summary>Runs frames for the given game seconds.</summary>
