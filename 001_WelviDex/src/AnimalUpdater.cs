@@ -59,7 +59,8 @@ public class AnimalUpdater : Singleton<AnimalUpdater>
                     current.DoUpdate();
                     // Wraps to zero after the last animal so the next frame continues from the
                     // start.
-                    currentIndex = (currentIndex + 1) % this.animals.Count;
+                    currentIndex++;
+                    ClampIndex();
                     toUpdate--;
                 }
             }
