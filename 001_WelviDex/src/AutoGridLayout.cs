@@ -28,16 +28,15 @@ public class AutoGridLayout : GridLayoutGroup {
                 sqrt = 1;
 
             // The number of rows is rounded up. For example, 7 children in 3 columns gives 3 rows.
-            sqrt2 = Mathf.CeilToInt(transform.childCount / sqrt);
+            sqrt2 = Mathf.Max(1, Mathf.CeilToInt(transform.childCount / sqrt));
         }
         else {
             sqrt2 = m_Row;
             if (sqrt2 <= 0) // check case.
                 sqrt2 = 1;
 
-            // With no children the count here becomes 0, so the cell width comes out as infinity
-            // or NaN.
-            sqrt = Mathf.CeilToInt(transform.childCount / sqrt2);
+            // With no children the count here is kept at 1, so the cell width stays finite.
+            sqrt = Mathf.Max(1, Mathf.CeilToInt(transform.childCount / sqrt2));
         }
 
         //Fit Cell Size.
