@@ -159,7 +159,8 @@ public class BaseBell : MonoBehaviour {
 			}
 			// The press time follows the player's vertical speed: landing at 4 units/s gives 0.25
 			// s, and slower landings give slower presses.
-			float time = 1 / Mathf.Abs(Player.Instance.Velocity.y);
+			float speed = Mathf.Abs(Player.Instance.Velocity.y);
+			float time = speed > 0f ? 1 / speed : 1f;
 			this.movingCoroutine = this.StartCoroutine(
 				this.ButtonGameObject.transform.MoveLocal(
 					this.ButtonGameObject.transform.localPosition,
