@@ -10,9 +10,9 @@ namespace BehaviorDesigner.Runtime.Tasks.Basic.UnityTransform {
         public bool            horizontalOnly = false;
 
         public override TaskStatus OnUpdate() {
-            // This tests the shared variable itself, not its Value, so an empty transform
-            // reference passes this check.
-            if (targetTransform == null) {
+            // This tests both the shared variable and its Value, so an empty transform
+            // reference fails this check.
+            if (targetTransform == null || targetTransform.Value == null) {
                 return TaskStatus.Failure;
             }
 
