@@ -52,13 +52,13 @@ namespace BehaviorDesigner.Runtime.Tasks {
             var t = Time.time - enterTime;
             // Elapsed time over lerpTime, clamped to 0..1. With lerpTime 2 and 0.5 s elapsed, the
             // fraction is 0.25, a quarter of the way from start to weight.
-            var fraction = Mathf.Clamp01(t / lerpTime);
+            var fraction = lerpTime > 0 ? Mathf.Clamp01(t / lerpTime) : 0f;
             var targetWeight = weight;
             // The loop body runs again on the frame the fraction reaches 1, so the last weight set
             // equals the target exactly.
             while (fraction < 1) {
                 t = Time.time - enterTime;
-                fraction = Mathf.Clamp01(t / lerpTime);
+                fraction = lerpTime > 0 ? Mathf.Clamp01(t / lerpTime) : 1f;
                 var currentIKWeight = Mathf.Lerp(start, targetWeight, fraction);
                 ik.solver.SetIKPositionWeight(currentIKWeight);
                 // Waits one frame between weight updates.
