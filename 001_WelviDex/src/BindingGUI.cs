@@ -88,6 +88,11 @@ public class BindingGUI : MonoBehaviour
 
     void Rebind(BindingObject bindingObject, PlayerAction action)
     {
+        if (currentlyBinding != null && currentlyBinding != bindingObject)
+        {
+            currentlyBinding.Text.text = GenerateBindingName(currentlyBinding.Action.Bindings);
+        }
+
         currentlyBinding = bindingObject;
         currentlyBinding.Text.text = "Press a button to bind... (ESC to cancel)";
         action.ListenForBinding();
