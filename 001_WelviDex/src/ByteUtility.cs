@@ -13,7 +13,7 @@ public class ByteUtility
         int size = byteBufferInfo.Length - byteBufferInfo.Position;
         byte[] copiedBuffer = new byte[size];
         System.Buffer.BlockCopy(byteBufferInfo.Buffer, byteBufferInfo.Position, copiedBuffer, 0, size);
-        return new ByteBufferInfo(copiedBuffer, 0, 0, copiedBuffer.Length);
+        return new ByteBufferInfo(copiedBuffer, 0, size, copiedBuffer.Length);
     }
 
     /// <summary>
