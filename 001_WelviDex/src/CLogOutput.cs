@@ -27,6 +27,16 @@ public class CLogOutput : MonoBehaviour
         Singleton<CLog>.Instance.OnClear += OnClear;
     }
 
+    public void OnDestroy()
+    {
+        // The console may already be gone when the application quits.
+        if (Singleton<CLog>.Instance != null)
+        {
+            Singleton<CLog>.Instance.OnLog -= OnLog;
+            Singleton<CLog>.Instance.OnClear -= OnClear;
+        }
+    }
+
     public void Update()
     {
         // Repaints at most once per REPAINT_FREQUENCY seconds. Real time keeps repainting working
