@@ -30,7 +30,7 @@ public class CameraAnchor
 		{
 			if(parent != null)
 			{
-				localPosition = value - parent.Position;
+				localPosition = Quaternion.Inverse(parent.Rotation) * (value - parent.Position);
 			}
 			else
 				localPosition = value;
@@ -63,7 +63,7 @@ public class CameraAnchor
 		{ 
 			if(parent != null)
 			{
-				localRotation = value * Quaternion.Inverse(parent.Rotation);
+				localRotation = Quaternion.Inverse(parent.Rotation) * value;
 			}
 			else
 				localRotation = value; 
