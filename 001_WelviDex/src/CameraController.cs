@@ -305,11 +305,11 @@ using WellFired;
 
             screenShaker.Update();
 
-            // Velocity is this frame's start position minus the last anchor position, not a
+            // Velocity is this frame's start position minus the last frame's start position, not a
             // per-second rate.
             velocity = originalPos - lastPosition;
             LastRotation = Anchor.Rotation;
-            lastPosition = Anchor.Position;
+            lastPosition = originalPos;
         }
 
         #endregion
