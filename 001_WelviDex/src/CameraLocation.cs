@@ -61,8 +61,8 @@ public class CameraLocation
     {
         get
         {
-            // The switch uses positionalSpace, so rotationalSpace does not affect the result.
-            switch (positionalSpace)
+            // The switch uses rotationalSpace, independently of positionalSpace.
+            switch (rotationalSpace)
             {
                 case Space.World:
                     return Quaternion.LookRotation(orientation);
