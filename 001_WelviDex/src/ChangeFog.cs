@@ -27,6 +27,12 @@ public class ChangeFog : MonoBehaviour {
         }
     }
 
+    private void OnDisable() {
+        if(fogSettings != null) {
+            fogSettings.FogFallof = currentValue;
+        }
+    }
+
     private void Update() {
         if(fogSettings == null) {
             return;
