@@ -21,10 +21,10 @@ public class ChangeShaderTiling : MonoBehaviour {
         if(!material.HasProperty(textureName)) {
             return;
         }
-        // Accumulates the sine of the frame delta, not of time, so t grows steadily. Lerp clamps
-        // it, so the scale settles at maxVal.
-        t += Mathf.Sin(TimeManager.GlobalDeltaTime * frequency) * amplitude;
-        Vector2 offset = Vector2.Lerp(minVal, maxVal, t);
+        // Accumulates elapsed time and lerps by its sine, so the scale oscillates between minVal
+        // and maxVal.
+        t += TimeManager.GlobalDeltaTime;
+        Vector2 offset = Vector2.Lerp(minVal, maxVal, 0.5f + 0.5f * Mathf.Sin(t * frequency) * amplitude);
         // Sets the scale, not the offset, despite the variable name. sharedMaterial is changed for
         // every user.
         material.SetTextureScale(textureName, offset);
