@@ -105,10 +105,11 @@ public class CinemaPlayer : AbstractCinemaPlayer {
                                             Extensions.WaitForFrames(2), 
                                             Extensions.Action(() => Singleton<MainAudioListener>.Instance.Listener.enabled = false)));
 
-            // Pausable is assumed non-null here, so the pause handler must be initialized before a
-            // sequence starts.
-            Pausable.OnBeforePause += OnPause;
-            Pausable.OnAfterResume += OnResume;
+            // Pause hooks are added only when the pause handler is already initialized.
+            if (Pausable != null) {
+                Pausable.OnBeforePause += OnPause;
+                Pausable.OnAfterResume += OnResume;
+            }
         }
     }
 
@@ -140,8 +141,10 @@ public class CinemaPlayer : AbstractCinemaPlayer {
                                             Extensions.WaitForFrames(2),
                                             Extensions.Action(() => Singleton<MainAudioListener>.Instance.Listener.enabled = false)));
 
-            Pausable.OnBeforePause += OnPause;
-            Pausable.OnAfterResume += OnResume;
+            if (Pausable != null) {
+                Pausable.OnBeforePause += OnPause;
+                Pausable.OnAfterResume += OnResume;
+            }
         }
         return hasStarted;
 	}
@@ -230,7 +233,9 @@ public class CinemaPlayer : AbstractCinemaPlayer {
         
         // Unsubscribing last means later stops no longer reach this player.
         Cinema.OnCinemaStopped -= OnCinemaStopped;
-        Pausable.OnBeforePause -= OnPause;
-        Pausable.OnAfterResume -= OnResume;
+        if (Pausable != null) {
+            Pausable.OnBeforePause -= OnPause;
+            Pausable.OnAfterResume -= OnResume;
+        }
     }
 }
