@@ -145,6 +145,7 @@ public class CloudTrigger : MonoBehaviour {
 
 	void OnTriggerExit (Collider other) 
 	{
+		bool cameraWasInside = CameraEffectSensor_R > 0 && CameraEffectSensor_L > 0 && CameraEffectSensor_T > 0 && CameraEffectSensor_B > 0 && CameraEffectSensor_F > 0;
 		if(other.name == "CameraEffectSensor_R")
 		{
 			CameraEffectSensor_R--;
@@ -181,9 +182,9 @@ public class CloudTrigger : MonoBehaviour {
 			PlayerSensor_R--;
 		}
 
-		// Runs after the decrements, so this only fires while every camera sensor still has at
-		// least one overlap.
-		if (CameraEffectSensor_R > 0 && CameraEffectSensor_L > 0 && CameraEffectSensor_T > 0 && CameraEffectSensor_B > 0 && CameraEffectSensor_F > 0)
+		// Uses the state from before the decrements, so this fires for every exit while every
+		// camera sensor had at least one overlap.
+		if (cameraWasInside)
 		{
 			cameraInCloud--;
 			if (cameraInCloud <= 0)
