@@ -30,9 +30,9 @@ public class CollisionTest : MonoBehaviour {
         
         bool insideSomething = false; 
         int temp = this.gameObject.layer;
-        // The layer index is shifted as if it were a mask bit pattern, and then the result is
+        // The layer index is converted to its mask bit, and then the result is
         // inverted twice below.
-        int mask = ~((temp << 0) | (temp << 8) | (temp << 9));
+        int mask = ~(1 << temp);
 
         // Exclude the water layer from this raycast.
         mask |= 1 << 2;
