@@ -8,13 +8,15 @@ public class ConstantScreenShakeContainer : MonoBehaviour
 
 	void Awake()
 	{
-		// One instance is reused, so starting again after StopScreenshake pushes a shake whose
-		// intensity is already zero.
+		// An instance exists from the start; StartScreenshake ends it and replaces it with a
+		// fresh one each time it is called.
 		screenShake = new ConstantScreenshake(intensity);
 	}
 
 	public void StartScreenshake()
 	{
+		screenShake.End();
+		screenShake = new ConstantScreenshake(intensity);
 		Singleton<CameraController>.Instance.Screenshake(screenShake);
 	}
 
