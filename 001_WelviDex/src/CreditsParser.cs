@@ -17,8 +17,8 @@ public static class CreditsParser
 
         foreach ( string line in lines )
         {
-            // Only spaces are trimmed, while the tests below run on the untrimmed line. Tabs or
-            // padding around brackets can therefore make a header read as a name.
+            // Only spaces are trimmed, and the header tests below run on the trimmed line. Tabs
+            // around brackets can therefore make a header read as a name.
             string trimmed = line.TrimStart( ' ' ).TrimEnd( ' ' );
 
             if ( string.IsNullOrEmpty( trimmed ) )
@@ -37,11 +37,11 @@ public static class CreditsParser
                     currentRole = string.Empty;
                 }
 
-                department = new CreditDepartment( GetDepartmentName(line) );
+                department = new CreditDepartment( GetDepartmentName(trimmed) );
             }
-            else if ( IsNewRole( line ) )
+            else if ( IsNewRole( trimmed ) )
             {
-                currentRole = GetRole( line );
+                currentRole = GetRole( trimmed );
             }
             else
             {
