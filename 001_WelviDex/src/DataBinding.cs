@@ -103,12 +103,12 @@ public class DataBinding : MonoBehaviour
                 if (watchOne != null && watchTwo != null)
                 {
                     // If both sides changed in the same frame, side one wins.
-                    if (!oneValue.Equals(watchOne))
+                    if (!object.Equals(oneValue, watchOne))
                     {
                         data = oneValue;
                         destination = propertyTwo;
                     }
-                    else if (!twoValue.Equals(watchTwo))
+                    else if (!object.Equals(twoValue, watchTwo))
                     {
                         data = twoValue;
                         destination = propertyOne;
