@@ -119,9 +119,10 @@ namespace EastTemple
                 return;
             }
 
-            this.player = other.GetComponent<Player>();
-            if (this.player != null)
+            var entered = other.GetComponent<Player>();
+            if (entered != null)
             {
+                this.player = entered;
                 this.isInside = true;
                 if (this.player.LanternWrapper.IsShowing)
                 {
