@@ -21,16 +21,20 @@ namespace EastTemple
 
         /// <summary>
         /// The value is used as a lerp factor between the two positions. Completion is re-checked
-        /// on every input and may be lost again, but OnUncompleted is never raised, and OnCompleted
-        /// fires on every input while complete.
+        /// on every input and may be lost again; OnCompleted and OnUncompleted are raised when it changes.
         /// </summary>
         public void Input(ValueSliderEventArgs args)
         {
             transform.position = Vector3.Lerp(defaultPostion, completedPosition, args.Value);
+            bool wasCompleted = isCompleted;
             isCompleted = Vector3x.PointIsOnLine(transform.position, Vector3.Lerp(defaultPostion, completedPosition, completedFraction), completedPosition);
-            if (isCompleted)
+            if (isCompleted && !wasCompleted)
             {
                 RaiseOnCompleted(this);
+            }
+            else if (!isCompleted && wasCompleted)
+            {
+                RaiseOnUncompleted(this);
             }
         }
 
