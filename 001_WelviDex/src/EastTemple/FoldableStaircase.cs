@@ -64,8 +64,8 @@ namespace EastTemple
                 var end = new Vector3(stair.localPosition.x, -(height - 0.1f), stair.localPosition.z);
                 var dif = (stair.localPosition.y - end.y);
                 // Duration scales with the distance still to travel, so a step already near its
-                // target arrives sooner. A full drop of depth units takes foldDownTime.
-                StartCoroutine(Move(stair, stair.localPosition, end, Mathf.Abs(dif)/depth*foldDownTime, foldDownCurve));
+                // target arrives sooner. A full drop of height units takes foldDownTime.
+                StartCoroutine(Move(stair, stair.localPosition, end, Mathf.Abs(dif)/height*foldDownTime, foldDownCurve));
             }
         }
 
@@ -78,7 +78,7 @@ namespace EastTemple
                 var dif = (stair.localPosition.y - end.y);
                 // Raising works the same way, using foldUpTime and each step's stored raised
                 // position.
-                StartCoroutine(Move(stair, stair.localPosition, end, Mathf.Abs(dif)/depth*foldUpTime, foldUpCurve));
+                StartCoroutine(Move(stair, stair.localPosition, end, Mathf.Abs(dif)/height*foldUpTime, foldUpCurve));
             }
         }
 
