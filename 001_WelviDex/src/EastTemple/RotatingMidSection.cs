@@ -12,6 +12,9 @@ namespace EastTemple
         /// </summary>
         public void Input(IndexSliderEventArgs args)
         {
+            if (args.Value == 0)
+                return;
+
             Rotate(transform, transform.rotation, transform.rotation*Quaternion.Euler(0f, 90f*Mathf.Sign(args.Value), 0f),
                 1f);
         }
