@@ -14,9 +14,11 @@ public class EventBox : MonoBehaviour
 
     private void Start()
     {
-        // Start subscribes again after OnEnable, so while enabled each announcement reaches these
-        // handlers twice.
+        // Start subscribes again after OnEnable, removing any earlier copy first so each
+        // announcement reaches these handlers once.
         Singleton<Announcer>.Instance.Init();
+        Singleton<Announcer>.Instance.OnAnnounceStart -= OnAnnounceStart;
+        Singleton<Announcer>.Instance.OnAnnounceFinish -= OnAnnounceFinish;
         Singleton<Announcer>.Instance.OnAnnounceStart += OnAnnounceStart;
         Singleton<Announcer>.Instance.OnAnnounceFinish += OnAnnounceFinish;
         animator = GetComponent<Animator>();
