@@ -49,7 +49,7 @@ public class EyesOfVoidParticles : MonoBehaviour
       knownParticlePositions.Add(particle.position);
     }
 
-    particleSystem.SetParticles(particles, particles.Length);
+    particleSystem.SetParticles(particles, aliveCount);
   }
 
   private void Init()
