@@ -80,13 +80,20 @@ public class FSMManager<T> : FSMBaseState<T>
         }
         if (HasState(reason))
         {
-            // At the root, the reason is resolved to its dotted path and passed on as separate
-            // segments.
+            // At the root, the reason is resolved to its dotted path and each segment is switched
+            // on by the manager that holds it.
             string findState = FindState(reason);
             if (!string.IsNullOrEmpty(findState))
             {
                 string[] states = findState.Split('.');
-                ChangeState(states);
+                FSMManager<T> manager = this;
+                foreach (string segment in states)
+                {
+                    if (manager == null || !manager.children.ContainsKey(segment))
+                        continue;
+                    manager.ChangeState(segment);
+                    manager = manager.children[segment] as FSMManager<T>;
+                }
             }
         }
         return Name;
