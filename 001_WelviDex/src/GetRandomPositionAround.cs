@@ -29,11 +29,12 @@ public class GetRandomPositionAround : Action
     }
 
     private Vector3 GetRandomPosition(Vector3 center, float minimumRange, float range) {
-        // The sphere radius is minRange plus range, so there is no inner exclusion zone: with
-        // minRange 2 and range 5, points fall anywhere up to 7 away, including the centre.
-        Vector3 random = UnityEngine.Random.insideUnitSphere * (minimumRange + range);
-        // Zeroing y after sampling the sphere biases points toward the centre compared with an
-        // even disc.
+        // The distance lies between minRange and minRange plus range: with minRange 2 and
+        // range 5, points fall between 2 and 7 away from the centre.
+        float angle = UnityEngine.Random.Range(0f, 2f * Mathf.PI);
+        float distance = minimumRange + UnityEngine.Random.value * range;
+        Vector3 random = new Vector3(Mathf.Cos(angle), 0f, Mathf.Sin(angle)) * distance;
+        // Points stay on the horizontal plane through the centre.
         random.y = 0;
         return center + random;
     }
