@@ -19,6 +19,7 @@ public class GoatLlambaFollowState<T> : FSMGoatLlambaAIBaseState<T> where T : Go
 
     public override void Exit()
     {
+        animal.Agent.Resume();
     }
 
     // This is what's tested to determine if "this" state is the appropriate one to use.
@@ -40,6 +41,7 @@ public class GoatLlambaFollowState<T> : FSMGoatLlambaAIBaseState<T> where T : Go
         if (dist >= 6f)
         {
             animal.Agent.SetDestination(Player.Instance.CachedTransform.position - deltaAway * 3f);
+            animal.Agent.Resume();
         }
 
         if (animal.Agent.remainingDistance <= 0.1f)

@@ -9,7 +9,7 @@ namespace UnityEngine.AI
 {
 	/// <summary>
 	/// An agent that walks to its destination. After <see cref="Stop()"/> it stays put, and a new destination
-	/// does not start it again (the engine's Stop/Resume rule of this era).
+	/// does not start it again until <see cref="Resume"/> (the engine's Stop/Resume rule of this era).
 	/// </summary>
 	public sealed class NavMeshAgent : Behaviour
 	{
@@ -68,6 +68,12 @@ namespace UnityEngine.AI
 		public void Stop(bool stopUpdates)
 		{
 			Stop();
+		}
+
+		/// <summary>Lets a stopped agent walk its path again (the old API).</summary>
+		public void Resume()
+		{
+			m_Stopped = false;
 		}
 
 		// ----- The engine's side -----
