@@ -30,6 +30,7 @@ public class GoatLlambaRoamState<T> : FSMGoatLlambaAIBaseState<T> where T : Goat
 
     public override void Exit()
     {
+        animal.Agent.Resume();
     }
 
     // This is what's tested to determine if "this" state is the appropriate one to use.
@@ -64,6 +65,13 @@ public class GoatLlambaRoamState<T> : FSMGoatLlambaAIBaseState<T> where T : Goat
 
     private Vector3 GetRandomPosition(Vector3 center, float minRange, float range)
     {
-        return center + UnityEngine.Random.insideUnitSphere * (minRange + range);
+        Vector2 offset = UnityEngine.Random.insideUnitCircle.normalized * UnityEngine.Random.Range(minRange, range);
+        Vector3 target = center + new Vector3(offset.x, 0f, offset.y);
+        NavMeshHit hit;
+        if (NavMesh.SamplePosition(target, out hit, range, NavMesh.AllAreas))
+        {
+            return hit.position;
+        }
+        return center;
     }
 }
