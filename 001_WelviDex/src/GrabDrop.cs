@@ -23,8 +23,8 @@ public class GrabDrop : MonoBehaviour
     void Update()
     {
         ray = cam.ScreenPointToRay(Input.mousePosition);
-        // Grab, move and release are all handled only while the ray hits something, so a release
-        // over empty space is missed.
+        // Grab and move are handled only while the ray hits something; a release over empty space
+        // drops the object where it is.
         if (Physics.Raycast(ray, out hit))
         {
             if (Input.GetKeyDown(KeyCode.Mouse0) && hit.collider.tag == "Interact")
@@ -52,6 +52,12 @@ public class GrabDrop : MonoBehaviour
                 }
 
             }
+        }
+        else if (grabing && Input.GetKeyUp(KeyCode.Mouse0))
+        {
+            activeobject.layer = 0;
+            activeobject = null;
+            grabing = false;
         }
     }
 }
