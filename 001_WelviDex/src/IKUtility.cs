@@ -11,11 +11,13 @@ static public class IKUtility {
 
     #region Variables
     /// <summary>
-    /// Effectors with a locked blend in flight. An entry is removed only when its blend finishes,
-    /// so a stopped coroutine leaves it locked.
+    /// Effectors and chains with a locked blend in flight. An entry is removed when its blend
+    /// finishes; one whose blend has stopped stepping is taken over by the next request.
     /// </summary>
     private static List<IKEffector> locks = new List<IKEffector>();
+    private static Dictionary<IKEffector, int> lockFrames = new Dictionary<IKEffector, int>();
     private static List<FBIKChain> chainLocks = new List<FBIKChain>();
+    private static Dictionary<FBIKChain, int> chainLockFrames = new Dictionary<FBIKChain, int>();
     #endregion
 
     #region Public Coroutines
@@ -48,10 +50,13 @@ static public class IKUtility {
         }
         // A second request for a locked effector is dropped, not queued, so its target weight is
         // never reached.
-        if (locks.Contains(ikEffector)) {
+        if (IsEffectorLockHeld(ikEffector)) {
             return;
         }
-        locks.Add(ikEffector);
+        if (!locks.Contains(ikEffector)) {
+            locks.Add(ikEffector);
+        }
+        lockFrames[ikEffector] = Time.frameCount;
         mono.StartCoroutine(DoBlendEffectorWeightLocked(ikEffector, startWeight, endWeight, blendTime, 0, rotationBlend, rotationPercent));
     }
 
@@ -64,10 +69,13 @@ static public class IKUtility {
         if (mono == null) {
             return;
         }
-        if (locks.Contains(ikEffector)) {
+        if (IsEffectorLockHeld(ikEffector)) {
             return;
         }
-        locks.Add(ikEffector);
+        if (!locks.Contains(ikEffector)) {
+            locks.Add(ikEffector);
+        }
+        lockFrames[ikEffector] = Time.frameCount;
         mono.StartCoroutine(DoBlendEffectorWeightLocked(ikEffector, startWeight, endWeight, blendTime, delayTime, rotationBlend, rotationPercent));
     }
 
@@ -76,13 +84,26 @@ static public class IKUtility {
         if (mono == null) {
             return;
         }
-        if (chainLocks.Contains(ikChain)) {
+        if (IsChainLockHeld(ikChain)) {
             return;
         }
-        chainLocks.Add(ikChain);
+        if (!chainLocks.Contains(ikChain)) {
+            chainLocks.Add(ikChain);
+        }
+        chainLockFrames[ikChain] = Time.frameCount;
         mono.StartCoroutine(DoBlendChainWeightLocked(ikChain, startWeight, endWeight, blendTime, delayTime));
     }
     #endregion
+
+    private static bool IsEffectorLockHeld(IKEffector ikEffector) {
+        int frame;
+        return locks.Contains(ikEffector) && lockFrames.TryGetValue(ikEffector, out frame) && frame >= Time.frameCount - 1;
+    }
+
+    private static bool IsChainLockHeld(FBIKChain ikChain) {
+        int frame;
+        return chainLocks.Contains(ikChain) && chainLockFrames.TryGetValue(ikChain, out frame) && frame >= Time.frameCount - 1;
+    }
 
     #region Private Coroutines
     /// <summary>
@@ -131,7 +152,11 @@ static public class IKUtility {
     static IEnumerator DoBlendChainWeightLocked(FBIKChain ikChain, float startWeight, float endWeight, float blendTime, float delayTime) {
         // A zero delay skips the wait, so the blend starts in the same frame.
         if (delayTime != 0) {
-            yield return new WaitForSeconds(delayTime);
+            float delayEnd = Time.time + delayTime;
+            while (Time.time < delayEnd) {
+                chainLockFrames[ikChain] = Time.frameCount;
+                yield return null;
+            }
         }
         float enterTime = Time.time;
         float timeSinceStart = Time.time - enterTime;
@@ -140,16 +165,22 @@ static public class IKUtility {
             timeSinceStart = Time.time - enterTime;
             percentage = timeSinceStart / blendTime;
             float currentWeight = Mathf.Lerp(startWeight, endWeight, percentage);
+            chainLockFrames[ikChain] = Time.frameCount;
             ikChain.bendConstraint.weight = currentWeight;
             yield return new WaitForEndOfFrame();
         }
         // Unlocking after the loop lets the next locked request for this chain start.
         chainLocks.Remove(ikChain);
+        chainLockFrames.Remove(ikChain);
     }
 
     static IEnumerator DoBlendEffectorWeightLocked(IKEffector ikEffector, float startWeight, float endWeight, float blendTime, float delayTime, bool rotationBlend, float rotationPercent) {
         if (delayTime != 0) {
-            yield return new WaitForSeconds(delayTime);
+            float delayEnd = Time.time + delayTime;
+            while (Time.time < delayEnd) {
+                lockFrames[ikEffector] = Time.frameCount;
+                yield return null;
+            }
         }
         float enterTime = Time.time;
         float timeSinceStart = Time.time - enterTime;
@@ -158,6 +189,7 @@ static public class IKUtility {
             timeSinceStart = Time.time - enterTime;
             percentage = timeSinceStart / blendTime;
             float currentWeight = Mathf.Lerp(startWeight, endWeight, percentage);
+            lockFrames[ikEffector] = Time.frameCount;
             ikEffector.positionWeight = currentWeight;
             // Rotation follows the same curve scaled by rotationPercent. For example, weight 0.8
             // with percent 0.5 gives 0.4.
@@ -167,6 +199,7 @@ static public class IKUtility {
             yield return new WaitForEndOfFrame();
         }
         locks.Remove(ikEffector);
+        lockFrames.Remove(ikEffector);
     }
 
     /// <summary>
