@@ -144,6 +144,10 @@ namespace InControl
 					Source = new KeyBindingSource( Key.V )
 				},
 				new InputControlMapping{
+					Handle = "W",
+					Source = new KeyBindingSource( Key.W )
+				},
+				new InputControlMapping{
 					Handle = "X",
 					Source = new KeyBindingSource( Key.X )
 				},
