@@ -178,8 +178,8 @@ namespace Interface
             if (Stack.Count < 2 || !CanExecuteAction) return;
 
             Navigatable navigatable = Stack.Peek();
-            // A screen that can't be navigated to blocks going back.
-            if (!navigatable.CanNavigateTo) return;
+            // A screen that can't be navigated from blocks going back.
+            if (!navigatable.CanNavigateFrom) return;
 
             if (navigatable.IsDirty)
             {
