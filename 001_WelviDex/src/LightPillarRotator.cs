@@ -60,13 +60,13 @@ public class LightPillarRotator : MonoBehaviour
         // leave.
         if (moveCamera && cameraJourney < 1f)
         {
-            cameraJourney += TimeManager.GlobalDeltaTime;
+            cameraJourney += TimeManager.GlobalDeltaTime * cameraSpeed;
         }
         else if (!moveCamera)
         {
             if (cameraJourney > 0.0f)
             {
-                cameraJourney -= TimeManager.GlobalDeltaTime;
+                cameraJourney -= TimeManager.GlobalDeltaTime * cameraSpeed;
             }
         }
 
@@ -105,10 +105,10 @@ public class LightPillarRotator : MonoBehaviour
             }
             else
             {
-                journey += TimeManager.GlobalDeltaTime;
-                // The lerp factor is journey times speed. With speed 0.1, the journey stops just
-                // past 1, so the factor ends near 0.1.
-                mover.transform.localRotation = Quaternion.Lerp(to.rotation, from.rotation, journey * speed);       
+                journey += TimeManager.GlobalDeltaTime * speed;
+                // The journey advances at speed per second and the lerp factor is the journey, so
+                // the rotation reaches its target when the journey passes 1.
+                mover.transform.localRotation = Quaternion.Lerp(to.rotation, from.rotation, journey);       
             }      	
         }
         else if (rotatingForward == 0)
@@ -119,8 +119,8 @@ public class LightPillarRotator : MonoBehaviour
             }
             else
             {
-                journey += TimeManager.GlobalDeltaTime;
-                mover.transform.localRotation = Quaternion.Lerp(from.rotation, to.rotation, journey * speed);        
+                journey += TimeManager.GlobalDeltaTime * speed;
+                mover.transform.localRotation = Quaternion.Lerp(from.rotation, to.rotation, journey);        
             }      	
         }
 	}
@@ -128,10 +128,10 @@ public class LightPillarRotator : MonoBehaviour
 
     void CamerMove()
     {
-        // The camera blends from the main camera toward the destination by cameraJourney times
-        // cameraSpeed.
-        buttonCamera.transform.position = Vector3.Lerp(mainCamera.transform.position, cameraDestination.transform.position, cameraJourney * cameraSpeed);
-        buttonCamera.transform.rotation = Quaternion.Lerp(mainCamera.transform.rotation, cameraDestination.transform.rotation, cameraJourney * cameraSpeed);
+        // The camera blends from the main camera toward the destination by cameraJourney, which
+        // advances at cameraSpeed per second.
+        buttonCamera.transform.position = Vector3.Lerp(mainCamera.transform.position, cameraDestination.transform.position, cameraJourney);
+        buttonCamera.transform.rotation = Quaternion.Lerp(mainCamera.transform.rotation, cameraDestination.transform.rotation, cameraJourney);
     }
     
 }
