@@ -19,7 +19,8 @@ public class LlambaFleeState<T> : FSMLlambaAIBaseState<T> where T : LlambaAI
         animal.Agent.speed = 8;
 
         animal.soundTimer.Reset();
-        animal.PlaySound();
+        if (animal.GetComponent<AudioSource>() != null)
+            animal.PlaySound();
     }
 
     public override void Exit()
