@@ -25,11 +25,13 @@ public class LlambaRoamState<T> : FSMLlambaAIBaseState<T> where T : LlambaAI
         animal.Agent.CalculatePath(moveTarget, path);
 
         animal.Agent.speed = 1;
+        animal.Agent.Resume();
         animal.Agent.SetDestination(moveTarget);
     }
 
     public override void Exit()
     {
+        animal.Agent.Resume();
     }
 
     // This is what's tested to determine if "this" state is the appropriate one to use.
@@ -64,6 +66,13 @@ public class LlambaRoamState<T> : FSMLlambaAIBaseState<T> where T : LlambaAI
 
     private Vector3 GetRandomPosition(Vector3 center, float minRange, float range)
     {
-        return center + UnityEngine.Random.insideUnitSphere * (minRange + range);
+        Vector2 offset = UnityEngine.Random.insideUnitCircle.normalized * UnityEngine.Random.Range(minRange, range);
+        Vector3 target = center + new Vector3(offset.x, 0f, offset.y);
+        NavMeshHit hit;
+        if (NavMesh.SamplePosition(target, out hit, range, NavMesh.AllAreas))
+        {
+            return hit.position;
+        }
+        return center;
     }
 }
