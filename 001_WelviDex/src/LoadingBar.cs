@@ -86,9 +86,10 @@ public class LoadingBar : MonoBehaviour
     private IEnumerator<float> WaitForAnimationToBeDone(Animator animator, string name)
     {
         AnimatorStateInfo stateInfo = animator.GetCurrentAnimatorStateInfo(0);
-        while (stateInfo.IsName(name) && Mathf.Approximately(stateInfo.normalizedTime, 1f))
+        while (!(stateInfo.IsName(name) && stateInfo.normalizedTime >= 1f))
         {
             yield return 0f;
+            stateInfo = animator.GetCurrentAnimatorStateInfo(0);
         }
     }
 }

@@ -4,7 +4,7 @@ namespace Host
 {
 	/// <summary>
 	/// UI assets: the loading bar's animator controller (the states it plays while loading and once
-	/// done) and blank placeholder images.
+	/// done, and the triggers that start them) and blank placeholder images.
 	/// </summary>
 	public static class UiContent
 	{
@@ -21,6 +21,8 @@ namespace Host
 			LoadingBarController = EngineHost.CreateAnimatorController("LoadingBar");
 			EngineHost.AddAnimatorState(LoadingBarController, 0, LoadingState, 1f);
 			EngineHost.AddAnimatorState(LoadingBarController, 0, DoneState, 0.5f);
+			EngineHost.AddAnimatorTransition(LoadingBarController, 0, StartTrigger, LoadingState);
+			EngineHost.AddAnimatorTransition(LoadingBarController, 0, StopTrigger, DoneState);
 		}
 
 		/// <summary>A blank placeholder image.</summary>

@@ -1,5 +1,6 @@
 // Part of the engine stand-in (UnityEngine): Animator, the component that plays an animator
-// controller. Nothing is posed: it keeps its parameters and layer weights, and each layer's current
+// controller. Nothing is posed: it keeps its parameters and layer weights, a set trigger takes its
+// layer along the controller's transition on it, and each layer's current
 // state advances with game time (deltaTime / the state's length), so code that waits for a
 // state to play out sees it do so. Play and CrossFade switch states by name; states and
 // their lengths come from the controller the host made (a state it does not define lasts 1 second).
@@ -408,6 +409,19 @@ namespace UnityEngine
 			for (int i = 0; i < layers.Count; i++)
 			{
 				AnimatorLayerPlayback layer = layers[i];
+				if (layer.data != null)
+				{
+					foreach (KeyValuePair<int, AnimatorControllerState> transition in layer.data.transitions)
+					{
+						bool set;
+						if (bools.TryGetValue(transition.Key, out set) && set)
+						{
+							bools[transition.Key] = false;
+							SwitchTo(i, layer, transition.Value, 0f);
+						}
+					}
+				}
+
 				if (layer.current == null)
 				{
 					continue;

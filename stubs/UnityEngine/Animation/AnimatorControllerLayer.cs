@@ -1,5 +1,5 @@
 // Part of the engine stand-in (UnityEngine): a layer of an animator controller, as the host defines
-// it (name, default weight, states, behaviours on its state machine).
+// it (name, default weight, states, behaviours on its state machine, transitions on triggers).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -14,6 +14,9 @@ namespace UnityEngine
 		internal readonly int stateMachineHash;
 		internal readonly List<AnimatorControllerState> states = new List<AnimatorControllerState>();
 		internal readonly List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
+
+		/// <summary>By trigger hash, the state that the trigger sends the layer to from any state.</summary>
+		internal readonly Dictionary<int, AnimatorControllerState> transitions = new Dictionary<int, AnimatorControllerState>();
 
 		internal AnimatorControllerLayer(string name, float defaultWeight)
 		{

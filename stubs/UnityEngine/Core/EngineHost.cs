@@ -173,6 +173,13 @@ namespace UnityEngine
 			data.states.Add(new AnimatorControllerState(data.name, stateName, length));
 		}
 
+		/// <summary>Adds a transition to a controller's layer: the trigger, once set, sends the layer from any state to the state.</summary>
+		public static void AddAnimatorTransition(RuntimeAnimatorController controller, int layer, string triggerName, string stateName)
+		{
+			AnimatorControllerLayer data = controller.Layer(layer);
+			data.transitions[Animator.StringToHash(triggerName)] = data.Find(stateName);
+		}
+
 		/// <summary>Attaches a behaviour to a controller's state, or to the layer's state machine when <paramref name="stateName"/> is null.</summary>
 		public static void AddStateMachineBehaviour(RuntimeAnimatorController controller, int layer, string stateName, StateMachineBehaviour behaviour)
 		{

@@ -50,7 +50,7 @@ namespace Game.Tests.Start
 				{
 					EngineHost.Step();
 					Assert.True(bar.Value == sysInit.Progress || bar.Value == previous, bar.Value + " shown, boot at " + sysInit.Progress);
-					Assert.Equal(bar.Value == 1f, animator.GetBool(UiContent.StopTrigger));
+					Assert.Equal(bar.Value == 1f, animator.GetBool(UiContent.StopTrigger) || animator.GetCurrentAnimatorStateInfo(0).IsName(UiContent.DoneState));
 					Assert.False(Engine.Get<bool>(preloader, "isTransitioning"));
 					previous = sysInit.Progress;
 					lowest = Mathf.Min(lowest, bar.Value);
@@ -61,6 +61,7 @@ namespace Game.Tests.Start
 				Assert.Equal(0f, lowest);
 				Assert.True(between, "the bar went from 0 to 1 with nothing between");
 				Assert.Equal(1f, bar.Value);
+				Assert.True(animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f, "done before the stop animation played out");
 				Assert.True(sysInit.Initialized);
 				Engine.RunUntil(() => StartRun.ActiveScene == SplashScreenScene.Name, 10, "the splash screen");
 			}
