@@ -21,6 +21,13 @@ public class MapMenuScreen : Interface.MenuScreen {
         }
     }
 
+    void OnEnable() {
+        if (pausable != null) {
+            pausable.OnBeforePause += OnPause;
+            pausable.OnAfterResume += OnResume;
+        }
+    }
+
     void OnDisable() {
         if (pausable != null) {
             pausable.OnBeforePause -= OnPause;
