@@ -39,6 +39,7 @@ public class MenuLogoBrain : MonoBehaviour {
         {
             yield return null;
             startsizemod = Mathf.Lerp(startsizemod, 0.99f, 6 * Time.unscaledDeltaTime);
+            UpdateScaleAndPosition();
         }
         done = true;
         startsizemod = 1;
