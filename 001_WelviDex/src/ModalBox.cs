@@ -314,10 +314,12 @@ public class ModalBox : MonoBehaviour
     /// </summary>
     public void Process(bool value)
     {
+        ModalBoxInfo answered = modalBoxes[modalBoxes.Count - 1];
+
         if (value)
         {
             // The callback runs before this dialog is popped, so a dialog it opens is pushed on
-            // top and then this removal drops the newest entry instead.
+            // top; the answered entry is therefore removed by reference.
             RaiseSuccessfullAction();
         }
         else
@@ -325,7 +327,7 @@ public class ModalBox : MonoBehaviour
             RaiseUnsuccessfullAction();
         }
 
-        modalBoxes.RemoveAt(modalBoxes.Count - 1);
+        modalBoxes.Remove(answered);
 
         if (modalBoxes.Count > 0)
         {
