@@ -61,8 +61,13 @@ public class MouseScrollRect : MonoBehaviour
             }
         }
 
-        // Adds the raw wheel delta to the normalized position, so one notch with delta 1 jumps a
-        // whole content height.
-        this.scroller.verticalNormalizedPosition += y;
+        // Converts the wheel delta to pixels with the scroll sensitivity, then to a fraction of
+        // the scrollable height before adding it to the normalized position.
+        RectTransform view = this.scroller.viewport != null ? this.scroller.viewport : (RectTransform)this.scroller.transform;
+        float scrollable = this.scroller.content != null ? this.scroller.content.rect.height - view.rect.height : 0f;
+        if (scrollable > 0f)
+        {
+            this.scroller.verticalNormalizedPosition += y * this.scroller.scrollSensitivity / scrollable;
+        }
     }
 }
