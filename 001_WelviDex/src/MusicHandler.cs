@@ -147,6 +147,7 @@ public class MusicHandler : Singleton<MusicHandler>
                 {
                     // The playlist cannot be switched mid-crossfade, so the change is deferred
                     // until it finishes.
+                    queuedMusicZone = value;
                     if (!isChangingSongDuringCrossfade)
                     {
                         timing.RunCoroutineOnInstance(ChangeSongDuringCrossfade(value));
@@ -306,7 +307,7 @@ public class MusicHandler : Singleton<MusicHandler>
         }
         if (fadeRoutine != null)
             timing.KillCoroutinesOnInstance(fadeRoutine);
-        currentMusicZone = value;
+        currentMusicZone = queuedMusicZone;
         isChangingSongDuringCrossfade = false;
         ChangeSong();
     }
@@ -586,10 +587,10 @@ public class MusicHandler : Singleton<MusicHandler>
             }
 
             // Returning to the original zone mid-fade fades back in without switching playlist.
-            // This FadeIn is not stored in fadeRoutine.
+            // This FadeIn is stored in fadeRoutine.
             if (IsFadingOutCorrectPlaylist())
             {
-                timing.RunCoroutineOnInstance(FadeIn());
+                fadeRoutine = timing.RunCoroutineOnInstance(FadeIn());
                 yield break;
             }
 
