@@ -32,9 +32,9 @@ public class PillarRotator : MonoBehaviour
 				timer += TimeManager.GlobalDeltaTime * speed;
 				transform.rotation = Quaternion.Lerp(startRotation, Quaternion.Euler(endRotation), timer);			
 
-				// The rotation stops when the rounded y angle matches the target. The timer resets
-				// for the next move.
-				if (Mathf.Round(transform.rotation.eulerAngles.y) == endRotation.y)
+				// The rotation stops when the rounded y angle matches the target or the lerp has
+				// finished. The timer resets for the next move.
+				if (timer >= 1.0f || Mathf.Round(transform.rotation.eulerAngles.y) == endRotation.y)
 				{
 					timer = 0.0f;
 					rotate = false;
@@ -46,7 +46,7 @@ public class PillarRotator : MonoBehaviour
 
 				timer += TimeManager.GlobalDeltaTime * speed;		
 
-				if (Mathf.Round(transform.rotation.eulerAngles.y) == startRotation.eulerAngles.y)
+				if (timer >= 1.0f || Mathf.Round(transform.rotation.eulerAngles.y) == startRotation.eulerAngles.y)
 				{
 					timer = 0.0f;
 					rotate = false;
