@@ -1253,7 +1253,7 @@ public class Player : MonoBehaviour
 	public void Jump (Vector3 velocity, Vector3 dir)
 	{
 		this.Jumping.JumpDir = dir;
-		Jump (velocity);
+		this.Movement.Velocity = Jump (velocity);
 	}
 
 	///<summary>Makes the player jump.</summary>
