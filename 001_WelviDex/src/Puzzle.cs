@@ -70,10 +70,21 @@ public abstract class Puzzle : MonoBehaviour, IPuzzleObjective
             {
                 objective.OnCompleted += OnObjectiveCompleted;
                 objective.OnUncompleted += OnObjectiveUncompleted;
-                // Every objective starts out as uncompleted, even if it is already complete when
-                // Start runs.
-                uncompletedObjectives.Add(objective);
+                // Objectives that are already complete when Start runs count as completed.
+                if (objective.IsCompleted())
+                {
+                    completedObjectives.Add(objective);
+                }
+                else
+                {
+                    uncompletedObjectives.Add(objective);
+                }
             }
+        }
+
+        if (!Completed && completedObjectives.Count > 0 && uncompletedObjectives.Count == 0)
+        {
+            Complete();
         }
     }
 
