@@ -16,10 +16,17 @@ public class Respawner : MonoBehaviour
 
     private Timing timing;
 
+    private bool ownsRespawn;
+
     protected virtual void Awake()
     {
         // The Timing component is reused if present, so several respawners on one object share it.
         timing = gameObject.GetOrAddComponent<Timing>();
+    }
+
+    protected virtual void OnDestroy()
+    {
+        if(ownsRespawn) { IsRespawning = false; ownsRespawn = false; }
     }
 
     protected void Respawn(Player player)
@@ -35,27 +42,34 @@ public class Respawner : MonoBehaviour
     private IEnumerator<float> DoRespawn(Player player)
     {
         IsRespawning = true;
+        ownsRespawn = true;
 
-        SpawnPoint respawn = Singleton<Teleporter>.Instance.ClosestRespawn(player.CachedTransform.position, true);
-
-        Vector3 position = respawn.Position;
-        Quaternion rotation = respawn.Rotation;
-
-
-        AnalyticsDispatch.SendEvent("respawn");
-
-
-        yield return timing.RunAndWaitUntilDone(TeleporterUtility.RespawnSequence(player, timing, position, rotation, new TeleporterUtility.RespawnConfiguration()
+        try
         {
-            FadeIn = true,
-            FadeOut = true,
-            FadeInColor = Color.white,
-            FadeOutColor = Color.white
-        }), false);
+            SpawnPoint respawn = Singleton<Teleporter>.Instance.ClosestRespawn(player.CachedTransform.position, true);
 
-        // The flag is cleared only after the full teleport sequence finishes, so repeated triggers
-        // during the fade are ignored.
-        IsRespawning = false;
+            Vector3 position = respawn.Position;
+            Quaternion rotation = respawn.Rotation;
+
+
+            AnalyticsDispatch.SendEvent("respawn");
+
+
+            yield return timing.RunAndWaitUntilDone(TeleporterUtility.RespawnSequence(player, timing, position, rotation, new TeleporterUtility.RespawnConfiguration()
+            {
+                FadeIn = true,
+                FadeOut = true,
+                FadeInColor = Color.white,
+                FadeOutColor = Color.white
+            }), false);
+        }
+        finally
+        {
+            // The flag is cleared once the teleport sequence finishes or is interrupted, so repeated triggers
+            // during the fade are ignored.
+            IsRespawning = false;
+            ownsRespawn = false;
+        }
     }
 
 }
