@@ -43,14 +43,15 @@ public class Rock : MonoBehaviour
         Vector3 targetScale = Vector3.one * 0.1f;
 
         float t = 0f;
-        // The loop ends once the x scale reaches 0.1, the lerp target; t grows by delta time, so
+        // The loop ends once t reaches 1, when the lerp arrives at its target; t grows by delta time, so
         // the shrink takes about one second.
-        while(transform.localScale.x > 0.1f)
+        while(t < 1f)
         {
             transform.localScale = Vector3.Lerp(startScale, targetScale, t);
             t += TimeManager.GlobalDeltaTime;
             yield return new WaitForEndOfFrame();
         }
+        transform.localScale = targetScale;
 
         Singleton<ObjectPool>.Instance.PoolObject(gameObject);
         yield return null;
