@@ -100,6 +100,7 @@ public class ScreenFade
     private GameObject CameraOverlayObject { get; set; }
     private Image CameraOverlayImage { get; set; }
     private Canvas FadeCanvas { get; set; }
+    private Coroutine fadeRoutine;
 
     /// <summary>
     /// Get whether the screen is in a faded state (greater than alpha 0)
@@ -172,6 +173,12 @@ public class ScreenFade
         rectTransform.anchorMax = new Vector2(1.0f, 1.0f);
         rectTransform.anchoredPosition = new Vector2(0.0f, 0.0f);
 
+        if (fadeRoutine != null)
+        {
+            CameraOverlayImage.StopCoroutine(fadeRoutine);
+            fadeRoutine = null;
+        }
+
         // A time of 0 sets the end alpha right away rather than starting a coroutine.
         if (transitionTime == 0)
         {
@@ -182,7 +189,7 @@ public class ScreenFade
         {
             // The coroutine runs on the overlay Image and uses unscaled time, so the fade runs
             // during a pause but stops if the overlay is disabled or destroyed.
-            CameraOverlayImage.StartCoroutine(Fade(CameraOverlayImage, start, end, transitionTime, true));
+            fadeRoutine = CameraOverlayImage.StartCoroutine(Fade(CameraOverlayImage, start, end, transitionTime, true));
         }
 
         return CameraOverlayImage;
