@@ -75,9 +75,12 @@ public class SelectionFollower : MonoBehaviour
             target = selection;
         }
         
-        // Starts hidden. The visual fades in only once FindTarget sees a selection under content
-        // while hideOnDeselect is set.
-        Hide();
+        // Starts hidden when hideOnDeselect is set. The visual then fades in only once FindTarget
+        // sees a selection under content.
+        if (hideOnDeselect)
+        {
+            Hide();
+        }
     }
 
     protected virtual void LateUpdate()
