@@ -157,10 +157,9 @@ public class SerializableSortedList<T, U> : ISerializationCallbackReceiver, IDic
 
 	public void Insert(int index, T key, U value)
 	{
-		// SortedList's Keys and Values collections are read-only and throw on Insert, because
-		// position is set by key order.
-		this.internalList.Keys.Insert(index, key);
-		this.internalList.Values.Insert(index, value);
+		// SortedList's Keys and Values collections are read-only, because position is set by
+		// key order; the entry is added and placed by its key, so index is not used.
+		this.internalList.Add(key, value);
 	}
 
 	public void Merge(SerializableSortedList<T, U> listToMerge)
