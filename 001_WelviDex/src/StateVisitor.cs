@@ -85,8 +85,9 @@ public class StateVisitor<T>
 			// Act calls.
 			if (queuedState != null)
 			{
-				InternalChangeState(queuedState, EmptyArgs);
+				var queued = queuedState;
 				queuedState = null;
+				InternalChangeState(queued, EmptyArgs);
 			}
 			else
 			{
