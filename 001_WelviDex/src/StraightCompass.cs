@@ -100,7 +100,11 @@ public class StraightCompass : MonoBehaviour {
     }
 
     private void OnDestroy() {
-        // The OnLevelLoaded subscription is not removed here; only the settings subscription is.
+        // Both the OnLevelLoaded and the settings subscriptions are removed here.
+        var teleporter = Teleporter.Instance;
+        if (teleporter != null) {
+            teleporter.OnLevelLoaded -= this.OnLevelLoaded;
+        }
         this.settingStorage.OnSaved -= this.CacheSettings;
     }
 
