@@ -191,7 +191,7 @@ public class SubMenuBrain : MonoBehaviour
             GROUP.alpha = Mathf.Lerp(GROUP.alpha, desiredalpha, fadeLerpZ * Time.unscaledDeltaTime);
             // Once nearly invisible, the behind push is cleared so the next show starts from the
             // origin.
-            if (GROUP.alpha < 0.025f)
+            if (desiredalpha == 0 && GROUP.alpha < 0.025f)
             {
                 GROUP.alpha = 0;
                 behindoffset = 0;
