@@ -147,6 +147,7 @@ public class SysInit : MonoBehaviour, ILoadable
             {
                 Logger.Log("Loaded AssetBundle Manifest");
             })
+            .Catch(ex => promise.Reject(ex))
             .Done(manifest =>
             {
                 promise.Resolve();
