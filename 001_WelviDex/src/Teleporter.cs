@@ -75,7 +75,7 @@ public class Teleporter : Singleton<Teleporter>
 
 	/// <summary>
 	/// The asset is loaded lazily from Resources at "Teleporter/TeleporterData". AllRespawns reads
-	/// the field directly and is null until this getter has run.
+	/// it through this getter.
 	/// </summary>
 	public TeleporterData Data
 	{
@@ -140,7 +140,7 @@ public class Teleporter : Singleton<Teleporter>
 
 	public List<SpawnPoint> AllRespawns()
 	{
-		return this.data.respawnPoints;
+		return this.Data.respawnPoints;
 	}
 
     // ============================================== //
@@ -273,8 +273,8 @@ public class Teleporter : Singleton<Teleporter>
 	}
 
     /// <summary>
-    /// Locked points are always skipped whatever onlyAvailable says. With none available, closest
-    /// stays null and the log line throws.
+    /// Locked points are skipped only when onlyAvailable is true. With no candidate, closest stays
+    /// null and is returned without logging.
     /// </summary>
     public SpawnPoint ClosestRespawn(Vector3 origin, bool onlyAvailable = true)
     {
@@ -283,7 +283,7 @@ public class Teleporter : Singleton<Teleporter>
         for (int i = 0; i < Data.respawnPoints.Count; i++)
         {
             var rp = Data.respawnPoints[i];
-            if (!rp.Available)
+            if (onlyAvailable && !rp.Available)
                 continue;
 
             var checkDistance = Vector3.Distance(origin, rp.Position);
@@ -293,7 +293,8 @@ public class Teleporter : Singleton<Teleporter>
                 closest = rp;
             }
         }
-        Logger.Log("Closest respawn is " + closest.Identifier + " with a distance of " + distance + " units.");
+        if (closest != null)
+            Logger.Log("Closest respawn is " + closest.Identifier + " with a distance of " + distance + " units.");
         return closest;
     }
 
