@@ -324,7 +324,7 @@ public class TextureMappedFog : MonoBehaviour
     {
 
         // Still copies source to destination so the image passes through unchanged.
-        if(!gameObject.activeInHierarchy || !enabled || !MainCamera.enabled) {
+        if(!gameObject.activeInHierarchy || !enabled || !MainCamera.enabled || CurrentSetting == null) {
             Graphics.Blit(source, destination);
             return;
         }
