@@ -236,13 +236,16 @@ public class Trigger : InteractableTrigger
 
 	/// <summary>
 	/// Stops the camera chain and snaps back to the stored start location; the camera mode and
-	/// input reset at the end of the chain are skipped when it is stopped.
+	/// input reset at the end of the chain are applied here when it is stopped.
 	/// </summary>
 	public override void Cancel()
 	{
 		if (cameraMovementRoutine != null)
 		{
 			StopCoroutine(cameraMovementRoutine);
+			cameraMovementRoutine = null;
+			CameraController.Instance.CurrentMode = CameraController.Mode.Automatic;
+			CameraController.Instance.TakesInput = true;
 		}
 
 		if (useCameraLocation && startLocation != null)
