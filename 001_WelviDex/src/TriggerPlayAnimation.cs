@@ -18,10 +18,12 @@ public class TriggerPlayAnimation : MonoBehaviour
         if (this.startTimer)
         {
             this.timer += TimeManager.GlobalDeltaTime;
-            // startTimer is never cleared, so without destroyObject Play is called again every
-            // frame once the delay has passed.
+            // startTimer is cleared once the delay has passed, so Play is called only once
+            // per trigger.
             if (this.timer > this.delayTime)
             {
+                this.startTimer = false;
+                this.timer = 0f;
                 this.animationObject.Play();
                 if (this.destroyObject)
                 {
