@@ -256,10 +256,13 @@ public class Tutorial : Singleton<Tutorial> {
 	}
 
 	/// <summary>
-	/// Any camera state change counts. The first one completes EnterFreelookCam and chains
+	/// Any camera state change while a part is running counts. The first one completes EnterFreelookCam and chains
 	/// ResetChaseCam. The next completes ResetChaseCam, detaches the handler and ends the tutorial.
 	/// </summary>
 	private void OnCameraControllerBirdStateChanged(CameraController.BirdCameraState birdCameraState) {
+		if (!InProgress) {
+			return;
+		}
 		if (currentObjective.Part == TutorialPart.EnterFreelookCam) {
 			CompleteObjective(player, currentObjective);
 
