@@ -62,9 +62,8 @@ public class VectorField : MonoBehaviour {
 
     public bool IsInField(Vector3 worldPosition) {
         Vector3 direction = worldPosition - transform.position;
-        // Checks a full size against each half-offset, so points up to twice the half-extent pass;
-        // the index clamp covers the overshoot.
-        return (Mathf.Abs(direction.x) < size.x && Mathf.Abs(direction.y) < size.y && Mathf.Abs(direction.z) < size.z);
+        // Checks each offset against the half-extent on that axis.
+        return (Mathf.Abs(direction.x) < size.x * 0.5f && Mathf.Abs(direction.y) < size.y * 0.5f && Mathf.Abs(direction.z) < size.z * 0.5f);
     }
 
     private int WorldPositionToIndex(Vector3 worldPosition) {
