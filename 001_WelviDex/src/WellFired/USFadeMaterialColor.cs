@@ -18,7 +18,7 @@ namespace WellFired
 			{
 				// The shared material is changed, so every renderer using that material sees the
 				// fade.
-				StartCoroutine(whoseMaterialIsIt.sharedMaterial.FadeMaterialEmission(start, end, Duration));
+				StartCoroutine(FadeMaterialFloat(whoseMaterialIsIt.sharedMaterial, Duration));
 			}
 		}
 		
