@@ -17,7 +17,7 @@ namespace WellFired
 			Renderer whoseMaterialIsIt = AffectedObject.GetComponent<Renderer>();
 			if(whoseMaterialIsIt != null)
 			{
-				StartCoroutine(whoseMaterialIsIt.sharedMaterial.FadeMaterialEmission(start, end, Duration));
+				StartCoroutine(FadeMaterialFloat(whoseMaterialIsIt.sharedMaterial, Duration));
 			}
 		}
 		
