@@ -174,9 +174,11 @@ namespace WelviDex.Achievements
 			}
 			catch (Galaxy.Api.GalaxyInstance.InvalidStateError error)
 			{
-				// setPromise remains non-null after this reject, and every later SetAchievement
-				// call is rejected.
-				setPromise.Reject(error);
+				// setPromise is cleared before the reject, so later SetAchievement calls are accepted.
+				Promise failed = setPromise;
+				setPromise = null;
+				failed.Reject(error);
+				return failed;
 			}
 
 			return setPromise;
@@ -213,7 +215,10 @@ namespace WelviDex.Achievements
 			}
 			catch (Galaxy.Api.GalaxyInstance.InvalidStateError error)
 			{
-				clearPromise.Reject(error);
+				Promise failed = clearPromise;
+				clearPromise = null;
+				failed.Reject(error);
+				return failed;
 			}
 
 			return clearPromise;
