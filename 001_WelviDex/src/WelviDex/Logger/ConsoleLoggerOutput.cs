@@ -14,7 +14,11 @@ namespace WelviDex.Logger{
 		    public void Log(string message, GameObject gameObject){
             // The object's name fills a {0} placeholder in the message; when there is none, the
             // name does not appear.
-            Console.WriteLine(message, gameObject.name);
+            try {
+                Console.WriteLine(message, gameObject.name);
+            } catch (FormatException) {
+                Console.WriteLine(message);
+            }
         }
 
         public void LogWarning(string message) {
