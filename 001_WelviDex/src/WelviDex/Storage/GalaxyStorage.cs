@@ -71,7 +71,7 @@ namespace WelviDex.Storage
 
         protected virtual void RaiseOnStartedLoadingSettings(IPromise<global::ISave> obj)
         {
-            Action<IPromise<ISave>> handler = OnStartedLoading;
+            Action<IPromise<ISave>> handler = OnStartedLoadingSettings;
             if (handler != null)
             {
                 handler(obj);
