@@ -134,6 +134,11 @@ namespace WelviDex.Users {
         GalaxyInstance.User().SignIn();
       } catch(GalaxyInstance.InvalidStateError e) {
         HandleError(e);
+
+        this.Valid = false;
+        this.Initialized = true;
+
+        initPromise.Resolve();
       }
     }
 
