@@ -136,11 +136,15 @@ public class WindTrailHandler : MonoBehaviour
 
 		obj.transform.position = GetPosition();
 		var rotation = GetRotation();
-		// LookRotation needs a non-zero vector, so a zero rotation keeps the pooled object's
+		// Parent or object rotation gives Euler angles; otherwise the value is a direction, and
+		// LookRotation needs a non-zero vector, so a zero direction keeps the pooled object's
 		// rotation.
-		if (rotation != Vector3.zero)
+		if (useParentsRotation || useObjectsRotation)
 		{
-			// Euler angles are passed to LookRotation as a direction vector.
+			obj.transform.rotation = Quaternion.Euler(rotation);
+		}
+		else if (rotation != Vector3.zero)
+		{
 			obj.transform.rotation = Quaternion.LookRotation(rotation);
 		}
 		obj.transform.parent = containerObject.transform;
