@@ -19,6 +19,16 @@ public class CLogScrollbar : MonoBehaviour
         Singleton<CLog>.Instance.OnAfterClear += OnAfterClear;
     }
 
+    void OnDestroy()
+    {
+        // The console may already be gone when the application quits.
+        if (Singleton<CLog>.Instance != null)
+        {
+            Singleton<CLog>.Instance.OnAfterLog -= OnAfterLog;
+            Singleton<CLog>.Instance.OnAfterClear -= OnAfterClear;
+        }
+    }
+
     void OnAfterClear()
     {
         // With no content left, the handle fills the whole track.
