@@ -82,7 +82,8 @@ namespace NorthernKey {
 				if (this.movingCoroutine != null) {
 					this.StopCoroutine(this.movingCoroutine);
 				}
-				float time = 1 / Mathf.Abs(Player.Instance.Velocity.y);
+				float speed = Mathf.Abs(Player.Instance.Velocity.y);
+				float time = speed > 0f ? 1 / speed : 1f;
 				movingCoroutine = this.StartCoroutine(
 					this.ButtonGameObject.transform.MoveLocal(
 						this.ButtonGameObject.transform.localPosition,
