@@ -32,7 +32,9 @@ namespace Game.Tests.Puzzles
 					GameObject bell = IntroCaveScene.TriggerVolume(null, "Bell " + spot.Key, spot.Value + Vector3.up, new Vector3(3f, 2f, 3f));
 					GameObject button = new GameObject("Button");
 					button.transform.SetParent(bell.transform, false);
-					Engine.Set(bell.AddComponent<BaseBell>(), "buttonGameObject", button);
+					BaseBell baseBell = bell.AddComponent<BaseBell>();
+					Engine.Set(baseBell, "buttonGameObject", button);
+					Engine.Set(baseBell, "buttonLocalDown", new Vector3(0f, -0.2f, 0f));
 					LightSequenceButton sequenceButton = bell.AddComponent<LightSequenceButton>();
 					Engine.Set(sequenceButton, "identifier", ids[spot.Key]);
 					buttons.Add(sequenceButton);
@@ -55,6 +57,9 @@ namespace Game.Tests.Puzzles
 			sequence.OnSequenceFailed += () => failures++;
 
 			StepTo(spots["B"]);
+			// The player walks on level, and the button still goes down under them.
+			Engine.Run(1f);
+			Assert.Equal(new Vector3(0f, -0.2f, 0f), GameObject.Find("Bell B").transform.Find("Button").localPosition);
 			StepTo(Vector3.zero);
 			Assert.True(sequence.SequenceIsStarted);
 			StepTo(spots["C"]);
