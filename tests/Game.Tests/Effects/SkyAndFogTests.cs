@@ -60,9 +60,10 @@ namespace Game.Tests.Effects
 		{
 			Engine.Fresh();
 			TextureMappedFogSetting setting = Flat(Color.grey);
+			ChangeFog change = null;
 			Engine.Build(() =>
 			{
-				ChangeFog change = new GameObject("FogChange").AddComponent<ChangeFog>();
+				change = new GameObject("FogChange").AddComponent<ChangeFog>();
 				Engine.Set(change, "fogSettings", setting);
 				Engine.Set(change, "currentValue", 0.8f);
 				Engine.Set(change, "newValue", 0.2f);
@@ -76,6 +77,11 @@ namespace Game.Tests.Effects
 			Assert.InRange(setting.FogFallof, 0.4f, 0.6f);
 			Engine.Run(1f);
 			Assert.Equal(0.2f, setting.FogFallof, 3);
+
+			// Leaving the area turns the change off, and the fog goes back.
+			change.gameObject.SetActive(false);
+			EngineHost.Step();
+			Assert.Equal(0.8f, setting.FogFallof);
 		}
 
 		[Fact]
