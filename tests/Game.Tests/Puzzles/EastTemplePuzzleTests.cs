@@ -130,6 +130,16 @@ namespace Game.Tests.Puzzles
 			Engine.RunUntil(() => !player.LanternWrapper.IsShowing, 2f, "lantern lowered");
 			Engine.Run(0.5f);
 			Assert.Equal(Vector3.down, visual.transform.localPosition);
+
+			// Something else comes into range while the player stays there: the lantern still shows the piece.
+			GameObject crate = new GameObject("Crate");
+			crate.transform.position = new Vector3(3f, 1f, 10f);
+			crate.AddComponent<BoxCollider>();
+			crate.AddComponent<Rigidbody>().isKinematic = true;
+			Engine.Run(0.2f);
+			PlayerRig.RaiseLantern(player);
+			Engine.Run(0.5f);
+			Assert.Equal(Vector3.zero, visual.transform.localPosition);
 		}
 	}
 }
