@@ -144,6 +144,10 @@ namespace Game.Tests.Npc
 			NpcRig.Walk(player, new Vector3(30, 0, 0));
 			EngineHost.Step();
 			Assert.Equal("Roaming", State<GoatLlambaAI>(goat));
+			// It walks off on its roam again.
+			Vector3 left = goat.transform.position;
+			EngineHost.Step(10);
+			Assert.NotEqual(left, goat.transform.position);
 		}
 	}
 }
