@@ -132,6 +132,13 @@ namespace Game.Tests.Npc
 			EngineHost.Step();
 			Assert.Equal("Roaming", State<GoatLlambaAI>(goat));
 
+			// It reaches its roam target, rests, and roams on again.
+			Engine.RunUntil(() => State<GoatLlambaAI>(goat) == "Resting", 12f, "the goat llama rests");
+			Engine.RunUntil(() => State<GoatLlambaAI>(goat) == "Roaming", 6f, "the goat llama roams again");
+			Vector3 rested = goat.transform.position;
+			EngineHost.Step(10);
+			Assert.NotEqual(rested, goat.transform.position);
+
 			NpcRig.Walk(player, goat.transform.position + new Vector3(12, 0, 0) - player.transform.position);
 			EngineHost.Step();
 			Assert.Equal("Follow", State<GoatLlambaAI>(goat));
