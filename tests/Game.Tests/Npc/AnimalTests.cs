@@ -113,6 +113,12 @@ namespace Game.Tests.Npc
 			Engine.Run(1.5f);
 			Assert.Equal("Fleeing", State<LlambaAI>(llama));
 			Engine.RunUntil(() => State<LlambaAI>(llama) == "Resting", 1f, "the llama rests again");
+
+			// The flight stopped its agent; it walks again when it next roams.
+			Engine.RunUntil(() => State<LlambaAI>(llama) == "Roaming", 7f, "the llama roams again");
+			start = llama.transform.position;
+			EngineHost.Step(10);
+			Assert.NotEqual(start, llama.transform.position);
 		}
 
 		[Fact]
