@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Quests;
 using UnityEngine;
 using Xunit;
@@ -60,6 +61,25 @@ namespace Game.Tests.Puzzles
 			Assert.True(QuestManager.IsQuest("westKey", Quest.QuestStatus.Completed));
 			Assert.True(keyGlow.GetColor("_EmissionColor").r > 2.4f, "key glow " + keyGlow.GetColor("_EmissionColor"));
 			Assert.True(stoneGlow.GetColor("_EmissionColor").r > 0.9f, "stone glow " + stoneGlow.GetColor("_EmissionColor"));
+		}
+
+		[Fact]
+		public void APuzzleWhoseNestedPuzzleWasSolvedBeforeCompletesWithItsLastObjective()
+		{
+			TombPuzzleObjective tomb = null;
+			WestKeyPuzzle puzzle = null;
+			Scene(new[] { "westKey" }, () =>
+			{
+				PlayerRig.Quests(new KeyValuePair<string, Quest.QuestStatus>("tombSolved", Quest.QuestStatus.Completed));
+				TombPuzzle solved = PuzzleRig.Puzzle<TombPuzzle>("tombSolved", new GameObject("Old tomb").AddComponent<TombPuzzleObjective>());
+				Engine.Set(solved, "questDependencyOnAwake", true);
+				Engine.Set(solved, "depencyQuest", QuestsRig.Status("tombSolved", Quest.QuestStatus.Completed));
+				tomb = new GameObject("Tomb").AddComponent<TombPuzzleObjective>();
+				puzzle = PuzzleRig.Puzzle<WestKeyPuzzle>("westKey", solved, tomb);
+			});
+
+			tomb.Activate();
+			Engine.RunUntil(() => puzzle.Completed, 1f, "puzzle completed");
 		}
 
 		[Fact]
