@@ -46,6 +46,7 @@ namespace Game.Tests.Menus
 				MenusRig.Press(KeyCode.DownArrow);
 				MenusRig.Press(KeyCode.Return);
 				Assert.True(MenusRig.Screen("OptionsMenu").IsShowing);
+				Assert.Equal(1f, MenusRig.Screen("OptionsMenu").transform.Find("TabHighlight").GetComponent<Image>().canvasRenderer.GetColor().a);
 				Assert.Contains("master = 0.9", MenusRig.ConfigText);
 
 				// Graphics: the resolution dropdown (largest first) and the vertical sync toggle.
