@@ -54,5 +54,32 @@ namespace Game.Tests.Effects
 			Assert.True(Time.time > 1.4f);
 			Assert.Equal(3, trails.PooledCount);
 		}
+
+		[Fact]
+		public void WindTrailsThatTakeTheHandlersRotationHeadTheWayItFaces()
+		{
+			Engine.Fresh();
+			GameObject prefab = EngineHost.CreatePrefab("WindTrail");
+			ObjectPoolData data = ScriptableObject.CreateInstance<ObjectPoolData>();
+			data.Add(prefab);
+			EngineHost.RegisterResource("ObjectPool/ObjectPool", data);
+			ObjectPool pool = ObjectPool.Instance;
+			Engine.RunUntil(() => pool.Populated, 1f, "the pool populated");
+
+			Engine.Build(() =>
+			{
+				GameObject go = new GameObject("Wind");
+				go.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
+				WindTrailHandler wind = go.AddComponent<WindTrailHandler>();
+				wind.maxTrails = 1;
+				wind.spawnInCapsule = false;
+				wind.useObjectsRotation = true;
+				wind.trailPrefab = prefab;
+			});
+			EngineHost.Step();
+
+			GameObject trail = pool.Entries["WindTrail"].UnpooledObjects[0];
+			Assert.True(Vector3.Angle(Vector3.right, trail.transform.forward) < 0.1f);
+		}
 	}
 }
