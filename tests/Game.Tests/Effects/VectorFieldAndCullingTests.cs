@@ -51,7 +51,7 @@ namespace Game.Tests.Effects
 				VectorFieldAttractor attractor = new GameObject("Attractor").AddComponent<VectorFieldAttractor>();
 				attractor.transform.position = at + new Vector3(3.5f, 0.5f, 0.5f);
 				attractor.field = field;
-				particles = Particles(at + new Vector3(2.5f, 0.5f, 0.5f), at + new Vector3(-4.5f, 0.5f, 0.5f), at + new Vector3(30, 0, 0));
+				particles = Particles(at + new Vector3(2.5f, 0.5f, 0.5f), at + new Vector3(-4.5f, 0.5f, 0.5f), at + new Vector3(30, 0, 0), at + new Vector3(7, 0.5f, 0.5f));
 				VectorFieldParticleModifier modifier = particles.gameObject.AddComponent<VectorFieldParticleModifier>();
 				modifier.field = field;
 				modifier.applicationMethod = VectorFieldParticleModifier.Application.Absolute;
@@ -63,6 +63,8 @@ namespace Game.Tests.Effects
 			Assert.Equal(Vector3.zero, Velocity(particles, 1));
 			// Outside the field: untouched.
 			Assert.Equal(new Vector3(0, 0, 7), Velocity(particles, 2));
+			// Past the field's half-extent, though within its full size of the centre: untouched too.
+			Assert.Equal(new Vector3(0, 0, 7), Velocity(particles, 3));
 		}
 
 		[Fact]
