@@ -14,38 +14,37 @@ public class AutoGridLayout : GridLayoutGroup {
 
     public override void CalculateLayoutInputHorizontal() {
         base.CalculateLayoutInputHorizontal();
-        // The value -1 means not yet set; both branches below assign a value. In this code, sqrt
-        // holds the column count and sqrt2 the row count.
-        float sqrt = -1; // no sense
-        float sqrt2 = -1; // no sense
+        // The value -1 means not yet set; both branches below assign a value.
+        float columns = -1; // no sense
+        float rows = -1; // no sense
 
 
         if (this.m_IsColumn) // fixed column.
         {
-            sqrt = m_Column;
+            columns = m_Column;
             // A count of zero or less is raised to 1, so the division below cannot divide by zero.
-            if (sqrt <= 0) // check case.
-                sqrt = 1;
+            if (columns <= 0) // check case.
+                columns = 1;
 
             // The number of rows is rounded up. For example, 7 children in 3 columns gives 3 rows.
-            sqrt2 = Mathf.Max(1, Mathf.CeilToInt(transform.childCount / sqrt));
+            rows = Mathf.Max(1, Mathf.CeilToInt(transform.childCount / columns));
         }
         else {
-            sqrt2 = m_Row;
-            if (sqrt2 <= 0) // check case.
-                sqrt2 = 1;
+            rows = m_Row;
+            if (rows <= 0) // check case.
+                rows = 1;
 
             // With no children the count here is kept at 1, so the cell width stays finite.
-            sqrt = Mathf.Max(1, Mathf.CeilToInt(transform.childCount / sqrt2));
+            columns = Mathf.Max(1, Mathf.CeilToInt(transform.childCount / rows));
         }
 
         //Fit Cell Size.
-        float fitY = rectTransform.rect.height - ((sqrt2 - 1) * spacing.y) - (padding.top + padding.bottom);
+        float fitY = rectTransform.rect.height - ((rows - 1) * spacing.y) - (padding.top + padding.bottom);
         // Spacing between cells and padding are taken away first. For example, a width of 300 with
         // 3 columns, spacing 10 and 20 padding on each side gives (300-20-40)/3, which is 80 per
         // cell.
-        float fitX = rectTransform.rect.width - ((sqrt - 1) * spacing.x) - (padding.right + padding.left);
-        Vector2 sizeDelta = new Vector2(fitX / sqrt, fitY / sqrt2);
+        float fitX = rectTransform.rect.width - ((columns - 1) * spacing.x) - (padding.right + padding.left);
+        Vector2 sizeDelta = new Vector2(fitX / columns, fitY / rows);
         cellSize = sizeDelta;
     }
 }
