@@ -30,9 +30,9 @@ public class PHumanFallingState<T> : StateTemplate<T>
 		{
 			if (player.Movement.inputRaw != Vector2.zero)
 			{
-				Vector3 vector = Singleton<CameraController>.Instance.CachedTransform.transform.TransformDirection(player.Movement.inputMoveDirection).Horizontal();
-				player.Movement.ForwardAtEnter = vector;
-				Debug.DrawRay(player.CachedTransform.position, vector);
+				Vector3 inputDirection = Singleton<CameraController>.Instance.CachedTransform.transform.TransformDirection(player.Movement.inputMoveDirection).Horizontal();
+				player.Movement.ForwardAtEnter = inputDirection;
+				Debug.DrawRay(player.CachedTransform.position, inputDirection);
 				Debug.DrawRay(player.CachedTransform.position, player.Movement.ForwardAtEnter);
 				return true;
 			}
@@ -42,8 +42,8 @@ public class PHumanFallingState<T> : StateTemplate<T>
 		// heading.
 		light.To(full).When(delegate
 		{
-			Vector3 vector = Singleton<CameraController>.Instance.CachedTransform.transform.TransformDirection(player.Movement.inputMoveDirection).Horizontal();
-			float angle = Vector3.Angle(player.Movement.ForwardAtEnter, vector);
+			Vector3 inputDirection = Singleton<CameraController>.Instance.CachedTransform.transform.TransformDirection(player.Movement.inputMoveDirection).Horizontal();
+			float angle = Vector3.Angle(player.Movement.ForwardAtEnter, inputDirection);
 			return angle < 3f;
 		});
 		InnerVisitor = new StateVisitor<PHumanFallingState<T>>(Root, minimal);
@@ -122,21 +122,21 @@ public class PHumanFallingState<T> : StateTemplate<T>
 		player.GroundNormal = Vector3.zero;
 		player.SurfaceNormal = Vector3.zero;
 		player.Movement.Velocity = player.ApplyGravity(player.Velocity);
-		float num = player.Movement.MovementSpeed.Value * player.Movement.MovementRunSpeedScale.Value;
-		player.Movement.Velocity = Vector3.ClampMagnitude(player.Movement.Velocity.Horizontal(), num) + player.Movement.Velocity.Vertical();
+		float runSpeed = player.Movement.MovementSpeed.Value * player.Movement.MovementRunSpeedScale.Value;
+		player.Movement.Velocity = Vector3.ClampMagnitude(player.Movement.Velocity.Horizontal(), runSpeed) + player.Movement.Velocity.Vertical();
 		player.Movement.CollisionFlags = player.Controller.Move(player.Movement.Velocity * TimeManager.GlobalDeltaTime);
 	}
 
 	private void Light(StateVisitor<PHumanFallingState<T>> visitor)
 	{
-		Vector3 vector = Singleton<CameraController>.Instance.CachedTransform.TransformDirection(player.Movement.inputMoveDirection).Horizontal();
-		player.Movement.ForwardAtEnter = vector;
-		Quaternion to = Quaternion.LookRotation(vector, Vector3.up);
+		Vector3 inputDirection = Singleton<CameraController>.Instance.CachedTransform.TransformDirection(player.Movement.inputMoveDirection).Horizontal();
+		player.Movement.ForwardAtEnter = inputDirection;
+		Quaternion to = Quaternion.LookRotation(inputDirection, Vector3.up);
 		// Turn rate is AirRotationControl times 3000 degrees per second.
 		player.CachedTransform.rotation = Quaternion.RotateTowards(player.CachedTransform.rotation, to, TimeManager.GlobalDeltaTime * player.Movement.AirRotationControl * 3000f);
 		player.Movement.Velocity = player.ApplyGravity(player.Velocity);
-		float num = player.Movement.MovementSpeed.Value * player.Movement.MovementRunSpeedScale.Value;
-		player.Movement.Velocity = Vector3.ClampMagnitude(player.Movement.Velocity.Horizontal(), num) + player.Movement.Velocity.Vertical();
+		float runSpeed = player.Movement.MovementSpeed.Value * player.Movement.MovementRunSpeedScale.Value;
+		player.Movement.Velocity = Vector3.ClampMagnitude(player.Movement.Velocity.Horizontal(), runSpeed) + player.Movement.Velocity.Vertical();
 		player.GroundNormal = Vector3.zero;
 		player.SurfaceNormal = Vector3.zero;
 		player.Movement.CollisionFlags = player.Controller.Move(player.Movement.Velocity * TimeManager.GlobalDeltaTime);
@@ -144,25 +144,25 @@ public class PHumanFallingState<T> : StateTemplate<T>
 
 	private void Full(StateVisitor<PHumanFallingState<T>> visitor)
 	{
-		Vector3 vector = Singleton<CameraController>.Instance.CachedTransform.TransformDirection(new Vector3(player.Movement.inputRaw.x, 0f, Mathf.Clamp01(player.Movement.inputRaw.y))).Horizontal().normalized;
-		float num = Vector3.Angle(player.Movement.ForwardAtEnter, vector);
+		Vector3 steerDirection = Singleton<CameraController>.Instance.CachedTransform.TransformDirection(new Vector3(player.Movement.inputRaw.x, 0f, Mathf.Clamp01(player.Movement.inputRaw.y))).Horizontal().normalized;
+		float steerAngle = Vector3.Angle(player.Movement.ForwardAtEnter, steerDirection);
 		// The steering angle is kept within the minAngle..maxAngle band of plus or minus 55
 		// degrees off the entry heading.
-		num = Mathfx.ClampAngleSimple(Mathf.Abs(num), minAngle, maxAngle);
+		steerAngle = Mathfx.ClampAngleSimple(Mathf.Abs(steerAngle), minAngle, maxAngle);
 		// The sign of the cross product's y picks the turn side around the vertical axis.
-		float y = Vector3.Cross(player.Movement.ForwardAtEnter, vector).y;
-		vector = Quaternion.AngleAxis(num, y * Vector3.up) * player.Movement.ForwardAtEnter;
-		Quaternion to = Quaternion.LookRotation(vector, Vector3.up);
+		float y = Vector3.Cross(player.Movement.ForwardAtEnter, steerDirection).y;
+		steerDirection = Quaternion.AngleAxis(steerAngle, y * Vector3.up) * player.Movement.ForwardAtEnter;
+		Quaternion to = Quaternion.LookRotation(steerDirection, Vector3.up);
 		player.CachedTransform.rotation = Quaternion.Slerp(player.CachedTransform.rotation, to, TimeManager.GlobalDeltaTime * player.Movement.AirRotationControl * Mathf.Abs(player.Movement.inputRaw.x));
-		float num2 = player.Movement.MovementSpeed.Value * player.Movement.MovementRunSpeedScale.Value;
-		Vector3 vector2 = Singleton<CameraController>.Instance.CachedTransform.TransformDirection(player.Movement.inputMoveDirection).normalized.Horizontal();
-		float num3 = Vector3.Dot(vector2, player.CachedTransform.forward);
+		float runSpeed = player.Movement.MovementSpeed.Value * player.Movement.MovementRunSpeedScale.Value;
+		Vector3 moveDirection = Singleton<CameraController>.Instance.CachedTransform.TransformDirection(player.Movement.inputMoveDirection).normalized.Horizontal();
+		float forwardDot = Vector3.Dot(moveDirection, player.CachedTransform.forward);
 		// Rounds the dot product away from zero to -1, 0 or 1, so any forward input accelerates at
 		// the full rate and any backward input brakes at the full rate.
-		int num4 = Mathf.CeilToInt(Mathf.Abs(num3)) * (int)Mathf.Sign(num3);
-		speed += (float)num4 * vector2.magnitude * TimeManager.GlobalDeltaTime * player.Movement.AirSpeedControl;
+		int accelerationSign = Mathf.CeilToInt(Mathf.Abs(forwardDot)) * (int)Mathf.Sign(forwardDot);
+		speed += accelerationSign * moveDirection.magnitude * TimeManager.GlobalDeltaTime * player.Movement.AirSpeedControl;
 		// Speed stays between 0.1 and run speed, and Abs keeps braking from reversing direction.
-		speed = Mathf.Clamp(Mathf.Abs(speed), 0.1f, num2);
+		speed = Mathf.Clamp(Mathf.Abs(speed), 0.1f, runSpeed);
 		player.Movement.Velocity = player.CachedTransform.forward.Horizontal() * speed + player.Movement.Velocity.Vertical();
 		player.Movement.Velocity = player.ApplyGravity(player.Velocity);
 		player.GroundNormal = Vector3.zero;
@@ -182,8 +182,8 @@ public class PHumanFallingState<T> : StateTemplate<T>
 		{
 			return false;
 		}
-		float num = 0f;
-		while (num < maxLength)
+		float travelled = 0f;
+		while (travelled < maxLength)
 		{
 			if (Physics.Raycast(from, velocity, velocity.magnitude * TimeManager.GlobalDeltaTime))
 			{
@@ -192,7 +192,7 @@ public class PHumanFallingState<T> : StateTemplate<T>
 			from += velocity * TimeManager.GlobalDeltaTime;
 			// Gravity here is scaled by mass, matching the character's mass setting.
 			velocity += Vector3.down * 9.81f * mass * TimeManager.GlobalDeltaTime;
-			num += velocity.magnitude * TimeManager.GlobalDeltaTime;
+			travelled += velocity.magnitude * TimeManager.GlobalDeltaTime;
 		}
 		return false;
 	}
