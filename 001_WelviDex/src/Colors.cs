@@ -71,54 +71,54 @@ public static class Colors
 
         Color c = Color.black;
         float f = H * 6f;
-        int num = Mathf.FloorToInt(f);
-        float f2 = f - (float)num;
-        float f3 = V * (1f - S);
-        float f4 = V * (1f - S * f2);
-        float f5 = V * (1f - S * (1f - f2));
+        int sector = Mathf.FloorToInt(f);
+        float fraction = f - (float)sector;
+        float low = V * (1f - S);
+        float falling = V * (1f - S * fraction);
+        float rising = V * (1f - S * (1f - fraction));
         // Shifted by one so that H slightly below 0 (sector -1) and H of 1 or just above (sectors
         // 6 and 7) wrap to the same results as sectors 5, 0 and 1.
-        switch (num + 1)
+        switch (sector + 1)
         {
             case 0:
                 c.r = V;
-                c.g = f3;
-                c.b = f4;
+                c.g = low;
+                c.b = falling;
                 break;
             case 1:
                 c.r = V;
-                c.g = f5;
-                c.b = f3;
+                c.g = rising;
+                c.b = low;
                 break;
             case 2:
-                c.r = f4;
+                c.r = falling;
                 c.g = V;
-                c.b = f3;
+                c.b = low;
                 break;
             case 3:
-                c.r = f3;
+                c.r = low;
                 c.g = V;
-                c.b = f5;
+                c.b = rising;
                 break;
             case 4:
-                c.r = f3;
-                c.g = f4;
+                c.r = low;
+                c.g = falling;
                 c.b = V;
                 break;
             case 5:
-                c.r = f5;
-                c.g = f3;
+                c.r = rising;
+                c.g = low;
                 c.b = V;
                 break;
             case 6:
                 c.r = V;
-                c.g = f3;
-                c.b = f4;
+                c.g = low;
+                c.b = falling;
                 break;
             case 7:
                 c.r = V;
-                c.g = f5;
-                c.b = f3;
+                c.g = rising;
+                c.b = low;
                 break;
         }
         // Clamping keeps rounding error or out-of-range inputs inside valid colour bounds. A hue
@@ -138,20 +138,20 @@ public static class Colors
         V = dominantcolor;
         if (V != 0f)
         {
-            float num = 0f;
+            float smallest = 0f;
             if (colorone > colortwo)
             {
-                num = colortwo;
+                smallest = colortwo;
             }
             else
             {
-                num = colorone;
+                smallest = colorone;
             }
-            float num2 = V - num;
-            if (num2 != 0f)
+            float chroma = V - smallest;
+            if (chroma != 0f)
             {
-                S = num2 / V;
-                H = offset + (colorone - colortwo) / num2;
+                S = chroma / V;
+                H = offset + (colorone - colortwo) / chroma;
             }
             else
             {
