@@ -72,7 +72,7 @@ public static class Colors
         Color c = Color.black;
         float f = H * 6f;
         int sector = Mathf.FloorToInt(f);
-        float fraction = f - (float)sector;
+        float fraction = f - sector;
         float low = V * (1f - S);
         float falling = V * (1f - S * fraction);
         float rising = V * (1f - S * (1f - fraction));
