@@ -40,9 +40,9 @@ public class PHumanFreefallingState<T> : StateTemplate<T>
 	{
 		Ray ray = new Ray(player.CachedTransform.position, player.Velocity);
 		float maxDistance = player.Velocity.normalized.magnitude * 6f;
-		bool flag = !player.Grounded && player.IsGrounded();
+		bool reachedGround = !player.Grounded && player.IsGrounded();
 		RaycastHit hitInfo = default(RaycastHit);
-		if (flag)
+		if (reachedGround)
 		{
 			return true;
 		}
@@ -55,17 +55,17 @@ public class PHumanFreefallingState<T> : StateTemplate<T>
 
 	public override void Act(StateVisitor<T> visitor)
 	{
-		float value = player.BankLeftAbility.Value;
-		float value2 = player.BankRightAbility.Value;
+		float bankLeft = player.BankLeftAbility.Value;
+		float bankRight = player.BankRightAbility.Value;
 		float x = player.MoveAbility.Value.x;
-		fallRotation = Mathf.Lerp(fallRotation, x + (value2 + 1f) * 0.5f - (value + 1f) * 0.5f, rotationSpeed * TimeManager.GlobalDeltaTime);
+		fallRotation = Mathf.Lerp(fallRotation, x + (bankRight + 1f) * 0.5f - (bankLeft + 1f) * 0.5f, rotationSpeed * TimeManager.GlobalDeltaTime);
 		player.HumanFormSet.AnimatorReference.SetFloat("horizontalInput", fallRotation);
 		player.Movement.Acceleration = Singleton<CameraController>.Instance.CachedTransform.TransformDirection(player.Movement.inputMoveDirection) * player.Movement.AccelerationStrength * player.Movement.FallingAccelerationMultiplier;
 		player.Movement.Velocity += player.Movement.Acceleration * TimeManager.GlobalDeltaTime;
 		player.Movement.Velocity = player.ApplyGravity(player.Movement.Velocity);
 		// Total speed, not only vertical, is capped at MaxFallSpeed while the direction is kept.
-		float a = Mathf.Min(player.Movement.Velocity.magnitude, player.Movement.MaxFallSpeed);
-		player.Movement.Velocity = player.Movement.Velocity.normalized * a;
+		float cappedSpeed = Mathf.Min(player.Movement.Velocity.magnitude, player.Movement.MaxFallSpeed);
+		player.Movement.Velocity = player.Movement.Velocity.normalized * cappedSpeed;
 		player.GroundNormal = Vector3.zero;
 		player.SurfaceNormal = Vector3.zero;
 		player.Movement.CollisionFlags = player.Controller.Move(player.Movement.Velocity * TimeManager.GlobalDeltaTime);
@@ -83,30 +83,30 @@ public class PHumanFreefallingState<T> : StateTemplate<T>
 	/// </summary>
 	public Vector3 HandleWhiskers(Vector3 pos)
 	{
-		Vector3 vector = Vector3.zero;
-		Vector3 vector2 = new Vector3(player.CachedTransform.forward.x, 0f, player.CachedTransform.forward.z);
-		Vector3 vector3 = new Vector3(0f - player.CachedTransform.right.x, 0f, 0f - player.CachedTransform.right.z);
-		Ray[] array = new Ray[4]
+		Vector3 push = Vector3.zero;
+		Vector3 flatForward = new Vector3(player.CachedTransform.forward.x, 0f, player.CachedTransform.forward.z);
+		Vector3 flatLeft = new Vector3(0f - player.CachedTransform.right.x, 0f, 0f - player.CachedTransform.right.z);
+		Ray[] rays = new Ray[4]
 		{
-			new Ray(pos, vector2),
-			new Ray(pos, -vector2),
-			new Ray(pos, vector3),
-			new Ray(pos, -vector3)
+			new Ray(pos, flatForward),
+			new Ray(pos, -flatForward),
+			new Ray(pos, flatLeft),
+			new Ray(pos, -flatLeft)
 		};
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < rays.Length; i++)
 		{
-			Ray ray = array[i];
+			Ray ray = rays[i];
 			if (Physics.Raycast(ray, out var hitInfo, 5f))
 			{
 				Debug.DrawRay(ray.origin, ray.direction * 5f, Color.green);
-				Vector3 vector4 = -ray.direction.Horizontal() * (1f - hitInfo.distance / 5f) * 1f;
-				vector += vector4;
+				Vector3 wallPush = -ray.direction.Horizontal() * (1f - hitInfo.distance / 5f) * 1f;
+				push += wallPush;
 			}
 			else
 			{
 				Debug.DrawRay(ray.origin, ray.direction * 5f, Color.red);
 			}
 		}
-		return vector;
+		return push;
 	}
 }
