@@ -27,20 +27,20 @@ public sealed class PBirdState<T> : StateTemplate<T>
 		player.LanternWrapper.Hide();
 		player.controllerTargetHeight = 0f;
 		player.RaiseOnTransform(new Player.TransformEventArgs(player, Player.PlayerState.Bird));
-		Material materialIfPossible = player.HumanFormSet.BodyMaterial.GetMaterial();
-		Material materialIfPossible2 = player.BirdFormSet.BodyMaterial.GetMaterial();
-		if (materialIfPossible != null && materialIfPossible2 != null)
+		Material humanMaterial = player.HumanFormSet.BodyMaterial.GetMaterial();
+		Material birdMaterial = player.BirdFormSet.BodyMaterial.GetMaterial();
+		if (humanMaterial != null && birdMaterial != null)
 		{
-			player.StartCoroutine(player.Chain(materialIfPossible.FadeMaterialEmission(0f, 2.5f, 0.5f), Extensions.Wait(0.1f), materialIfPossible.FadeMaterialEmission(2.5f, 0f, 0.5f)));
-			player.StartCoroutine(player.Chain(materialIfPossible2.FadeMaterialEmission(0f, 2.5f, 0.5f), Extensions.Wait(0.1f), materialIfPossible2.FadeMaterialEmission(2.5f, 0f, 0.5f)));
+			player.StartCoroutine(player.Chain(humanMaterial.FadeMaterialEmission(0f, 2.5f, 0.5f), Extensions.Wait(0.1f), humanMaterial.FadeMaterialEmission(2.5f, 0f, 0.5f)));
+			player.StartCoroutine(player.Chain(birdMaterial.FadeMaterialEmission(0f, 2.5f, 0.5f), Extensions.Wait(0.1f), birdMaterial.FadeMaterialEmission(2.5f, 0f, 0.5f)));
 		}
 		// With no horizontal velocity, nudge the character one frame along its facing so the
 		// velocity below is nonzero and LookRotation gets a usable direction.
 		if (player.Velocity.Horizontal() == Vector3.zero)
 		{
-			Vector3 vector = player.CachedTransform.forward * TimeManager.GlobalDeltaTime;
-			player.Controller.Move(vector);
-			player.Movement.Velocity = vector;
+			Vector3 nudge = player.CachedTransform.forward * TimeManager.GlobalDeltaTime;
+			player.Controller.Move(nudge);
+			player.Movement.Velocity = nudge;
 		}
 		// LookRotation with a zero vector is invalid, so orientation is only taken from velocity
 		// when there is some.
@@ -92,16 +92,16 @@ public sealed class PBirdState<T> : StateTemplate<T>
 
 	public override void Act(StateVisitor<T> visitor)
 	{
-		float value = player.BankLeftAbility.Value;
-		float value2 = player.BankRightAbility.Value;
+		float bankLeft = player.BankLeftAbility.Value;
+		float bankRight = player.BankRightAbility.Value;
 		float x = player.MoveAbility.Value.x;
 		// Each bank value is remapped from -1..1 to 0..1, so right minus left spans -1..1 and adds
 		// to stick x; e.g. x=0, right=1, left=-1 gives a target of 1.
-		birdRotation = Mathf.Lerp(birdRotation, x + (value2 + 1f) * 0.5f - (value + 1f) * 0.5f, rotationSpeed * TimeManager.GlobalDeltaTime);
+		birdRotation = Mathf.Lerp(birdRotation, x + (bankRight + 1f) * 0.5f - (bankLeft + 1f) * 0.5f, rotationSpeed * TimeManager.GlobalDeltaTime);
 		player.BirdFormSet.AnimatorReference.SetFloat("horizontalInput", birdRotation);
 		player.BirdFormSet.AnimatorReference.SetFloat("normalizedVerticalVelocity", player.Movement.Velocity.normalized.y);
-		leftBrakeValue = Mathf.Lerp(leftBrakeValue, value, breakFeedbackSpeed * TimeManager.GlobalDeltaTime);
-		rightBrakeValue = Mathf.Lerp(rightBrakeValue, value2, breakFeedbackSpeed * TimeManager.GlobalDeltaTime);
+		leftBrakeValue = Mathf.Lerp(leftBrakeValue, bankLeft, breakFeedbackSpeed * TimeManager.GlobalDeltaTime);
+		rightBrakeValue = Mathf.Lerp(rightBrakeValue, bankRight, breakFeedbackSpeed * TimeManager.GlobalDeltaTime);
 		// Layer 1 shows the right brake and layer 2 the left; both are smoothed at
 		// breakFeedbackSpeed.
 		player.BirdFormSet.AnimatorReference.SetLayerWeight(1, rightBrakeValue);
