@@ -170,16 +170,16 @@ public class WaterTrigger : MonoBehaviour {
 
         rayOrigin = new Vector3(Player.Instance.CachedTransform.position.x, Player.Instance.CachedTransform.position.y + rayOriginYoffset, Player.Instance.CachedTransform.position.z);
         RaycastHit hit;
-        bool flag = this.InWaterThisFrame(out hit, this.birdRaycastLength);
+        bool inWaterThisFrame = this.InWaterThisFrame(out hit, this.birdRaycastLength);
 
-        if (flag) {
+        if (inWaterThisFrame) {
             flightParticles.transform.position = hit.point + flightParticleOffset;
             // Needs water on two frames in a row, which avoids flicker from single ray hits.
             if (inWaterLastFrame)
                 SetFlightParticles(true);
         } else
             SetFlightParticles(false);
-        inWaterLastFrame = flag;
+        inWaterLastFrame = inWaterThisFrame;
     }
 
     private void SetFlightParticles(bool enabled) {
@@ -308,15 +308,15 @@ public class WaterTrigger : MonoBehaviour {
             return Color.black;
         }
         Color32[] colors = mesh.colors32;
-        int index3 = triangles[index0];
-        int index4 = triangles[index1];
-        int index5 = triangles[index2];
-        if (index3 >= colors.Length || index4 >= colors.Length || index5 >= colors.Length) {
+        int vertex0 = triangles[index0];
+        int vertex1 = triangles[index1];
+        int vertex2 = triangles[index2];
+        if (vertex0 >= colors.Length || vertex1 >= colors.Length || vertex2 >= colors.Length) {
             return Color.black;
         }
-        Color a = colors[index3];
-        Color b = colors[index4];
-        Color c = colors[index5];
+        Color a = colors[vertex0];
+        Color b = colors[vertex1];
+        Color c = colors[vertex2];
         // Interpolates the three vertex colours with the hit's barycentric weights.
         return a * baryCenter.x + b * baryCenter.y + c * baryCenter.z;
     }
