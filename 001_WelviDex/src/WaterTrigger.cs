@@ -249,8 +249,8 @@ public class WaterTrigger : MonoBehaviour {
             // example r = 0.5 at speed 0 gives 0.25 of the maximum.
             foamParticles.emissionRate = Mathf.Lerp(0f, this.foamparticlesMaxEmissionRate, Mathf.Clamp01(Mathf.Pow(1f - vertexColor.r + magnitude, 2f)));
         }
-        // startRotation3D takes radians; the constant is pi/180.
-        waterparticles.startRotation3D = surfaceOrientation.eulerAngles * 0.017453292f;
+        // startRotation3D takes radians.
+        waterparticles.startRotation3D = surfaceOrientation.eulerAngles * Mathf.Deg2Rad;
         SetParticlePositions();
     }
 
