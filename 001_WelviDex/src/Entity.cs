@@ -57,8 +57,8 @@ public class Entity : MonoBehaviour {
   }
 
   public Vector3 GetPoint(Transform baseTransform, float range, int degree, float diff) {
-    var z = range * Mathf.Cos((Mathf.PI / 180) * degree);
-    var x = range * Mathf.Sin((Mathf.PI / 180) * degree);
+    var z = range * Mathf.Cos(Mathf.Deg2Rad * degree);
+    var x = range * Mathf.Sin(Mathf.Deg2Rad * degree);
 
     Vector3 v = Vector3.one;
     v.x = x;
