@@ -21,8 +21,8 @@ public class GhostBoneDisabler : MonoBehaviour
             {
                 return;
             }
-			float num = Vector3.Distance(Player.Instance.CachedTransform.position, base.transform.position);
-			if (num <= mainLight.range)
+			float distance = Vector3.Distance(Player.Instance.CachedTransform.position, base.transform.position);
+			if (distance <= mainLight.range)
 			{
 				this.renderer.enabled = true;
 			}

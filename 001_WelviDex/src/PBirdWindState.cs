@@ -49,8 +49,8 @@ public class PBirdWindState<T> : StateTemplate<T>
 		float magnitude = player.Velocity.magnitude;
 		// Dot with the wind scales the boost: full when aligned, negative (slowing) when flying
 		// against it.
-		float num = Vector3.Dot(currentDir, player.Flying.WindDir);
-		magnitude += num * velocityAdd.magnitude * TimeManager.GlobalDeltaTime;
+		float windAlignment = Vector3.Dot(currentDir, player.Flying.WindDir);
+		magnitude += windAlignment * velocityAdd.magnitude * TimeManager.GlobalDeltaTime;
 		player.Movement.Velocity = player.CachedTransform.forward * Mathf.Clamp(magnitude, magnitude, wantedSpeed);
 		player.Controller.Move(player.Movement.Velocity * TimeManager.GlobalDeltaTime);
 	}

@@ -58,28 +58,28 @@ public class PHumanDashState<T> : FSMPBaseState<T> where T : Player
 		timeAccum += Mathf.Clamp(TimeManager.GlobalDeltaTime, 0f, player.Dashing.Duration);
 		// Normalised dash time, 0 at start and 1 at Duration, used to sample the falloff curve.
 		float time = timeAccum * (1f / player.Dashing.Duration);
-		float num = player.Dashing.VelocityFalloff.Evaluate(time);
-		float num2 = player.Dashing.Speed * num;
-		player.Movement.Velocity = player.CachedTransform.forward * num2;
+		float falloff = player.Dashing.VelocityFalloff.Evaluate(time);
+		float dashSpeed = player.Dashing.Speed * falloff;
+		player.Movement.Velocity = player.CachedTransform.forward * dashSpeed;
 		player.Movement.Velocity = player.ApplyGravity(player.Movement.Velocity);
-		float num3 = player.Velocity.Horizontal().magnitude;
+		float horizontalSpeed = player.Velocity.Horizontal().magnitude;
 		float magnitude = player.Movement.inputRaw.magnitude;
-		float num4 = player.Movement.MovementWalkSpeedScale.ModifiedValue * player.Movement.MovementSpeed.Value;
-		float num5 = player.Movement.MovementRunSpeedScale.ModifiedValue * player.Movement.MovementSpeed.Value;
+		float walkSpeed = player.Movement.MovementWalkSpeedScale.ModifiedValue * player.Movement.MovementSpeed.Value;
+		float runSpeed = player.Movement.MovementRunSpeedScale.ModifiedValue * player.Movement.MovementSpeed.Value;
 		// Input above 0.5 counts as running and above 0.01 as walking; horizontal speed never
 		// drops below the chosen gait speed.
 		if (magnitude > 0.01f)
 		{
 			if (magnitude > 0.5f)
 			{
-				num3 = Mathf.Max(num3, num5);
+				horizontalSpeed = Mathf.Max(horizontalSpeed, runSpeed);
 			}
 			else
 			{
-				num3 = Mathf.Max(num3, num4);
+				horizontalSpeed = Mathf.Max(horizontalSpeed, walkSpeed);
 			}
 		}
-		player.Movement.Velocity = player.Movement.Velocity.Vertical() + player.Movement.Velocity.Horizontal().normalized * num3;
+		player.Movement.Velocity = player.Movement.Velocity.Vertical() + player.Movement.Velocity.Horizontal().normalized * horizontalSpeed;
 		player.GroundNormal = Vector3.zero;
 		player.SurfaceNormal = Vector3.zero;
 		if (player.Movement.Velocity != Vector3.zero)
@@ -88,7 +88,7 @@ public class PHumanDashState<T> : FSMPBaseState<T> where T : Player
 		}
 		// Dash ends early once the curve speed falls below the speed the held input would give
 		// anyway.
-		if ((magnitude > 0.5f && num2 < num5) || (magnitude < 0.5f && magnitude > 0.01f && num2 < num4))
+		if ((magnitude > 0.5f && dashSpeed < runSpeed) || (magnitude < 0.5f && magnitude > 0.01f && dashSpeed < walkSpeed))
 		{
 			earlyExit = true;
 		}
