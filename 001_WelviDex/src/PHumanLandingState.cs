@@ -67,11 +67,11 @@ public class PHumanLandingState<T> : StateTemplate<T>
     {
         if (transitionSafeguard.ResetIfDone())
         {
-            var raycast1 = Physics.Raycast(player.CachedTransform.position, player.Velocity, 10f);
-            var raycast2 = Physics.Raycast(player.CachedTransform.position, -Vector3.up, 10f);
+            var hitAlongVelocity = Physics.Raycast(player.CachedTransform.position, player.Velocity, 10f);
+            var hitBelow = Physics.Raycast(player.CachedTransform.position, -Vector3.up, 10f);
             // Falls when neither the direction of travel nor straight down hits anything within 10
             // units, or when nearly stopped.
-            return ((raycast1 == false && raycast2 == false) || player.Velocity.magnitude < 0.5f);
+            return ((hitAlongVelocity == false && hitBelow == false) || player.Velocity.magnitude < 0.5f);
         }
 
         return false;

@@ -91,9 +91,9 @@ public class PHumanSmoothlandingState<T> : StateTemplate<T>
     {
         if (transitionSafeguard.ResetIfDone())
         {
-            var raycast1 = Physics.Raycast(player.CachedTransform.position, player.Velocity, 10f);
-            var raycast2 = Physics.Raycast(player.CachedTransform.position, -Vector3.up, 10f);
-            return ((raycast1 == false && raycast2 == false) || player.Velocity.magnitude < 0.5f);
+            var hitAlongVelocity = Physics.Raycast(player.CachedTransform.position, player.Velocity, 10f);
+            var hitBelow = Physics.Raycast(player.CachedTransform.position, -Vector3.up, 10f);
+            return ((hitAlongVelocity == false && hitBelow == false) || player.Velocity.magnitude < 0.5f);
         }
 
         return false;

@@ -63,17 +63,17 @@ public class touchBendingPlayerListener : MonoBehaviour {
 			// Frame-rate independent smoothing factor: at 0.02 s per frame d is 1 - e^-0.4, about
 			// 0.33.
 			var d=  1 - Mathf.Exp( -20 * TimeManager.GlobalDeltaTime );
-			var d2 =  0.25f*d;
-			var d3 = 0.125f*d;
+			var riseFactor =  0.25f*d;
+			var fallFactor = 0.125f*d;
 			
 			// Speed drops at half the rate it rises (0.125 versus 0.25 of d), so bending fades out
 			// more slowly than it builds up.
 			if (playerNewSpeed<playerSpeed) {
-			playerSpeed = Mathf.Lerp (playerSpeed, playerNewSpeed, d3*playerDampSpeed);
+			playerSpeed = Mathf.Lerp (playerSpeed, playerNewSpeed, fallFactor*playerDampSpeed);
 			}
 			else 
 				{
-				playerSpeed = Mathf.Lerp (playerSpeed, playerNewSpeed, d2*playerDampSpeed);
+				playerSpeed = Mathf.Lerp (playerSpeed, playerNewSpeed, riseFactor*playerDampSpeed);
 				}
 
 		// Direction is only updated while moving, so the last heading survives standing still and
