@@ -62,17 +62,17 @@ public class GUIResources
             if (list.Count < 2) { return Default.Sprite; }
             if (keyboard)
             {
-                KeyBindingSource keyBindingSource2 = list[1] as KeyBindingSource;
-                KeyResourceSet set = resourceSet as KeyResourceSet;
-                if (keyBindingSource2 == null || set == null) { return Default.Sprite; }
-                return GetSpriteForKeyboard(set, keyBindingSource2);
+                KeyBindingSource keyBindingSource = list[1] as KeyBindingSource;
+                KeyResourceSet keySet = resourceSet as KeyResourceSet;
+                if (keyBindingSource == null || keySet == null) { return Default.Sprite; }
+                return GetSpriteForKeyboard(keySet, keyBindingSource);
             }
             else
             {
-                DeviceBindingSource deviceBindingSource2 = list[1] as DeviceBindingSource;
-                DeviceResourceSet set2 = resourceSet as DeviceResourceSet;
-                if (deviceBindingSource2 == null || set2 == null) { return Default.Sprite; }
-                return GetSpriteForController(set2, deviceBindingSource2);
+                DeviceBindingSource deviceBindingSource = list[1] as DeviceBindingSource;
+                DeviceResourceSet deviceSet = resourceSet as DeviceResourceSet;
+                if (deviceBindingSource == null || deviceSet == null) { return Default.Sprite; }
+                return GetSpriteForController(deviceSet, deviceBindingSource);
             }
         }
 
@@ -80,24 +80,24 @@ public class GUIResources
         // sprite is returned.
         for (int j = 0; j < action.Bindings.Count; j++)
         {
-            BindingSource bindingSource2 = action.Bindings[j];
-            if (bindingSource2 == null)
+            BindingSource bindingSource = action.Bindings[j];
+            if (bindingSource == null)
             {
                 continue;
             }
             if (keyboard)
             {
-                KeyBindingSource keyBindingSource3 = bindingSource2 as KeyBindingSource;
-                KeyResourceSet set3 = resourceSet as KeyResourceSet;
-                if (keyBindingSource3 == null || set3 == null) { continue; }
-                return GetSpriteForKeyboard(set3, keyBindingSource3);
+                KeyBindingSource keyBindingSource = bindingSource as KeyBindingSource;
+                KeyResourceSet keySet = resourceSet as KeyResourceSet;
+                if (keyBindingSource == null || keySet == null) { continue; }
+                return GetSpriteForKeyboard(keySet, keyBindingSource);
             }
             else
             {
-                DeviceBindingSource deviceBindingSource3 = bindingSource2 as DeviceBindingSource;
-                DeviceResourceSet set4 = resourceSet as DeviceResourceSet;
-                if (deviceBindingSource3 == null || set4 == null) { continue; }
-                return GetSpriteForController(set4, deviceBindingSource3);
+                DeviceBindingSource deviceBindingSource = bindingSource as DeviceBindingSource;
+                DeviceResourceSet deviceSet = resourceSet as DeviceResourceSet;
+                if (deviceBindingSource == null || deviceSet == null) { continue; }
+                return GetSpriteForController(deviceSet, deviceBindingSource);
             }
         }
         return Default.Sprite;
