@@ -329,13 +329,13 @@ public static class Extensions
             percentage = timeSinceStart / transitionTime;
 
             // Primary, Secondary and Tertiary map to sky, equator and ground, in that order.
-            Color c1 = Color.Lerp(start.Primary, end.Primary, percentage);
-            Color c2 = Color.Lerp(start.Secondary, end.Secondary, percentage);
-            Color c3 = Color.Lerp(start.Tertiary, end.Tertiary, percentage);
+            Color skyColor = Color.Lerp(start.Primary, end.Primary, percentage);
+            Color equatorColor = Color.Lerp(start.Secondary, end.Secondary, percentage);
+            Color groundColor = Color.Lerp(start.Tertiary, end.Tertiary, percentage);
 
-            RenderSettings.ambientSkyColor = c1;
-            RenderSettings.ambientEquatorColor = c2;
-            RenderSettings.ambientGroundColor = c3;
+            RenderSettings.ambientSkyColor = skyColor;
+            RenderSettings.ambientEquatorColor = equatorColor;
+            RenderSettings.ambientGroundColor = groundColor;
 
             yield return new WaitForEndOfFrame();
         }
