@@ -29,18 +29,18 @@ public class HoldableObject : MonoBehaviour
 	/// </summary>
 	private void OnTriggerStay(Collider other)
 	{
-		Player component = other.GetComponent<Player>();
-		if (component != null)
+		Player player = other.GetComponent<Player>();
+		if (player != null)
 		{
 			InControl.InputDevice activeDevice = InControl.InputManager.ActiveDevice;
-			if (activeDevice.Action3.WasPressed && component.Grounded)
+			if (activeDevice.Action3.WasPressed && player.Grounded)
 			{
-				if (component.IsGrounded() && this.pickupCooldown.ResetIfDone())
+				if (player.IsGrounded() && this.pickupCooldown.ResetIfDone())
 				{
 					// The flattened vectors are computed but never used.
-					Vector3 vector = base.transform.position - component.transform.position;
-					Vector3 forward = component.transform.forward;
-					vector.y = 0f;
+					Vector3 toObject = base.transform.position - player.transform.position;
+					Vector3 forward = player.transform.forward;
+					toObject.y = 0f;
 					forward.y = 0f;
 				}
 			}
