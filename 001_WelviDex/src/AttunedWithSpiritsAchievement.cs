@@ -28,7 +28,7 @@ public class AttunedWithSpiritsAchievement : MonoBehaviour
         QuestManager.OnGraphUpdated -= OnGraphUpdated;
     }
 
-    private void OnGraphUpdated(QuestGraph questGraph, Quest quest, Quest arg3)
+    private void OnGraphUpdated(QuestGraph questGraph, Quest quest, Quest connectedQuest)
     {
         CheckRequirements();
     }

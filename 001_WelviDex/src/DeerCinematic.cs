@@ -39,7 +39,7 @@ public class DeerCinematic : AbstractCinematic {
         CheckQuestDone();
     }
 
-    private void OnQuestGraphUpdated(QuestGraph questGraph, Quest quest, Quest arg3) {
+    private void OnQuestGraphUpdated(QuestGraph questGraph, Quest quest, Quest connectedQuest) {
         CheckQuestDone();
     }
     

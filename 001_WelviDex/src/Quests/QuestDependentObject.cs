@@ -59,7 +59,7 @@ namespace Quests
             ResolveState();
         }
 
-        void OnGraphUpdated(QuestGraph questGraph, Quest arg2, Quest arg3)
+        void OnGraphUpdated(QuestGraph questGraph, Quest quest, Quest connectedQuest)
         {
             ResolveState();
         }

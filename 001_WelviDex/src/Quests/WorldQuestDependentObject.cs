@@ -48,7 +48,7 @@ namespace Quests
 			ResolveState ();
 		}
 
-		private void OnGraphUpdated (QuestGraph questGraph, Quest quest, Quest arg3)
+		private void OnGraphUpdated (QuestGraph questGraph, Quest quest, Quest connectedQuest)
 		{
 			ResolveState ();
 		}
