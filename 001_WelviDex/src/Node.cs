@@ -244,10 +244,10 @@ public class Node<T> where T:IQuadTreeObject
         var subSize = new Vector3 (subW, 0, subH);
         // This ordering must match GetIndex: 0 has x ≥ mid and z < mid, 1 has x < mid and z < mid,
         // 2 has x < mid and z ≥ mid, 3 has x ≥ mid and z ≥ mid.
-        nodes[0] = new Node<T>(level + 1 , maxLevels, maxObjects, new Bounds(new Vector3(x + subW, 0, y ), subSize ));
-        nodes[1] = new Node<T>(level + 1 , maxLevels, maxObjects, new Bounds(new Vector3(x, 0, y ), subSize ));
-        nodes[2] = new Node<T>(level + 1 , maxLevels, maxObjects, new Bounds(new Vector3(x, 0, y + subH), subSize));
-        nodes[3] = new Node<T>(level + 1 , maxLevels, maxObjects, new Bounds(new Vector3(x + subW, 0, y + subH), subSize));
+        nodes[TOP_RIGHT] = new Node<T>(level + 1 , maxLevels, maxObjects, new Bounds(new Vector3(x + subW, 0, y ), subSize ));
+        nodes[TOP_LEFT] = new Node<T>(level + 1 , maxLevels, maxObjects, new Bounds(new Vector3(x, 0, y ), subSize ));
+        nodes[BOT_LEFT] = new Node<T>(level + 1 , maxLevels, maxObjects, new Bounds(new Vector3(x, 0, y + subH), subSize));
+        nodes[BOT_RIGHT] = new Node<T>(level + 1 , maxLevels, maxObjects, new Bounds(new Vector3(x + subW, 0, y + subH), subSize));
     }
 
     /// <summary>
@@ -269,22 +269,22 @@ public class Node<T> where T:IQuadTreeObject
         {
             if (topQuadrant)
             {
-                index = 1;
+                index = TOP_LEFT;
             }
             else if (bottomQuadrant)
             {
-                index = 2;
+                index = BOT_LEFT;
             }
         }
         else if (rightQuadrant)
         {
             if (topQuadrant)
             {
-                index = 0;
+                index = TOP_RIGHT;
             }
             else if (bottomQuadrant)
             {
-                index = 3;
+                index = BOT_RIGHT;
             }
         }
         return index;
@@ -316,22 +316,22 @@ public class Node<T> where T:IQuadTreeObject
         {
             if (topQuadrant)
             {
-                index = 1;
+                index = TOP_LEFT;
             }
             else if (bottomQuadrant)
             {
-                index = 2;
+                index = BOT_LEFT;
             }
         }
         else if (rightQuadrant )
         {
             if (topQuadrant)
             {
-                index = 0;
+                index = TOP_RIGHT;
             }
             else if (bottomQuadrant)
             {
-                index = 3;
+                index = BOT_RIGHT;
             }
         }
 
