@@ -206,8 +206,8 @@ public class ActivatorFeedback : MonoBehaviour {
 		// Places the player half a unit from the activator's centre, along the line the player
 		// came in on.
 		StartCoroutine(Player.Instance.CachedTransform.Move(Player.Instance.CachedTransform.position, center + dir * length, 0.5f));
-		MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, 1, 0f, 1f, 0.5f, 0f);
-		Player.Instance.HumanFormSet.AnimatorReference.Play("Flat Activator Idle", 1);
+		MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_FULLBODY, 0f, 1f, 0.5f, 0f);
+		Player.Instance.HumanFormSet.AnimatorReference.Play("Flat Activator Idle", Player.ANIMLAYER_HUMAN_FULLBODY);
 		animationTrigger.SetTrigger();
 
 		// Each beam fade takes half the wait, so the dissolve reaches its end by the middle of the
@@ -218,7 +218,7 @@ public class ActivatorFeedback : MonoBehaviour {
 		yield return new WaitForSeconds (waitTime);
 		FadeBeam(0f, 1f, beamFadeTime);
 
-		MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, 1, 1f, 0f, 0.5f, 0f);
+		MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_FULLBODY, 1f, 0f, 0.5f, 0f);
 	}
 
 	public void OnTriggerEnter(Collider other)

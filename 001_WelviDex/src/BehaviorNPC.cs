@@ -49,9 +49,9 @@ public class BehaviorNPC : SpeakingNPC
             Player.Instance.ResetVelocity();
             Player.Instance.IKLookAt(this.HeadPosition);
 
-            MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, 1, 0,
+            MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_FULLBODY, 0,
                 1, 0.25f);
-            Player.Instance.HumanFormSet.AnimatorReference.Play("Dialogue", 1);
+            Player.Instance.HumanFormSet.AnimatorReference.Play("Dialogue", Player.ANIMLAYER_HUMAN_FULLBODY);
 
             if (this.behavior != null)
             {

@@ -79,8 +79,8 @@ public class CinematicAwareIndexSlider : IndexSlider
                 // lever pose.
                 player.LanternWrapper.Lantern.AnimatorReference.SetTrigger("Unfreeze");
                 player.HumanFormSet.AnimatorReference.Play("Lantern Activator Stop");
-                MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, 1, 1.0f, 0.0f, 0.4f, 0.5f);
-                MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, 4, 0.0f, 1.0f, 0.4f, 0.5f);
+                MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_FULLBODY, 1.0f, 0.0f, 0.4f, 0.5f);
+                MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_WIELDLANTERN, 0.0f, 1.0f, 0.4f, 0.5f);
                 IKUtility.BlendEffectorWeightLocked(
                     gameObject, player.IkContainer.Ik.solver.rightHandEffector, 0f, 0.6f, 0.4f, 0.5f
                 );

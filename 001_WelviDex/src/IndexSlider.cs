@@ -192,9 +192,9 @@ public class IndexSlider : BaseSlider
     private void PowerdownEnter(StateVisitor<IndexSlider> visitor, params string[] args)
     {
         Player.Instance.LanternWrapper.Lantern.AnimatorReference.SetTrigger("Unfreeze");
-        Player.Instance.HumanFormSet.AnimatorReference.Play("Lantern Activator Stop", 1);
-        MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, 1, 1.0f, 0.0f, 0.4f, 0.5f);
-        MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, 4, 0.0f, 1.0f, 0.4f, 0.5f);
+        Player.Instance.HumanFormSet.AnimatorReference.Play("Lantern Activator Stop", Player.ANIMLAYER_HUMAN_FULLBODY);
+        MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_FULLBODY, 1.0f, 0.0f, 0.4f, 0.5f);
+        MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_WIELDLANTERN, 0.0f, 1.0f, 0.4f, 0.5f);
         IKUtility.BlendEffectorWeightLocked(
             gameObject, Player.Instance.IkContainer.Ik.solver.rightHandEffector, 0f, 0.6f, 0.4f, 0.5f
         );
@@ -403,8 +403,8 @@ public class IndexSlider : BaseSlider
         Player.Instance.HumanFormSet.AnimatorReference.Play("Lantern Activator Start");
         // These blend the pose toward the lantern layer and the IK reach; PowerdownEnter uses the
         // reverse values.
-        MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, 1, 0.0f, 1.0f, 0.4f, 0.0f);
-        MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, 4, 1.0f, 0.0f, 0.4f, 0.0f);
+        MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_FULLBODY, 0.0f, 1.0f, 0.4f, 0.0f);
+        MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_WIELDLANTERN, 1.0f, 0.0f, 0.4f, 0.0f);
         IKUtility.BlendEffectorWeightLocked(
             gameObject, Player.Instance.IkContainer.Ik.solver.rightHandEffector, 0.6f, 0f, 0.5f, 0f
         );

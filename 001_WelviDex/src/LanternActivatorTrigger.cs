@@ -233,15 +233,15 @@ public class LanternActivatorTrigger : MonoBehaviour
 	{
 		yield return new WaitForSeconds(delay);
 		
-		MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, 1, 0f, 1f, 0.4f,0f);
-		MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, 3, 1f, 0f, 0.4f,0f);
+		MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_FULLBODY, 0f, 1f, 0.4f,0f);
+		MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_EQUIPLANTERN, 1f, 0f, 0.4f,0f);
 		StartCoroutine(BlendPlayerBack(player, 3.2f));
 		
 		IKUtility.BlendEffectorWeightLocked(gameObject, player.IkContainer.Ik.solver.rightHandEffector, 0.6f, 0.0f, 0.5f, 0f, true, 1.5f);
 		IKUtility.BlendChainWeightLocked(gameObject, player.IkContainer.Ik.solver.rightArmChain, 1f, 0.0f, 0.5f, 0f);
 		
 		player.LanternWrapper.Lantern.AnimatorReference.Play("Activate");
-		player.HumanFormSet.AnimatorReference.Play("Activate", 1);
+		player.HumanFormSet.AnimatorReference.Play("Activate", Player.ANIMLAYER_HUMAN_FULLBODY);
 		
 		yield return new WaitForSeconds(1.7f);
 		
@@ -292,8 +292,8 @@ public class LanternActivatorTrigger : MonoBehaviour
 	{
 		yield return new WaitForSeconds(delay);
 		
-		MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, 1, 1f, 0f, 0.4f, 0f);
-		MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, 3, 0f, 1f, 0.4f, 0f);
+		MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_FULLBODY, 1f, 0f, 0.4f, 0f);
+		MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_EQUIPLANTERN, 0f, 1f, 0.4f, 0f);
 
 		IKUtility.BlendEffectorWeightLocked(gameObject, player.IkContainer.Ik.solver.rightHandEffector, 0f, 0.6f, 0.4f, 0f, true, 1.5f);
 		IKUtility.BlendChainWeightLocked(gameObject, player.IkContainer.Ik.solver.rightArmChain, 0f, 1f, 0.4f, 0f);

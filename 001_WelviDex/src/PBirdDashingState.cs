@@ -46,11 +46,11 @@ public class PBirdDashingState<T> : StateTemplate<T>
 			{
 				// Shows the bird-form entry on animator layer 3, then fades that layer out over
 				// 0.4 seconds after a 0.4 second wait.
-				player.BirdFormSet.AnimatorReference.SetLayerWeight( 3, 1 );
-				player.BirdFormSet.AnimatorReference.Play( "Enter bird form", 3 );
+				player.BirdFormSet.AnimatorReference.SetLayerWeight( Player.ANIMLAYER_BIRD_TRANSFORM, 1 );
+				player.BirdFormSet.AnimatorReference.Play( "Enter bird form", Player.ANIMLAYER_BIRD_TRANSFORM );
 			} ),
 			Extensions.Wait( 0.4f ),
-			Extensions.Action( () => MecanimUtility.BlendLayer( player.BirdFormSet.AnimatorReference, 3, 1, 0, 0.4f ) )
+			Extensions.Action( () => MecanimUtility.BlendLayer( player.BirdFormSet.AnimatorReference, Player.ANIMLAYER_BIRD_TRANSFORM, 1, 0, 0.4f ) )
 		) );
 	}
 

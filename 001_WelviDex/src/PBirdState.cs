@@ -52,11 +52,11 @@ public sealed class PBirdState<T> : StateTemplate<T>
 		// after a further 0.4s.
 		player.StartCoroutine(player.Chain(Extensions.Wait(0.3f), Extensions.Action(delegate
 		{
-			MecanimUtility.BlendLayer(player.BirdFormSet.AnimatorReference, 3, 0f, 1f, 0.1f);
-			player.BirdFormSet.AnimatorReference.Play("Enter bird form", 3);
+			MecanimUtility.BlendLayer(player.BirdFormSet.AnimatorReference, Player.ANIMLAYER_BIRD_TRANSFORM, 0f, 1f, 0.1f);
+			player.BirdFormSet.AnimatorReference.Play("Enter bird form", Player.ANIMLAYER_BIRD_TRANSFORM);
 		}), Extensions.Wait(0.4f), Extensions.Action(delegate
 		{
-			MecanimUtility.BlendLayer(player.BirdFormSet.AnimatorReference, 3, 1f, 0f, 0.4f);
+			MecanimUtility.BlendLayer(player.BirdFormSet.AnimatorReference, Player.ANIMLAYER_BIRD_TRANSFORM, 1f, 0f, 0.4f);
 		})));
 		player.StartCoroutine(player.ChangeModel(0.4f, player.BirdFormSet.ModelReference));
 		// State changes are blocked now and re-allowed after 0.8s, so the transformation cannot be
@@ -79,14 +79,14 @@ public sealed class PBirdState<T> : StateTemplate<T>
 	public override void Exit(StateVisitor<T> visitor)
 	{
 		player.HumanFormSet.AnimatorReference.SetBool("transformToBird", false);
-		player.TransformBirdAnimationRoutine = MecanimUtility.PlayAnimationWithDelay(player.HumanFormSet.AnimatorReference, "TransformFromBird", 2, 0.4f);
+		player.TransformBirdAnimationRoutine = MecanimUtility.PlayAnimationWithDelay(player.HumanFormSet.AnimatorReference, "TransformFromBird", Player.ANIMLAYER_HUMAN_INAIR, 0.4f);
 		player.StartCoroutine(player.Chain(Extensions.Action(delegate
 		{
-			MecanimUtility.BlendLayer(player.BirdFormSet.AnimatorReference, 3, 0f, 1f, 0.2f);
-			player.BirdFormSet.AnimatorReference.Play("Exit bird form", 3);
+			MecanimUtility.BlendLayer(player.BirdFormSet.AnimatorReference, Player.ANIMLAYER_BIRD_TRANSFORM, 0f, 1f, 0.2f);
+			player.BirdFormSet.AnimatorReference.Play("Exit bird form", Player.ANIMLAYER_BIRD_TRANSFORM);
 		}), Extensions.Wait(0.2f), Extensions.Action(delegate
 		{
-			MecanimUtility.BlendLayer(player.BirdFormSet.AnimatorReference, 3, 1f, 0f, 0.2f);
+			MecanimUtility.BlendLayer(player.BirdFormSet.AnimatorReference, Player.ANIMLAYER_BIRD_TRANSFORM, 1f, 0f, 0.2f);
 		})));
 	}
 
@@ -104,8 +104,8 @@ public sealed class PBirdState<T> : StateTemplate<T>
 		rightBrakeValue = Mathf.Lerp(rightBrakeValue, bankRight, breakFeedbackSpeed * TimeManager.GlobalDeltaTime);
 		// Layer 1 shows the right brake and layer 2 the left; both are smoothed at
 		// breakFeedbackSpeed.
-		player.BirdFormSet.AnimatorReference.SetLayerWeight(1, rightBrakeValue);
-		player.BirdFormSet.AnimatorReference.SetLayerWeight(2, leftBrakeValue);
+		player.BirdFormSet.AnimatorReference.SetLayerWeight(Player.ANIMLAYER_BIRD_RIGHTWING, rightBrakeValue);
+		player.BirdFormSet.AnimatorReference.SetLayerWeight(Player.ANIMLAYER_BIRD_LEFTWING, leftBrakeValue);
 	}
 
 	/// <summary>

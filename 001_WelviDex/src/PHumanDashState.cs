@@ -25,16 +25,16 @@ public class PHumanDashState<T> : FSMPBaseState<T> where T : Player
 		// FOV widens by 10 here and narrows by 10 on exit; these two must stay paired or the FOV
 		// drifts.
 		Camera.main.FadeFOV(Camera.main.fieldOfView, Camera.main.fieldOfView + 10f, 0.15f);
-		MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, 2, 1f, 0f);
-		MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, 1, 0f, 1f, 0.25f);
-		player.HumanFormSet.AnimatorReference.Play("Dash", 1);
+		MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_INAIR, 1f, 0f);
+		MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_FULLBODY, 0f, 1f, 0.25f);
+		player.HumanFormSet.AnimatorReference.Play("Dash", Player.ANIMLAYER_HUMAN_FULLBODY);
 	}
 
 	public override void Exit()
 	{
 		Camera.main.FadeFOV(Camera.main.fieldOfView, Camera.main.fieldOfView - 10f, 0.15f);
-		MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, 1, 1f, 0f, 0.5f);
-		MecanimUtility.PlayAnimationWithDelay(player.HumanFormSet.AnimatorReference, "empty", 1, 0.5f);
+		MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_FULLBODY, 1f, 0f, 0.5f);
+		MecanimUtility.PlayAnimationWithDelay(player.HumanFormSet.AnimatorReference, "empty", Player.ANIMLAYER_HUMAN_FULLBODY, 0.5f);
 	}
 
 	public override string Reason()

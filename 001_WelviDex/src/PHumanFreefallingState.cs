@@ -24,9 +24,9 @@ public class PHumanFreefallingState<T> : StateTemplate<T>
 		player.Grounded = false;
 		player.IkContainer.Grounder.weight = 0f;
 		player.HumanFormSet.AnimatorReference.SetBool("isOverGround", false);
-		if (player.HumanFormSet.AnimatorReference.GetLayerWeight(2) != 1f)
+		if (player.HumanFormSet.AnimatorReference.GetLayerWeight(Player.ANIMLAYER_HUMAN_INAIR) != 1f)
 		{
-			player.HumanFormSet.AnimatorReference.SetLayerWeight(2, 1f);
+			player.HumanFormSet.AnimatorReference.SetLayerWeight(Player.ANIMLAYER_HUMAN_INAIR, 1f);
 		}
 		player.LanternWrapper.Hide();
 	}

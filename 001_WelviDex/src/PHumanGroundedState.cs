@@ -59,7 +59,7 @@ public sealed class PHumanGroundedState<T> : StateTemplate<T>
         // when the falling state takes over.
         if (player.IsGrounded() == false)
         {
-            player.HumanFormSet.AnimatorReference.Play("Fall", 2);
+            player.HumanFormSet.AnimatorReference.Play("Fall", Player.ANIMLAYER_HUMAN_INAIR);
             return true;
         }
         else

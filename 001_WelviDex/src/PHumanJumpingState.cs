@@ -26,8 +26,8 @@ public class PHumanJumpingState<T> : StateTemplate<T>
         // Any bird-transform animation routine is cancelled so it cannot override the jump
         // animation.
         player.TransformBirdAnimationRoutine.Cancel();
-        MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, 2, 0f, 1f, 0.1f);
-        player.HumanFormSet.AnimatorReference.Play("Jump", 2);
+        MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_INAIR, 0f, 1f, 0.1f);
+        player.HumanFormSet.AnimatorReference.Play("Jump", Player.ANIMLAYER_HUMAN_INAIR);
     }
 
     public override void Exit(StateVisitor<T> visitor)

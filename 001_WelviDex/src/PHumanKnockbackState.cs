@@ -22,15 +22,15 @@ public class PHumanKnockbackState<T> : StateTemplate<T>
         // knockback.
         fullForce = player.Knockback.Force;
         enterTime = Time.time;
-        MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, 2, 1f, 0f, 0f);
-        MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, 1, 0f, 1f, 0.25f);
-        player.HumanFormSet.AnimatorReference.Play("Knockback Slide", 1);
+        MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_INAIR, 1f, 0f, 0f);
+        MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_FULLBODY, 0f, 1f, 0.25f);
+        player.HumanFormSet.AnimatorReference.Play("Knockback Slide", Player.ANIMLAYER_HUMAN_FULLBODY);
     }
 
     public override void Exit(StateVisitor<T> visitor)
     {
-        MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, 1, 1f, 0f, 0.5f);
-        MecanimUtility.PlayAnimationWithDelay(player.HumanFormSet.AnimatorReference, "empty", 1, 0.5f, 0);
+        MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_FULLBODY, 1f, 0f, 0.5f);
+        MecanimUtility.PlayAnimationWithDelay(player.HumanFormSet.AnimatorReference, "empty", Player.ANIMLAYER_HUMAN_FULLBODY, 0.5f, 0);
         player.Knockback.IsKnockingBack = false;
     }
 

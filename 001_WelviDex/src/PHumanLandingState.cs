@@ -53,11 +53,11 @@ public class PHumanLandingState<T> : StateTemplate<T>
         eulerRotation.z = 0;
         cachedRotation.eulerAngles = eulerRotation;
         player.CachedTransform.rotation = cachedRotation;
-        player.HumanFormSet.AnimatorReference.Play("Normal landing", 0);
-        var layerWeight = player.HumanFormSet.AnimatorReference.GetLayerWeight(2);
+        player.HumanFormSet.AnimatorReference.Play("Normal landing", Player.ANIMLAYER_HUMAN);
+        var layerWeight = player.HumanFormSet.AnimatorReference.GetLayerWeight(Player.ANIMLAYER_HUMAN_INAIR);
         // Blend time scales with the current weight: at weight 1 layer 2 fades in 0.15 s, at 0.5
         // in 0.075 s.
-        MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, 2, layerWeight, 0, layerWeight * 0.15f);
+        MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_INAIR, layerWeight, 0, layerWeight * 0.15f);
         player.HumanFormSet.AnimatorReference.SetBool("isOverGround", true);
 
         player.RaiseOnLanded(new Player.PlayerEventArgs(player));

@@ -17,7 +17,7 @@ public class PHumanSlidingState<T> : StateTemplate<T>
     {
         player.Grounded = true;
         player.HumanFormSet.AnimatorReference.SetBool("isSliding", true);
-        player.HumanFormSet.AnimatorReference.CrossFade("Slide", 0.25f, 0);
+        player.HumanFormSet.AnimatorReference.CrossFade("Slide", 0.25f, Player.ANIMLAYER_HUMAN);
         // Upward speed is dropped on entry so the slide does not carry the player up the slope.
         if(player.Velocity.y > 0)
             player.Movement.Velocity = player.Movement.Velocity.Horizontal();

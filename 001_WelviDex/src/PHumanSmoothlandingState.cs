@@ -32,7 +32,7 @@ public class PHumanSmoothlandingState<T> : StateTemplate<T>
         player.HumanFormSet.AnimatorReference.SetBool("isJumping", false);
         player.Flying.BoostedAfterLanding = false;
 
-        player.HumanFormSet.AnimatorReference.Play("Smooth landing", 0);
+        player.HumanFormSet.AnimatorReference.Play("Smooth landing", Player.ANIMLAYER_HUMAN);
         footSteps.SmoothLanding();
     }
 
@@ -63,10 +63,10 @@ public class PHumanSmoothlandingState<T> : StateTemplate<T>
         }
 
         player.HumanFormSet.AnimatorReference.SetBool("isOverGround", true);
-        var layerWeight = player.HumanFormSet.AnimatorReference.GetLayerWeight(2);
+        var layerWeight = player.HumanFormSet.AnimatorReference.GetLayerWeight(Player.ANIMLAYER_HUMAN_INAIR);
         // Layer 2 fades out in a tenth of its current weight in seconds, e.g. 0.1 s from full
         // weight.
-        MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, 2, layerWeight, 0, layerWeight * 0.1f);
+        MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_INAIR, layerWeight, 0, layerWeight * 0.1f);
 
         player.RaiseOnLanded(new Player.PlayerEventArgs(player));
     }

@@ -19,14 +19,14 @@ public class PHumanSneakingState<T> : StateTemplate<T>
         player.Grounded = true;
         player.HumanFormSet.AnimatorReference.SetBool("isSneaking", true);
         // Animator layer 5 is blended in over 0.25 s on entry and out again on exit.
-        MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, 5, 0f, 1f, 0.25f);
+        MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_SNEAK, 0f, 1f, 0.25f);
         player.LanternWrapper.Hide();
     }
 
     public override void Exit(StateVisitor<T> visitor)
     {
         player.HumanFormSet.AnimatorReference.SetBool("isSneaking", false);
-        MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, 5, 1f, 0f, 0.25f);
+        MecanimUtility.BlendLayer(player.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_SNEAK, 1f, 0f, 0.25f);
     }
 
     /// <summary>
@@ -41,7 +41,7 @@ public class PHumanSneakingState<T> : StateTemplate<T>
             // Undoes about one frame of the push-down applied in Move so the fall starts from the
             // ledge height.
             player.CachedTransform.position += player.Movement.pushDownOffset * Vector3.up * TimeManager.GlobalDeltaTime;
-            player.HumanFormSet.AnimatorReference.Play("Fall", 2);
+            player.HumanFormSet.AnimatorReference.Play("Fall", Player.ANIMLAYER_HUMAN_INAIR);
             return true;
         }
 

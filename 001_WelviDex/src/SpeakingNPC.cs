@@ -163,9 +163,9 @@ public class SpeakingNPC : AbstractNPC
             Player.Instance.ResetVelocity();
             Player.Instance.IKLookAt(this.HeadPosition);
 
-            MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, 1, 0,
+            MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_FULLBODY, 0,
                 1, 0.25f);
-            Player.Instance.HumanFormSet.AnimatorReference.Play("Dialogue", 1);
+            Player.Instance.HumanFormSet.AnimatorReference.Play("Dialogue", Player.ANIMLAYER_HUMAN_FULLBODY);
 
             if (this.aimIK != null)
             {
@@ -256,7 +256,7 @@ public class SpeakingNPC : AbstractNPC
         // player input.
         yield return new WaitForEndOfFrame();
         Player.Instance.IKResetLookAt();
-        MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, 1,
+        MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_FULLBODY,
             1, 0, 0.25f);
 
         this.onFinishedTalking.Invoke();

@@ -251,9 +251,9 @@ public class ValueSlider : BaseSlider
 		
 		// Layer 1 blends in and layer 4 out over 0.4 seconds while the right hand and arm IK blend
 		// out.
-		Player.Instance.HumanFormSet.AnimatorReference.Play("Lantern Activator Start", 1);
-		MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, 1, 0.0f, 1.0f, 0.4f, 0.0f);
-		MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, 4, 1.0f, 0.0f, 0.4f, 0.0f);
+		Player.Instance.HumanFormSet.AnimatorReference.Play("Lantern Activator Start", Player.ANIMLAYER_HUMAN_FULLBODY);
+		MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_FULLBODY, 0.0f, 1.0f, 0.4f, 0.0f);
+		MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_WIELDLANTERN, 1.0f, 0.0f, 0.4f, 0.0f);
 		IKUtility.BlendEffectorWeightLocked(gameObject, Player.Instance.IkContainer.Ik.solver.rightHandEffector, 0.6f, 0.0f, 0.5f, 0.0f, true, 1.5f);
 		IKUtility.BlendChainWeightLocked(gameObject, Player.Instance.IkContainer.Ik.solver.rightArmChain, 1.0f, 0.0f, 0.5f, 0.0f);
 	}
@@ -262,10 +262,10 @@ public class ValueSlider : BaseSlider
 	{
 		Player.Instance.LanternWrapper.Lantern.AnimatorReference.SetTrigger("Unfreeze");
 		
-		Player.Instance.HumanFormSet.AnimatorReference.Play("Lantern Activator Stop", 1);
+		Player.Instance.HumanFormSet.AnimatorReference.Play("Lantern Activator Stop", Player.ANIMLAYER_HUMAN_FULLBODY);
 		// Reverses the powerup blends after a 0.5 second delay.
-		MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, 1, 1.0f, 0.0f, 0.4f, 0.5f);
-		MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, 4, 0.0f, 1.0f, 0.4f, 0.5f);
+		MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_FULLBODY, 1.0f, 0.0f, 0.4f, 0.5f);
+		MecanimUtility.BlendLayer(Player.Instance.HumanFormSet.AnimatorReference, Player.ANIMLAYER_HUMAN_WIELDLANTERN, 0.0f, 1.0f, 0.4f, 0.5f);
 		IKUtility.BlendEffectorWeightLocked(gameObject, Player.Instance.IkContainer.Ik.solver.rightHandEffector, 0.0f, 0.6f, 0.4f, 0.5f, true, 1.5f);
 		IKUtility.BlendChainWeightLocked(gameObject, Player.Instance.IkContainer.Ik.solver.rightArmChain, 0.0f, 1.0f, 0.4f, 0.5f);
 
