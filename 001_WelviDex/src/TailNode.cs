@@ -16,7 +16,7 @@ public class TailNode : MonoBehaviour
     
     void Start()
     {
-        if ((bool)pNode)
+        if (pNode)
         {
             // nodeSettings is taken from the controller, so it is assigned only when pNode is set.
             nodeSettings = controller.nodeSettings;
