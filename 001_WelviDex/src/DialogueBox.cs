@@ -212,7 +212,7 @@ public class DialogueBox : MonoBehaviour
         text = formatter.Format(text);
 
         textAnimator.StartAnimation(text);
-        // Subscribed per phase and removed when it fires, so each line continues exactly once.
+        // Subscribed per phase and removed when it fires, so each line finishes exactly once.
         textAnimator.OnAnimationFinished += OnTextAnimationFinished;
 
         waitingForAnimation = true;
@@ -235,10 +235,8 @@ public class DialogueBox : MonoBehaviour
         textAnimator.OnAnimationFinished -= OnTextAnimationFinished;
         waitingForAnimation = false;
 
+        // Shows the press prompt; the next press continues (see Update).
         btnShow.SetTrigger();
-
-        // Continues as soon as the text finishes, without waiting for another press.
-        Continue();
     }
 
     IEnumerator EchoChoices(string[] choices)

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The dialogue box's text animator: writes a line into its text character by character (a
-/// rich-text tag at once), leaves the whole line up for its reading time, then says it is done.
+/// rich-text tag at once), and says it is done once the whole line is shown.
 /// </summary>
 public class TypewriterTextAnimator : MonoBehaviour, ITextAnimator
 {
@@ -16,12 +16,6 @@ public class TypewriterTextAnimator : MonoBehaviour, ITextAnimator
     [SerializeField]
     private float charactersPerSecond = 40f;
 
-    /// <summary>
-    /// How long a fully shown line stays before it is done; the dialogue box then moves on.
-    /// </summary>
-    [SerializeField]
-    private float readingTime = 1.5f;
-
     private string line = string.Empty;
 
     /// <summary>
@@ -32,8 +26,6 @@ public class TypewriterTextAnimator : MonoBehaviour, ITextAnimator
     private int visibleWritten;
 
     private float revealTime;
-
-    private float shownTime;
 
     private bool animating;
 
@@ -66,11 +58,9 @@ public class TypewriterTextAnimator : MonoBehaviour, ITextAnimator
         {
             revealTime += Time.deltaTime;
             Reveal(Mathf.FloorToInt(revealTime * charactersPerSecond));
-            return;
         }
 
-        shownTime += Time.deltaTime;
-        if (shownTime >= readingTime)
+        if (written >= line.Length)
         {
             Finish();
         }
@@ -86,14 +76,12 @@ public class TypewriterTextAnimator : MonoBehaviour, ITextAnimator
         written = 0;
         visibleWritten = 0;
         revealTime = 0f;
-        shownTime = 0f;
         animating = true;
         Reveal(0);
     }
 
     /// <summary>
-    /// Shows the rest of the line at once (its reading time starts over); when the whole line is
-    /// already shown, the line is done now.
+    /// Shows the rest of the line at once; the line is done now.
     /// </summary>
     public void SkipToEnd()
     {
@@ -105,8 +93,6 @@ public class TypewriterTextAnimator : MonoBehaviour, ITextAnimator
         if (written < line.Length)
         {
             Reveal(int.MaxValue);
-            shownTime = 0f;
-            return;
         }
 
         Finish();

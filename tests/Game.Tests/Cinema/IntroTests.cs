@@ -29,8 +29,8 @@ namespace Game.Tests.Cinematics
 				AudioContent.MainMixer.GetFloat(AudioContent.FadableVolume, out volume);
 				Assert.Equal(0f, volume, 1);
 
-				// Once its line is over, the sequence plays; at its end the tutorial begins.
-				Engine.RunUntil(() => global::Cinema.IsPlaying, 10f, "the intro's sequence");
+				// Once its line is read on, the sequence plays; at its end the tutorial begins.
+				QuestsRig.RunReading(() => global::Cinema.IsPlaying, 10f, "the intro's sequence");
 				Assert.False(box.IsShowing);
 				Assert.True(sequence.IsPlaying);
 				Assert.False(Tutorial.TutorialIs(Tutorial.TutorialPart.Move, TutorialObjective.ObjectiveStatus.Running));

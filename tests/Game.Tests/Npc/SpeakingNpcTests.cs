@@ -110,7 +110,7 @@ namespace Game.Tests.Npc
 
 				var shown = new List<string>();
 				bool shotReached = false;
-				Engine.RunUntil(() =>
+				QuestsRig.RunReading(() =>
 				{
 					if (shown.Count == 0 || shown[shown.Count - 1] != line.text)
 					{

@@ -50,7 +50,7 @@ namespace Game.Tests.Quests
 			list.value = 1;
 			tester.RunDialogue();
 			var shown = new List<string>();
-			Engine.RunUntil(() =>
+			QuestsRig.RunReading(() =>
 			{
 				shown.Add(line.text);
 				return !box.IsShowing;
@@ -85,7 +85,12 @@ namespace Game.Tests.Quests
 			EngineHost.PressKey(KeyCode.E);
 			Engine.Run(0.1f);
 			Assert.StartsWith("S", line.text);
-			Engine.RunUntil(() => !box.IsShowing, 5f, "the dialogue ended by itself");
+			Engine.Run(3f);
+			Assert.Equal("Second.", line.text);
+			Assert.True(box.IsShowing);
+			EngineHost.PressKey(KeyCode.E);
+			Engine.Run(0.1f);
+			Assert.False(box.IsShowing);
 			Assert.Empty(EngineHost.Exceptions);
 		}
 

@@ -36,12 +36,12 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// In a new game: runs until the intro (its dialogue, then its sequence) is over, the player
-		/// free to move, and the tutorial's first part, moving, has begun.
+		/// In a new game: runs until the intro (its dialogue, read on with the progress key, then its
+		/// sequence) is over, the player free to move, and the tutorial's first part, moving, has begun.
 		/// </summary>
 		public static void PastIntro()
 		{
-			Engine.RunUntil(() => Tutorial.TutorialIs(Tutorial.TutorialPart.Move, TutorialObjective.ObjectiveStatus.Running) && SaveRun.Playing, 30, "the intro played");
+			QuestsRig.RunReading(() => Tutorial.TutorialIs(Tutorial.TutorialPart.Move, TutorialObjective.ObjectiveStatus.Running) && SaveRun.Playing, 30, "the intro played");
 		}
 
 		/// <summary>

@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using DialoguerEditor;
 using Host;
 using Quests;
+using TMPro;
 using UnityEngine;
 
 namespace Game.Tests
@@ -110,6 +112,33 @@ namespace Game.Tests
 		{
 			NpcRig.Sounds();
 			return InGameUi.BuildDialogueBox(null);
+		}
+
+		/// <summary>
+		/// Runs until <paramref name="condition"/> holds, reading the dialogue box as a player does: once
+		/// a shown line has stood unchanged for half a second, presses the progress key (E).
+		/// </summary>
+		public static void RunReading(Func<bool> condition, float maxSeconds, string what)
+		{
+			string last = null;
+			float since = 0f;
+			Engine.RunUntil(() =>
+			{
+				DialogueBox box = UnityEngine.Object.FindObjectOfType<DialogueBox>();
+				string text = box == null ? null : box.GetComponentInChildren<TextMeshProUGUI>().text;
+				if (text != last)
+				{
+					last = text;
+					since = Time.unscaledTime;
+				}
+				else if (box != null && box.IsShowing && Time.unscaledTime >= since + 0.5f)
+				{
+					EngineHost.PressKey(KeyCode.E);
+					since = Time.unscaledTime;
+				}
+
+				return condition();
+			}, maxSeconds, what);
 		}
 	}
 }
