@@ -54,7 +54,8 @@ public class FollowLeader : MonoBehaviour
             if (leader != value)
             {
                 leader = value;
-                IdleOffset = GenerateIdleOffset(leader.transform, 0.5f);
+                if (leader != null)
+                    IdleOffset = GenerateIdleOffset(leader.transform, 0.5f);
             }
         }
     }

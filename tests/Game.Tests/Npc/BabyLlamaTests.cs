@@ -68,6 +68,12 @@ namespace Game.Tests.Npc
 			Assert.True(unlocked);
 
 			Engine.RunUntil(() => Vector3.Distance(player.transform.position, baby.transform.position) < 3f, 8f, "the baby beside the player");
+
+			// Given no leader, it stops following and stays where it is.
+			Vector3 at = baby.transform.position;
+			baby.GetComponent<FollowLeader>().Leader = null;
+			Engine.Run(0.5f);
+			Assert.Equal(at, baby.transform.position);
 		}
 	}
 }
