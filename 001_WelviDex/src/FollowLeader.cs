@@ -255,7 +255,7 @@ public class FollowLeader : MonoBehaviour
 
     private Vector3 GetTargetPosition(Transform target, Vector3 offset)
     {
-        return target.position + target.WorldToLocal(offset, TransformType.Direction);
+        return target.position + offset;
     }
 
     private Vector3 GetTargetPosition(Transform target)

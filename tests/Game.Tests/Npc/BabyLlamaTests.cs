@@ -34,6 +34,7 @@ namespace Game.Tests.Npc
 				NpcRig.Sounds("llama_baby_happy");
 				leader = new GameObject("Llama").transform;
 				leader.position = new Vector3(30f, 0f, 0f);
+				leader.rotation = Quaternion.Euler(0f, -90f, 0f);
 				GameObject go = new GameObject("Llambaby");
 				go.transform.position = new Vector3(36f, 0f, 0f);
 				go.AddComponent<Seeker>();
@@ -51,10 +52,12 @@ namespace Game.Tests.Npc
 			Engine.RunUntil(() => player.IsInState("Human"), 2f, "the player in human form");
 			Assert.False(hearts.emission.enabled);
 
-			// It trots up behind its leader.
+			// It trots up behind its leader and settles at its idle spot there.
 			Engine.Run(3f);
 			Assert.True(Vector3.Distance(baby.transform.position, leader.position) < 4.5f);
 			Assert.Equal(0f, animator.GetFloat("pClose"));
+			FollowLeader follow = baby.GetComponent<FollowLeader>();
+			Engine.RunUntil(() => Vector3.Distance(baby.transform.position, leader.position + follow.IdleOffset) < 0.25f, 10f, "the baby settled at its idle spot");
 
 			// The herd wanders within reach of the player.
 			leader.position = new Vector3(12f, 0f, 0f);
