@@ -113,7 +113,7 @@ public class FollowLeader : MonoBehaviour
 
         if (Leader != null)
         {
-            GenerateIdleOffset(Leader.transform, 0.5f);
+            IdleOffset = GenerateIdleOffset(Leader.transform, 0.5f);
             PathTo(GetTargetPosition(Leader.transform, IdleOffset));
         }
     }

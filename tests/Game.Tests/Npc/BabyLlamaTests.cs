@@ -38,7 +38,7 @@ namespace Game.Tests.Npc
 				GameObject go = new GameObject("Llambaby");
 				go.transform.position = new Vector3(36f, 0f, 0f);
 				go.AddComponent<Seeker>();
-				go.AddComponent<FollowLeader>();
+				Engine.Set(go.AddComponent<FollowLeader>(), "leader", leader.gameObject);
 				animator = go.AddComponent<Animator>();
 				hearts = go.AddComponent<ParticleSystem>();
 				baby = go.AddComponent<Llambaby>();
@@ -52,12 +52,13 @@ namespace Game.Tests.Npc
 			Engine.RunUntil(() => player.IsInState("Human"), 2f, "the player in human form");
 			Assert.False(hearts.emission.enabled);
 
-			// It trots up behind its leader and settles at its idle spot there.
+			// It trots up behind its leader and settles at its idle spot there, a step off the leader.
 			Engine.Run(3f);
 			Assert.True(Vector3.Distance(baby.transform.position, leader.position) < 4.5f);
 			Assert.Equal(0f, animator.GetFloat("pClose"));
 			FollowLeader follow = baby.GetComponent<FollowLeader>();
 			Engine.RunUntil(() => Vector3.Distance(baby.transform.position, leader.position + follow.IdleOffset) < 0.25f, 10f, "the baby settled at its idle spot");
+			Assert.True(Vector3.Distance(baby.transform.position, leader.position) > 0.5f);
 
 			// The herd wanders within reach of the player.
 			leader.position = new Vector3(12f, 0f, 0f);
