@@ -125,6 +125,11 @@ public class FollowLeader : MonoBehaviour
             return;
         }
 
+        if (fetchAgentRate.ResetIfDone())
+        {
+            FetchAgents();
+        }
+
         SqrDistanceToLeader = (cachedTransform.position - Leader.transform.position).sqrMagnitude;
         SqrDistanceToIdlePosition = (cachedTransform.position - (Leader.transform.position + IdleOffset)).sqrMagnitude;
         if (repathRate.IsDone())
@@ -201,6 +206,9 @@ public class FollowLeader : MonoBehaviour
         for (int i = 0; i < agents.Count; i++)
         {
             FollowLeader target = agents[i];
+            if (target == null)
+                continue;
+
             float distance = Vector3.Distance(target.CachedTransform.position, cachedTransform.position);
 
             if (distance < separationDistance)

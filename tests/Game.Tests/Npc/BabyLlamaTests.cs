@@ -26,6 +26,8 @@ namespace Game.Tests.Npc
 			Llambaby baby = null;
 			Animator animator = null;
 			ParticleSystem hearts = null;
+			FollowLeader follow = null;
+			GameObject calf = null;
 			Engine.Build(() =>
 			{
 				IntroCaveScene.Floor(null, 0f, 200f);
@@ -38,7 +40,13 @@ namespace Game.Tests.Npc
 				GameObject go = new GameObject("Llambaby");
 				go.transform.position = new Vector3(36f, 0f, 0f);
 				go.AddComponent<Seeker>();
-				Engine.Set(go.AddComponent<FollowLeader>(), "leader", leader.gameObject);
+				follow = go.AddComponent<FollowLeader>();
+				Engine.Set(follow, "leader", leader.gameObject);
+				Engine.Set(follow, "separationStrength", 100f);
+				calf = new GameObject("Calf");
+				calf.transform.position = new Vector3(34.5f, 0f, 0f);
+				calf.AddComponent<SphereCollider>();
+				calf.AddComponent<FollowLeader>();
 				animator = go.AddComponent<Animator>();
 				hearts = go.AddComponent<ParticleSystem>();
 				baby = go.AddComponent<Llambaby>();
@@ -49,6 +57,8 @@ namespace Game.Tests.Npc
 				Engine.Set(baby, "playerProximityAudio", "llama_baby_happy");
 			});
 			EngineHost.Step();
+			// A calf on its way leaves the herd: the baby no longer keeps its distance from it.
+			Object.Destroy(calf);
 			Engine.RunUntil(() => player.IsInState("Human"), 2f, "the player in human form");
 			Assert.False(hearts.emission.enabled);
 
@@ -56,7 +66,6 @@ namespace Game.Tests.Npc
 			Engine.Run(3f);
 			Assert.True(Vector3.Distance(baby.transform.position, leader.position) < 4.5f);
 			Assert.Equal(0f, animator.GetFloat("pClose"));
-			FollowLeader follow = baby.GetComponent<FollowLeader>();
 			Engine.RunUntil(() => Vector3.Distance(baby.transform.position, leader.position + follow.IdleOffset) < 0.25f, 10f, "the baby settled at its idle spot");
 			Assert.True(Vector3.Distance(baby.transform.position, leader.position) > 0.5f);
 
