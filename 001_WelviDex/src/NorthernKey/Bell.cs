@@ -122,15 +122,14 @@ namespace NorthernKey {
 						ButtonGameObject.transform.localPosition,
 						ButtonLocalUp,
 						1));
-				// The loop is faded out and paused only when a button is assigned.
-				if (this.loopingBell != null) {
-					StartCoroutine(
-						this.Chain(
-							Extensions.FadeAudioSourceVolume(loopingBell, 1, 0, this.audioFadeOutTime),
-							Extensions.Action(() => {
-								loopingBell.Pause();
-							})));
-				}
+			}
+			if (this.loopingBell != null) {
+				StartCoroutine(
+					this.Chain(
+						Extensions.FadeAudioSourceVolume(loopingBell, 1, 0, this.audioFadeOutTime),
+						Extensions.Action(() => {
+							loopingBell.Pause();
+						})));
 			}
 			
 			Material m = GlowMaterial.GetMaterial();

@@ -95,9 +95,13 @@ namespace Game.Tests.Puzzles
 			Vector3 east = new Vector3(10f, 0f, 8f);
 			NorthernKey.NorthernKeyPuzzle puzzle = null;
 			NorthernKey.Bell westBell = null;
+			AudioSource westLoop = null;
 			Scene(new[] { "northernKey", "northernKeyBellsRung" }, () =>
 			{
 				westBell = Bell("West bell", west);
+				westLoop = westBell.gameObject.AddComponent<AudioSource>();
+				westLoop.clip = EngineHost.CreateAudioClip("bell_loop", 60f);
+				Engine.Set(westBell, "loopingBell", westLoop);
 				NorthernKey.Bell eastBell = Bell("East bell", east);
 				puzzle = PuzzleRig.Puzzle<NorthernKey.NorthernKeyPuzzle>("northernKey", westBell, eastBell);
 			});
@@ -108,6 +112,8 @@ namespace Game.Tests.Puzzles
 			Assert.NotEqual(Vector3.zero, camera.CachedTransform.localPosition);
 			Engine.Run(3f);
 			Assert.False(westBell.IsCompleted());
+			// Its ringing loop fades out and stops with it.
+			Engine.RunUntil(() => !westLoop.isPlaying, 2f, "the west bell's loop stopped");
 			StepTo(east);
 			StepTo(Vector3.zero);
 			Engine.Run(0.5f);
