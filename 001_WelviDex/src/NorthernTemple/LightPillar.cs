@@ -27,7 +27,7 @@ namespace NorthernTemple
 		[SerializeField] private float isReceivingThreshold = 1f;
 		
 		private bool isPoweredUp;
-		private float lastReceieve;
+		protected float lastReceieve;
 		private float lastSent;
 		
 		/// <summary>

@@ -32,6 +32,7 @@ namespace NorthernTemple
 		public override void Receive(LightBubble bubble)
 		{
 			received++;
+			lastReceieve = Time.time;
 			
 			Send(GetPillar());
 		}

@@ -64,6 +64,7 @@ namespace Game.Tests.Puzzles
 			LightPillar left = null;
 			LightPillar right = null;
 			LightPillar source = null;
+			LightSelector selector = null;
 			GameObject bridgeWalk = null;
 			Animator bridgeAnimator = null;
 			ActivationBridge bridge = null;
@@ -72,7 +73,7 @@ namespace Game.Tests.Puzzles
 				source = Pillar<LightPillar>("Source", new Vector3(0f, 1f, 30f));
 				source.gameObject.AddComponent<AutoFire>();
 				LightRelay relay = Pillar<LightRelay>("Relay", new Vector3(0f, 1f, 20f));
-				LightSelector selector = Pillar<LightSelector>("Selector", new Vector3(0f, 1f, 10f));
+				selector = Pillar<LightSelector>("Selector", new Vector3(0f, 1f, 10f));
 				left = Pillar<LightPillar>("Left", new Vector3(-10f, 1f, 10f));
 				right = Pillar<LightPillar>("Right", new Vector3(10f, 1f, 10f));
 				Engine.Set(source, "branches", new LightPillar[] { relay });
@@ -100,6 +101,7 @@ namespace Game.Tests.Puzzles
 			source.PowerUp();
 			Engine.RunUntil(() => left.IsReceiving(), 5f, "light reaches the left pillar");
 			Assert.False(right.IsReceiving());
+			Assert.True(selector.Passes());
 
 			PuzzleRig.TakeSlider(player);
 			PuzzleRig.Push(KeyCode.D, 1.5f);
