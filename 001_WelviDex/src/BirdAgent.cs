@@ -209,10 +209,10 @@ public class BirdAgent : MonoBehaviour {
     Vector3 sum = Vector3.zero;
 
     if (Physics.Raycast(transform.position, transform.right, out hit, 10f)) {
-      sum += transform.right * (!Mathf.Approximately(hit.distance, 0f) ? (1f / hit.distance) : 0f);
+      sum += -transform.right * (!Mathf.Approximately(hit.distance, 0f) ? (1f / hit.distance) : 0f);
     }
     if (Physics.Raycast(transform.position, -transform.right, out hit, 10f)) {
-      sum += -transform.right * (!Mathf.Approximately(hit.distance, 0f) ? (1f / hit.distance) : 0f);
+      sum += transform.right * (!Mathf.Approximately(hit.distance, 0f) ? (1f / hit.distance) : 0f);
     }
     sum *= TimeManager.GlobalDeltaTime * 3f;
 

@@ -26,6 +26,10 @@ namespace Game.Tests.Npc
 				seek.rotationSpeed = 5f;
 				seek.targetVector = new Vector3(3, 0, 0);
 				go.AddComponent<BehaviorTree>().SetTasks(seek, new BirdFlight());
+				// A cliff along its way, on its right: the bird veers away from it.
+				GameObject cliff = new GameObject("Cliff");
+				cliff.transform.position = new Vector3(20, 10, -4);
+				cliff.AddComponent<BoxCollider>().size = new Vector3(60, 40, 1);
 			});
 
 			Engine.Run(1f);
@@ -38,6 +42,7 @@ namespace Game.Tests.Npc
 			Engine.Run(1f);
 			Assert.True(bird.transform.position.y > 5f);
 			Assert.True(bird.transform.position.x > 5f);
+			Assert.True(bird.transform.position.z > 0f);
 			Engine.RunUntil(() => bird.HasReachedTarget || bird.Behavior == BirdAgent.BehaviorType.Walking, 2f, "the flight ends");
 		}
 
