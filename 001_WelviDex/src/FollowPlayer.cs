@@ -36,16 +36,12 @@ public class FollowPlayer : MonoBehaviour
         Vector3 eulerAngles = Player.Instance.CachedTransform.eulerAngles;
 
         // If we are not setting those parameters then we'll just restore our current transforms values.
-        if (!followPostitionX) { position.x = cachedTransform.position.x; }
-        if (!followPostitionY) { position.y = cachedTransform.position.y; }
-        if (!followPostitionZ) { position.z = cachedTransform.position.z; }
-
         if (!followRotationX) { eulerAngles.x = cachedTransform.eulerAngles.x; }
         if (!followRotationY) { eulerAngles.y = cachedTransform.eulerAngles.y; }
         if (!followRotationZ) { eulerAngles.z = cachedTransform.eulerAngles.z; }
 
-        // Here the offset is added after masking, so it applies even on axes that are not being
-        // followed.
+        // The offset is added before the position masks below, so a masked axis also ignores its
+        // offset component.
         if (localOffset)
         {
             // With localOffset set, the offset is turned by the player's rotation, so it stays,
@@ -56,6 +52,10 @@ public class FollowPlayer : MonoBehaviour
         {
             position += offset;
         }
+
+        if (!followPostitionX) { position.x = cachedTransform.position.x; }
+        if (!followPostitionY) { position.y = cachedTransform.position.y; }
+        if (!followPostitionZ) { position.z = cachedTransform.position.z; }
 
         // Assign the values and we're done.
         cachedTransform.eulerAngles = eulerAngles;

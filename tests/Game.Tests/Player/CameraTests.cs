@@ -26,7 +26,14 @@ namespace Game.Tests.Players
 		[Fact]
 		public void OrbitsWithTheLookInputAndFollowsThePlayer()
 		{
-			Scene();
+			FollowPlayer follower = null;
+			Scene(() =>
+			{
+				// An object that follows the player across the ground and keeps its own height.
+				follower = new GameObject("Follower").AddComponent<FollowPlayer>();
+				follower.followPostitionY = false;
+				follower.offset = new Vector3(0f, 1f, 2f);
+			});
 			HostPadDevice pad = InControlHost.AttachPad(InputDeviceStyle.XboxOne);
 			float yaw = Yaw(camera);
 
@@ -45,6 +52,7 @@ namespace Game.Tests.Players
 			Assert.True(walked.magnitude > 8f, "walked " + walked);
 			Assert.InRange(Vector3.Distance(camera.Position, player.transform.position), 4f, 6f);
 			Assert.True(Vector3.Angle(camera.CachedTransform.forward.Horizontal(), walked) < 10f, "looks along " + camera.CachedTransform.forward);
+			Assert.Equal(walked + new Vector3(0f, 0f, 2f), follower.transform.position);
 		}
 
 		[Fact]
