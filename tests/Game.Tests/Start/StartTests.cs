@@ -1,3 +1,4 @@
+using Builder.AssetBundles;
 using Host;
 using InControl;
 using Quests;
@@ -81,6 +82,21 @@ namespace Game.Tests.Start
 				Assert.False(bar.IsDone);
 				Assert.Equal(PreloadScene.Name, StartRun.ActiveScene);
 				Assert.Contains(EngineHost.Exceptions, e => e.Message.Contains("dialoguer_data_object"));
+			}
+		}
+
+		[Fact]
+		public void WithoutTheManifestBundleTheBootFailsAndThePreloaderStays()
+		{
+			string manifest = Utility.GetCurrentPlatformName();
+			using (new StartRun(() => Object.DestroyImmediate(EngineHost.RegisterAssetBundle(manifest, null))))
+			{
+				Engine.Run(20f);
+
+				Assert.False(Object.FindObjectOfType<SysInit>().Initialized);
+				Assert.False(Object.FindObjectOfType<LoadingBar>().IsDone);
+				Assert.Equal(PreloadScene.Name, StartRun.ActiveScene);
+				Assert.Contains(EngineHost.Exceptions, e => e.Message.EndsWith("/" + manifest));
 			}
 		}
 

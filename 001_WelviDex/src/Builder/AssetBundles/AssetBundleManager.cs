@@ -199,7 +199,7 @@ namespace Builder.AssetBundles
 			if (loadedAssetBundles.ContainsKey(assetBundleName))
 				return Promise<LoadedAssetBundle>.Resolved(loadedAssetBundles[assetBundleName]);
 
-			// If currently loading then return that pending load promise.
+			// If currently loading (or failed) then return that load's promise.
 			if (pendingLoads.ContainsKey(assetBundleName))
 				return pendingLoads[assetBundleName];
 
@@ -218,7 +218,7 @@ namespace Builder.AssetBundles
 			LoadDependencies(assetBundleName).Then((deps) =>
 			{
 				AssetBundleManager.Instance.StartCoroutine(DoLoadBundle(assetBundleName, promise));
-			});
+			}).Catch(promise.Reject);
 
 			return promise;
 		}
@@ -230,6 +230,13 @@ namespace Builder.AssetBundles
 			string url = BaseDownloadingURL + assetBundleName;
 			var request = AssetBundle.LoadFromFileAsync(url);
 			yield return request;
+
+			// A failed load stays in pendingLoads, so later requests get its rejection.
+			if (request.assetBundle == null)
+			{
+				promise.Reject(new Exception("Failed to load AssetBundle " + url));
+				yield break;
+			}
 
 			// The bundle is recorded as loaded before the promise resolves, so continuations can
 			// already find it by name.
