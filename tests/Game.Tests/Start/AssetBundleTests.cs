@@ -39,5 +39,21 @@ namespace Game.Tests.Start
 			Engine.RunUntil(() => failure != null, 1, "the failed load");
 			Assert.EndsWith("lost", failure.Message);
 		}
+
+		[Fact]
+		public void ABundleAskedForTwiceWhileItLoadsLoadsOnce()
+		{
+			Initialize(new Dictionary<string, string[]> { { "a", new[] { "c" } }, { "b", new[] { "c" } }, { "c", new string[0] } }, "a", "b", "c");
+
+			List<LoadedAssetBundle> loaded = new List<LoadedAssetBundle>();
+			foreach (string bundle in new[] { "a", "a", "b" })
+			{
+				AssetBundleManager.LoadAssetBundle(bundle).Done(loaded.Add);
+			}
+
+			Engine.RunUntil(() => loaded.Count == 3, 1, "the bundles");
+			Assert.Same(loaded[0], loaded[1]);
+			Assert.Empty(EngineHost.Exceptions);
+		}
 	}
 }

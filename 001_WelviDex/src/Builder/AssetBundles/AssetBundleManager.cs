@@ -209,11 +209,13 @@ namespace Builder.AssetBundles
 				// The manifest path skips LoadDependencies, which would fail because no manifest
 				// is set yet.
 				var manifestLoad = new Promise<LoadedAssetBundle>();
+				pendingLoads.Add(assetBundleName, manifestLoad);
 				AssetBundleManager.Instance.StartCoroutine(DoLoadBundle(assetBundleName, manifestLoad));
 				return manifestLoad;
 			}
 
 			var promise = new Promise<LoadedAssetBundle>();
+			pendingLoads.Add(assetBundleName, promise);
 			// The bundle itself is loaded only after all its dependencies have resolved.
 			LoadDependencies(assetBundleName).Then((deps) =>
 			{
@@ -226,7 +228,6 @@ namespace Builder.AssetBundles
 		static IEnumerator DoLoadBundle(string assetBundleName, Promise<LoadedAssetBundle> promise)
 		{
 			// Load asset bundle.
-			pendingLoads.Add(assetBundleName, promise);
 			string url = BaseDownloadingURL + assetBundleName;
 			var request = AssetBundle.LoadFromFileAsync(url);
 			yield return request;
