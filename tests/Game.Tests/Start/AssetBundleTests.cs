@@ -41,7 +41,7 @@ namespace Game.Tests.Start
 		}
 
 		[Fact]
-		public void ABundleAskedForTwiceWhileItLoadsLoadsOnce()
+		public void ABundleAskedForTwiceWhileItLoadsLoadsOnceAndASharedDependencyOutlivesItsUnload()
 		{
 			Initialize(new Dictionary<string, string[]> { { "a", new[] { "c" } }, { "b", new[] { "c" } }, { "c", new string[0] } }, "a", "b", "c");
 
@@ -53,6 +53,14 @@ namespace Game.Tests.Start
 
 			Engine.RunUntil(() => loaded.Count == 3, 1, "the bundles");
 			Assert.Same(loaded[0], loaded[1]);
+
+			// With b unloaded, and a once of the two times it was asked for, the shared c stays
+			// loaded for a: it is handed out at once.
+			AssetBundleManager.UnloadAssetBundle("b");
+			AssetBundleManager.UnloadAssetBundle("a");
+			LoadedAssetBundle shared = null;
+			AssetBundleManager.LoadAssetBundle("c").Done(bundle => shared = bundle);
+			Assert.NotNull(shared);
 			Assert.Empty(EngineHost.Exceptions);
 		}
 	}

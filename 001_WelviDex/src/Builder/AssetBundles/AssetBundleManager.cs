@@ -195,13 +195,17 @@ namespace Builder.AssetBundles
 		/// load the actual manifest itself, but load from streaming assets instead.</param>
 		public static IPromise<LoadedAssetBundle> LoadAssetBundle(string assetBundleName, bool isLoadingManifest = false)
 		{
-			// If bundle already loaded return it.
+			// If bundle already loaded count the new reference and return it.
 			if (loadedAssetBundles.ContainsKey(assetBundleName))
+			{
+				loadedAssetBundles[assetBundleName].ReferenceCount++;
 				return Promise<LoadedAssetBundle>.Resolved(loadedAssetBundles[assetBundleName]);
+			}
 
-			// If currently loading (or failed) then return that load's promise.
+			// If currently loading (or failed) then return that load's promise, counting the new
+			// reference once it has loaded.
 			if (pendingLoads.ContainsKey(assetBundleName))
-				return pendingLoads[assetBundleName];
+				return pendingLoads[assetBundleName].Then(bundle => { bundle.ReferenceCount++; });
 
 			// If this is the manifest that we are loading then just load the bundle.
 			if (isLoadingManifest)
@@ -272,8 +276,9 @@ namespace Builder.AssetBundles
 		private static IPromise UnloadDependencies(string assetBundleName)
 		{
 			string[] dependencies;
-			// A bundle with no recorded dependencies resolves immediately.
-			if (!AssetBundleManager.dependencies.TryGetValue(assetBundleName, out dependencies))
+			// A bundle with no recorded dependencies, or one that stays loaded for another reference,
+			// resolves immediately.
+			if (!AssetBundleManager.dependencies.TryGetValue(assetBundleName, out dependencies) || (loadedAssetBundles.ContainsKey(assetBundleName) && loadedAssetBundles[assetBundleName].ReferenceCount > 1))
 				return Promise.Resolved();
 
 			var depPromises = new IPromise[dependencies.Length];
@@ -308,8 +313,9 @@ namespace Builder.AssetBundles
 
 			bundlePromise.Then((LoadedAssetBundle bundle) =>
 			{
-				// A bundle that is not loaded resolves as null; the unload then just completes.
-				if (bundle != null)
+				// A bundle that is not loaded resolves as null; the unload then just completes. A
+				// loaded one is unloaded once its last reference is released.
+				if (bundle != null && --bundle.ReferenceCount == 0)
 					UnloadBundle(bundle);
 
 				unloadPromise.Resolve();
