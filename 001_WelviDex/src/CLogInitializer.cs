@@ -1092,7 +1092,7 @@ public class CLogInitializer : MonoBehaviour
 
     public string DoProgress(params string[] args)
     {
-        if (args.Length == 0) return string.Empty;
+        if (args.Length < 2) return string.Empty;
         var progressName = args[0];
         // Convert.ToBoolean only accepts "true" or "false", in any case.
         var @value = Convert.ToBoolean(args[1]);

@@ -101,6 +101,8 @@ namespace Game.Tests.Save
 				MenusRig.Press(KeyCode.Return);
 				EngineHost.TypeText("frobnicate");
 				MenusRig.Press(KeyCode.Return);
+				EngineHost.TypeText("progress lanternLit");
+				MenusRig.Press(KeyCode.Return);
 
 				Assert.Contains("dumpsave", Output);
 				Assert.Contains("Invalid Command: frobnicate", Output);
