@@ -905,7 +905,7 @@ public class CLogInitializer : MonoBehaviour
         }
         else if (args[0] == "complete")
         {
-            if(args[1] == null || string.IsNullOrEmpty(args[1]))
+            if(args.Length < 2 || string.IsNullOrEmpty(args[1]))
             {
                 return "You need to provide a quest";
             }

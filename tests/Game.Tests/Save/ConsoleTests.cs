@@ -103,9 +103,12 @@ namespace Game.Tests.Save
 				MenusRig.Press(KeyCode.Return);
 				EngineHost.TypeText("progress lanternLit");
 				MenusRig.Press(KeyCode.Return);
+				EngineHost.TypeText("qm complete");
+				MenusRig.Press(KeyCode.Return);
 
 				Assert.Contains("dumpsave", Output);
 				Assert.Contains("Invalid Command: frobnicate", Output);
+				Assert.Contains("You need to provide a quest", Output);
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}
