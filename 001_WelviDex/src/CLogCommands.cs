@@ -29,6 +29,7 @@ public class CLogCommands : MonoBehaviour
 		}
 
 		SetItems(false);
+		Singleton<CLog>.Instance.OnToggle += SetItems;
 	}
 
 	private void Update()
@@ -90,8 +91,9 @@ public class CLogCommands : MonoBehaviour
 	}
 
 	/// <summary>
-	/// All child selectables start disabled. CLog's SetChildren turns on those that had a
-	/// CanvasGroup added in CLog's Awake.
+	/// All child selectables start disabled, and are turned on and off as the console opens and
+	/// closes: the CanvasGroups that CLog's SetChildren switches can't turn on a Selectable that is
+	/// switched off itself.
 	/// </summary>
 	void SetItems(bool value)
 	{

@@ -1,6 +1,7 @@
 using System.IO;
 using Host;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using WelviDex.SettingStorage;
 using Xunit;
@@ -110,6 +111,31 @@ namespace Game.Tests.Save
 				Assert.Contains("Invalid Command: frobnicate", Output);
 				Assert.Contains("You need to provide a quest", Output);
 				Assert.Empty(EngineHost.Exceptions);
+			}
+		}
+
+		[Fact]
+		public void TheCommandButtonsWorkInTheOpenConsoleOnly()
+		{
+			// A command registered before the console starts gets a button.
+			using (MenusRig.BootToMainMenu(() => EngineHost.RegisterScene(PreloadScene.Name, scene =>
+			{
+				PreloadScene.Build(scene);
+				GameObject.Find("__CLog").GetComponent<CLog>().Repo.RegisterCommand("ping", args => "pong");
+			})))
+			{
+				Button ping = Object.FindObjectOfType<CLogCommands>().GetComponentInChildren<Button>();
+				Assert.False(ping.IsInteractable());
+
+				EngineHost.PressKey(KeyCode.BackQuote);
+				Engine.RunUntil(() => Object.FindObjectOfType<CLogInput>().GetComponent<InputField>().isFocused, 1, "the console's command field focused");
+				Assert.True(ping.IsInteractable());
+				EventSystem.current.SetSelectedGameObject(ping.gameObject);
+				MenusRig.Press(KeyCode.Return);
+				Assert.Contains("pong", Output);
+
+				MenusRig.Press(KeyCode.BackQuote);
+				Assert.False(ping.IsInteractable());
 			}
 		}
 	}
