@@ -65,11 +65,11 @@ public class EventSystemAutoSelector : MonoBehaviour {
         // The larger axis decides the direction. For example, (0.8, -0.3) counts as horizontal and
         // positive.
         if (Mathf.Abs(inputModule.ThisVectorState.x) > Mathf.Abs(inputModule.ThisVectorState.y)) {
-            // A positive x looks to the left of the old selection.
+            // A positive x looks to the right of the old selection.
             if (Mathf.Sign(inputModule.ThisVectorState.x) > 0) {
-                selectable = lastNonNullSelection.GetComponent<Selectable>().FindSelectableOnLeft();
-            } else {
                 selectable = lastNonNullSelection.GetComponent<Selectable>().FindSelectableOnRight();
+            } else {
+                selectable = lastNonNullSelection.GetComponent<Selectable>().FindSelectableOnLeft();
             }
         } else {
             if (Mathf.Sign(inputModule.ThisVectorState.y) > 0) {

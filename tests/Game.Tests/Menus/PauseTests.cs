@@ -1,6 +1,7 @@
 using System.IO;
 using Host;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using WelviDex.Storage;
 using Xunit;
@@ -99,6 +100,12 @@ namespace Game.Tests.Menus
 				Assert.True(ModalBox.Current.IsShowing);
 				Assert.Equal("Successful", MenusRig.Selected);
 				MenusRig.Press(KeyCode.RightArrow);
+				MenusRig.Press(KeyCode.LeftArrow);
+
+				// With the selection lost, right selects the right neighbour of the lost one.
+				EventSystem.current.SetSelectedGameObject(null);
+				MenusRig.Press(KeyCode.RightArrow);
+				Assert.Equal("Unsuccessful", MenusRig.Selected);
 				MenusRig.Press(KeyCode.Return);
 				Engine.RunUntil(() => SceneManager.GetActiveScene().name == MainMenuScene.Name && !Teleporter.Instance.IsLoading, 30, "back in the main menu");
 				Assert.False(MenusRig.SessionStarted);
